@@ -1,0 +1,24 @@
+using UnityEngine;
+using System.Xml.Serialization;
+
+public class ObjectConfigData
+{
+	private static volatile CSVReader _instance = null;
+	private static readonly object lockHelper = new object();
+
+	public ObjectConfigData() { }
+	public static CSVReader Instance ()
+	{
+
+		if (_instance == null) {
+			lock (lockHelper) {
+				if (_instance == null)
+					_instance = ConfigManager.GetCsvData("ObjectConfigData");
+                
+			}
+		}
+		return _instance;
+	}
+	
+
+}

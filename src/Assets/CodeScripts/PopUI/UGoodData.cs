@@ -1,0 +1,6 @@
+public class UGoodData
+{
+
+    public int sortID;
+    public ShopManager.GoodInfor data;
+}

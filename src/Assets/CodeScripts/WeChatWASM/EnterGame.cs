@@ -1,0 +1,6 @@
+using UnityEngine;
+using WeChatWASM;
+
+public class EnterGame : MonoBehaviour
+{ 
+}

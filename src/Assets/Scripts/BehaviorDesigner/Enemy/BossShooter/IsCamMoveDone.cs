@@ -1,0 +1,20 @@
+namespace BehaviorDesigner.Runtime.Tasks.Enemy
+{
+    [TaskCategory("Enemy/BossShooter")]
+    class IsCamMoveDone : Conditional
+    {
+        public override TaskStatus OnUpdate()
+        {
+            if (GlobalLevelData.Instance.IsStory())
+            {
+                bool v = CameraManager.GetInstance().GetActionIsOver();
+                if (v)
+                {
+                    return TaskStatus.Success;
+                }
+            }
+            return TaskStatus.Success;
+
+        }
+    }
+}

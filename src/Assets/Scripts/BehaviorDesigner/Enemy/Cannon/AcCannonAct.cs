@@ -1,0 +1,35 @@
+using System;
+using UnityEngine;
+using Logger;
+using Random = UnityEngine.Random;
+using DG.Tweening;
+using ProtoObject;
+using CodeStage.AntiCheat.ObscuredTypes;
+
+
+namespace BehaviorDesigner.Runtime.Tasks.Enemy
+{
+    [TaskCategory("Enemy/Cannon")]
+    public class AcCannonAct : Action
+    {
+        //AI控制器
+        private Cannon m_Cannon;
+        //目标
+        private SharedVector3 m_target;
+        [SerializeField]
+        public GameDefine.CannonState m_actType;
+        private TaskStatus ret;
+
+
+        public override void OnAwake()
+        {
+            m_Cannon = GetComponent<Cannon>();
+        }
+
+        public override TaskStatus OnUpdate()
+        {
+            m_Cannon.ChangeCannonState(m_actType);
+            return TaskStatus.Success;
+        }
+    }
+}

@@ -1,0 +1,10 @@
+public class HeroBallisticData
+{
+	public float InitialSpeed;
+
+	public float FlyTime;
+
+	public float SpeedG;
+
+	public float GravitySpeed;
+}

@@ -1,0 +1,29 @@
+using UnityEngine;
+using BehaviorDesigner.Runtime;
+using BehaviorDesigner.Runtime.Tasks;
+
+namespace BehaviorDesigner.Runtime.Tasks.Enemy
+{
+	[TaskCategory("Enemy")]
+	public class IsAiTimeOver : Conditional 
+	{
+		public override TaskStatus OnUpdate()
+		{
+            TaskStatus ret;
+
+            SharedFloat aiTime = Owner.GetVariable("m_aiTime") as SharedFloat;
+
+            if (Time.time > aiTime.Value)
+            {
+                Owner.SetVariableValue("m_aiTime", 0.0f);
+                ret = TaskStatus.Success;
+            }
+            else
+            {
+                ret = TaskStatus.Failure;
+            }
+
+            return ret;
+		}
+	}
+}

@@ -1,0 +1,30 @@
+using UnityEngine;
+using BehaviorDesigner.Runtime;
+using BehaviorDesigner.Runtime.Tasks;
+
+
+
+namespace BehaviorDesigner.Runtime.Tasks.Enemy
+{
+	[TaskCategory("Enemy")]
+	public class IsAiTimeZero : Conditional 
+	{
+		public override TaskStatus OnUpdate()
+		{
+            TaskStatus ret;
+
+            SharedFloat aiTime = Owner.GetVariable("m_aiTime") as SharedFloat;
+
+            if (aiTime.Value == 0.0f)
+            {
+                ret = TaskStatus.Success;
+            }
+            else
+            {
+                ret = TaskStatus.Failure;
+            }
+
+            return ret;
+		}
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+public class LeftHand : MonoBehaviour
+{
+    #region Attributes
+    #endregion
+
+
+    #region Methods
+    #endregion
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+[SerializeField]
+public class LevelData
+{
+    public static LevelStatus levelStatus;
+
+    public enum LevelStatus
+    {
+        UnfinishLevel,
+        CurrentLevel,
+        FinishLevel
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+using Object = UnityEngine.Object;
+
+public class ACSpinyAttack : MonoBehaviour {
+    void Start () {
+    }
+	
+	void Update () {
+	
+	}
+}

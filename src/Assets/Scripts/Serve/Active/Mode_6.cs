@@ -1,0 +1,53 @@
+using UnityEngine;
+using System;
+using System.Collections.Generic;
+using UnityEngine.UI;
+
+public class ActModeSix : UIActMode {
+    Text m_timeText;
+    Text m_titleText;
+    Text m_tipText;
+    Transform m_grid;
+    UITaskItem m_item;
+    List<UITaskItem> m_taskList;
+
+    public override void Awake()
+    {
+        base.Awake();
+        m_modeID = 6;
+        m_timeText = m_trans.Find("TimeText").GetComponent<Text>();
+        m_tipText = m_trans.Find("TipsText").GetComponent<Text>();
+        m_titleText = m_trans.Find("TitleText").GetComponent<Text>();
+        m_grid = m_trans.Find("ScrollRect/Grid");
+        m_item = m_trans.Find("ScrollRect/Grid/TaskItem").GetComponent<UITaskItem>();
+        Create();
+    }
+
+    public void Create() {
+        ST_ACTTASK[] config = UDActMgr.Instance.GetConfig(m_modeID);
+        m_taskList = new List<UITaskItem>();
+        for (int i = 0; i < config.Length; i++) {
+            CreateTaskItem();
+        }
+    }
+
+    void CreateTaskItem() {
+        GameObject task = GameObject.Instantiate(m_item.gameObject) as GameObject;
+        task.transform.SetParent(m_grid);
+        task.transform.localPosition = Vector3.zero;
+        task.transform.localScale = Vector3.one;
+        task.SetActive(true);
+        UITaskItem script = task.GetComponent<UITaskItem>();
+        m_taskList.Add(script);
+    }
+    public void Refresh(UDAct act) {
+        m_timeText.text = String.Format("{0:yyyy-MM-dd} - {1:yyyy-MM-dd}",
+                                   Convert.ToDateTime(act.m_beginTime),
+                                   Convert.ToDateTime(act.m_endTime));
+        m_titleText.text = act.m_title;
+        m_tipText.text = act.m_tips;
+        for (int i = 0; i < m_taskList.Count; i++) {
+            m_taskList[i].Refresh(act, i);
+        }
+    }
+}

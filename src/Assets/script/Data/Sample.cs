@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public class Sample : CSVReader 
+{
+	private static volatile Sample _instance = null;
+	private static readonly object lockHelper = new object();
+
+	/// <summary>
+	/// 어플리케이션에서 참조할 접근자
+	/// </summary>
+	public static Sample Instance()
+	{
+		if(_instance == null) 
+		{ 
+			lock(lockHelper) //인스턴스가 비어있는 상태에서 여러 Thread가 For문 진입시 방지 
+			{
+				if(_instance == null) _instance = new Sample();
+				_instance.Load("Sample");
+
+			}
+		}
+		return _instance;
+	}
+}

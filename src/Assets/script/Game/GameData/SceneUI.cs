@@ -1,0 +1,126 @@
+using UnityEngine;
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+
+public class SceneUI : MonoBehaviour
+{
+    private Transform m_canvas;  // 场景UI的载体
+    private Transform m_trans;
+    private GameObject m_go;
+
+    private string outpath;
+    
+    void Awake()
+    {
+        m_trans = this.transform;
+        m_canvas = m_trans.Find("Canvas");
+
+        vp_GlobalEvent.Register(EventName.POPFAILBOARD, new vp_GlobalCallback(EventShowFailBoard));
+        m_go = null;
+
+        outpath = Application.persistentDataPath + "/outLog.txt";
+    }
+
+    void Update()
+    {
+        if (mWriteTxt.Count > 0)
+        {
+            string[] temp = mWriteTxt.ToArray();
+            foreach (string t in temp)
+            {
+                using (StreamWriter file = new StreamWriter(outpath, true, Encoding.UTF8))
+                {
+                    file.WriteLine(t);
+                }
+                mWriteTxt.Remove(t);
+            }
+        }
+    }
+
+    /// <summary>
+    /// 捕获Log数据输出到文件
+    /// </summary>
+    /// <param name="logString"></param>
+    /// <param name="stackTrace"></param>
+    /// <param name="type"></param>
+    void HandleLog(string logString, string stackTrace, LogType type)
+    {
+        mWriteTxt.Add(logString);
+
+
+        if (type == LogType.Error || type == LogType.Exception)
+        {
+            Log(logString);
+            Log(stackTrace);
+        }
+    }
+
+    static List<string> mLines = new List<string>();
+    static List<string> mWriteTxt = new List<string>();
+
+    /// <summary>
+    /// 在界面上输出具体信息
+    /// </summary>
+    /// <param name="objs"></param>
+    public static void Log(params object[] objs)
+    {
+        string text = "";
+        for (int i = 0; i < objs.Length; ++i)
+        {
+            if (i == 0)
+                text += objs[i].ToString();
+            else
+                text += ", " + objs[i].ToString();
+        }
+
+        if (Application.isPlaying)
+        {
+            if (mLines.Count > 20)
+                mLines.RemoveAt(0);
+            mLines.Add(text);
+        }
+    }
+
+    void OnGUI()
+    {
+        GUI.color = Color.red;
+        for (int i = 0, imax = mLines.Count; i < imax; ++i)
+            GUILayout.Label(mLines[i]);
+    }
+
+    void OnDestroy()
+    {
+        vp_GlobalEvent.Unregister(EventName.POPFAILBOARD, new vp_GlobalCallback(EventShowFailBoard));
+    }
+
+    void EventShowFailBoard()
+    {
+        if (GlobalLevelData.Instance.IsBossCLG())
+        {
+            vp_GlobalEvent<bool>.Send(EventName.BOSSCHANLLENGE_BOARD, false);
+        }
+        else
+        {
+            AudioMusicManager.PauseAllEffect();
+            var tempObj = Resources.Load("actor/common/resultFail");
+            if (m_go == null)
+            {
+                m_go = (GameObject)GameObject.Instantiate(tempObj);
+                m_go.transform.SetParent(m_canvas);
+                m_go.transform.localPosition = new Vector3(0, 0, -1000);
+                m_go.transform.localEulerAngles = Vector3.zero;
+                m_go.transform.localScale = Vector3.one;
+
+                m_go.GetComponent<RectTransform>().offsetMin = Vector2.zero;
+                m_go.GetComponent<RectTransform>().offsetMax = Vector2.zero;
+
+                BattleUIManager.Instance.HideEventMask(false, BattleUIManager.HideMaskType.E_commom);
+            }
+        }
+    }
+
+
+
+}

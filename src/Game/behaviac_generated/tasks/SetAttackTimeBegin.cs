@@ -1,0 +1,38 @@
+namespace BehaviorDesigner.Runtime.Tasks.Enemy
+{
+    using System;
+    using UnityEngine;
+    using Behaviac.Design;
+    using Behaviac.Design.Attributes;
+    using BehaviorDesigner.Runtime.Tasks;
+    using SharedMethodSystem;
+
+    [TaskCategory("Enemy")]
+    public class SetAttackTimeBegin : Action
+    {
+        public override void OnAwake()
+        {
+            m_enemyModel = GetComponent<EnemyModel>();
+        }
+
+        public override TaskStatus OnUpdate()
+        {
+            TaskStatus taskstatus;
+            SharedFloat sharedFloat = Owner.GetVariable("m_aniTime") as SharedFloat;
+            if (sharedFloat.Value <= 0f)
+            {
+                float t1 = 1f /  m_enemyModel.WeaponData.Weapon_fire_rate;
+                Owner.SetVariableValue("m_aniTime", Time.time + t1);
+                taskstatus = TaskStatus.Success;
+            }
+            else
+            {
+                taskstatus = TaskStatus.Failure;
+            }
+            return taskstatus;
+        }
+
+        private EnemyModel m_enemyModel;
+
+    }
+}

@@ -1,0 +1,28 @@
+namespace BehaviorDesigner.Runtime.Tasks.Enemy
+{
+    using System;
+    using UnityEngine;
+    using Behaviac.Design;
+    using Behaviac.Design.Attributes;
+    using BehaviorDesigner.Runtime.Tasks;
+    using SharedMethodSystem;
+
+    [TaskCategory("Enemy")]
+ 
+
+    class SetWeaponProperty: Action
+    {
+        private EnemyModel m_enemyModel;
+        public override void OnAwake()
+        {
+            m_enemyModel = GetComponent<EnemyModel>();
+        }
+
+        public override TaskStatus OnUpdate()
+        {
+            Owner.SetVariableValue("m_currentBulletCount", (int)m_enemyModel.WeaponData.Weapon_magazine_size);
+             return TaskStatus.Success;
+        }
+ 
+    }
+}

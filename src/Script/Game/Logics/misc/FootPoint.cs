@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class FootPoint : MonoBehaviour
+{
+    public FootPoint()
+    {
+
+    }
+}

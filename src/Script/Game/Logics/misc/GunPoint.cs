@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class GunPoint : MonoBehaviour
+{
+
+	void Start () {
+	
+	}
+	
+	void Update () {
+	
+	}
+}

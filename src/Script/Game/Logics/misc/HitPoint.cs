@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class HitPoint : MonoBehaviour
+{
+    public HitPoint ()
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class SGood
+{
+	public int m_id;
+	public int m_count;
+
+    public SGood()
+    {
+    }
+}

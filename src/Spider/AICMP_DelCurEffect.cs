@@ -1,0 +1,29 @@
+namespace BehaviorDesigner.Runtime.Tasks
+{
+    using System;
+    using UnityEngine;
+    using Behaviac.Design;
+    using Behaviac.Design.Attributes;
+    using BehaviorDesigner.Runtime.Tasks;
+    using SharedMethodSystem;
+
+    [TaskCategory("Enemy/Spider")]
+    class AICMP_DelCurEffect : Action
+    {
+        public override void OnAwake()
+        {
+            base.OnAwake();
+        }
+        public override TaskStatus OnUpdate()
+        {
+            GameObject curEffect = (Owner.GetVariable("curEffectGo") as SharedGameObject).Value;
+            if (curEffect != null)
+            {
+                UnityEngine.GameObject.Destroy(curEffect);
+            }
+            return TaskStatus.Success;
+        }
+
+
+    }
+}

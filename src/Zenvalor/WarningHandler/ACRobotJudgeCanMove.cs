@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class ACRobotJudgeCanMove : MonoBehaviour
+{
+	public ACRobotJudgeCanMove() : base()
+	{
+	}
+	
+	private void Start()
+	{
+	}
+	
+	private void Update()
+	{
+	}
+}
