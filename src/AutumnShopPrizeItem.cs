@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System;
 using BestHTTP;
 using CodeStage.AntiCheat.ObscuredTypes;
-using GameDefine;
-using MidAutumnMag;
+using static GameDefine;
+using static MidAutumnMag;
 
  
 

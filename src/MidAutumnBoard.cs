@@ -1,8 +1,8 @@
 using UnityEngine;
-using GameDefine;
+using static GameDefine;
 using CodeStage.AntiCheat.ObscuredTypes;
 using BestHTTP;
-using MidAutumnMag;
+using static MidAutumnMag;
 
  
 public class MidAutumnBoard:MonoBehaviour

@@ -1,5 +1,4 @@
 using UnityEngine;
-using vp_FPController;
 
 public class BlindageDamage : MonoBehaviour {
 

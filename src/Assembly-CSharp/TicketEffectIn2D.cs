@@ -2,8 +2,6 @@ using UnityEngine;
 using DG.Tweening;
 using CodeStage.AntiCheat.ObscuredTypes;
 using System.Collections.Generic;
-using Multiplayer;
-using uLink;
 
 public class TicketEffectIn2D : MonoBehaviour {
 	private int m_num = 0;

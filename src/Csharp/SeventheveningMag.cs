@@ -5,7 +5,7 @@ using CodeStage.AntiCheat.ObscuredTypes;
 using ProtoBuf;
 using System.Collections.Generic;
 using pvp;
-using GameDefine;
+using static GameDefine;
 
 public class SeventheveningMag : PopGiftManager
 {

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using pvp;
-using GameDefine;
+using static GameDefine;
 using Network;
 using BestHTTP;
 

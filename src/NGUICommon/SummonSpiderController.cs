@@ -5,7 +5,6 @@ using NS_AI;
 using UnityEngine;
 using CodeStage.AntiCheat.ObscuredTypes;
 using Random = System.Random;
-using UnityEngine.SocialPlatforms;
 
 public class SummonSpiderController : MonoBehaviour
 {

@@ -2,8 +2,6 @@ namespace BehaviorDesigner.Runtime.Tasks
 {
     using System;
     using UnityEngine;
-    using Behaviac.Design;
-    using Behaviac.Design.Attributes;
     using BehaviorDesigner.Runtime.Tasks;
     using SharedMethodSystem;
 

@@ -3,11 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using CodeStage.AntiCheat.ObscuredTypes;
 using Network;
-using TabTale;
 using UnityEngine;
 using UnityEngine.UI;
 using pvp;
-using DYUnityLib;
 
 public class PvpManager
 {

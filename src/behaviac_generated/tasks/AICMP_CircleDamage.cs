@@ -1,8 +1,6 @@
 namespace BehaviorDesigner.Runtime.Tasks
 {
     using System;
-    using Behaviac.Design;
-    using Behaviac.Design.Attributes;
     using BehaviorDesigner.Runtime.Tasks;
     using SharedMethodSystem;
 

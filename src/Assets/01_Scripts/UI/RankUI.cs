@@ -2,9 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
 using System.Linq;
-using UnityStandardAssets.ImageEffects;
 using SimpleJSON;
-using GameDefine;
+using static GameDefine;
 
 public class RankUI : MonoBehaviour
 {

@@ -3,8 +3,6 @@ using UnityEngine.UI;
 using DG.Tweening;
 using CodeStage.AntiCheat.ObscuredTypes;
 using RegionLogic;
-using Logger;
-using Message;
 
 public class pvp_victoryItem : MonoBehaviour
 {

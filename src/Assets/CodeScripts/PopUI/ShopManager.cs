@@ -1,9 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-using MNUIExtension;
 using DG.Tweening;
-using Logger;
 #if UNITY_ANDROID
 using UNBridgeLib.LitJson;
 #elif UNITY_IPHONE

@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using MNUIExtension;
 using DG.Tweening;
-using Logger;
 
 public class UIShop : MonoBehaviour {
 

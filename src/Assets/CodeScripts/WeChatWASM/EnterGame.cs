@@ -1,5 +1,4 @@
 using UnityEngine;
-using WeChatWASM;
 
 public class EnterGame : MonoBehaviour
 { 

@@ -58,7 +58,7 @@ public class ServerAdress {
 	{
 		get{
 			string addVar = AllAddress;
-			return addVar+":9080/";
+			return GameServerSetting.Map(addVar+":9080/");
 		}
 	}
 
@@ -67,7 +67,7 @@ public class ServerAdress {
 	{
 		get{
 			string addVar = AllAddress;
-			return addVar+":9080/";
+			return GameServerSetting.Map(addVar+":9080/");
 		}
 	}
 
@@ -77,7 +77,7 @@ public class ServerAdress {
 	{
 		get{
 			string addVar =AllAddress;
-			return addVar+ ":9300/braredex";
+			return GameServerSetting.Map(addVar+ ":9300/braredex");
 		}
 	}
 

@@ -1,11 +1,8 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using Kopio.JsonContracts;
 using System.Xml.Serialization;
 using DG.Tweening;
-using XmlConfig;
-using LitJson;
 using CodeStage.AntiCheat;
 
 public class UICreditGoods : MonoBehaviour {

@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using Kopio.JsonContracts;
-using Coffee.UIEffects;
-using XmlConfig;
 using DG.Tweening;
 using CodeStage.AntiCheat.ObscuredTypes;
 

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Threading;
 using CodeStage.AntiCheat.ObscuredTypes;
-using GameDefine;
+using static GameDefine;
 using LogSystem;
 
 public class PlayerDataManager

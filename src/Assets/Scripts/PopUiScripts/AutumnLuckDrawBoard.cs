@@ -6,7 +6,7 @@ using UnityEngine.UI;
 using Network;
 using BestHTTP;
 using pvp;
-using GameDefine;
+using static GameDefine;
 
 public class AutumnLuckDrawBoard : MonoBehaviour {
     private Transform _transform;

@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using CodeStage.AntiCheat.ObscuredTypes;
-using GameDefine;
-using MonthCardMag;
+using static GameDefine;
+using static MonthCardMag;
 using UnityEngine;
 using UnityEngine.UI;
 

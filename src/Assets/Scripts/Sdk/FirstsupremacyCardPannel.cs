@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
-using MonthCardMag;
+using static MonthCardMag;
 using UnityEngine;
 using UnityEngine.UI;
 using BestHTTP;
-using GameDefine;
+using static GameDefine;
 using CodeStage.AntiCheat.ObscuredTypes;
 
 public class FirstsupremacyCardPannel : MonoBehaviour

@@ -1,9 +1,9 @@
-using MonthCardMag;
+using static MonthCardMag;
 using UnityEngine;
 using UnityEngine.UI;
 using BestHTTP;
 using CodeStage.AntiCheat.ObscuredTypes;
-using GameDefine;
+using static GameDefine;
 
 public class OCPrizeItem : MonoBehaviour
 {

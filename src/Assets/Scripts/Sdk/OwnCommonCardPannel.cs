@@ -1,11 +1,11 @@
 using System;
 using System.Collections.Generic;
-using MonthCardMag;
+using static MonthCardMag;
 using UnityEngine;
 using UnityEngine.UI;
 using BestHTTP;
 using CodeStage.AntiCheat.ObscuredTypes;
-using GameDefine;
+using static GameDefine;
 
 public class OwnCommonCardPannel : MonoBehaviour
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Debugger = Logger.Debugger;
 using System;
 public class WeaponStarManager
 {

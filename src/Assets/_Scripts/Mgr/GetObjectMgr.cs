@@ -1,8 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using CodeStage.AntiCheat.ObscuredTypes;
-using vp;
-using GameDefine;
+using static GameDefine;
 
 public class AddObjectManager
 {

@@ -10,7 +10,7 @@ public class GetNetTime : MonoBehaviour {
     private bool m_isRequesting;
     private bool m_isShowLoading;
     private GameObject loading;
-    private string m_url = "http://nettime.example:8091/";
+    private string m_url = GameServerSetting.Map("http://nettime.example:8091/");
     private float m_MaxLoadingTime = 1.0f;
 
     void OnEnable()

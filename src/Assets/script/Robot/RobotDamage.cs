@@ -2,9 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 using DG.Tweening;
-using Logger;
 using System.Linq;
-using vp_FPSExample;
 using CodeStage.AntiCheat.ObscuredTypes;
 
 // 敌人伤害

@@ -5,201 +5,201 @@ namespace pvp
 	[ProtoContract(Name="CSCmdType")]
 	public enum CSCmdType
 	{
-		[ProtoEnum(Name="CS_GET_UID_REQ", Value=100000)]
+		[ProtoEnum(Name="CS_GET_UID_REQ")]
 		CS_GET_UID_REQ = 100000,
-		[ProtoEnum(Name="CS_GET_UID_RES", Value=100001)]
+		[ProtoEnum(Name="CS_GET_UID_RES")]
 		CS_GET_UID_RES,
-		[ProtoEnum(Name="CS_UPDATE_NAME_REQ", Value=100002)]
+		[ProtoEnum(Name="CS_UPDATE_NAME_REQ")]
 		CS_UPDATE_NAME_REQ,
-		[ProtoEnum(Name="CS_UPDATE_NAME_RES", Value=100003)]
+		[ProtoEnum(Name="CS_UPDATE_NAME_RES")]
 		CS_UPDATE_NAME_RES,
-		[ProtoEnum(Name="CS_QUERY_BASE_INFO_REQ", Value=100004)]
+		[ProtoEnum(Name="CS_QUERY_BASE_INFO_REQ")]
 		CS_QUERY_BASE_INFO_REQ,
-		[ProtoEnum(Name="CS_QUERY_BASE_INFO_RES", Value=100005)]
+		[ProtoEnum(Name="CS_QUERY_BASE_INFO_RES")]
 		CS_QUERY_BASE_INFO_RES,
-		[ProtoEnum(Name="CS_BASE_LEVEL_UP_REQ", Value=100006)]
+		[ProtoEnum(Name="CS_BASE_LEVEL_UP_REQ")]
 		CS_BASE_LEVEL_UP_REQ,
-		[ProtoEnum(Name="CS_BASE_LEVEL_UP_RES", Value=100007)]
+		[ProtoEnum(Name="CS_BASE_LEVEL_UP_RES")]
 		CS_BASE_LEVEL_UP_RES,
-		[ProtoEnum(Name="CS_RMB_SYN_PACKGE_REQ", Value=100008)]
+		[ProtoEnum(Name="CS_RMB_SYN_PACKGE_REQ")]
 		CS_RMB_SYN_PACKGE_REQ,
-		[ProtoEnum(Name="CS_RMB_SYN_PACKGE_RES", Value=100009)]
+		[ProtoEnum(Name="CS_RMB_SYN_PACKGE_RES")]
 		CS_RMB_SYN_PACKGE_RES,
-		[ProtoEnum(Name="CS_RMB_TRY_BUY_PACKGE_REQ", Value=100010)]
+		[ProtoEnum(Name="CS_RMB_TRY_BUY_PACKGE_REQ")]
 		CS_RMB_TRY_BUY_PACKGE_REQ,
-		[ProtoEnum(Name="CS_RMB_TRY_BUY_PACKGE_RES", Value=100011)]
+		[ProtoEnum(Name="CS_RMB_TRY_BUY_PACKGE_RES")]
 		CS_RMB_TRY_BUY_PACKGE_RES,
-		[ProtoEnum(Name="CS_RMB_PAY_SUCCESS_REQ", Value=100012)]
+		[ProtoEnum(Name="CS_RMB_PAY_SUCCESS_REQ")]
 		CS_RMB_PAY_SUCCESS_REQ,
-		[ProtoEnum(Name="CS_RMB_PAY_SUCCESS_RES", Value=100013)]
+		[ProtoEnum(Name="CS_RMB_PAY_SUCCESS_RES")]
 		CS_RMB_PAY_SUCCESS_RES,
-		[ProtoEnum(Name="CS_GAME_CURRENCY_BUY_PACKGE_REQ", Value=100014)]
+		[ProtoEnum(Name="CS_GAME_CURRENCY_BUY_PACKGE_REQ")]
 		CS_GAME_CURRENCY_BUY_PACKGE_REQ,
-		[ProtoEnum(Name="CS_GAME_CURRENCY_BUY_PACKGE_RES", Value=100015)]
+		[ProtoEnum(Name="CS_GAME_CURRENCY_BUY_PACKGE_RES")]
 		CS_GAME_CURRENCY_BUY_PACKGE_RES,
-		[ProtoEnum(Name="CS_GET_PLAYER_STATE_REQ", Value=100016)]
+		[ProtoEnum(Name="CS_GET_PLAYER_STATE_REQ")]
 		CS_GET_PLAYER_STATE_REQ,
-		[ProtoEnum(Name="CS_GET_PLAYER_STATE_RES", Value=100017)]
+		[ProtoEnum(Name="CS_GET_PLAYER_STATE_RES")]
 		CS_GET_PLAYER_STATE_RES,
-		[ProtoEnum(Name="CS_ENTER_LEVLE_REQ", Value=100018)]
+		[ProtoEnum(Name="CS_ENTER_LEVLE_REQ")]
 		CS_ENTER_LEVLE_REQ,
-		[ProtoEnum(Name="CS_ENTER_LEVLE_RES", Value=100019)]
+		[ProtoEnum(Name="CS_ENTER_LEVLE_RES")]
 		CS_ENTER_LEVLE_RES,
-		[ProtoEnum(Name="CS_LEVEL_SETTLEMENT_REQ", Value=100020)]
+		[ProtoEnum(Name="CS_LEVEL_SETTLEMENT_REQ")]
 		CS_LEVEL_SETTLEMENT_REQ,
-		[ProtoEnum(Name="CS_LEVEL_SETTLEMENT_RES", Value=100021)]
+		[ProtoEnum(Name="CS_LEVEL_SETTLEMENT_RES")]
 		CS_LEVEL_SETTLEMENT_RES,
-		[ProtoEnum(Name="CS_GET_REVENGES_REQ", Value=100022)]
+		[ProtoEnum(Name="CS_GET_REVENGES_REQ")]
 		CS_GET_REVENGES_REQ,
-		[ProtoEnum(Name="CS_GET_REVENGES_RES", Value=100023)]
+		[ProtoEnum(Name="CS_GET_REVENGES_RES")]
 		CS_GET_REVENGES_RES,
-		[ProtoEnum(Name="CS_GET_ATTACKS_REQ", Value=100024)]
+		[ProtoEnum(Name="CS_GET_ATTACKS_REQ")]
 		CS_GET_ATTACKS_REQ,
-		[ProtoEnum(Name="CS_GET_ATTACKS_RES", Value=100025)]
+		[ProtoEnum(Name="CS_GET_ATTACKS_RES")]
 		CS_GET_ATTACKS_RES,
-		[ProtoEnum(Name="CS_QUERY_PACKGE_BUY_NUM_REQ", Value=100026)]
+		[ProtoEnum(Name="CS_QUERY_PACKGE_BUY_NUM_REQ")]
 		CS_QUERY_PACKGE_BUY_NUM_REQ,
-		[ProtoEnum(Name="CS_QUERY_PACKGE_BUY_NUM_RES", Value=100027)]
+		[ProtoEnum(Name="CS_QUERY_PACKGE_BUY_NUM_RES")]
 		CS_QUERY_PACKGE_BUY_NUM_RES,
-		[ProtoEnum(Name="CS_TAKE_REVENGE_REQ", Value=100028)]
+		[ProtoEnum(Name="CS_TAKE_REVENGE_REQ")]
 		CS_TAKE_REVENGE_REQ,
-		[ProtoEnum(Name="CS_TAKE_REVENGE_RES", Value=100029)]
+		[ProtoEnum(Name="CS_TAKE_REVENGE_RES")]
 		CS_TAKE_REVENGE_RES,
-		[ProtoEnum(Name="CS_RANK_REWARD_REQ", Value=100030)]
+		[ProtoEnum(Name="CS_RANK_REWARD_REQ")]
 		CS_RANK_REWARD_REQ,
-		[ProtoEnum(Name="CS_RANK_REWARD_RES", Value=100031)]
+		[ProtoEnum(Name="CS_RANK_REWARD_RES")]
 		CS_RANK_REWARD_RES,
-		[ProtoEnum(Name="CS_ADD_SERVER_GOODS_REQ", Value=100032)]
+		[ProtoEnum(Name="CS_ADD_SERVER_GOODS_REQ")]
 		CS_ADD_SERVER_GOODS_REQ,
-		[ProtoEnum(Name="CS_ADD_SERVER_GOODS_RES", Value=100033)]
+		[ProtoEnum(Name="CS_ADD_SERVER_GOODS_RES")]
 		CS_ADD_SERVER_GOODS_RES,
-		[ProtoEnum(Name="CS_GET_GUN_DEBRIS_REQ", Value=100034)]
+		[ProtoEnum(Name="CS_GET_GUN_DEBRIS_REQ")]
 		CS_GET_GUN_DEBRIS_REQ,
-		[ProtoEnum(Name="CS_GET_GUN_DEBRIS_RES", Value=100035)]
+		[ProtoEnum(Name="CS_GET_GUN_DEBRIS_RES")]
 		CS_GET_GUN_DEBRIS_RES,
-		[ProtoEnum(Name="CS_USE_DEBRIS_REQ", Value=100036)]
+		[ProtoEnum(Name="CS_USE_DEBRIS_REQ")]
 		CS_USE_DEBRIS_REQ,
-		[ProtoEnum(Name="CS_USE_DEBRIS_RES", Value=100037)]
+		[ProtoEnum(Name="CS_USE_DEBRIS_RES")]
 		CS_USE_DEBRIS_RES,
-		[ProtoEnum(Name="CS_COMMIT_STATISTICS_REQ", Value=100038)]
+		[ProtoEnum(Name="CS_COMMIT_STATISTICS_REQ")]
 		CS_COMMIT_STATISTICS_REQ,
-		[ProtoEnum(Name="CS_COMMIT_STATISTICS_RES", Value=100039)]
+		[ProtoEnum(Name="CS_COMMIT_STATISTICS_RES")]
 		CS_COMMIT_STATISTICS_RES,
-		[ProtoEnum(Name="CS_ENTER_BATTLE_REQ", Value=100040)]
+		[ProtoEnum(Name="CS_ENTER_BATTLE_REQ")]
 		CS_ENTER_BATTLE_REQ,
-		[ProtoEnum(Name="CS_ENTER_BATTLE_RES", Value=100041)]
+		[ProtoEnum(Name="CS_ENTER_BATTLE_RES")]
 		CS_ENTER_BATTLE_RES,
-		[ProtoEnum(Name="CS_SETTLE_FLOP_REQ", Value=100042)]
+		[ProtoEnum(Name="CS_SETTLE_FLOP_REQ")]
 		CS_SETTLE_FLOP_REQ,
-		[ProtoEnum(Name="CS_SETTLE_FLOP_RES", Value=100043)]
+		[ProtoEnum(Name="CS_SETTLE_FLOP_RES")]
 		CS_SETTLE_FLOP_RES,
-		[ProtoEnum(Name="CS_GET_OUT_REQ", Value=100044)]
+		[ProtoEnum(Name="CS_GET_OUT_REQ")]
 		CS_GET_OUT_REQ,
-		[ProtoEnum(Name="CS_GET_OUT_RES", Value=100045)]
+		[ProtoEnum(Name="CS_GET_OUT_RES")]
 		CS_GET_OUT_RES,
-		[ProtoEnum(Name="CS_GET_ACTIVEINFO_REQ", Value=100046)]
+		[ProtoEnum(Name="CS_GET_ACTIVEINFO_REQ")]
 		CS_GET_ACTIVEINFO_REQ,
-		[ProtoEnum(Name="CS_GET_ACTIVEINFO_RES", Value=100047)]
+		[ProtoEnum(Name="CS_GET_ACTIVEINFO_RES")]
 		CS_GET_ACTIVEINFO_RES,
-		[ProtoEnum(Name="CS_COLLECT_EXCHANGE_REQ", Value=100048)]
+		[ProtoEnum(Name="CS_COLLECT_EXCHANGE_REQ")]
 		CS_COLLECT_EXCHANGE_REQ,
-		[ProtoEnum(Name="CS_COLLECT_EXCHANGE_RES", Value=100049)]
+		[ProtoEnum(Name="CS_COLLECT_EXCHANGE_RES")]
 		CS_COLLECT_EXCHANGE_RES,
-		[ProtoEnum(Name="CS_UPLOAD_USER_PHONE_REQ", Value=100050)]
+		[ProtoEnum(Name="CS_UPLOAD_USER_PHONE_REQ")]
 		CS_UPLOAD_USER_PHONE_REQ,
-		[ProtoEnum(Name="CS_UPLOAD_USER_PHONE_RES", Value=100051)]
+		[ProtoEnum(Name="CS_UPLOAD_USER_PHONE_RES")]
 		CS_UPLOAD_USER_PHONE_RES,
-		[ProtoEnum(Name="CS_GET_ROB_LIST_REQ", Value=100052)]
+		[ProtoEnum(Name="CS_GET_ROB_LIST_REQ")]
 		CS_GET_ROB_LIST_REQ,
-		[ProtoEnum(Name="CS_GET_ROB_LIST_RES", Value=100053)]
+		[ProtoEnum(Name="CS_GET_ROB_LIST_RES")]
 		CS_GET_ROB_LIST_RES,
-		[ProtoEnum(Name="CS_GET_ROBBERS_REQ", Value=100054)]
+		[ProtoEnum(Name="CS_GET_ROBBERS_REQ")]
 		CS_GET_ROBBERS_REQ,
-		[ProtoEnum(Name="CS_GET_ROBBERS_RES", Value=100055)]
+		[ProtoEnum(Name="CS_GET_ROBBERS_RES")]
 		CS_GET_ROBBERS_RES,
-		[ProtoEnum(Name="CS_QUERY_FINANCIAL_REQ", Value=100056)]
+		[ProtoEnum(Name="CS_QUERY_FINANCIAL_REQ")]
 		CS_QUERY_FINANCIAL_REQ,
-		[ProtoEnum(Name="CS_QUERY_FINANCIAL_RES", Value=100057)]
+		[ProtoEnum(Name="CS_QUERY_FINANCIAL_RES")]
 		CS_QUERY_FINANCIAL_RES,
-		[ProtoEnum(Name="CS_GET_FINANCIAL_REQ", Value=100058)]
+		[ProtoEnum(Name="CS_GET_FINANCIAL_REQ")]
 		CS_GET_FINANCIAL_REQ,
-		[ProtoEnum(Name="CS_GET_FINANCIAL_RES", Value=100059)]
+		[ProtoEnum(Name="CS_GET_FINANCIAL_RES")]
 		CS_GET_FINANCIAL_RES,
-		[ProtoEnum(Name="CS_FINANCIAL_LEVELUP_REQ", Value=100060)]
+		[ProtoEnum(Name="CS_FINANCIAL_LEVELUP_REQ")]
 		CS_FINANCIAL_LEVELUP_REQ,
-		[ProtoEnum(Name="CS_FINANCIAL_LEVELUP_RES", Value=100061)]
+		[ProtoEnum(Name="CS_FINANCIAL_LEVELUP_RES")]
 		CS_FINANCIAL_LEVELUP_RES,
-		[ProtoEnum(Name="CS_QUERY_QQ_ACTIVE_REQ", Value=100062)]
+		[ProtoEnum(Name="CS_QUERY_QQ_ACTIVE_REQ")]
 		CS_QUERY_QQ_ACTIVE_REQ,
-		[ProtoEnum(Name="CS_QUERY_QQ_ACTIVE_RES", Value=100063)]
+		[ProtoEnum(Name="CS_QUERY_QQ_ACTIVE_RES")]
 		CS_QUERY_QQ_ACTIVE_RES,
-		[ProtoEnum(Name="CS_UPLOAD_QQ_REQ", Value=100064)]
+		[ProtoEnum(Name="CS_UPLOAD_QQ_REQ")]
 		CS_UPLOAD_QQ_REQ,
-		[ProtoEnum(Name="CS_UPLOAD_QQ_RES", Value=100065)]
+		[ProtoEnum(Name="CS_UPLOAD_QQ_RES")]
 		CS_UPLOAD_QQ_RES,
-		[ProtoEnum(Name="CS_QUERY_JACKPOT_REQ", Value=100066)]
+		[ProtoEnum(Name="CS_QUERY_JACKPOT_REQ")]
 		CS_QUERY_JACKPOT_REQ,
-		[ProtoEnum(Name="CS_QUERY_JACKPOT_RES", Value=100067)]
+		[ProtoEnum(Name="CS_QUERY_JACKPOT_RES")]
 		CS_QUERY_JACKPOT_RES,
-		[ProtoEnum(Name="CS_LUCK_DRAW_REQ", Value=100068)]
+		[ProtoEnum(Name="CS_LUCK_DRAW_REQ")]
 		CS_LUCK_DRAW_REQ,
-		[ProtoEnum(Name="CS_LUCK_DRAW_RES", Value=100069)]
+		[ProtoEnum(Name="CS_LUCK_DRAW_RES")]
 		CS_LUCK_DRAW_RES,
-		[ProtoEnum(Name="CS_UPLOAD_LUCK_RRAW_REQ", Value=100070)]
+		[ProtoEnum(Name="CS_UPLOAD_LUCK_RRAW_REQ")]
 		CS_UPLOAD_LUCK_RRAW_REQ,
-		[ProtoEnum(Name="CS_UPLOAD_LUCK_RRAW_RES", Value=100071)]
+		[ProtoEnum(Name="CS_UPLOAD_LUCK_RRAW_RES")]
 		CS_UPLOAD_LUCK_RRAW_RES,
-		[ProtoEnum(Name="CS_QUERY_POINTS_REQ", Value=100072)]
+		[ProtoEnum(Name="CS_QUERY_POINTS_REQ")]
 		CS_QUERY_POINTS_REQ,
-		[ProtoEnum(Name="CS_QUERY_POINTS_RES", Value=100073)]
+		[ProtoEnum(Name="CS_QUERY_POINTS_RES")]
 		CS_QUERY_POINTS_RES,
-		[ProtoEnum(Name="CS_UPLOAD_POINTS_REQ", Value=100074)]
+		[ProtoEnum(Name="CS_UPLOAD_POINTS_REQ")]
 		CS_UPLOAD_POINTS_REQ,
-		[ProtoEnum(Name="CS_UPLOAD_POINTS_RES", Value=100075)]
+		[ProtoEnum(Name="CS_UPLOAD_POINTS_RES")]
 		CS_UPLOAD_POINTS_RES,
-		[ProtoEnum(Name="CS_GET_ACTIVE_CONTROL_REQ", Value=100076)]
+		[ProtoEnum(Name="CS_GET_ACTIVE_CONTROL_REQ")]
 		CS_GET_ACTIVE_CONTROL_REQ,
-		[ProtoEnum(Name="CS_GET_ACTIVE_CONTROL_RES", Value=100077)]
+		[ProtoEnum(Name="CS_GET_ACTIVE_CONTROL_RES")]
 		CS_GET_ACTIVE_CONTROL_RES,
-		[ProtoEnum(Name="CS_QUERY_RANK_REQ", Value=100078)]
+		[ProtoEnum(Name="CS_QUERY_RANK_REQ")]
 		CS_QUERY_RANK_REQ,
-		[ProtoEnum(Name="CS_QUERY_RANK_RES", Value=100079)]
+		[ProtoEnum(Name="CS_QUERY_RANK_RES")]
 		CS_QUERY_RANK_RES,
-		[ProtoEnum(Name="CS_UPLOAD_RANK_SCORE_REQ", Value=100080)]
+		[ProtoEnum(Name="CS_UPLOAD_RANK_SCORE_REQ")]
 		CS_UPLOAD_RANK_SCORE_REQ,
-		[ProtoEnum(Name="CS_UPLOAD_RANK_SCORE_RES", Value=100081)]
+		[ProtoEnum(Name="CS_UPLOAD_RANK_SCORE_RES")]
 		CS_UPLOAD_RANK_SCORE_RES,
-		[ProtoEnum(Name="CS_GET_RANK_REWARD_REQ", Value=100082)]
+		[ProtoEnum(Name="CS_GET_RANK_REWARD_REQ")]
 		CS_GET_RANK_REWARD_REQ,
-		[ProtoEnum(Name="CS_GET_RANK_REWARD_RES", Value=100083)]
+		[ProtoEnum(Name="CS_GET_RANK_REWARD_RES")]
 		CS_GET_RANK_REWARD_RES,
-		[ProtoEnum(Name="CS_MATCH_REQ", Value=100084)]
+		[ProtoEnum(Name="CS_MATCH_REQ")]
 		CS_MATCH_REQ,
-		[ProtoEnum(Name="CS_MATCH_RES", Value=100085)]
+		[ProtoEnum(Name="CS_MATCH_RES")]
 		CS_MATCH_RES,
-		[ProtoEnum(Name="CS_ENTER_FIGHT_REQ", Value=100086)]
+		[ProtoEnum(Name="CS_ENTER_FIGHT_REQ")]
 		CS_ENTER_FIGHT_REQ,
-		[ProtoEnum(Name="CS_ENTER_FIGHT_RES", Value=100087)]
+		[ProtoEnum(Name="CS_ENTER_FIGHT_RES")]
 		CS_ENTER_FIGHT_RES,
-		[ProtoEnum(Name="CS_END_FIGHT_REQ", Value=100088)]
+		[ProtoEnum(Name="CS_END_FIGHT_REQ")]
 		CS_END_FIGHT_REQ,
-		[ProtoEnum(Name="CS_END_FIGHT_RES", Value=100089)]
+		[ProtoEnum(Name="CS_END_FIGHT_RES")]
 		CS_END_FIGHT_RES,
-		[ProtoEnum(Name="CS_GET_RANK_ID_REQ", Value=100090)]
+		[ProtoEnum(Name="CS_GET_RANK_ID_REQ")]
 		CS_GET_RANK_ID_REQ,
-		[ProtoEnum(Name="CS_GET_RANK_ID_RES", Value=100091)]
+		[ProtoEnum(Name="CS_GET_RANK_ID_RES")]
 		CS_GET_RANK_ID_RES,
-		[ProtoEnum(Name="CS_GET_SERVER_PACKAGE_REQ", Value=100092)]
+		[ProtoEnum(Name="CS_GET_SERVER_PACKAGE_REQ")]
 		CS_GET_SERVER_PACKAGE_REQ,
-		[ProtoEnum(Name="CS_GET_SERVER_PACKAGE_RES", Value=100093)]
+		[ProtoEnum(Name="CS_GET_SERVER_PACKAGE_RES")]
 		CS_GET_SERVER_PACKAGE_RES,
-		[ProtoEnum(Name="CS_OPEN_SERVER_PACKAGE_REQ", Value=100094)]
+		[ProtoEnum(Name="CS_OPEN_SERVER_PACKAGE_REQ")]
 		CS_OPEN_SERVER_PACKAGE_REQ,
-		[ProtoEnum(Name="CS_OPEN_SERVER_PACKAGE_RES", Value=100095)]
+		[ProtoEnum(Name="CS_OPEN_SERVER_PACKAGE_RES")]
 		CS_OPEN_SERVER_PACKAGE_RES,
-		[ProtoEnum(Name="CS_NEW_COLLECT_EXCHANGE_REQ", Value=100096)]
+		[ProtoEnum(Name="CS_NEW_COLLECT_EXCHANGE_REQ")]
 		CS_NEW_COLLECT_EXCHANGE_REQ,
-		[ProtoEnum(Name="CS_NEW_COLLECT_EXCHANGE_RES", Value=100097)]
+		[ProtoEnum(Name="CS_NEW_COLLECT_EXCHANGE_RES")]
 		CS_NEW_COLLECT_EXCHANGE_RES
 	}
 }

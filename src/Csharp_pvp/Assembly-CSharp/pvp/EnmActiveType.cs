@@ -5,59 +5,59 @@ namespace pvp
 	[ProtoContract(Name="EnmActiveType")]
 	public enum EnmActiveType
 	{
-		[ProtoEnum(Name="EnmActiveTypeInit", Value=0)]
+		[ProtoEnum(Name="EnmActiveTypeInit")]
 		EnmActiveTypeInit,
-		[ProtoEnum(Name="EnmActiveTypeCollect", Value=1)]
+		[ProtoEnum(Name="EnmActiveTypeCollect")]
 		EnmActiveTypeCollect,
-		[ProtoEnum(Name="EnmActiveTypeTurntable", Value=2)]
+		[ProtoEnum(Name="EnmActiveTypeTurntable")]
 		EnmActiveTypeTurntable,
-		[ProtoEnum(Name="EnmActiveTypeGold", Value=3)]
+		[ProtoEnum(Name="EnmActiveTypeGold")]
 		EnmActiveTypeGold,
-		[ProtoEnum(Name="EnmActiveTypeDiamonds", Value=4)]
+		[ProtoEnum(Name="EnmActiveTypeDiamonds")]
 		EnmActiveTypeDiamonds,
-		[ProtoEnum(Name="EnmActiveBigBattle", Value=5)]
+		[ProtoEnum(Name="EnmActiveBigBattle")]
 		EnmActiveBigBattle,
-		[ProtoEnum(Name="EnmActivePhoneRateBox", Value=6)]
+		[ProtoEnum(Name="EnmActivePhoneRateBox")]
 		EnmActivePhoneRateBox,
-		[ProtoEnum(Name="EnmActiveTypeHuaFei", Value=7)]
+		[ProtoEnum(Name="EnmActiveTypeHuaFei")]
 		EnmActiveTypeHuaFei,
-		[ProtoEnum(Name="EnmActiveTypeFixLuckDraw", Value=8)]
+		[ProtoEnum(Name="EnmActiveTypeFixLuckDraw")]
 		EnmActiveTypeFixLuckDraw,
-		[ProtoEnum(Name="EnmActiveTypeGunLuckDraw", Value=9)]
+		[ProtoEnum(Name="EnmActiveTypeGunLuckDraw")]
 		EnmActiveTypeGunLuckDraw,
-		[ProtoEnum(Name="EnmActiveTypeFinancial", Value=10)]
+		[ProtoEnum(Name="EnmActiveTypeFinancial")]
 		EnmActiveTypeFinancial,
-		[ProtoEnum(Name="EnmActivePvp", Value=11)]
+		[ProtoEnum(Name="EnmActivePvp")]
 		EnmActivePvp,
-		[ProtoEnum(Name="EnmActiveTypeRecharge", Value=12)]
+		[ProtoEnum(Name="EnmActiveTypeRecharge")]
 		EnmActiveTypeRecharge,
-		[ProtoEnum(Name="EnmActiveTypeTurnCard", Value=13)]
+		[ProtoEnum(Name="EnmActiveTypeTurnCard")]
 		EnmActiveTypeTurnCard,
-		[ProtoEnum(Name="EnmActiveTypeCheckin", Value=14)]
+		[ProtoEnum(Name="EnmActiveTypeCheckin")]
 		EnmActiveTypeCheckin,
-		[ProtoEnum(Name="EnmActiveTypeChineseValentine", Value=15)]
+		[ProtoEnum(Name="EnmActiveTypeChineseValentine")]
 		EnmActiveTypeChineseValentine,
-		[ProtoEnum(Name="EnmActiveTypeEmergencyNotice", Value=16)]
+		[ProtoEnum(Name="EnmActiveTypeEmergencyNotice")]
 		EnmActiveTypeEmergencyNotice,
-		[ProtoEnum(Name="EnmActiveTypeNewCollect", Value=17)]
+		[ProtoEnum(Name="EnmActiveTypeNewCollect")]
 		EnmActiveTypeNewCollect,
-		[ProtoEnum(Name="EnmActiveTypePassThrough", Value=18)]
+		[ProtoEnum(Name="EnmActiveTypePassThrough")]
 		EnmActiveTypePassThrough,
-		[ProtoEnum(Name="EnmActiveTypeNewYearDay", Value=19)]
+		[ProtoEnum(Name="EnmActiveTypeNewYearDay")]
 		EnmActiveTypeNewYearDay,
-		[ProtoEnum(Name="EnmActiveTypeChristmas", Value=20)]
+		[ProtoEnum(Name="EnmActiveTypeChristmas")]
 		EnmActiveTypeChristmas,
-		[ProtoEnum(Name="EnmChargingPointMonthlyCard", Value=21)]
+		[ProtoEnum(Name="EnmChargingPointMonthlyCard")]
 		EnmChargingPointMonthlyCard,
-		[ProtoEnum(Name="EnmActiveType2thAnniversary", Value=22)]
+		[ProtoEnum(Name="EnmActiveType2thAnniversary")]
 		EnmActiveType2thAnniversary,
-		[ProtoEnum(Name="EnmActiveTypeSurvivalMode", Value=23)]
+		[ProtoEnum(Name="EnmActiveTypeSurvivalMode")]
 		EnmActiveTypeSurvivalMode,
-		[ProtoEnum(Name="EnmActiveTypeRedPacket", Value=24)]
+		[ProtoEnum(Name="EnmActiveTypeRedPacket")]
 		EnmActiveTypeRedPacket,
-		[ProtoEnum(Name="EnmActiveMiguVideo", Value=25)]
+		[ProtoEnum(Name="EnmActiveMiguVideo")]
 		EnmActiveMiguVideo,
-		[ProtoEnum(Name="EnmActiveBossInvasion", Value=26)]
+		[ProtoEnum(Name="EnmActiveBossInvasion")]
 		EnmActiveBossInvasion
 	}
 }

@@ -5,9 +5,9 @@ namespace pvp
 	[ProtoContract(Name="EnmRankScoreType")]
 	public enum EnmRankScoreType
 	{
-		[ProtoEnum(Name="EnmRankScoreTypeInit", Value=0)]
+		[ProtoEnum(Name="EnmRankScoreTypeInit")]
 		EnmRankScoreTypeInit,
-		[ProtoEnum(Name="EnmRankScoreTypeSVTOnlyScore", Value=1)]
+		[ProtoEnum(Name="EnmRankScoreTypeSVTOnlyScore")]
 		EnmRankScoreTypeSVTOnlyScore
 	}
 }

@@ -5,17 +5,17 @@ namespace pvp
 	[ProtoContract(Name="EnmRankType")]
 	public enum EnmRankType
 	{
-		[ProtoEnum(Name="EnmRankTypeInit", Value=0)]
+		[ProtoEnum(Name="EnmRankTypeInit")]
 		EnmRankTypeInit,
-		[ProtoEnum(Name="EnmRankTypeGold", Value=200)]
+		[ProtoEnum(Name="EnmRankTypeGold")]
 		EnmRankTypeGold = 200,
-		[ProtoEnum(Name="EnmRankTypeDiamonds", Value=300)]
+		[ProtoEnum(Name="EnmRankTypeDiamonds")]
 		EnmRankTypeDiamonds = 300,
-		[ProtoEnum(Name="EnmRankTypePVP", Value=400)]
+		[ProtoEnum(Name="EnmRankTypePVP")]
 		EnmRankTypePVP = 400,
-		[ProtoEnum(Name="EnmSurvivalMode", Value=500)]
+		[ProtoEnum(Name="EnmSurvivalMode")]
 		EnmSurvivalMode = 500,
-		[ProtoEnum(Name="EnmRankTypeBoosInvasion", Value=2600)]
+		[ProtoEnum(Name="EnmRankTypeBoosInvasion")]
 		EnmRankTypeBoosInvasion = 2600
 	}
 }

@@ -5,31 +5,31 @@ namespace pvp
 	[ProtoContract(Name="RetCode")]
 	public enum RetCode
 	{
-		[ProtoEnum(Name="EnmSysError", Value=-1)]
+		[ProtoEnum(Name="EnmSysError")]
 		EnmSysError = -1,
-		[ProtoEnum(Name="EnmOK", Value=0)]
+		[ProtoEnum(Name="EnmOK")]
 		EnmOK,
-		[ProtoEnum(Name="EnmParmError", Value=1)]
+		[ProtoEnum(Name="EnmParmError")]
 		EnmParmError,
-		[ProtoEnum(Name="EnmBaseCostLost", Value=2)]
+		[ProtoEnum(Name="EnmBaseCostLost")]
 		EnmBaseCostLost,
-		[ProtoEnum(Name="EnmShopNumLost", Value=3)]
+		[ProtoEnum(Name="EnmShopNumLost")]
 		EnmShopNumLost,
-		[ProtoEnum(Name="EnmShopMoneyLost", Value=4)]
+		[ProtoEnum(Name="EnmShopMoneyLost")]
 		EnmShopMoneyLost,
-		[ProtoEnum(Name="EnmConfigLost", Value=5)]
+		[ProtoEnum(Name="EnmConfigLost")]
 		EnmConfigLost,
-		[ProtoEnum(Name="EnmLoadPlayerData", Value=6)]
+		[ProtoEnum(Name="EnmLoadPlayerData")]
 		EnmLoadPlayerData,
-		[ProtoEnum(Name="EnmActiveNotOpen", Value=7)]
+		[ProtoEnum(Name="EnmActiveNotOpen")]
 		EnmActiveNotOpen,
-		[ProtoEnum(Name="EnmConditionFaild", Value=8)]
+		[ProtoEnum(Name="EnmConditionFaild")]
 		EnmConditionFaild,
-		[ProtoEnum(Name="EnmAwardMax", Value=9)]
+		[ProtoEnum(Name="EnmAwardMax")]
 		EnmAwardMax,
-		[ProtoEnum(Name="EnmCheatPlayer", Value=10)]
+		[ProtoEnum(Name="EnmCheatPlayer")]
 		EnmCheatPlayer,
-		[ProtoEnum(Name="EnmExchangeNoNum", Value=11)]
+		[ProtoEnum(Name="EnmExchangeNoNum")]
 		EnmExchangeNoNum
 	}
 }

@@ -5,7 +5,7 @@ using System.Text;
 using SimpleJSON;
 
 
-using GlobalData;
+using static GlobalData;
 
 public class PVP_RankManager
 {

@@ -4,7 +4,7 @@ using Network;
 using UnityEngine;
 using UnityEngine.UI;
 
-using GlobalData;
+using static GlobalData;
 
 
 using CodeStage.AntiCheat.ObscuredTypes;

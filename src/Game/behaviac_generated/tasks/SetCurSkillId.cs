@@ -3,8 +3,6 @@ namespace BehaviorDesigner.Runtime.Tasks.Enemy
     using System;
     using System.Collections.Generic;
     using UnityEngine;
-    using Behaviac.Design;
-    using Behaviac.Design.Attributes;
     using BehaviorDesigner.Runtime.Tasks;
     using SharedMethodSystem;
     [TaskCategory("Enemy")]

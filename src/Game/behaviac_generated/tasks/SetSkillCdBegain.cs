@@ -1,7 +1,5 @@
 namespace BehaviorDesigner.Runtime.Tasks.Enemy
 {
-    using Behaviac.Design;
-    using Behaviac.Design.Attributes;
     using BehaviorDesigner.Runtime.Tasks;
     using SharedMethodSystem;
     using UnityEngine;

@@ -1,5 +1,5 @@
 using UnityEngine;
-using GameDefine;
+using static GameDefine;
 /// <summary>
 /// 死亡系列动作类
 /// </summary>

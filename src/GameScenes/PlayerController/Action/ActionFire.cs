@@ -1,5 +1,5 @@
 using UnityEngine;
-using GameDefine;
+using static GameDefine;
 /// <summary>
 /// 开火动作类
 /// </summary>

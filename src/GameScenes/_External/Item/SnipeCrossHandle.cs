@@ -1,7 +1,7 @@
 //狙击准星
 using UnityEngine;
 using System.Collections.Generic;
-using GameDefine;
+using static GameDefine;
 using UnityEngine.UI;
 
 public class SnipeCrossHandle : MonoBehaviour   

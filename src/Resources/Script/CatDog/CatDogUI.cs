@@ -1,9 +1,9 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
-using MidAutumnMag;
-using CatDagMag;
-using GameDefine;
+using static MidAutumnMag;
+using static CatDagMag;
+using static GameDefine;
 public class CatDogUI : MonoBehaviour 
 {
 	Button m_ShutDown;

@@ -1,10 +1,10 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
-using PopGiftManager;
-using GameDefine;
-using CatDagMag;
-using MidAutumnMag;
+using static PopGiftManager;
+using static GameDefine;
+using static CatDagMag;
+using static MidAutumnMag;
 using BestHTTP;
 
 

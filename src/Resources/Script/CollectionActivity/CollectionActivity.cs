@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
-using PopGiftManager;
+using static PopGiftManager;
 public class CollectionActivity : MonoBehaviour 
 {
     Text m_titleText;            //标题

@@ -1,5 +1,4 @@
 using CodeStage.AntiCheat.ObscuredTypes;
-using TabTale;
 using UnityEngine;
 
 public class PvpAiData

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using UnityEngine.Animations;
 using UnityEngine.UI;
 using UnityEngine.Events;
 using DG.Tweening;

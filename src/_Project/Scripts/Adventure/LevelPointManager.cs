@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using System.Collections.Generic;
 using CodeStage.AntiCheat.ObscuredTypes;
 using CodeStage.AntiCheat.Storage;
-using Logger;
 
 public class LevelPointManager : MonoBehaviour
 {

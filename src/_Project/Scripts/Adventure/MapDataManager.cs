@@ -2,7 +2,6 @@ using CodeStage.AntiCheat.ObscuredTypes;
 using CodeStage.AntiCheat.Storage;
 using UnityEngine;
 using System.Collections.Generic;
-using Logger;
 
 public class MapDataManager
 {

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using uLink;
 using mission;
-using Multiplayer;
 using DG.Tweening;
 using CodeStage.AntiCheat.ObscuredTypes;
 

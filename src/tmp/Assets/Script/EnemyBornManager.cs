@@ -1,6 +1,5 @@
 using CodeStage.AntiCheat.ObscuredTypes;
 using DG.Tweening;
-using Logger;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,5 +1,5 @@
 using UnityEngine;
-using GameDefine;
+using static GameDefine;
 using LogSystem;
 
 public class ButtonUnblock

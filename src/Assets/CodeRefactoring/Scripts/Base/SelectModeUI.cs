@@ -1,7 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using XUtliPoolLib;
-using Message;
 using System;
 using DG.Tweening;
 public class SelectModeUI : MonoBehaviour

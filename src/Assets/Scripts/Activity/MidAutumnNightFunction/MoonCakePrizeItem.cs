@@ -1,5 +1,5 @@
 using UnityEngine;
-using GameDefine;
+using static GameDefine;
 using System.Collections.Generic;
 using UnityEngine.UI;
 using CodeStage.AntiCheat.ObscuredTypes;

@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Logger;
 using Random = UnityEngine.Random;
 using DG.Tweening;
-using ProtoObject;
 using CodeStage.AntiCheat.ObscuredTypes;
 
 

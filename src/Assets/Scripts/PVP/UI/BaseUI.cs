@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using pvp;
 using CodeStage.AntiCheat.ObscuredTypes;
 using System.Collections.Generic;
-using GameDefine;
+using static GameDefine;
 
 public class BaseUI : MonoBehaviour
 {

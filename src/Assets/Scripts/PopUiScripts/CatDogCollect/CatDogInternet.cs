@@ -1,5 +1,5 @@
 using UnityEngine;
-using GameDefine;
+using static GameDefine;
 using Network;
 using BestHTTP;
 using CodeStage.AntiCheat.ObscuredTypes;

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using Network;
 using pvp;
-using GameDefine;
+using static GameDefine;
 using System;
 using CodeStage.AntiCheat.ObscuredTypes;
 public class CatDagMag : PopGiftManager

@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using GameDefine;
+using static GameDefine;
 
 public class MainUiTop : MonoBehaviour
 {

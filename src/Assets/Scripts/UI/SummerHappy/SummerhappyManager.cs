@@ -6,7 +6,6 @@ using BestHTTP;
 using ProtoBuf;
 using Network;
 using CodeStage.AntiCheat.ObscuredTypes;
-using BestJSON;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Linq;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System;
-using GameDefine;
+using static GameDefine;
 using System.Collections.Generic;
 
 

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using GameDefine;
+using static GameDefine;
 using UnityEngine.UI;
 using BestHTTP;
 using DG.Tweening;

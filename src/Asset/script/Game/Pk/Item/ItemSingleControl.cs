@@ -2,7 +2,7 @@ using UnityEngine;
 using DG.Tweening;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-using NewYearsMag;
+using static NewYearsMag;
 
 public class ItemSingleControl : MonoBehaviour,IPointerClickHandler
 {

@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using NewYearsMag;
+using static NewYearsMag;
 using AssemblyCSharp.Logic.UserData;
 
 public class ItemSingleGet : MonoBehaviour

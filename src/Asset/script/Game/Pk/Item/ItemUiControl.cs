@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
 using DG.Tweening;
-using NewYearsMag;
+using static NewYearsMag;
 using AssemblyCSharp.Logic.UserData;
 
 public class ItemUiControl : MonoBehaviour

@@ -1,5 +1,4 @@
 using UnityEngine;
-using vp_FPSIllusion;
 
 using System.Security.Cryptography;
 using BestHTTP;

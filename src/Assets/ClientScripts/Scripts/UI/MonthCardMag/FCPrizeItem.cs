@@ -1,5 +1,4 @@
 using UnityEngine;
-using vp_FPSIllusion;
 using UnityEngine.UI;
 
 public class FCPrizeItem : MonoBehaviour

@@ -1,9 +1,7 @@
-using GameDefine;
-using Logger;
+using static GameDefine;
 using UnityEngine.Events;
 using UnityEngine;
 using UnityEngine.UI;
-using vp_FPSIllusion;
 
 using System;
 using System.Collections.Generic;

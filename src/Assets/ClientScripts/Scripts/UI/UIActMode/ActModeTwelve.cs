@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
 using DG.Tweening;
-using GameDefine;
-using Logger;
+using static GameDefine;
 using UnityEngine.Events;
 using UnityEngine;
 using UnityEngine.UI;
-using vp_FPSIllusion;
 
 public class ActModeTwelve : UIActMode
 {

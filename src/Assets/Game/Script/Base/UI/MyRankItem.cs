@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using UnityEngine.UI;
-using GameDefine;
+using static GameDefine;
 
 public class MyRankItem : MonoBehaviour {
 	

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using Logger;
 /// <summary>
 /// 调查问卷
 /// </summary>

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using pvp;
-using Logger;
 public class RedEnvelopUi : MonoBehaviour {
 
     public  static RedEnvelopUi internals = null;

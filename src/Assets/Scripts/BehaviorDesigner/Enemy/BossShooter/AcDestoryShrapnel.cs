@@ -1,5 +1,4 @@
 using UnityEngine;
-using Logger;
 
 namespace BehaviorDesigner.Runtime.Tasks.Enemy
 {

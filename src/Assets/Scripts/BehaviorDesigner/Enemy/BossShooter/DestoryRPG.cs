@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Logger;
 using Random = UnityEngine.Random;
 
 namespace BehaviorDesigner.Runtime.Tasks.Enemy

@@ -1,5 +1,4 @@
 using Random = UnityEngine.Random;
-using Logger;
 
 namespace BehaviorDesigner.Runtime.Tasks.Enemy
 {

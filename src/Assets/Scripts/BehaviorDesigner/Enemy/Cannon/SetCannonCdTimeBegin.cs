@@ -1,9 +1,7 @@
 using System;
 using UnityEngine;
-using Logger;
 using Random = UnityEngine.Random;
 using DG.Tweening;
-using ProtoObject;
 using CodeStage.AntiCheat.ObscuredTypes;
 
 

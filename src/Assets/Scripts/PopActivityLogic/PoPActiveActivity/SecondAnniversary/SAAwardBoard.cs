@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using CodeStage.AntiCheat.ObscuredTypes;
 using System.Collections.Generic;
-using CoObscured;
 using SimpleJSON;
 
 public class SAAwardBoard : MonoBehaviour {

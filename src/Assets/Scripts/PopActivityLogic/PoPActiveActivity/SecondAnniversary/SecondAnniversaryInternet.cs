@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using CoObscured;
 
 public class SecondAnniversaryInternet : MonoBehaviour {
     private GameObject m_RootObj;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using CodeStage.AntiCheat.ObscuredTypes;
-using CoObscured;
 
 public class SecondAnniversaryPItem : MonoBehaviour {
     private Transform _transform;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using CoObscured;
 using System.Collections.Generic;
 using System;
 public class SecondAnniversaryUi : MonoBehaviour {

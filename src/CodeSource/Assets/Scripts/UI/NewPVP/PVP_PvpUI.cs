@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using DoozyUI;
 using System.Collections.Generic;
 using System;
 

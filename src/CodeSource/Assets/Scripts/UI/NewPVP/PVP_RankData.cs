@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using DoozyUI;
 
 //排行单个格子的数据,用于新的UI
 

@@ -2,7 +2,6 @@ using UnityEngine;
 using SimpleJSON;
 using System;
 using System.Runtime.InteropServices;
-using Umeng;
 using BestHTTP;
 using LogSystem;
 

@@ -1,7 +1,6 @@
 using System;
 using BehaviorDesigner.Runtime;
 using BehaviorDesigner.Runtime.Tasks;
-using Debugger;
 using UnityEngine;
 
 namespace BehaviorDesigner.Runtime.Tasks.Enemy

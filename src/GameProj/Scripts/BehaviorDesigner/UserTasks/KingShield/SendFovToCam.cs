@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using BehaviorDesigner.Runtime;
 using BehaviorDesigner.Runtime.Tasks;
-using Debugger;
 
 namespace BehaviorDesigner.Runtime.Tasks.Enemy
 {

@@ -1,7 +1,6 @@
 using System;
 using BehaviorDesigner.Runtime;
 using BehaviorDesigner.Runtime.Tasks;
-using Debugger;
 
 namespace BehaviorDesigner.Runtime.Tasks.Enemy
 {

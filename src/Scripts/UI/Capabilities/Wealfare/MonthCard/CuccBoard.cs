@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 using CodeStage.AntiCheat.ObscuredTypes;
-using MonthCardMag;
+using static MonthCardMag;
 
 public class CuccBoard : MonoBehaviour {
 

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using BestHTTP;
-using MonthCardMag;
+using static MonthCardMag;
 
 public class OwnsupremacyCardPannel : MonoBehaviour {
 

@@ -1,6 +1,6 @@
 using UnityEngine;
 using GameConfigure;
-using GameDefine;
+using static GameDefine;
 using CodeStage.AntiCheat.ObscuredTypes;
 
 public class AccumulativeObjItme : MonoBehaviour {

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using GameConfigure;
-using GameDefine;
+using static GameDefine;
 using UnityEngine.UI;
 using CodeStage.AntiCheat.ObscuredTypes;
 

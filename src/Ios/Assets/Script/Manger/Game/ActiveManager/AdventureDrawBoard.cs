@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-using GameDefine;
+using static GameDefine;
 using pvp;
 using GameConfigure;
 

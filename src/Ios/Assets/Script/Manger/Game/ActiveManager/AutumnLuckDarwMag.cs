@@ -5,7 +5,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using GameConfigure;
 using Network;
-using GameDefine;
+using static GameDefine;
 
 public class AutumnLuckDarwMag:PopGiftManager
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Object = UnityEngine.Object;
-using vp_FPSWeaponCommon;
 
 namespace BehaviorDesigner.Runtime.Tasks.Enemy
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Object = UnityEngine.Object;
-using vp_FPSWeaponCommon;
 
 namespace BehaviorDesigner.Runtime.Tasks.Enemy
 {

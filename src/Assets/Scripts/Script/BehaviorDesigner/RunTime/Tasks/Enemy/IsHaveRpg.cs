@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using Object = UnityEngine.Object;
-using vp_FPSWeaponCommon;
 namespace BehaviorDesigner.Runtime.Tasks.Enemy
 {
     [TaskCategory("Enemy/Uav")]

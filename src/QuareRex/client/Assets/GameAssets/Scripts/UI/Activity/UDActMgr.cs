@@ -6,7 +6,7 @@ using Ionic.Zip;
 using CodeStage.AntiCheat.ObscuredTypes;
 using SimpleJSON;
 using sdp = proto_csmsg.StageDataPt;
-using GameDefine;
+using static GameDefine;
 
 /// <summary>
 /// 活动任务

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using GameConfigure;
 using pvp;
-using GameDefine;
+using static GameDefine;
 using Network;
 using CodeStage.AntiCheat.ObscuredTypes;
 

@@ -1,0 +1,22 @@
+// The start: does Unity's part. Starts the game's server stand-in, builds the title scene and runs the engine loop.
+using System;
+using UnityEngine;
+
+public static class Program
+{
+    public static int Main(string[] args)
+    {
+        int frames = args.Length > 0 ? int.Parse(args[0]) : 600;
+        GameServerSetting.Url = GameServer.Start();
+        Scenes.Start();
+        int n = 0;
+        while (n < frames && !EngineLoop.QuitRequested)
+        {
+            EngineLoop.Step();
+            n++;
+        }
+        Console.WriteLine("host: " + n + " frames, scene " + EngineLoop.LoadedScene);
+        GameServer.Stop();
+        return 0;
+    }
+}

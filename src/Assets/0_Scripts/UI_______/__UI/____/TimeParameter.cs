@@ -1,0 +1,4 @@
+public enum TimeParameter
+{
+    Zone8 = 8
+}

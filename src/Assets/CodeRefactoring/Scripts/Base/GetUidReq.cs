@@ -1,0 +1,14 @@
+using System;
+using System.Collections.Generic;
+using ProtoBuf;
+
+namespace pvp
+{
+    [Serializable, ProtoContract(Name = @"GetUidReq")]
+    public class GetUidReq : IExtensible
+    {
+        private IExtension extensionObject;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+        { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}

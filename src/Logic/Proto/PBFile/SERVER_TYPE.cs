@@ -1,0 +1,4 @@
+public enum SERVER_TYPE
+{
+    SERVER_BATTLE
+}

@@ -1,0 +1,4 @@
+public enum MsgID
+{
+    EMsg_GetUidReq = 100000
+}

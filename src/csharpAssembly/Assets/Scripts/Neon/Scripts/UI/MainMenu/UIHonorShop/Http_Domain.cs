@@ -1,0 +1,4 @@
+public enum Http_Domain
+{
+    User
+}

@@ -1,0 +1,120 @@
+// Stand-in for the game's server: answers on 127.0.0.1 with well-formed empty replies in the client's wire format.
+using System;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
+
+public static class GameServer
+{
+    static HttpListener s_listener;
+    static int s_requestCount;
+
+    public static string Url { get; private set; }
+    public static int RequestCount { get { return s_requestCount; } }
+    public static uint LastCommand { get; private set; }
+
+    // Starts listening on 127.0.0.1 (a free port when port is 0) and returns the base URL, e.g. http://127.0.0.1:PORT/
+    public static string Start(int port = 0)
+    {
+        Stop();
+        int chosen = port > 0 ? port : FreePort();
+        var listener = new HttpListener();
+        listener.Prefixes.Add("http://127.0.0.1:" + chosen + "/");
+        listener.Start();
+        s_listener = listener;
+        Url = "http://127.0.0.1:" + chosen + "/";
+        Task.Run(() => Serve(listener));
+        return Url;
+    }
+
+    public static void Stop()
+    {
+        HttpListener listener = s_listener;
+        s_listener = null;
+        Url = null;
+        if (listener != null)
+        {
+            listener.Close();
+        }
+    }
+
+    static int FreePort()
+    {
+        var probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        return port;
+    }
+
+    static async Task Serve(HttpListener listener)
+    {
+        while (listener.IsListening)
+        {
+            HttpListenerContext context;
+            try
+            {
+                context = await listener.GetContextAsync();
+            }
+            catch (Exception)
+            {
+                return;
+            }
+            _ = Task.Run(() => Answer(context));
+        }
+    }
+
+    static void Answer(HttpListenerContext context)
+    {
+        try
+        {
+            byte[] body = ReadAll(context.Request);
+            Interlocked.Increment(ref s_requestCount);
+            byte[] reply = Reply(context.Request.HttpMethod, context.Request.Url.AbsolutePath, body);
+            if (reply == null)
+            {
+                context.Response.StatusCode = 400;
+                reply = new byte[0];
+            }
+            context.Response.ContentLength64 = reply.Length;
+            context.Response.OutputStream.Write(reply, 0, reply.Length);
+        }
+        catch (Exception e)
+        {
+            Console.Error.WriteLine("GameServer: " + e.Message);
+        }
+        finally
+        {
+            context.Response.Close();
+        }
+    }
+
+    static byte[] ReadAll(HttpListenerRequest request)
+    {
+        using (var memory = new System.IO.MemoryStream())
+        {
+            request.InputStream.CopyTo(memory);
+            return memory.ToArray();
+        }
+    }
+
+    static byte[] Reply(string method, string path, byte[] body)
+    {
+        string name = path.Trim('/');
+        if (method == "GET" || name.EndsWith("braredex"))
+        {
+            return Encoding.UTF8.GetBytes(DateTimeOffset.UtcNow.ToUnixTimeSeconds().ToString());
+        }
+        if (name.Length == 0)
+        {
+            return Wire.ReplyFrame(body, c => LastCommand = c);
+        }
+        if (name.EndsWith("_name"))
+        {
+            return Encoding.UTF8.GetBytes("{}");
+        }
+        return Wire.ReplyJson("{}", name.EndsWith("rank_list"));
+    }
+}

@@ -1,0 +1,64 @@
+// Stand-in for the game's server: the client's wire format (see HttpUtility and ServerAdress in src/).
+using System;
+using System.Text;
+using Ionic.Zlib;
+
+static class Wire
+{
+    const int HeadSize = 4;
+    const byte FlagEncrypt = 1;
+    static readonly byte[] Key = Encoding.UTF8.GetBytes("sr.pvp.key");
+
+    // Request: [zlib([cmd:4 BE][protobuf]) encrypted if flag][flag]. Reply: [encrypted zlib([cmd:4 BE][protobuf])][1].
+    // An empty protobuf message is zero bytes, so the reply of any message type is the bare head.
+    public static byte[] ReplyFrame(byte[] body, Action<uint> seen)
+    {
+        if (body.Length < 2)
+        {
+            return null;
+        }
+        byte flag = body[body.Length - 1];
+        byte[] packed = new byte[body.Length - 1];
+        Array.Copy(body, packed, packed.Length);
+        if ((flag & FlagEncrypt) != 0)
+        {
+            packed = Xor(packed);
+        }
+        byte[] frame = ZlibStream.UncompressBuffer(packed);
+        if (frame.Length < HeadSize)
+        {
+            return null;
+        }
+        uint cmd = (uint)(frame[0] << 24 | frame[1] << 16 | frame[2] << 8 | frame[3]);
+        seen(cmd);
+        byte[] head = new byte[HeadSize];
+        Array.Copy(frame, head, HeadSize);
+        return Seal(ZlibStream.CompressBuffer(head));
+    }
+
+    // The JSON services (season ranks and scores): [encrypted (zlib when asked) JSON][1].
+    public static byte[] ReplyJson(string json, bool zlib)
+    {
+        byte[] data = Encoding.UTF8.GetBytes(json);
+        return Seal(zlib ? ZlibStream.CompressBuffer(data) : data);
+    }
+
+    static byte[] Seal(byte[] data)
+    {
+        byte[] crypted = Xor(data);
+        byte[] result = new byte[crypted.Length + 1];
+        Array.Copy(crypted, result, crypted.Length);
+        result[crypted.Length] = FlagEncrypt;
+        return result;
+    }
+
+    static byte[] Xor(byte[] datas)
+    {
+        byte[] result = new byte[datas.Length];
+        for (int i = 0; i < datas.Length; i++)
+        {
+            result[i] = (byte)(datas[i] ^ Key[i % Key.Length] ^ (byte)i);
+        }
+        return result;
+    }
+}

@@ -1,0 +1,89 @@
+// Stand-in for Unity's engine (UnityEngine): the old shortcut properties (audio, renderer, collider...) of Component and GameObject.
+namespace UnityEngine
+{
+    public partial class Component
+    {
+        public AudioSource audio
+        {
+            get { return GetComponent<AudioSource>(); }
+        }
+
+        public Camera camera
+        {
+            get { return GetComponent<Camera>(); }
+        }
+
+        public Collider collider
+        {
+            get { return GetComponent<Collider>(); }
+        }
+
+        public Renderer renderer
+        {
+            get { return GetComponent<Renderer>(); }
+        }
+
+        public Rigidbody rigidbody
+        {
+            get { return GetComponent<Rigidbody>(); }
+        }
+
+        public Animation animation
+        {
+            get { return GetComponent<Animation>(); }
+        }
+
+        public Light light
+        {
+            get { return GetComponent<Light>(); }
+        }
+
+        public ParticleSystem particleSystem
+        {
+            get { return GetComponent<ParticleSystem>(); }
+        }
+    }
+
+    public sealed partial class GameObject
+    {
+        public AudioSource audio
+        {
+            get { return GetComponent<AudioSource>(); }
+        }
+
+        public Camera camera
+        {
+            get { return GetComponent<Camera>(); }
+        }
+
+        public Collider collider
+        {
+            get { return GetComponent<Collider>(); }
+        }
+
+        public Renderer renderer
+        {
+            get { return GetComponent<Renderer>(); }
+        }
+
+        public Rigidbody rigidbody
+        {
+            get { return GetComponent<Rigidbody>(); }
+        }
+
+        public Animation animation
+        {
+            get { return GetComponent<Animation>(); }
+        }
+
+        public Light light
+        {
+            get { return GetComponent<Light>(); }
+        }
+
+        public ParticleSystem particleSystem
+        {
+            get { return GetComponent<ParticleSystem>(); }
+        }
+    }
+}

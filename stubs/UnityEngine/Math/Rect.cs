@@ -1,0 +1,72 @@
+// Stand-in for Unity's engine (UnityEngine): plain replacement so the game's scripts compile and run.
+using System;
+using System.Globalization;
+
+namespace UnityEngine
+{
+    [Serializable]
+    public struct Rect : IEquatable<Rect>
+    {
+        public float x;
+        public float y;
+        public float width;
+        public float height;
+
+        public Rect(float x, float y, float width, float height)
+        {
+            this.x = x;
+            this.y = y;
+            this.width = width;
+            this.height = height;
+        }
+
+        public Rect(Vector2 position, Vector2 size) : this(position.x, position.y, size.x, size.y) { }
+
+        public static Rect zero { get { return new Rect(0f, 0f, 0f, 0f); } }
+
+        public Vector2 position
+        {
+            get { return new Vector2(x, y); }
+            set { x = value.x; y = value.y; }
+        }
+
+        public Vector2 size
+        {
+            get { return new Vector2(width, height); }
+            set { width = value.x; height = value.y; }
+        }
+
+        public Vector2 center { get { return new Vector2(x + width / 2f, y + height / 2f); } }
+        public Vector2 min { get { return new Vector2(xMin, yMin); } }
+        public Vector2 max { get { return new Vector2(xMax, yMax); } }
+        public float xMin { get { return Math.Min(x, x + width); } }
+        public float xMax { get { return Math.Max(x, x + width); } }
+        public float yMin { get { return Math.Min(y, y + height); } }
+        public float yMax { get { return Math.Max(y, y + height); } }
+
+        public bool Contains(Vector2 point)
+        {
+            return point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
+        }
+
+        public bool Contains(Vector3 point) { return Contains((Vector2)point); }
+
+        public bool Overlaps(Rect other)
+        {
+            return other.xMax > xMin && other.xMin < xMax && other.yMax > yMin && other.yMin < yMax;
+        }
+
+        public static bool operator ==(Rect a, Rect b) { return a.Equals(b); }
+        public static bool operator !=(Rect a, Rect b) { return !a.Equals(b); }
+
+        public bool Equals(Rect o) { return x.Equals(o.x) && y.Equals(o.y) && width.Equals(o.width) && height.Equals(o.height); }
+        public override bool Equals(object other) { return other is Rect r && Equals(r); }
+        public override int GetHashCode() { return HashCode.Combine(x, y, width, height); }
+
+        public override string ToString()
+        {
+            CultureInfo c = CultureInfo.InvariantCulture;
+            return "(x:" + x.ToString("F2", c) + ", y:" + y.ToString("F2", c) + ", width:" + width.ToString("F2", c) + ", height:" + height.ToString("F2", c) + ")";
+        }
+    }
+}

@@ -1,0 +1,89 @@
+// Stand-in for Unity's engine (UnityEngine.Events): plain replacement so the game's scripts compile and run.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction();
+    public delegate void UnityAction<T0>(T0 arg0);
+    public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
+    public delegate void UnityAction<T0, T1, T2>(T0 arg0, T1 arg1, T2 arg2);
+    public delegate void UnityAction<T0, T1, T2, T3>(T0 arg0, T1 arg1, T2 arg2, T3 arg3);
+
+    public abstract class UnityEventBase
+    {
+        private readonly List<Delegate> m_Listeners = new List<Delegate>();
+
+        public void RemoveAllListeners()
+        {
+            m_Listeners.Clear();
+        }
+
+        protected void AddDelegate(Delegate d)
+        {
+            if (d != null)
+            {
+                m_Listeners.Add(d);
+            }
+        }
+
+        protected void RemoveDelegate(Delegate d)
+        {
+            int i = m_Listeners.LastIndexOf(d);
+            if (i >= 0)
+            {
+                m_Listeners.RemoveAt(i);
+            }
+        }
+
+        protected Delegate[] Snapshot()
+        {
+            OnInvoke();
+            return m_Listeners.ToArray();
+        }
+
+        protected virtual void OnInvoke() { }
+    }
+
+    public class UnityEvent : UnityEventBase
+    {
+        public void AddListener(UnityAction call) { AddDelegate(call); }
+        public void RemoveListener(UnityAction call) { RemoveDelegate(call); }
+
+        public void Invoke()
+        {
+            foreach (Delegate d in Snapshot())
+            {
+                ((UnityAction)d)();
+            }
+        }
+    }
+
+    public class UnityEvent<T0> : UnityEventBase
+    {
+        public void AddListener(UnityAction<T0> call) { AddDelegate(call); }
+        public void RemoveListener(UnityAction<T0> call) { RemoveDelegate(call); }
+
+        public void Invoke(T0 arg0)
+        {
+            foreach (Delegate d in Snapshot())
+            {
+                ((UnityAction<T0>)d)(arg0);
+            }
+        }
+    }
+
+    public class UnityEvent<T0, T1> : UnityEventBase
+    {
+        public void AddListener(UnityAction<T0, T1> call) { AddDelegate(call); }
+        public void RemoveListener(UnityAction<T0, T1> call) { RemoveDelegate(call); }
+
+        public void Invoke(T0 arg0, T1 arg1)
+        {
+            foreach (Delegate d in Snapshot())
+            {
+                ((UnityAction<T0, T1>)d)(arg0, arg1);
+            }
+        }
+    }
+}
