@@ -93,13 +93,27 @@ namespace UnityEngine
         {
         }
 
+        // No Android runtime: calls reach nothing (a "pay" call never answers, so nothing is paid).
         public T Call<T>(string methodName, params object[] args)
         {
-            return default(T);
+            return Plain<T>();
         }
 
         public T GetStatic<T>(string fieldName)
         {
+            return Plain<T>();
+        }
+
+        static T Plain<T>()
+        {
+            if (typeof(T) == typeof(string))
+            {
+                return (T)(object)string.Empty;
+            }
+            if (typeof(T) == typeof(AndroidJavaObject))
+            {
+                return (T)(object)new AndroidJavaObject("java.lang.Object");
+            }
             return default(T);
         }
     }

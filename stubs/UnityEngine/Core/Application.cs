@@ -78,12 +78,12 @@ namespace UnityEngine
 
         public static RuntimePlatform platform
         {
-            get { return RuntimePlatform.LinuxPlayer; }
+            get { return RuntimePlatform.Android; }
         }
 
         public static bool isMobilePlatform
         {
-            get { return false; }
+            get { return true; }
         }
 
         public static bool isEditor

@@ -14,7 +14,6 @@ namespace UnityEngine.UI
         }
 
         public virtual Material material { get; set; }
-        public bool raycastTarget { get; set; } = true;
 
         public RectTransform rectTransform
         {
@@ -24,10 +23,7 @@ namespace UnityEngine.UI
         public virtual void SetNativeSize() { }
     }
 
-    public abstract class MaskableGraphic : Graphic
-    {
-        public bool maskable { get; set; } = true;
-    }
+    public abstract class MaskableGraphic : Graphic { }
 
     public class Text : MaskableGraphic
     {

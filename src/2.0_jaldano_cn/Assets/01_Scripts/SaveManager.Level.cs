@@ -312,7 +312,6 @@ public partial class SaveManager
         {
             SetInt("Daily" + (int)type, 0);
         }
-        SetInt("WeaponUpNum", 0);
         SetInt("TodayVictoryNum", 0);
     }
 
@@ -331,14 +330,16 @@ public partial class SaveManager
         return GetInt("WeaponUpNum");
     }
 
+    //武器升级总次数, 同时计入每日数据
     public void addWeaponUpNum(int num)
     {
         AddInt("WeaponUpNum", num);
+        addDailyDataByType(GameDefine.DailyDataType.e_weaponUp, num);
     }
 
     public int loadEquipUpNum()
     {
-        return loadDailyDataByType(GameDefine.DailyDataType.e_equipUp);
+        return GetInt("EquipUpNum");
     }
 
     public bool getMissionAwardDataById(int missionId)
