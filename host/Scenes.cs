@@ -1,6 +1,7 @@
 // The scenes the game loads by name, built as their root objects and the children their components look up.
 // Scenes and prefabs are engine content that is not written; the art under them is blank.
 using UnityEngine;
+using UnityEngine.UI;
 
 public static class Scenes
 {
@@ -15,23 +16,71 @@ public static class Scenes
     public static void Load(string name)
     {
         Debug.Log("host: scene " + name);
+        if (name == "loading" || name == "loading_PVP")
+        {
+            Loading();
+        }
+        else if (name == "MenuScene")
+        {
+            Menu();
+        }
     }
 
-    public static GameObject Title()
+    public static TitleMain Title()
     {
-        GameObject camera = new GameObject("Main Camera");
-        camera.tag = "MainCamera";
-        camera.AddComponent<Camera>();
-        new GameObject("AudioPlayer").AddComponent<AudioSource>();
-        GameObject root = new GameObject("TitleMain");
-        Child(root, "TitleCanvas/MainPanel/startGame").AddComponent<UnityEngine.UI.Image>();
-        Child(root, "TitleCanvas/MainPanel/versionsText").AddComponent<UnityEngine.UI.Text>();
-        Child(root, "TitleCanvas/MainPanel/Toggle").AddComponent<UnityEngine.UI.Toggle>();
+        MainCamera();
+        GameObject audio = new GameObject("AudioPlayer");
+        audio.AddComponent<AudioSource>();
+        GameObject root = Root("TitleMain");
+        Child(root, "TitleCanvas/MainPanel/startGame").AddComponent<Image>();
+        Child(root, "TitleCanvas/MainPanel/versionsText").AddComponent<Text>();
+        Child(root, "TitleCanvas/MainPanel/Toggle").AddComponent<Toggle>();
         Child(root, "uief_zhujiemiantexiao");
         Child(root, "ef_denglujiemian");
         Child(root, "CurUi");
         Child(root, "WarnCanvas");
+        TitleMain title = root.AddComponent<TitleMain>();
+        title.CrcGo = new GameObject("CRC");
+        title.CrcGo.SetActive(false);
+        title.CrcGo.AddComponent<GameCrc>();
+        root.SetActive(true);
+        return title;
+    }
+
+    public static global::Loading Loading()
+    {
+        GameObject root = Root("Loading");
+        Child(root, "Panel/TextTip").AddComponent<Text>();
+        Child(root, "Panel/ImageBg").AddComponent<Image>();
+        Child(root, "Panel/PUBGImageBg").AddComponent<Image>();
+        root.AddComponent<LoadingImage>();
+        global::Loading loading = root.AddComponent<global::Loading>();
+        root.SetActive(true);
+        return loading;
+    }
+
+    public static MainSceneControl Menu()
+    {
+        GameObject root = Root("MainSceneControl");
+        MainSceneControl menu = root.AddComponent<MainSceneControl>();
+        menu.MainCamera = MainCamera();
+        root.SetActive(true);
+        return menu;
+    }
+
+    // A scene's root object, inactive until its serialized fields are set, as a loaded scene is.
+    static GameObject Root(string name)
+    {
+        GameObject root = new GameObject(name);
+        root.SetActive(false);
         return root;
+    }
+
+    static Camera MainCamera()
+    {
+        GameObject camera = new GameObject("Main Camera");
+        camera.tag = "MainCamera";
+        return camera.AddComponent<Camera>();
     }
 
     // The object at path under root, made with the objects on the way when absent.

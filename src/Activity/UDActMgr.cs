@@ -6,6 +6,19 @@ using CodeStage.AntiCheat.ObscuredTypes;
 
 public class UDActMgr
 {
+    //活动模式（UDAct.m_mode）：9 周一任务 10 周末任务
+    public enum ActModeType
+    {
+        Operation = 9,
+        Rank = 10,
+    }
+
+    public static class EN_TASKMODE
+    {
+        public const int game_delay_task = (int)ActModeType.Operation;
+        public const int main_ui_task = (int)ActModeType.Rank;
+    }
+
     static UDActMgr m_instance;
     public List<UDAct> m_waitActList;
     public List<UDAct> m_openActList;

@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using TalentSystem;
 using UnityEngine;
 
 public class ResoucesLoading : MonoBehaviour {
@@ -256,6 +255,10 @@ public class ResoucesLoading : MonoBehaviour {
     /// <param name="t"></param>
     public void RestParent(Transform t) {
         t.SetParent(m_spawnPool.transform);
+    }
+
+    public GameObject Instantiate(string key, Vector3 pos) {
+        return Instantiate(key, pos, Quaternion.identity);
     }
 
     public GameObject Instantiate(string key, Vector3 pos, Quaternion rotation) {

@@ -5,7 +5,7 @@ using CodeStage.AntiCheat.ObscuredTypes;
 /// <summary>
 ///  道具数据类
 /// </summary>
-public class ItemUseData
+public partial class ItemUseData
 {
 
     private string item_ID;

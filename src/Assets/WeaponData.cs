@@ -2,7 +2,7 @@ using UnityEngine;
 using CodeStage.AntiCheat.ObscuredTypes;
 using System;
 
-public class WeaponData
+public partial class WeaponData
 {
     public string wpn_all_ID;
     public ObscuredInt wpn_ID;//武器id  

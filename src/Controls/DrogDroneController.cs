@@ -1,4 +1,3 @@
-using TorveRia;
 using UnityEngine;
 using UnityEngine.EventSystems;
 

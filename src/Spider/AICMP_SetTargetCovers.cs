@@ -2,7 +2,6 @@ namespace BehaviorDesigner.Runtime.Tasks
 {
     using System;
     using BehaviorDesigner.Runtime.Tasks;
-    using SharedMethodSystem;
     using UnityEngine;
 
     [TaskCategory("Enemy/Spider")]

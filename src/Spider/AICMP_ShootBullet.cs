@@ -3,7 +3,6 @@ namespace BehaviorDesigner.Runtime.Tasks
     using System;
     using UnityEngine;
     using BehaviorDesigner.Runtime.Tasks;
-    using SharedMethodSystem;
     using CodeStage.AntiCheat.ObscuredTypes;
 
     [TaskCategory("Enemy/Spider")]

@@ -23,6 +23,11 @@ namespace CodeStage.AntiCheat.ObscuredTypes
             return value.m_value;
         }
 
+        public int ToInt32()
+        {
+            return m_value;
+        }
+
         public static ObscuredInt operator ++(ObscuredInt value)
         {
             return new ObscuredInt(value.m_value + 1);

@@ -169,7 +169,8 @@ namespace BehaviorDesigner.Runtime
                 entry.Running = true;
                 entry.Task.OnStart();
             }
-            if (entry.Task.OnUpdate() != TaskStatus.Running)
+            entry.Task.LastStatus = entry.Task.OnUpdate();
+            if (entry.Task.LastStatus != TaskStatus.Running)
             {
                 entry.Running = false;
                 entry.Task.OnEnd();

@@ -76,7 +76,11 @@ namespace BehaviorDesigner.Runtime
             {
                 if (!s_sharedTypes.TryGetValue(valueType, out shared))
                 {
-                    shared = FindSharedType(valueType) ?? typeof(SharedAny);
+                    for (Type t = valueType; t != null && shared == null; t = t.BaseType)
+                    {
+                        shared = FindSharedType(t);
+                    }
+                    shared = shared ?? typeof(SharedAny);
                     s_sharedTypes[valueType] = shared;
                 }
             }

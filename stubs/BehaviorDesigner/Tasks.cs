@@ -27,6 +27,8 @@ namespace BehaviorDesigner.Runtime.Tasks
     {
         public Behavior Owner { get; set; }
 
+        public TaskStatus LastStatus { get; internal set; }
+
         public GameObject gameObject
         {
             get { return Owner != null ? Owner.gameObject : null; }

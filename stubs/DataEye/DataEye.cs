@@ -104,6 +104,15 @@ public static class DCTask
 public static class DCItem
 {
     public static void consume(string itemId, string itemType, int count, string reason) { }
+    public static void get(string itemId, string itemType, int count, string reason) { }
+    public static void buy(string itemId, string itemType, int count, double virtualCurrency, string currencyType, string consumePoint) { }
+}
+
+public static class DCCoin
+{
+    public static void setCoinNum(long total, string coinType) { }
+    public static void lost(string reason, string coinType, long lost, long left) { }
+    public static void gain(string reason, string coinType, long gain, long left) { }
 }
 
 public static class DCVirtualCurrency

@@ -1,5 +1,4 @@
 using UnityEngine;
-using EventName = GameDefine.EventName;
 
 public class PlayerUACMgr : MonoBehaviour
 {

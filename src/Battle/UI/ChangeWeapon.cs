@@ -420,7 +420,7 @@ public class ChangeWeapon : MonoBehaviour {
 	{
 		if (GlobalLevelData.Instance.IsGolden() || m_IsGuideGun)
 		{
-			return(EN_WeaponTakeType)m_playerData.WeaponData.wpn_type-1;
+			return(EN_WeaponTakeType)(int)m_playerData.WeaponData.wpn_type-1;
 		}
 		else
 		{
@@ -432,7 +432,7 @@ public class ChangeWeapon : MonoBehaviour {
 			{
 				if (GlobalLevelData.Instance.IsPUBG())
 				{
-					return (ChangeWeapon.EN_WeaponTakeType)PUBGDataMag.Instance.PUBGGunType-1;
+					return (ChangeWeapon.EN_WeaponTakeType)(int)PUBGDataMag.Instance.PUBGGunType-1;
 				}
 				else
 				{

@@ -205,7 +205,7 @@ public partial class BuyManager
 
             case BuyManager.EN_KindType.e_GunExchange:
                 is_haved = true;
-                GunMD info;
+                GunData info;
                 {
                     if (PlayerDataManager.GetInstance().m_weaponData[0].gunData != null &&
                         PlayerDataManager.GetInstance().m_weaponData[0].gunData.WeaponStar <= 6)
@@ -900,7 +900,7 @@ public partial class BuyManager
             return;
         }
         m_count++;
-        if (SdkManager.GetInstance().m_type == SDK_TYPE.SDK_TYPE_GOOGLEPLAY)
+        if (SdkManager.GetInstance().m_type == SdkManager.EN_SdkType.e_googlePlay)
         {
             SdkManager.GetInstance().BuyCallBack(GetBuyIdBuKindId(GetOppsiteID(kindId)), "1", "0", "free", string.Empty);
         }

@@ -476,7 +476,7 @@ public class EquipManager : MonoBehaviour
         m_weaponPanel.gameObject.SetActive(false);
         m_onceButton.gameObject.SetActive(!EquipDataManager.Instance.EquipIsMax(m_selectIndex));
 
-		if(GuideSystem.Instance().getSpecialType()==(int)GuideStateManager.EN_specialId.LevelUpEquip)
+		if(GuideSystem.Instance().getSpecialType()==GuideConst.specialType_showFree)
 		{
             ShowFree(true);
             vp_GlobalEvent<string,string>.Send("GuideSystemEventName","EnterUI","LevelUpEquip");

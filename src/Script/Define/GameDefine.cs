@@ -337,6 +337,7 @@ public class GameDefine {
         ItemComponent = 2,
         ItemMedal = 3,
         ItemSpecialBullet = 4,
+        TimeWeapon = 5,
     }
 
     public enum EN_ObjectType {
@@ -354,6 +355,7 @@ public class GameDefine {
         ObjectDrone = 12,
         ObjectCredit = 13,
         ObjectMax = 14,
+        ObjectPhone = 15,
     }
 
     public enum EN_UnitType {
@@ -474,6 +476,7 @@ public class GameDefine {
         MSG_SHOWTIPS3D = 35,
         MSG_HIDEENEMYBLOOD = 36,
         MSG_CREATE_PLAYERUAC = 37,
+        MSG_LASTBULLETRECOVER = 38,
     }
 
     public enum PHONE_CHANNEL {
@@ -628,5 +631,51 @@ public class GameDefine {
         E_BaseStoneItem = 8012,
         E_DropDownItem = 1101,
         E_PlaneBombing = 2001,
+    }
+
+    //敌人类型，值与 EnemyModel.E_ENEMY_TYPE 一致
+    public enum EN_EnemyType {
+        ZOMBIE_2 = 18,
+        ZOMBIE_3 = 19,
+    }
+
+    //items 表 items_type 列
+    public enum EN_ItemsType {
+        Enum_ItemsMoneyBox = 5,
+    }
+
+    //关卡状态（ModeData.LevelStates）：0未解锁 1已解锁 2已通关
+    public enum EN_LevelStatus {
+        EN_Locking = 0,
+        EN_Unlock = 1,
+        EN_Passed = 2,
+    }
+
+    //活动任务状态（UDActMission.TasksStates）：1进行中 2可领取 3已领取
+    public enum EN_MissionState {
+        Started = 1,
+        CanReward = 2,
+        Done = 3,
+    }
+
+    //商店页签（MainFunc.GotoNewShop）：1充值 2荣誉 3折扣
+    public static class ShopType {
+        public const int HonorItemShop = 2;
+    }
+
+    //全局事件名，与 EventName 同值
+    public static class EventName {
+        public static string AGENTMOVE { get { return global::EventName.AGENTMOVE; } }
+        public static string BATTLEGROUNDCENTER { get { return global::EventName.BATTLEGROUNDCENTER; } }
+        public static string CREATE_DRONE_SKILL { get { return global::EventName.CREATE_DRONE_SKILL; } }
+        public static string GAME_START { get { return global::EventName.GAME_START; } }
+        public static string GETCAMARE { get { return global::EventName.GETCAMARE; } }
+        public static string GETPLAYERDATA { get { return global::EventName.GETPLAYERDATA; } }
+        public static string PUBG_ROLE_FAIL { get { return global::EventName.PUBG_ROLE_FAIL; } }
+        public static string REACHTARGET { get { return global::EventName.REACHTARGET; } }
+        public static string ROTATETOCENTER { get { return global::EventName.ROTATETOCENTER; } }
+        public static string SLIDEBEGIN { get { return global::EventName.SLIDEBEGIN; } }
+        public static string SLIDEEND { get { return global::EventName.SLIDEEND; } }
+        public static string SNIPERAIM { get { return global::EventName.SNIPERAIM; } }
     }
 }

@@ -197,7 +197,7 @@ public class ShockScreenCtrl
         if (camera_Effect_effect == null)
         {
             //加载特效
-            System.Object obj = Resources.Load(m_prefabsPath);
+            UnityEngine.Object obj = Resources.Load(m_prefabsPath);
             GameObject game = (GameObject)GameObject.Instantiate(obj);
             if (game == null)
                 return;

@@ -1,6 +1,5 @@
 using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
-using SoundController;
 
 public class SummonSpiderModel : MonoBehaviour
 {

@@ -127,7 +127,7 @@ public class SkillSplitBullet : MonoBehaviour
 
         BattleUtil.AttackOneScope(di, (float)(m_skillInfo.m_damage_scale), mask, 0.01f);
         //技能命中音效
-        AudioMusicManager.PlayEffectByID((int)(m_skillInfo.mres_Hit_body_sound));
+        AudioMusicManager.PlayEffectByID(m_skillInfo.mres_Hit_body_sound);
     }
 
     private void RemoveSelf()

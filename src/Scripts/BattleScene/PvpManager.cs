@@ -349,6 +349,13 @@ public class PvpManager
         return CurPvpMode == PVP_MODE.Match;
     }
 
+    // GlobalData.m_ExitToFrom: 从哪里进入PVP
+    public static class EenPVPFrom
+    {
+        public const int EpvpAsyn = 1;
+        public const int EpvpWeaponProduce = 3;
+    }
+
     public enum PVP_KIND
     {
         Base = 0,

@@ -120,6 +120,11 @@ public partial class SaveManager
     public void loadWeaponData()
     {
         m_weaponData = LoadWeapondata();
+        //武器配件：没有存过时为空
+        if (WeaponDataManager.instance.m_parts == null)
+        {
+            WeaponDataManager.instance.m_parts = new WeaponDataManager.ST_SAVEPARTS[0];
+        }
     }
 
     //保存当前背包武器的等级

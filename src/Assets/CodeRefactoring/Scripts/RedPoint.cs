@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
 using CodeStage.AntiCheat.ObscuredTypes;
-using RegionLogic;
 
 public class pvp_victoryItem : MonoBehaviour
 {

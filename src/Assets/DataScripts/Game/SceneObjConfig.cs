@@ -1,6 +1,7 @@
 using UnityEngine;
 using LogSystem;
 using CodeStage.AntiCheat.ObscuredTypes;
+using static ItemUseData;
 
 public class SceneObjConfig : MonoBehaviour {
 

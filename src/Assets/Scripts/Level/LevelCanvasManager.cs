@@ -53,17 +53,17 @@ public class LevelCanvasManager : MonoBehaviour {
 
         m_simpleMode.onClick.AddListener(() =>
         {
-            SaveManager.Instance.SaveLevelMode((int)(LevelElementRes.LavelMode.Simple));
+            SaveManager.Instance.SaveLevelMode((int)(LevelManager.LEVEL_MODE.Simple));
             levelManager.SetDifficulty();
         });
         m_difficultMode.onClick.AddListener(() =>
         {
-            SaveManager.Instance.SaveLevelMode((int)(LevelElementRes.LavelMode.Difficult));
+            SaveManager.Instance.SaveLevelMode((int)(LevelManager.LEVEL_MODE.Difficult));
             levelManager.SetDifficulty();
         });
         m_hellMode.onClick.AddListener(() =>
         {
-            SaveManager.Instance.SaveLevelMode((int)(LevelElementRes.LavelMode.Hell));
+            SaveManager.Instance.SaveLevelMode((int)(LevelManager.LEVEL_MODE.Hell));
             levelManager.SetDifficulty();
         });
 

@@ -342,6 +342,16 @@ public class PopGiftManager
             Convert.ToDateTime(nowT.ToString("yyyy/MM/dd")));
         return days;
     }
+    //活动状态（ActiveControlInfo.m_state）：1 开启 2 关闭 3 领奖
+    public static class ActiveState
+    {
+        public const int ActStart = 1;
+        public const int ActShutDown = 2;
+        public const int ActNextOpen = 3;
+        public const int eActive_On = ActStart;
+        public const int eActive_Close = ActShutDown;
+    }
+
     public enum ActiveNetStatus
     {
         Successful = 1,

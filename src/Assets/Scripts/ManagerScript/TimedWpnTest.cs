@@ -60,7 +60,7 @@ public class TimedWpnTest : MonoBehaviour {
         objInfo.objectType = GameDefine.EN_ObjectType.ObjectItem;
         objInfo.objectNum = 1;
         objInfo.objectId = _itemID;
-        AddObjectManager.Instance.AddObjectByObjectInfo(objInfo, DataReportManager.EN_ITEMSOURCE.ITEM_TEST);
+        AddObjectManager.Instance.AddObjectByObjectInfo(objInfo, (int)DataReportManager.EN_ITEMSOURCE.ITEM_TEST);
         //初始化单个数据
         RefreshSingleData(_index);
     }

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Xml.Serialization;
 using DG.Tweening;
-using CodeStage.AntiCheat;
+using ObscuredTypes = CodeStage.AntiCheat.ObscuredTypes;
 
 public class UICreditGoods : MonoBehaviour {
     private Button m_goodBtn;

@@ -2,6 +2,7 @@ using UnityEngine;
 using System;
 using CodeStage.AntiCheat.ObscuredTypes;
 using System.Collections.Generic;
+using static GameDefine;
 
 public class TimedWpnMgr
 {

@@ -232,7 +232,7 @@ public class WeaponSkillUI : MonoBehaviour {
 			RefrshUI(1,star);
 		}
 
-		int highStar = wpn_star.Instance().getIntById((weaponID.ToInt32()+"_" + starTemp).ToString(), "highest_star");
+		int highStar = wpn_star.Instance().getIntById((weaponID+"_" + starTemp).ToString(), "highest_star");
 		for (int i = 0; i < m_startbgArray.Length; i++) 
 		{
 			m_startbgArray[i].gameObject.SetActive(false);

@@ -6,7 +6,7 @@ class BaseFightData
 {
     private ObscuredFloat m_power;
     private ObscuredDouble m_defendExtra;
-    dataconfig.PVP_factor m_factor;
+    PVP_factor m_factor;
 
     public ObscuredFloat Power
     {
@@ -20,7 +20,7 @@ class BaseFightData
         set { m_defendExtra = value; }
     }
 
-    public dataconfig.PVP_factor Factor
+    public PVP_factor Factor
     {
         get { return m_factor; }
         set { m_factor = value; }

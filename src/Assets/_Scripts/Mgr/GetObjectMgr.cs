@@ -7,7 +7,7 @@ public class AddObjectManager
 {
     private static AddObjectManager m_instance = new AddObjectManager();
     public static AddObjectManager Instance { get { return m_instance; } }
-    public void AddObjectByObjectInfo(ObjectInfo info, int reason)
+    public void AddObjectByObjectInfo(ObjectInfo info, int reason = -1)
     {
         GameDefine.EN_ObjectType type = info.objectType;
 

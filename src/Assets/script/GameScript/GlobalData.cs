@@ -30,6 +30,7 @@ public class GlobalData
         EnmConditionFaild = 8,  //不满足请求条件
         EnmAwardMax = 9,       //已达上限
         EnmCheatPlayer = 10,      //违规操作
+        Unknow = 98,   //未知错误
         InRequest = 99,   //请求中
     }
     public delegate void NetCallback(NetStatus NetStatus);
@@ -58,6 +59,13 @@ public class GlobalData
     public static ObscuredBool isKingRun = false;
     //无人机飞行标志
     public static ObscuredBool m_showDroneBoard = false;
+    //通关后开放战斗按钮的关卡（冒险模式关卡号）
+    public const int LEVEL_FINISH_OPEN_JOSTICK = 1;
+    public const int LEVEL_FINISH_OPEN_DIRECTORY = 2;
+    public const int LEVEL_FINISH_OPEN_GRENADES = 3;
+    public const int LEVEL_FINISH_OPEN_CHANGEGUN = 4;
+    public const int LEVEL_FINISH_OPEN_RPG = 5;
+    public const int LEVEL_FINISH_OPEN_HP = 6;
     public static ObscuredBool m_firtloading = true;
 
     public static Dictionary<GameDefine.PHONE_CHANNEL, ActTimeControl> ActTimeDic = new Dictionary<GameDefine.PHONE_CHANNEL, ActTimeControl>();     //存储活动时间

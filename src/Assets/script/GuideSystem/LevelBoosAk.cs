@@ -40,7 +40,7 @@ public class LevelBoosAk : MonoBehaviour
 
         if (m_model.Enemy_CurrentHp > 0 && m_model.Enemy_CurrentHp < blood1*0.01*m_model.enemy_HP)
         {
-            string id = GuideManager.Instance().GetCurrentID();
+            int id = GuideManager.Instance().GetCurrentID();
             vp_GlobalEvent<int>.Send("GUIDE_START", blood1_guide); 
         }
         if (m_saveHp != m_model.Enemy_CurrentHp)

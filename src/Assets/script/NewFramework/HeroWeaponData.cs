@@ -551,7 +551,7 @@ public class HeroWeaponData
         int temStar = WeaponDataManager.instance.GetWeaponStar(gunData.UniqueID);
         string temUniqueID = wpn_ID + "_" + temStar;
         ST_WEAPON w = WeaponDataManager.instance.GetWeaponData(temUniqueID);
-        combat_add = w.CE;
+        combat_add = (int)w.CE;
         fire_power_add = w.Attack;
         penetrate_add = w.Penetrate;
         crit_add = w.Crit;
@@ -661,7 +661,7 @@ public class HeroWeaponData
         string temUniqueID = wpn_ID + "_" + weaponStar;
 
         ST_WEAPON w = WeaponDataManager.instance.GetAssignWeaponData(temUniqueID, level);
-        combat_add = w.CE;
+        combat_add = (int)w.CE;
         fire_power_add = w.Attack;
         penetrate_add = w.Penetrate;
         crit_add = w.Crit;

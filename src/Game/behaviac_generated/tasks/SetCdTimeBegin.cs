@@ -3,7 +3,7 @@ namespace BehaviorDesigner.Runtime.Tasks.Enemy
     using System;
     using UnityEngine;
     using BehaviorDesigner.Runtime.Tasks;
-    using SharedMethodSystem;
+    using Action = BehaviorDesigner.Runtime.Tasks.Action;
 
     [TaskCategory("Enemy")]
 

@@ -2,7 +2,7 @@ namespace BehaviorDesigner.Runtime.Tasks.Enemy
 {
     using System;
     using BehaviorDesigner.Runtime.Tasks;
-    using SharedMethodSystem;
+    using Action = BehaviorDesigner.Runtime.Tasks.Action;
     using UnityEngine;
     [TaskCategory("Enemy")]
     class SetCurSkillCdBegin : Action

@@ -5,7 +5,7 @@ namespace BehaviorDesigner.Runtime.Tasks.Enemy
     using UnityEngine;
     using BehaviorDesigner.Runtime;
     using BehaviorDesigner.Runtime.Tasks;
-    using SharedMethodSystem;
+    using Action = BehaviorDesigner.Runtime.Tasks.Action;
 
     [TaskCategory("Enemy")]
     public class SetRangeDamage : Action

@@ -1,7 +1,6 @@
 namespace BehaviorDesigner.Runtime.Tasks.Enemy
 {
     using BehaviorDesigner.Runtime.Tasks;
-    using SharedMethodSystem;
     using UnityEngine;
     [TaskCategory("Enemy")]
     class SetSkillCdBegain : Conditional

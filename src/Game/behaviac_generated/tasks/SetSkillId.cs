@@ -4,7 +4,7 @@ namespace BehaviorDesigner.Runtime.Tasks.Enemy
     using System.Collections.Generic;
     using UnityEngine;
     using BehaviorDesigner.Runtime.Tasks;
-    using SharedMethodSystem;
+    using Action = BehaviorDesigner.Runtime.Tasks.Action;
     [TaskCategory("Enemy")]
     class SetSkillId : Action
     {

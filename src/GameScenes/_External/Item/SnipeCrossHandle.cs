@@ -67,7 +67,7 @@ public class SnipeCrossHandle : MonoBehaviour
         if (m_snipeCrossHairImage.gameObject.activeSelf && !CheckEnemy())
         {
             PlayerData m_RoleController = vp_GlobalEventReturn<PlayerData>.Send(EventName.GETPLAYERDATA);
-            if (m_RoleController != null && m_RoleController.m_actionState == ActionState.Idle)
+            if (m_RoleController != null && m_RoleController.m_actionState == GameDefine.RoleActionType.E_Idle)
             {
                 vp_GlobalEvent<GameDefine.MessageType, object>.Send("GlobalMessageType", GameDefine.MessageType.MSG_CHECKBULLETNOENEMY, "Guide");
             }

@@ -320,7 +320,7 @@ public class ChristmasPrizeItem : MonoBehaviour {
 				{
 					m_message = "恭喜您成功领取道具!";
 					PopUiManager.GetInstance ().ShowMidAutumnTip (m_message);
-					AddObjectManager.Instance.AddObjectByObjectInfoList (m_ExchangeDataList,(int)Accounting.ADD_OBJUEE_ACCOURING.E_SHOP_CHANGE);
+					AddObjectManager.Instance.AddObjectByObjectInfoList (m_ExchangeDataList,84);
 					break;
 				}
 			}

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
 using CodeStage.AntiCheat.ObscuredTypes;
-using Quad.DataTable;
 
 public class WeaponDataManager {
     public static readonly WeaponDataManager instance = new WeaponDataManager();

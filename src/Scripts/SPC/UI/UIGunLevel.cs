@@ -114,7 +114,7 @@ public class UIGunLevel : MonoBehaviour {
     {
         AudioMusicManager.PlayEffectByID("UI_button", m_audio);
 
-        if (!BuyManager.GetInstance().ShopBuy(BuyManager.EN_KindType.e_WEAPONALLMAX, SdkDataManager.pos_wuQi, EN_PAYMENT.SDK))
+        BuyManager.GetInstance().ShopBuy(BuyManager.EN_KindType.e_WEAPONALLMAX, SdkDataManager.pos_wuQi, EN_PAYMENT.SDK);
         {
             return;
         }

@@ -882,7 +882,7 @@ public class MainFunc : MonoBehaviour
     {
         switch(netStre)
         {
-            case GlobalData.NetStatus.ENetSuccess:
+            case GlobalData.NetStatus.Successful:
             PvpManager.m_uiType = PvpManager.Pvp_UiType._base_UI;
             PopUiManager.GetInstance().ShowPopUI(PopUiManager.EN_PopType.e_WeaponComposition, true);
             ObscuredPrefs.SetBool("have_new_frag", false);

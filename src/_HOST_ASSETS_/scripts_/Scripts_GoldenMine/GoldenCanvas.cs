@@ -62,7 +62,7 @@ public class GoldenCanvas : MonoBehaviour
         }
     }
 
-    public PopGiftManager.ActiveType m_curActiveType = PopGiftManager.ActiveType.Gold;
+    public PopGiftManager.ActiveType m_curActiveType = PopGiftManager.ActiveType.EnmActiveTypeGold;
 
     private List<GoldenRankingItem> m_RankingListItem;
 

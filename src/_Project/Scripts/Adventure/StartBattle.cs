@@ -42,7 +42,7 @@ public class StartBattle : MonoBehaviour
     public void StartLoading()
     {
         int[] states = SaveManager.Instance.loadLevelStatus();
-        if (states[GlobalLevelData.Instance.levelNum - 1] == (int)EnumUnLockState.FINISH)
+        if (states[GlobalLevelData.Instance.levelNum - 1] == (int)GameDefine.EN_LevelStatus.EN_Passed)
         {
             GlobalLevelData.Instance.m_isfinishLevel = true;
         }
@@ -62,7 +62,7 @@ public class StartBattle : MonoBehaviour
     {
         DataReportManager.instance.DotPointRecord(5);
         int[] states = SaveManager.Instance.loadLevelStatus();
-        if (states[GlobalLevelData.Instance.levelNum - 1] == (int)EnumUnLockState.FINISH)
+        if (states[GlobalLevelData.Instance.levelNum - 1] == (int)GameDefine.EN_LevelStatus.EN_Passed)
         {
             GlobalLevelData.Instance.m_isfinishLevel = true;
         }

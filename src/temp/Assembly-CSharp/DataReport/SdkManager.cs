@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using mission;
 using DG.Tweening;
 using CodeStage.AntiCheat.ObscuredTypes;
 
@@ -12,7 +11,8 @@ public class SdkManager
 		e_jiDi,
 		e_egame,
 		e_unipay,				// unipay 移动的sdk
-		e_sdkpay    //sdk计费
+		e_sdkpay,    //sdk计费
+		e_googlePlay
 	}
 
 	public EN_SdkType m_type = (EN_SdkType)FunctionSwitch.SDK;

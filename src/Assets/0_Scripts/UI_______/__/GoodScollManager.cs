@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using WelcomeModuleSpace;
 
 /*
     func:商城界面各个子界面统一管理，武器，配件，挂饰，炸弹，人物，道具 子界面统一管理

@@ -6,7 +6,6 @@ using CodeStage.AntiCheat.ObscuredTypes;
 
 using LogSystem;
 using Ionic.Zip;
-using Assets.Scripts;
 
 public class BoxDamage : MonoBehaviour{
 	

@@ -5,6 +5,12 @@ using UnityEngine.UI;
 using LogSystem;
 public  class GuideManager
 {
+    //引导模式（GetGuideModeStatus 的参数）：3 副武器（狙击枪）已获得
+    public enum GuideMode
+    {
+        PVEWeapon = 3,
+    }
+
     public static bool is_guide_debug = false;
     static public bool is_guideing = false;
     private ArrayList saveStep = new ArrayList();

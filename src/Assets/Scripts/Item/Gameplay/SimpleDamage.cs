@@ -1,4 +1,5 @@
 using UnityEngine;
+using static ItemUseData;
 
 public class SimpleDamage : MonoBehaviour 
 {

@@ -251,7 +251,7 @@ public class PUBGDataMag
         pvp.CSMatchRes _res = Network.PackCodec.Deserialize<pvp.CSMatchRes>(content);
         if (_res != null && _res.RetCode == 0)
         {
-            switch (_res.ai_data_type)
+            switch ((int)_res.ai_data_type)
             {
                 case 1://1-普通
                     IsPUBGCoeMatch = false;

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using static ItemUseData;
 
 public class CreateZombieBomb : MonoBehaviour {
     public struct BombInfo

@@ -332,7 +332,7 @@ public class PushManager
         int count = SaveManager.Instance.LoadGiftPushTotalCount();
         if (count < pushLimit)
         {
-            SixModelData unLockLevel = SaveManager.Instance.ModeGroup[1];
+            ModeData unLockLevel = SaveManager.Instance.ModeGroup[1];
             int unlockLevelValue = unLockLevel.GetUnlockLevel();
             if (unlockLevelValue > 3)
             {

@@ -64,7 +64,7 @@ public class EnterPopMgr
     {
         PopIndex = 0;
         ShowIndex = 0;
-        if (SaveManager.Instance.ModeGroup[(int)BattleModeType.WeaponBattle].GetlevelIsUnlock(16))
+        if (SaveManager.Instance.ModeGroup[(int)EN_MODE.PE_STORY].GetlevelIsUnlock(16))
         {
             GetAnnoucementData();
             GetSignInData();
@@ -169,7 +169,7 @@ public class EnterPopMgr
             {
                 for (int i = 0; i < UDActMgr.Instance.m_openActList[0].m_mission.TasksStates.Length; i++)
                 {
-                    if ((int)UDActMgr.Instance.m_openActList[0].m_mission.TasksStates[i] != (int) TaskState.HaveGot)
+                    if ((int)UDActMgr.Instance.m_openActList[0].m_mission.TasksStates[i] != (int) E_MissionState.Award)
                     {
                         if (PopDic.ContainsKey(PopIndex) == false)
                             PopDic.Add(PopIndex++, PopUiManager.EN_PopType.e_RecruitBoard);

@@ -1,5 +1,4 @@
 using CodeStage.AntiCheat.ObscuredTypes;
-using TorveRia;
 using UnityEngine;
 using UnityEngine.UI;
 using static AdventureUIManager;

@@ -1,5 +1,4 @@
 using CodeStage.AntiCheat.ObscuredTypes;
-using TorveRia;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -405,7 +405,7 @@ public class PveManager
 		info.objectType = GameDefine.EN_ObjectType.ObjectItem;
 		info.objectId = weaponid;
 		info.objectNum = value;
-		AddObjectManager.Instance.AddObjectByObjectInfo(info, AddObjectManager.RESOURCES_ADD_MODE.PVE_DEBRIS);
+		AddObjectManager.Instance.AddObjectByObjectInfo(info, (int)DataReportManager.EN_ITEMSOURCE.ITEM_PVECOMPOUND);
 
         return true;
     }

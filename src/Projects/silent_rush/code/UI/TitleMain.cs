@@ -4,8 +4,6 @@ using SimpleJSON;
 using LogSystem;
 using Network;
 using pvp;
-using DataReport.CollectDataTools;
-using SystemRebootManager;
 using UnityEngine.SceneManagement;
 using CodeStage.AntiCheat.Common;
 using CodeStage.AntiCheat.Storage;

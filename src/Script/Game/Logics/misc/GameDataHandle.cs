@@ -27,7 +27,7 @@ public class GameDataHandle
 
     public void SetPlayerData(GameDefine.P_RoleData _data)
     {
-        if (_data.m_UniqueID != UInt64.MinValue)
+        if (_data.m_UniqueID != 0)
         {
             PlayerDataManager.GetInstance().SetPlayerData(_data);
         }

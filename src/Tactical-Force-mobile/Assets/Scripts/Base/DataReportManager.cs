@@ -1,10 +1,8 @@
-using CSprojectSdk;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
-using TDAPIV3;
 using UnityEngine;
 
 public class DataReportManager
@@ -46,7 +44,24 @@ public class DataReportManager
         PUBG_ENTER,
         PUBG_SUCCESS,
         PUBG_DIE,
-        PUBG_EXIT
+        PUBG_EXIT,
+        FAIL_GAVEUP = FAIL_EXIT,
+        FAIL_HOME = BACK_LEVEL,
+    }
+
+    // 关卡统计的结果（m_failReason 的下标）
+    public enum EN_LEVELDATA
+    {
+        DATA_REDEFINE = EN_LEVELFAIL.FAIL_RESET,
+        DATA_FINALRESULTS = EN_LEVELFAIL.SUCCESS_BACK,
+        DATA_END = EN_LEVELFAIL.PUBG_SUCCESS,
+        DATA_BACK = EN_LEVELFAIL.PUBG_EXIT,
+        DATA_HOME = EN_LEVELFAIL.PUBG_EXIT,
+    }
+
+    public enum EenLevelReport
+    {
+        EStartGame = EN_LEVELFAIL.ENTER,
     }
 
 
@@ -573,6 +588,8 @@ public class DataReportManager
         ITEM_CREDITGET,//声望商店购买
         ITEM_BossChallengeDrop,//Boss挑战掉落
         ITEM_WHERE, //未知
+        ITEM_PVPVICTORY, //PVP胜利结算
+        ITEM_TEST, //测试
     }
 
 
@@ -620,6 +637,28 @@ public class DataReportManager
         POP_UP_CUREBAG, //PVP专用医疗包（PVE里面使用）
         POP_UP_EQUIP_ALLMAX, //装备部件一键满级
         POP_UP_WEAPON_ALLMAX, //武器部件一键满级
+    }
+
+    // 金币消耗点（EN_ITEMBUY 的值）
+    public static class EN_IGoldUser
+    {
+        public const int e_GOLD_UPGRADED_EQUIPMENT = (int)EN_ITEMBUY.ITEM_GOLDSTARADVANCE;
+    }
+
+    public static class dataType
+    {
+        public const int UPGRADEWEAPONPART = (int)EN_ITEMBUY.ITEM_WEAPONUP;
+    }
+
+    public static class EN_WHERE_CONSUME
+    {
+        public const int E_BULLETSHOP = (int)EN_ITEMBUY.ITEM_SPECIALBULLET;
+    }
+
+    // 打点类型（DotRecord 表 type 列）
+    public enum E_DotPoint
+    {
+        EntMain = 6, //进入主界面
     }
 
     public enum EN_DOTPOINT

@@ -371,6 +371,8 @@ public class DamageInfo
         BuffDamage,
         Spikes,
         PartnerExplosion,
+        PlayerRpgRocket,
+        PlayerSmokeBullet,
     }
 
     public static bool IsHurtFromPlayer(DamageType type)

@@ -1,6 +1,5 @@
 using System;
 using CodeStage.AntiCheat.ObscuredTypes;
-using dataconfig;
 using UnityEngine;
 
 public class EnemyFactor : MonoBehaviour

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using static NewYearsMag;
-using AssemblyCSharp.Logic.UserData;
 using CodeStage.AntiCheat.ObscuredTypes;
 
 public class ItemSell : MonoBehaviour

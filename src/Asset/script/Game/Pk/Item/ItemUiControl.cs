@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using System.Collections.Generic;
 using DG.Tweening;
 using static NewYearsMag;
-using AssemblyCSharp.Logic.UserData;
 
 public class ItemUiControl : MonoBehaviour
 {

@@ -119,7 +119,7 @@ public class CardItem : MonoBehaviour
 			{
 				m_openAnim.enabled = false;
 				m_button.interactable = true;
-				m_cardBoard.EnableButton(_enable: true);
+				m_cardBoard.EnableButton(_state: true);
 			}
 		}
 		if (!m_flipAnim.enabled)
@@ -131,8 +131,8 @@ public class CardItem : MonoBehaviour
 		{
 			m_flipAnim.enabled = false;
 			m_ef.SetActive(false);
-			m_cardBoard.RefreshButton(_show: true);
-			m_cardBoard.EnableButton(_enable: true);
+			m_cardBoard.RefreshButton(_state: true);
+			m_cardBoard.EnableButton(_state: true);
 		}
 	}
 
@@ -175,9 +175,9 @@ public class CardItem : MonoBehaviour
 		m_button.interactable = false;
 		m_highLight.SetActive(true);
 		m_flipAnim.enabled = true;
-		m_cardBoard.EnableButton(_enable: false);
+		m_cardBoard.EnableButton(_state: false);
 		m_cardBoard.RefreshCards();
-		m_cardBoard.RefreshButton(_show: false);
+		m_cardBoard.RefreshButton(_state: false);
 		GameDefine.ObjectInfo _objectInfo = default(GameDefine.ObjectInfo);
 		if (m_save == 0)
 		{
@@ -277,7 +277,7 @@ public class CardItem : MonoBehaviour
 			{
 				m_cardBoard.m_curInfoBuyNum = queryPackgeBuyNumRes.packge_info_list[0].cur_buy_num;
 				ShowPoint(m_cardBoard.m_popList[m_cardBoard.m_popIndex]);
-				DataReportManager.instance.DataEyeForView(m_cardBoard.m_popList[m_cardBoard.m_popIndex]);
+				DataReportManager.instance.DataEyeForView(m_cardBoard.m_popList[m_cardBoard.m_popIndex], -1);
 			}
 			else
 			{

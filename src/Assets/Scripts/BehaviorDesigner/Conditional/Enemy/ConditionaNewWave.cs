@@ -19,7 +19,7 @@ namespace BehaviorDesigner.Runtime.Tasks.Enemy
         public override void OnAwake()
         {
             m_wave = Owner.GetVariable("m_wave") as SharedInt;
-            Owner.SetVariableValue("m_wave", EnemyBornManager.LastWave);
+            Owner.SetVariableValue("m_wave", (int)EnemyBornManager.LastWave);
         }
 
 
@@ -27,7 +27,7 @@ namespace BehaviorDesigner.Runtime.Tasks.Enemy
         {
             if (m_wave.Value < (int)EnemyBornManager.LastWave)
             {
-                Owner.SetVariableValue("m_wave", EnemyBornManager.LastWave);
+                Owner.SetVariableValue("m_wave", (int)EnemyBornManager.LastWave);
                 return TaskStatus.Success;
             }
 

@@ -38,6 +38,6 @@ public class PlunderSuccessBoard : MonoBehaviour {
         nameText.text = GunDebris.Instance().getById(info.id.ToString(), "name")+"*"+info.num.ToString();
         itemImage.sprite = IconManager.Instance.GetSpriteByImgName(GunDebris.Instance().getById(info.id.ToString(), "pic"));
         itemImage.SetNativeSize();
-        WeapoCompositionData.Instance.AddDebris(info.id,info.num);
+        WeapoCompositionData.Instance.AddDebris(info.id,info.num, (int)DataReportManager.EN_ITEMSOURCE.ITEM_PLUNDER);
     }
 }

@@ -1,7 +1,6 @@
 using UnityEngine;
 using CodeStage.AntiCheat.ObscuredTypes;
 using System.Collections.Generic;
-using game.protocol;
 
 /// <summary>
 /// PVP基地等级

@@ -255,7 +255,7 @@ public class GuideEffectManager : MonoBehaviour, IPointerClickHandler
             {
                 PlayerDataManager.GetInstance().m_gameState = GameDefine.E_GameState.E_God;
                 closeUpObj.gameObject.SetActive(true);
-                closeUpObj.GetComponent<CloseUpManager>().StartCloseUp(getCloseUpObj());
+                closeUpObj.GetComponent<CloseUpManagerNew>().StartCloseUp(getCloseUpObj());
             }
             else
             {

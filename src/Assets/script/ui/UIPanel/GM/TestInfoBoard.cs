@@ -122,7 +122,7 @@ public class TestInfoBoard : MonoBehaviour
 
     private void executeInit()
     {
-        m_isStatisticsToggle.isOn = XlcwDataAnalyse.IsTest == 0 ? false : true;
+        m_isStatisticsToggle.isOn = ZennebexDataAnalyse.IsTest == 0 ? false : true;
     }
 
     private void mReset()
@@ -519,7 +519,7 @@ public class TestInfoBoard : MonoBehaviour
 
     private void ResponseIsStatistics(bool isb)
     {
-        XlcwDataAnalyse.IsTest = m_isStatisticsToggle.isOn == false ? 0 : 1;
+        ZennebexDataAnalyse.IsTest = m_isStatisticsToggle.isOn == false ? 0 : 1;
     }
 
 

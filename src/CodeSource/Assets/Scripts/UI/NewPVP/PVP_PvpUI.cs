@@ -437,7 +437,7 @@ public class PVP_PvpUI : MonoBehaviour {
 	{
 		switch ( netStre) 
 		{
-		case GlobalData.NetStatus.SUCCESS:
+		case GlobalData.NetStatus.Successful:
 			PvpManager.m_uiType = PvpManager.Pvp_UiType.PVP_pvp_UI;
 			PopUiManager.GetInstance().ShowPopUI( PopUiManager.EN_PopType.e_WeaponComposition ,true );
 			break;

@@ -31,7 +31,7 @@ public class WeaponCompositionBoard : MonoBehaviour
         MainFunc.m_debrisCanvas = debris;
         m_plunderButton = transform.Find("PlunderButton").GetComponent<Button>();
         m_plunderNumText = transform.Find("PlunderNumText").GetComponent<Text>();
-        if (PvpManager.m_uiType== PvpUIType.PVEUI)
+        if (PvpManager.m_uiType== PvpManager.Pvp_UiType._base_UI)
         {
             m_plunderButton.gameObject.SetActive(false);
             m_plunderNumText.gameObject.SetActive(false);
@@ -127,7 +127,7 @@ public class WeaponCompositionBoard : MonoBehaviour
 
     void OnWeaponComposition(GlobalData.NetStatus netStre)
     {
-        if (netStre == GlobalData.NetStatus.NETSTATUS_SUCCESS)
+        if (netStre == GlobalData.NetStatus.Successful)
         {
             List<Debris> debrisList = WeaponCompositionManager.Instance.debrisList;
             for (int i = 0; i < itemList.Count; i++)

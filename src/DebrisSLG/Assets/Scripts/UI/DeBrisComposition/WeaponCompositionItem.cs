@@ -77,7 +77,7 @@ public class WeaponCompositionItem : MonoBehaviour
 
     private void OnSell(GlobalData.NetStatus NetStatus)
     {
-        if (NetStatus == GlobalData.NetStatus.NETSTATUS_SUCCESS)
+        if (NetStatus == GlobalData.NetStatus.Successful)
         {
             vp_GlobalEvent.Send(EventName.PLAYERDATACHANGE);
             GetPlayerInfo();
@@ -176,7 +176,7 @@ public class WeaponCompositionItem : MonoBehaviour
         }
         else
         {
-            if (NetStatus == GlobalData.NetStatus.NETSTATUS_SUCCESS)
+            if (NetStatus == GlobalData.NetStatus.Successful)
             {
                 //刷新本地武器列表
                 ObscuredInt weaponid = (ObscuredInt)pvp_gun_debris.Instance().getIntById(curData.id.ToString(), "compound_id");

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Collections.Generic;
 using pvp;
 using CodeStage.AntiCheat.ObscuredTypes;
-using alliance;
 
 public class WeaponCompositionManager  {
 

@@ -1,6 +1,4 @@
 using UnityEngine;
-using Cmd;
-using Pve;
 using LogSystem;
 
 public class DebugManager : MonoBehaviour {

@@ -41,7 +41,7 @@ namespace BehaviorDesigner.Runtime.Tasks.Enemy
             Vector3 v3 = transform.eulerAngles;
             Vector3 face = new Vector3(0, v3.y, v3.z);
             Quaternion rot = Quaternion.Euler(face);
-            PlayEffectView.Play(m_effectName, m_destroy, transform.position, rot);
+            PlayEffectView.Play(m_effectName, m_destroy, transform.position, rot, null);
         }
     }
 }

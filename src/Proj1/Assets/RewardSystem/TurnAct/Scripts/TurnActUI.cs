@@ -224,7 +224,7 @@ public class TurnActUI : MonoBehaviour
 
             //保存数据
             SaveManager.Instance.DeductTurnActCount();
-            NetUtil.Instance.GetActivityState(OnGetTurnActConfig, (int)PopGiftManager.ActiveType.EnmActiveTypTurntable, 2, false);
+            NetUtil.Instance.GetActivityState(OnGetTurnActConfig, (int)PopGiftManager.ActiveType.EnmActiveTypeTurntable, 2, false);
         }
         else
         {

@@ -3,7 +3,6 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using CodeStage.AntiCheat.ObscuredTypes;
 using DG.Tweening;
-using ZALRIZA;
 
 
 public class AddBulletButtonPress : MonoBehaviour, IPointerClickHandler {

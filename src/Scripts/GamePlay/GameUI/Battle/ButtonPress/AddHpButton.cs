@@ -3,7 +3,6 @@ using UnityEngine.EventSystems;
 using CodeStage.AntiCheat.ObscuredTypes;
 using DG.Tweening;
 using UnityEngine.UI;
-using ZALRIZA;
 
 public class AddHpButton : MonoBehaviour,IPointerClickHandler
 {

@@ -257,10 +257,10 @@ public class BaseUpgrade : MonoBehaviour
         switch (BaseManager.Instance.BaseEnergyType)
         {
             case BaseManager.EnergyType.AttackEnergy:
-                cs.energy_stone_id = (uint)pvp.STONE_ID.STONE_ID_ATK;
+                cs.energy_stone_id = (int)pvp.STONE_ID.STONE_ID_ATK;
                 break;
             case BaseManager.EnergyType.DefenseEnergy:
-                cs.energy_stone_id = (uint)pvp.STONE_ID.STONE_ID_DEF;
+                cs.energy_stone_id = (int)pvp.STONE_ID.STONE_ID_DEF;
                 break;
         }
         HttpUtility.Instance.HttpRequest(3, false, false, CMDID, cs, OnBaseLevelUp);

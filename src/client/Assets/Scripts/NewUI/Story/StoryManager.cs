@@ -91,7 +91,7 @@ public class StoryManager : SingletonCS<StoryManager>
     {
         if (uiStoryGo == null)
         {
-            uiStoryGo = Instantiate(Resources.Load("common/UIStory")) as GameObject;
+            uiStoryGo = UnityEngine.Object.Instantiate(Resources.Load("common/UIStory")) as GameObject;
             uiStoryGo.transform.localScale = Vector3.one;
             headImage = uiStoryGo.transform.Find("Canvas/HeadImage").GetComponent<Image>();
             contentText = uiStoryGo.transform.Find("Canvas/ContentText").GetComponent<Text>();

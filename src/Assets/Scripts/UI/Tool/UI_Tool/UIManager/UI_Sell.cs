@@ -124,7 +124,7 @@ public class UISell : MonoBehaviour
 
     void OnSell(GlobalData.NetStatus NetStatus)
     {
-        if (NetStatus == GlobalData.NetStatus.OK)
+        if (NetStatus == GlobalData.NetStatus.Successful)
         {
             //添加金币荣誉值
             CurrencyManager.Instance.AddHonor(price * mIntervalNumber,58);

@@ -452,7 +452,7 @@ public class RoleController : MonoBehaviour {
             var remoteForce = RPGPrefab.transform.GetComponentInChildren<RPGGun>();
             if (remoteForce != null)
             {
-                remoteForce.FireRPG();
+                remoteForce.FireRPG(Vector3.zero);
                 TimerUtil.In(0.2f, ChangeWeaponByCurID);
 
                 if (GlobalLevelData.Instance.IsPve())

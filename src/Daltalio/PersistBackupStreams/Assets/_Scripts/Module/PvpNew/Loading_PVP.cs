@@ -28,7 +28,7 @@ public class Loading_PVP : MonoBehaviour
         m_basePanel = transform.Find("Panel").gameObject;
         m_pvpPanel = transform.Find("PanelPVP").gameObject;
 
-        if (PvpManager.Instance.CurPvpKind == PvpManager.PVP_KIND.NONE)
+        if (PvpManager.Instance.CurPvpKind == PvpManager.PVP_KIND.Base)
         {
             m_pvpPanel.SetActive(false);
             m_basePanel.SetActive(true);
@@ -82,7 +82,7 @@ public class Loading_PVP : MonoBehaviour
 
     private void GetInfo()
     {
-        if (PvpManager.Instance.CurPvpKind == PvpManager.PVP_KIND.NONE)
+        if (PvpManager.Instance.CurPvpKind == PvpManager.PVP_KIND.Base)
         {
             int attackerDivison = PVP_PublicMethod.GetDivision(BaseData.Instance.AttackerInfo.m_score);
             int defenderDivison = PVP_PublicMethod.GetDivision(BaseData.Instance.DefenderInfo.m_score);

@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameConfigure;
 using static GameDefine;
 using CodeStage.AntiCheat.ObscuredTypes;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using GameConfigure;
 using static GameDefine;
 using UnityEngine.UI;
 using CodeStage.AntiCheat.ObscuredTypes;

@@ -3,7 +3,6 @@ using UnityEngine.UI;
 
 using static GameDefine;
 using pvp;
-using GameConfigure;
 
 public class AdventureDrawBoard : MonoBehaviour
 {

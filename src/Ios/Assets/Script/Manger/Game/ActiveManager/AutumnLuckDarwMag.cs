@@ -3,7 +3,6 @@ using CodeStage.AntiCheat.ObscuredTypes;
 using pvp;
 using UnityEngine;
 using System.Collections.Generic;
-using GameConfigure;
 using Network;
 using static GameDefine;
 

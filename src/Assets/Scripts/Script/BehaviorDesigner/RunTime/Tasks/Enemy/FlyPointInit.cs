@@ -3,7 +3,6 @@ using Mogo.Util;
 using System;
 using Object = UnityEngine.Object;
 using DG.Tweening;
-using GameLoader.Utils.CustomType;
 
 namespace BehaviorDesigner.Runtime.Tasks.Enemy
 {

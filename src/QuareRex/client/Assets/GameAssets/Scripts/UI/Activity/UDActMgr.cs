@@ -5,7 +5,6 @@ using Object = UnityEngine.Object;
 using Ionic.Zip;
 using CodeStage.AntiCheat.ObscuredTypes;
 using SimpleJSON;
-using sdp = proto_csmsg.StageDataPt;
 using static GameDefine;
 
 /// <summary>
@@ -40,6 +39,15 @@ public class UDActMission
 /// </summary>
 public class UDAct
 {
+    //活动状态（m_status，服务器下发的 state）
+    public enum EN_ACTSTATE
+    {
+        ACT_STATE_NOOPEN = 0,
+        ACT_STATE_OPEN = 1,
+        ACT_STATE_CLOSE = 2,
+        ACT_STATE_WAITOPEN = 3,
+    }
+
     public int m_id;
     public int m_status;
     public int m_classify;

@@ -8,7 +8,6 @@ using BestHTTP;
 using CodeStage.AntiCheat.ObscuredTypes;
 using SimpleJSON;
 using pvp;
-using sdp = proto_csmsg.StageDataPt;
 
 /// <summary>
 /// 礼包中心等

@@ -1,7 +1,6 @@
 using BestHTTP;
 using CodeStage.AntiCheat.ObscuredTypes;
 using DG.Tweening;
-using proto_csmsg;
 using pvp;
 using System.IO.Compression;
 using UnityEngine;

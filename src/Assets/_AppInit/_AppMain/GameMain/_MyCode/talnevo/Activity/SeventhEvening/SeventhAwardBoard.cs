@@ -165,7 +165,7 @@ public class SeventhAwardBoard : MonoBehaviour
 		GameDefine.SeventhInfo seventhInfo = _seventhInfoList [0];
 		if (seventhInfo.objetinfo.objectType == GameDefine.EN_ObjectType.ObjectTrueThing) 
 		{
-		  int id =  SeventheveningMag.Internals.GetAwardGridId();
+		  SeventheveningMag.Internals.GetAwardGridId();
 		  GameDefine.GetTruthRewardInfo _GetTruthRewardInfo = SeventheveningMag.Internals.GetTruthReward();
 		  PopUiManager.GetInstance().ShowPhoneUI(_GetTruthRewardInfo);
 		}

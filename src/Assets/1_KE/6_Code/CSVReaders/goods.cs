@@ -1,0 +1,20 @@
+public class goods
+{
+    private static volatile CSVReader _instance = null;
+    private static readonly object lockHelper = new object();
+
+    public static CSVReader Instance()
+    {
+        if (_instance == null)
+        {
+            lock (lockHelper)
+            {
+                if (_instance == null)
+                {
+                    _instance = ConfigManager.GetCsvData("goods");
+                }
+            }
+        }
+        return _instance;
+    }
+}

@@ -1,0 +1,20 @@
+public class pve_level_mode
+{
+    private static volatile CSVReader _instance = null;
+    private static readonly object lockHelper = new object();
+
+    public static CSVReader Instance()
+    {
+        if (_instance == null)
+        {
+            lock (lockHelper)
+            {
+                if (_instance == null)
+                {
+                    _instance = ConfigManager.GetCsvData("pve_level_mode");
+                }
+            }
+        }
+        return _instance;
+    }
+}

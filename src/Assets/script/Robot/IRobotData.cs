@@ -1,0 +1,9 @@
+namespace Robot
+{
+    public interface IRobotData
+    {
+        EnemyModel GetModel();
+
+        void Dead();
+    }
+}

@@ -1,0 +1,82 @@
+using System.Reflection;
+using BehaviorDesigner.Runtime;
+using BehaviorDesigner.Runtime.Tasks;
+using UnityEngine;
+
+// An enemy as the spawner builds it (model with Animator, head HitPoint, NavMeshAgent, BehaviorTree, EnemyModel),
+// and one task run inside its tree.
+public static class AiKit
+{
+    public static EnemyModel Enemy(int type = 1, string name = "enemy")
+    {
+        GameObject go = new GameObject(name);
+        Scenes.Child(go, "model").AddComponent<Animator>();
+        Scenes.Child(go, "head").AddComponent<HitPoint>();
+        Scenes.Child(go, "body").AddComponent<BodyPoint>();
+        go.AddComponent<NavMeshAgent>();
+        go.AddComponent<BehaviorTree>();
+        EnemyModel model = go.AddComponent<EnemyModel>();
+        model.enemy_type = type;
+        model.enemyAI_ID = "1";
+        model.RobotData = new RobotData();
+        model.EnemyDead = false;
+        return model;
+    }
+
+    // The game's spawn pool "MyGame" under ResoucesLoading, with a pool for each prefab name (blank prefabs).
+    public static void Pools(params string[] prefabs)
+    {
+        PathologicalGames.SpawnPool pool = PathologicalGames.PoolManager.Pools.Create("MyGame");
+        new GameObject("ResoucesLoading").AddComponent<ResoucesLoading>();
+        foreach (string name in prefabs)
+        {
+            GameObject prefab = new GameObject(name);
+            prefab.SetActive(false);
+            pool.CreatePrefabPool(new PathologicalGames.PrefabPool(prefab));
+        }
+    }
+
+    // A task class the game keeps internal, made by its name.
+    public static Task New(string name)
+    {
+        System.Type type = typeof(EnemyModel).Assembly.GetType("BehaviorDesigner.Runtime.Tasks.Enemy." + name, true);
+        return (Task)System.Activator.CreateInstance(type, true);
+    }
+
+    public static T With<T>(this T task, string field, object value) where T : Task
+    {
+        for (System.Type t = task.GetType(); t != null; t = t.BaseType)
+        {
+            FieldInfo f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+            if (f != null)
+            {
+                f.SetValue(task, f.FieldType.IsEnum && value is int ? System.Enum.ToObject(f.FieldType, value) : value);
+                return task;
+            }
+        }
+        throw new System.MissingFieldException(task.GetType().Name, field);
+    }
+
+    public static TaskStatus Run(EnemyModel enemy, Task task, int frames = 1)
+    {
+        enemy.GetComponent<BehaviorTree>().AddTask(task);
+        EngineLoop.RunFrames(frames);
+        return task.LastStatus;
+    }
+
+    public static object Var(EnemyModel enemy, string name)
+    {
+        SharedVariable v = enemy.GetComponent<BehaviorTree>().GetVariable(name);
+        return v != null ? v.GetValue() : null;
+    }
+
+    public static void Declare(EnemyModel enemy, string name, SharedVariable empty)
+    {
+        enemy.GetComponent<BehaviorTree>().SetVariable(name, empty);
+    }
+
+    public static void SetVar(EnemyModel enemy, string name, object value)
+    {
+        enemy.GetComponent<BehaviorTree>().SetVariableValue(name, value);
+    }
+}

@@ -1,0 +1,84 @@
+using BehaviorDesigner.Runtime;
+using BehaviorDesigner.Runtime.Tasks;
+using BehaviorDesigner.Runtime.Tasks.Enemy;
+using UnityEngine;
+using Xunit;
+
+// Tasks that read the enemy's EnemyModel: its weapon (magazine, fire rate), its AI gap times, its flight target.
+public class EnemyWeaponTaskTests
+{
+    public static EnemyModel Enemy(string name = "enemy")
+    {
+        GameObject go = new GameObject(name);
+        Scenes.Child(go, "model").AddComponent<Animator>();
+        Scenes.Child(go, "head").AddComponent<HitPoint>();
+        go.AddComponent<NavMeshAgent>();
+        go.AddComponent<BehaviorTree>();
+        EnemyModel model = go.AddComponent<EnemyModel>();
+        model.RobotData = new RobotData();
+        model.WeaponData = new WeaponData();
+        return model;
+    }
+
+    static BehaviorTree Tree(EnemyModel enemy)
+    {
+        return enemy.GetComponent<BehaviorTree>();
+    }
+
+    [Fact]
+    public void ReloadTasksFillTheMagazineTheWeaponHolds()
+    {
+        EngineLoop.Reset();
+        EnemyModel enemy = Enemy();
+        enemy.WeaponData.Weapon_magazine_size = 30f;
+        Tree(enemy).SetVariableValue("m_currentBulletCount", 0);
+        Task set = Ai2Kit.New("BehaviorDesigner.Runtime.Tasks.Enemy.SetWeaponProperty");
+        Assert.Equal(TaskStatus.Success, Ai2Kit.Run(Tree(enemy), set));
+        Assert.Equal(30, Ai2Kit.Var(Tree(enemy), "m_currentBulletCount"));
+
+        EnemyModel other = Enemy("other");
+        other.WeaponData.Weapon_magazine_size = 12f;
+        Assert.Equal(TaskStatus.Success, Ai2Kit.Run(Tree(other), new AcChangeOver()));
+        Assert.Equal(12, Ai2Kit.Var(Tree(other), "m_currentBulletCount"));
+    }
+
+    [Fact]
+    public void AttackTimeFollowsTheFireRateAndTheCdTimeTheClampedAiGap()
+    {
+        EngineLoop.Reset();
+        EnemyModel shooter = Enemy("shooter");
+        shooter.WeaponData.Weapon_fire_rate = 4f;
+        shooter.gap_lowerlimit = 50f;
+        shooter.gap_upperlimit = 50f;
+        Tree(shooter).SetVariableValue("m_aniTime", 0f);
+        Tree(shooter).SetVariableValue("m_cdTime", 0f);
+        EnemyModel quick = Enemy("quick");
+        quick.gap_lowerlimit = 0.5f;
+        quick.gap_upperlimit = 0.5f;
+        Tree(quick).SetVariableValue("m_cdTime", 0f);
+        Tree(shooter).AddTask(new SetAttackTimeBegin());
+        Tree(shooter).AddTask(new SetCdTimeBegin());
+        Tree(quick).AddTask(new SetCdTimeBegin());
+
+        EngineLoop.Step();
+        float now = Time.time;
+        Assert.Equal(now + 0.25f, (float)Ai2Kit.Var(Tree(shooter), "m_aniTime"), 4);
+        Assert.Equal(now + 30f, (float)Ai2Kit.Var(Tree(shooter), "m_cdTime"), 4);
+        Assert.Equal(now + 1f, (float)Ai2Kit.Var(Tree(quick), "m_cdTime"), 4);
+    }
+
+    [Fact]
+    public void FlyingEnemyArrivesWithinHalfAMeterOfItsNextTarget()
+    {
+        EngineLoop.Reset();
+        EnemyModel uav = Enemy("uav");
+        Tree(uav).SetVariableValue("m_nextTarget", new Vector3(0f, 0f, 0.3f));
+        Assert.Equal(TaskStatus.Success, Ai2Kit.Run(Tree(uav), new IsFlyAiArrived()));
+        Assert.True(uav.IsArrived);
+
+        EnemyModel far = Enemy("far");
+        Tree(far).SetVariableValue("m_nextTarget", new Vector3(0f, 0f, 2f));
+        Assert.Equal(TaskStatus.Failure, Ai2Kit.Run(Tree(far), new IsFlyAiArrived()));
+        Assert.False(far.IsArrived);
+    }
+}
