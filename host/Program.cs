@@ -4,6 +4,9 @@ using UnityEngine;
 
 public static class Program
 {
+    // Frames before the player taps the title screen (its start button shows after 5.5 s).
+    const int TapFrame = 200;
+
     public static int Main(string[] args)
     {
         int frames = args.Length > 0 ? int.Parse(args[0]) : 600;
@@ -12,6 +15,10 @@ public static class Program
         int n = 0;
         while (n < frames && !EngineLoop.QuitRequested)
         {
+            if (n == TapFrame && TitleMain.Instance != null)
+            {
+                TitleMain.Instance.StartGame();
+            }
             EngineLoop.Step();
             n++;
         }

@@ -49,6 +49,8 @@ public static class Scenes
 
     public static global::Loading Loading()
     {
+        PathologicalGames.PoolManager.Pools.Create("MyGame");
+        new GameObject("ResoucesLoading").AddComponent<ResoucesLoading>();
         GameObject root = Root("Loading");
         Child(root, "Panel/TextTip").AddComponent<Text>();
         Child(root, "Panel/ImageBg").AddComponent<Image>();

@@ -60,13 +60,22 @@ namespace BestHTTP
             m_fields.Add(new KeyValuePair<string, string>(name, value ?? string.Empty));
         }
 
+        // Requests sent before an EngineLoop.Reset answer nobody: that run of the game is over.
+        static int s_generation;
+
+        static HTTPRequest()
+        {
+            EngineLoop.Resetting += () => s_generation++;
+        }
+
         public HTTPRequest Send()
         {
-            Task.Run(Run);
+            int generation = s_generation;
+            Task.Run(() => Run(generation));
             return this;
         }
 
-        async Task Run()
+        async Task Run(int generation)
         {
             HTTPResponse response = null;
             try
@@ -77,7 +86,13 @@ namespace BestHTTP
             {
                 Debug.LogWarning("HTTPRequest " + Uri + " failed: " + e.Message);
             }
-            EngineLoop.Post(() => Finish(response));
+            EngineLoop.Post(() =>
+            {
+                if (generation == s_generation)
+                {
+                    Finish(response);
+                }
+            });
         }
 
         async Task<HTTPResponse> Fetch()

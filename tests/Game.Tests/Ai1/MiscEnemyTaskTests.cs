@@ -11,6 +11,7 @@ public class MiscEnemyTaskTests
     public void GetValueFromSheetReadsTheAiOrTheSkillTableAndWarnsOfTheHand()
     {
         EngineLoop.Reset();
+        GlobalLevelData.Instance.SetModeType(EN_MODETYPE.E_Adventure);
         int warned = 0;
         vp_GlobalEvent.Register(EventName.ZOMBIEHAND, () => warned++);
         EnemyModel e = AiKit.Enemy();
@@ -67,6 +68,7 @@ public class MiscEnemyTaskTests
     public void BossShooterCameraAndPoseTasksPassOutsideTheStory()
     {
         EngineLoop.Reset();
+        GlobalLevelData.Instance.SetModeType(EN_MODETYPE.E_Infinite);
         EnemyModel boss = AiKit.Enemy((int)EnemyModel.E_ENEMY_TYPE.BOSSSHOOTER);
         Assert.Equal(TaskStatus.Success, AiKit.Run(boss, new AcCameraAct { m_ActionID = 1 }));
         Assert.Equal(TaskStatus.Success, AiKit.Run(boss, AiKit.New("IsCamMoveDone")));

@@ -32,7 +32,10 @@ public class GunDataManager
                 lock (lockHelper)
                 {
                     if (m_instance == null)
+                    {
                         m_instance = new GunDataManager();
+                        m_instance.InitData();
+                    }
                 }
             }
             return m_instance;

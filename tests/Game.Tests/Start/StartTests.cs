@@ -1,0 +1,42 @@
+using System.Reflection;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+// The start as the host runs it: the title scene's start button leads through loading to the menu scene.
+public class StartTests
+{
+    [Fact]
+    public void StartGameGoesThroughLoadingToTheMenuSceneAndCountsTheLogin()
+    {
+        GameServerSetting.Url = GameServer.Start();
+        try
+        {
+            // A new run of the program: no level data from an earlier test.
+            typeof(GlobalLevelData).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            Scenes.Start();
+            EngineLoop.RunFrames(3);
+            Assert.NotNull(TitleMain.Instance);
+            int logins = SaveManager.Instance.loadDailyDataByType(GameDefine.DailyDataType.e_login);
+
+            MainFunc.m_equipMenu = null;
+            TitleMain.Instance.StartGame();
+            Assert.Equal("MenuScene", GlobalLevelData.Instance.m_nextScene);
+            for (int i = 0; i < 600 && (EngineLoop.LoadedScene != "MenuScene" || MainFunc.m_equipMenu == null); i++)
+            {
+                Thread.Sleep(1);
+                EngineLoop.Step();
+            }
+
+            Assert.Equal("MenuScene", EngineLoop.LoadedScene);
+            Assert.NotNull(MainSceneControl.Instance);
+            Assert.NotNull(MainFunc.m_equipMenu);
+            Assert.Equal(logins + 1, SaveManager.Instance.loadDailyDataByType(GameDefine.DailyDataType.e_login));
+            Assert.Equal(logins + 1, MissionDataManager.Instance.GetMissionConditionNumById(MissionDataManager.EN_missionConditionId.e_dailyLogin));
+        }
+        finally
+        {
+            GameServer.Stop();
+        }
+    }
+}
