@@ -37,7 +37,9 @@ public static class Scenes
         Child(root, "TitleCanvas/MainPanel/Toggle").AddComponent<Toggle>();
         Child(root, "uief_zhujiemiantexiao");
         Child(root, "ef_denglujiemian");
-        Child(root, "CurUi");
+        Child(root, "CurUi/panelBg/shopSuccess/Sure").AddComponent<Button>();
+        Child(root, "CurUi/panelBg/shopSuccess/Cancel").AddComponent<Button>();
+        Child(root, "CurUi").AddComponent<MiguAgree>();
         Child(root, "WarnCanvas");
         TitleMain title = root.AddComponent<TitleMain>();
         title.CrcGo = new GameObject("CRC");

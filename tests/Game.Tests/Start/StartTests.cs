@@ -1,6 +1,7 @@
 using System.Reflection;
 using System.Threading;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 // The start as the host runs it: the title scene's start button leads through loading to the menu scene.
@@ -12,8 +13,7 @@ public class StartTests
         GameServerSetting.Url = GameServer.Start();
         try
         {
-            // A new run of the program: no level data from an earlier test.
-            typeof(GlobalLevelData).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            NewRun();
             Scenes.Start();
             EngineLoop.RunFrames(3);
             Assert.NotNull(TitleMain.Instance);
@@ -38,5 +38,27 @@ public class StartTests
         {
             GameServer.Stop();
         }
+    }
+
+    [Fact]
+    public void AgreeingOnTheTitlesMiguBoardTurnsTheTitlesToggleOn()
+    {
+        // Back on the title later in a run: the game data is initialised already.
+        TitleMain.m_isInit = false;
+        NewRun();
+        Scenes.Start();
+        EngineLoop.RunFrames(2);
+        Transform title = TitleMain.Instance.transform;
+        Toggle toggle = title.Find("TitleCanvas/MainPanel/Toggle").GetComponent<Toggle>();
+        toggle.isOn = false;
+        title.Find("CurUi/panelBg/shopSuccess/Sure").GetComponent<Button>().onClick.Invoke();
+        Assert.True(toggle.isOn);
+        Assert.False(title.Find("CurUi").gameObject.activeSelf);
+    }
+
+    // A new run of the program: no level data from an earlier test (the title's Awake initialises it once).
+    static void NewRun()
+    {
+        typeof(GlobalLevelData).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
     }
 }
