@@ -1,0 +1,89 @@
+using System.Collections.Generic;
+using BehaviorDesigner.Runtime;
+using BehaviorDesigner.Runtime.Tasks;
+using UnityEngine;
+using Xunit;
+
+// The behaviac-generated skill tasks of a boss enemy: they read its skills from enemyAI and their times from
+// boss_skill, and keep the skill cool-downs in the tree's variables.
+public class BossSkillTaskTests
+{
+    const string Enemy = "BehaviorDesigner.Runtime.Tasks.Enemy.";
+
+    [Fact]
+    public void SkillListAndCoolDownsComeFromTheEnemyAiAndBossSkillTables()
+    {
+        EngineLoop.Reset();
+        EnemyModel boss = Ai2cKit.Enemy("boss");
+        boss.enemyAI_ID = "2";
+        BehaviorTree tree = boss.GetComponent<BehaviorTree>();
+        Dictionary<string, float> cds = new Dictionary<string, float> { { "1", 0f } };
+        tree.SetVariableValue("m_skillCdTime", cds);
+        tree.SetVariableValue("m_curSkillId", "1");
+        tree.SetVariableValue("m_sheetTime", 0f);
+        Task ids = Ai2cKit.New(Enemy + "SetSkillId").Setting("m_skillNum", 3);
+        Task added = Ai2cKit.New(Enemy + "SetSkillCdBegain").Setting("m_skillId", "10103").Setting("m_param", "param_3");
+        Task cur = Ai2cKit.New(Enemy + "SetCurSkillCdBegin").Setting("m_param", "param_2");
+        Task sheet = Ai2cKit.New(Enemy + "SetSheetTimeBegain").Setting("m_param", "param_5");
+        tree.AddTask(ids);
+        tree.AddTask(added);
+        tree.AddTask(cur);
+        tree.AddTask(sheet);
+
+        EngineLoop.Step();
+        float now = Time.time;
+        Assert.Equal(TaskStatus.Success, ids.LastStatus);
+        Assert.Equal(new[] { "2", "2", "2" }, ((List<string>)Ai2cKit.Var(tree, "m_lskillIds")).ToArray());
+        Assert.Equal(now + 1.5f, cds["10103"], 4);
+        Assert.Equal(TaskStatus.Success, cur.LastStatus);
+        Assert.Equal(now + 2.5f, cds["1"], 4);
+        Assert.Equal(TaskStatus.Success, sheet.LastStatus);
+        Assert.Equal(now + 2.5f, (float)Ai2cKit.Var(tree, "m_sheetTime"), 4);
+
+        EngineLoop.Step();
+        Assert.Equal(now + 1.5f, cds["10103"], 4);
+        Assert.Equal(TaskStatus.Failure, sheet.LastStatus);
+
+        tree.SetVariableValue("m_curSkillId", "2");
+        EngineLoop.Step();
+        Assert.Equal(TaskStatus.Failure, cur.LastStatus);
+    }
+
+    [Fact]
+    public void OutsideBossChallengeTheFirstSkillWhoseCoolDownPassedIsChosen()
+    {
+        EngineLoop.Reset();
+        GlobalLevelData.Instance.SetModeType(EN_MODETYPE.E_Adventure);
+        EnemyModel boss = Ai2cKit.Enemy("boss");
+        boss.enemy_HP = 100f;
+        boss.Enemy_CurrentHp = 100f;
+        BehaviorTree tree = boss.GetComponent<BehaviorTree>();
+        tree.SetVariableValue("m_skillCdTime", new Dictionary<string, float> { { "1", 50f }, { "2", 0f } });
+        tree.SetVariableValue("m_skillcondition1", new Dictionary<string, float>());
+        tree.SetVariableValue("m_curSkillId", "");
+        Task pick = Ai2cKit.New(Enemy + "SetCurSkillId");
+        Assert.Equal(TaskStatus.Success, Ai2cKit.Run(tree, pick));
+        Assert.Equal("2", Ai2cKit.Var(tree, "m_curSkillId"));
+
+        tree.SetVariableValue("m_skillCdTime", new Dictionary<string, float> { { "1", 50f } });
+        EngineLoop.Step();
+        Assert.Equal(TaskStatus.Failure, pick.LastStatus);
+    }
+
+    [Fact]
+    public void ReloadTimeStartsFromTheWeaponReloadSpeedOnlyWhenNoneIsRunning()
+    {
+        EngineLoop.Reset();
+        EnemyModel enemy = Ai2cKit.Enemy();
+        enemy.WeaponData.Weapon_reload_speed = 1.25f;
+        BehaviorTree tree = enemy.GetComponent<BehaviorTree>();
+        tree.SetVariableValue("m_aiTime", 0f);
+        Task reload = new BehaviorDesigner.Runtime.Tasks.Enemy.SetChangeBulletTime();
+        Assert.Equal(TaskStatus.Success, Ai2cKit.Run(tree, reload));
+        float end = (float)Ai2cKit.Var(tree, "m_aiTime");
+        Assert.Equal(Time.time + 1.25f, end, 4);
+        EngineLoop.Step();
+        Assert.Equal(TaskStatus.Failure, reload.LastStatus);
+        Assert.Equal(end, (float)Ai2cKit.Var(tree, "m_aiTime"));
+    }
+}

@@ -1,0 +1,38 @@
+using BehaviorDesigner.Runtime;
+using BehaviorDesigner.Runtime.Tasks;
+using UnityEngine;
+using Xunit;
+
+// The boss tree's fight-UI task: it finds the battle HUD once, keeps it in the tree, and shows or hides it with the
+// boss UI.
+public class BossUiTaskTests
+{
+    [Fact]
+    public void FightUiHidesAndShowsTheHudAndTheBossUiTogether()
+    {
+        EngineLoop.Reset();
+        GameObject root = new GameObject("BattleRoot");
+        GameObject joy = Scenes.Child(root, "joyStickControl");
+        Scenes.Child(joy, "EventMask").SetActive(false);
+        Scenes.Child(joy, "fireButton");
+        joy.AddComponent<BattleUIManager>();
+        GameObject bossUi = Scenes.Child(root, "BossUI");
+        bossUi.AddComponent<BossUIMgr>();
+        BehaviorTree tree = Ai2cKit.Enemy("boss").GetComponent<BehaviorTree>();
+        tree.SetVariable("m_sceneUI", new SharedGameObject());
+
+        Task hide = Ai2cKit.New("BehaviorDesigner.Runtime.Tasks.Enemy.SetFightUi").Setting("m_bVisible", false);
+        Assert.Equal(TaskStatus.Success, Ai2cKit.Run(tree, hide));
+        Assert.False(joy.activeSelf);
+        Assert.False(bossUi.activeSelf);
+        Assert.Same(joy, Ai2cKit.Var(tree, "m_sceneUI"));
+
+        BehaviorTree later = Ai2cKit.Enemy("boss2").GetComponent<BehaviorTree>();
+        later.SetVariable("m_sceneUI", new SharedGameObject());
+        later.SetVariableValue("m_sceneUI", joy);
+        Task show = Ai2cKit.New("BehaviorDesigner.Runtime.Tasks.Enemy.SetFightUi").Setting("m_bVisible", true);
+        Assert.Equal(TaskStatus.Success, Ai2cKit.Run(later, show));
+        Assert.True(joy.activeSelf);
+        Assert.True(bossUi.activeSelf);
+    }
+}

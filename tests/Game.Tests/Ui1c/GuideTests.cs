@@ -1,0 +1,50 @@
+using UnityEngine;
+using Xunit;
+
+// The guide system's gates: a guide step's "GuideCheck" blocks touches for half a second, then the checker's
+// update frees them; while the guide is on, a battle button shows only from the level_lock row's level on.
+public class GuideTests
+{
+    [Fact]
+    public void GuideCheckBlocksTouchesForHalfASecond()
+    {
+        EngineLoop.Reset();
+        GuideCheck.m_isTouch = true;
+        new GameObject("GuideCheck").AddComponent<GuideCheck>();
+        EngineLoop.Step();
+        vp_GlobalEvent.Send("GuideCheck");
+        Assert.False(GuideCheck.m_isTouch);
+        float start = Time.time;
+        while (Time.time - start < 0.4f)
+        {
+            EngineLoop.Step();
+        }
+        Assert.False(GuideCheck.m_isTouch);
+        while (Time.time - start < 0.6f)
+        {
+            EngineLoop.Step();
+        }
+        Assert.True(GuideCheck.m_isTouch);
+    }
+
+    [Fact]
+    public void GuideShowsAButtonFromItsUnlockLevel()
+    {
+        EngineLoop.Reset();
+        bool open = GuideSystem.m_isOpen;
+        try
+        {
+            GuideSystem.m_isOpen = true;
+            Assert.Equal(1, SaveManager.Instance.getGeneralMaxLevel());
+            Assert.True(ButtonUnblock.Instance().GetIsShow("name_1"));
+            Assert.False(ButtonUnblock.Instance().GetIsShow("name_3"));
+            Assert.False(ButtonUnblock.Instance().GetIsShow("fireButton"));
+            GuideSystem.m_isOpen = false;
+            Assert.True(ButtonUnblock.Instance().GetIsShow("name_3"));
+        }
+        finally
+        {
+            GuideSystem.m_isOpen = open;
+        }
+    }
+}

@@ -1,0 +1,69 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using Xunit;
+
+// The cumulative sign-in awards of the attendance screen: one award icon per sign_in_total.txt row, the first
+// unclaimed award is shown with its items; a reached award is claimed (saved, items added, marked finished);
+// an award whose days are not reached shows the unfinished state.
+public class AttendanceAddTests
+{
+    [Fact]
+    public void CumulativeAwardIsClaimedWhenItsDaysAreReached()
+    {
+        EngineLoop.Reset();
+        PlayerPrefs.SetInt("attendanceDays", 2);
+        for (int i = 1; i <= sign_in_total.Instance().num(); i++) PlayerPrefs.SetInt("awardStatus_" + i, 0);
+        GameObject addItem = Resources.Load("items/attendace/add_item") as GameObject;
+        if (addItem.transform.childCount == 0)
+        {
+            GameObject cell = Scenes.Child(addItem, "cell");
+            cell.AddComponent<Image>();
+            Scenes.Child(cell, "itemImage").AddComponent<Image>();
+            Scenes.Child(cell, "underboard/itemName").AddComponent<Text>();
+            Scenes.Child(cell, "countUnderBoard/Text").AddComponent<Text>();
+        }
+        GameObject awardPrefab = Resources.Load("items/attendace/addAward") as GameObject;
+        if (awardPrefab.GetComponent<AttendanceAddAward>() == null)
+        {
+            awardPrefab.AddComponent<Image>();
+            Scenes.Child(awardPrefab, "awardDayText").AddComponent<Text>();
+            awardPrefab.AddComponent<AttendanceAddAward>();
+        }
+
+        GameObject sys = new GameObject("attendanceSystem");
+        Scenes.Child(sys, "checkText").SetActive(false);
+        GameObject right = Scenes.Child(sys, "board/rightBoard");
+        Scenes.Child(right, "addTitle/addText").AddComponent<Text>();
+        Scenes.Child(right, "addInfoPanel");
+        foreach (string s in new[] { "addGetAwardButton", "addGetAwardFinish", "addGetAwardUnFinish" }) Scenes.Child(right, "addGetAward/" + s);
+        var add = Scenes.Child(right, "scollAdd/allAddAward").AddComponent<AttendanceAdd>();
+        add.m_awardPrefab = awardPrefab;
+        EngineLoop.Step();
+        EngineLoop.Step();
+
+        Transform info = right.transform.Find("addInfoPanel");
+        Assert.Equal("2", right.transform.Find("addTitle/addText").GetComponent<Text>().text);
+        Assert.Equal(sign_in_total.Instance().num(), add.transform.childCount);
+        Assert.Equal(sign_in_total.Instance().getById("1", "day") + "天", add.transform.Find("addAward_1/awardDayText").GetComponent<Text>().text);
+        Assert.Equal(sign_in_total.Instance().getIntById("1", "items_nub"), info.childCount);
+        Assert.Equal(sign_in_total.Instance().getById("1", "items_name1"), info.GetChild(0).Find("cell/underboard/itemName").GetComponent<Text>().text);
+        Assert.True(right.transform.Find("addGetAward/addGetAwardButton").gameObject.activeSelf);
+
+        int diamonds = (int)PlayerDataManager.GetInstance().Diamonds;
+        add.GetAward();
+        Assert.True(add.GetAwardStatus(1));
+        Assert.True(right.transform.Find("addGetAward/addGetAwardFinish").gameObject.activeSelf);
+        Assert.False(right.transform.Find("addGetAward/addGetAwardButton").gameObject.activeSelf);
+        int added = 0;
+        for (int i = 1; i <= 3; i++) added += sign_in_total.Instance().getIntById("1", "items_nub" + i);
+        Assert.Equal(GameDefine.EN_ObjectType.ObjectDiamond, (GameDefine.EN_ObjectType)sign_in_total.Instance().getIntById("1", "items_type1"));
+        Assert.Equal(diamonds + added, (int)PlayerDataManager.GetInstance().Diamonds);
+
+        add.transform.Find("addAward_3").GetComponent<AttendanceAddAward>().OnPointerClick(null);
+        EngineLoop.Step();
+        Assert.True(right.transform.Find("addGetAward/addGetAwardUnFinish").gameObject.activeSelf);
+        Assert.False(right.transform.Find("addGetAward/addGetAwardButton").gameObject.activeSelf);
+        Assert.Equal(sign_in_total.Instance().getIntById("3", "items_nub"), info.childCount);
+    }
+}
