@@ -149,7 +149,7 @@ namespace UnityEngine
             {
                 return value;
             }
-            if (value is Delegate || type.Namespace == "UnityEngine.Events" || depth > 4)
+            if (value is Delegate || type.Namespace == "UnityEngine.Events" || value is UnityEngine.Events.UnityEventBase || depth > 4)
             {
                 return fresh ?? (engine ? value : null);
             }
