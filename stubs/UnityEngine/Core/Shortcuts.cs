@@ -27,21 +27,6 @@ namespace UnityEngine
         {
             get { return GetComponent<Rigidbody>(); }
         }
-
-        public Animation animation
-        {
-            get { return GetComponent<Animation>(); }
-        }
-
-        public Light light
-        {
-            get { return GetComponent<Light>(); }
-        }
-
-        public ParticleSystem particleSystem
-        {
-            get { return GetComponent<ParticleSystem>(); }
-        }
     }
 
     public sealed partial class GameObject
@@ -49,11 +34,6 @@ namespace UnityEngine
         public AudioSource audio
         {
             get { return GetComponent<AudioSource>(); }
-        }
-
-        public Camera camera
-        {
-            get { return GetComponent<Camera>(); }
         }
 
         public Collider collider
@@ -64,26 +44,6 @@ namespace UnityEngine
         public Renderer renderer
         {
             get { return GetComponent<Renderer>(); }
-        }
-
-        public Rigidbody rigidbody
-        {
-            get { return GetComponent<Rigidbody>(); }
-        }
-
-        public Animation animation
-        {
-            get { return GetComponent<Animation>(); }
-        }
-
-        public Light light
-        {
-            get { return GetComponent<Light>(); }
-        }
-
-        public ParticleSystem particleSystem
-        {
-            get { return GetComponent<ParticleSystem>(); }
         }
     }
 }
