@@ -36,10 +36,16 @@ public static class AiKit
         }
     }
 
-    // A task class the game keeps internal, made by its name.
+    public static BehaviorTree Tree(string name = "enemy")
+    {
+        return new GameObject(name).AddComponent<BehaviorTree>();
+    }
+
+    // A task class the game keeps internal, made by its name in the Enemy tasks or by its full name.
     public static Task New(string name)
     {
-        System.Type type = typeof(EnemyModel).Assembly.GetType("BehaviorDesigner.Runtime.Tasks.Enemy." + name, true);
+        string fullName = name.Contains(".") ? name : "BehaviorDesigner.Runtime.Tasks.Enemy." + name;
+        System.Type type = typeof(EnemyModel).Assembly.GetType(fullName, true);
         return (Task)System.Activator.CreateInstance(type, true);
     }
 
@@ -59,14 +65,24 @@ public static class AiKit
 
     public static TaskStatus Run(EnemyModel enemy, Task task, int frames = 1)
     {
-        enemy.GetComponent<BehaviorTree>().AddTask(task);
+        return Run(enemy.GetComponent<BehaviorTree>(), task, frames);
+    }
+
+    public static TaskStatus Run(BehaviorTree tree, Task task, int frames = 1)
+    {
+        tree.AddTask(task);
         EngineLoop.RunFrames(frames);
         return task.LastStatus;
     }
 
     public static object Var(EnemyModel enemy, string name)
     {
-        SharedVariable v = enemy.GetComponent<BehaviorTree>().GetVariable(name);
+        return Var(enemy.GetComponent<BehaviorTree>(), name);
+    }
+
+    public static object Var(BehaviorTree tree, string name)
+    {
+        SharedVariable v = tree.GetVariable(name);
         return v != null ? v.GetValue() : null;
     }
 

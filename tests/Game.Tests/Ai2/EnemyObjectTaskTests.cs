@@ -11,12 +11,12 @@ public class EnemyObjectTaskTests
     public void MoveSpeedSetsTheAgentSpeedAndZeroLeavesIt()
     {
         EngineLoop.Reset();
-        BehaviorTree tree = Ai2Kit.Tree();
+        BehaviorTree tree = AiKit.Tree();
         NavMeshAgent agent = tree.gameObject.AddComponent<NavMeshAgent>();
         agent.speed = 3.5f;
-        Assert.Equal(TaskStatus.Success, Ai2Kit.Run(tree, new AcMoveSpeed().With("AgentSpeed", 0f)));
+        Assert.Equal(TaskStatus.Success, AiKit.Run(tree, new AcMoveSpeed().With("AgentSpeed", 0f)));
         Assert.Equal(3.5f, agent.speed);
-        Ai2Kit.Run(tree, new AcMoveSpeed().With("AgentSpeed", 6f));
+        AiKit.Run(tree, new AcMoveSpeed().With("AgentSpeed", 6f));
         Assert.Equal(6f, agent.speed);
     }
 
@@ -24,16 +24,16 @@ public class EnemyObjectTaskTests
     public void EffectAndObjectRemovalDestroyWhatTheySay()
     {
         EngineLoop.Reset();
-        BehaviorTree spider = Ai2Kit.Tree("spider");
+        BehaviorTree spider = AiKit.Tree("spider");
         GameObject effect = new GameObject("ef_Spider_dici");
         spider.SetVariableValue("curEffectGo", effect);
-        Task del = Ai2Kit.New("BehaviorDesigner.Runtime.Tasks.AICMP_DelCurEffect");
-        Assert.Equal(TaskStatus.Success, Ai2Kit.Run(spider, del));
+        Task del = AiKit.New("BehaviorDesigner.Runtime.Tasks.AICMP_DelCurEffect");
+        Assert.Equal(TaskStatus.Success, AiKit.Run(spider, del));
         Assert.True(effect == null);
         Assert.True(spider != null);
 
-        BehaviorTree uav = Ai2Kit.Tree("uav");
-        Ai2Kit.Run(uav, new RemoveObject());
+        BehaviorTree uav = AiKit.Tree("uav");
+        AiKit.Run(uav, new RemoveObject());
         Assert.True(uav == null);
         Assert.Null(GameObject.Find("uav"));
     }
@@ -42,12 +42,12 @@ public class EnemyObjectTaskTests
     public void WorldEffectPlaysAfterItsDelayAtTheEnemyFacingItsYawAndGoesAway()
     {
         EngineLoop.Reset();
-        BehaviorTree king = Ai2Kit.Tree("king");
+        BehaviorTree king = AiKit.Tree("king");
         king.transform.position = new Vector3(1f, 0f, 2f);
         king.transform.rotation = Quaternion.Euler(30f, 90f, 0f);
-        Task play = Ai2Kit.New("BehaviorDesigner.Runtime.Tasks.Enemy.PlayEffect")
+        Task play = AiKit.New("BehaviorDesigner.Runtime.Tasks.Enemy.PlayEffect")
             .With("m_effectName", "dust").With("m_destroy", 0.5f).With("m_bWorld", true).With("m_delayPlay", 0.1f);
-        Assert.Equal(TaskStatus.Success, Ai2Kit.Run(king, play));
+        Assert.Equal(TaskStatus.Success, AiKit.Run(king, play));
         king.DisableBehavior();
         Assert.Null(GameObject.Find("ef_King_shieldatk555(Clone)"));
 

@@ -15,11 +15,11 @@ public class EnemyTimerTaskTests
     public void CdAndSheetTimesFailUntilTheyPassAndThenClear()
     {
         EngineLoop.Reset();
-        BehaviorTree tree = Ai2Kit.Tree();
+        BehaviorTree tree = AiKit.Tree();
         tree.SetVariableValue("m_cdTime", 0.2f);
         tree.SetVariableValue("m_sheetTime", 0.2f);
         Task cd = new IsCdTimeOver();
-        Task sheet = Ai2Kit.New(Enemy + "IsSheetTimeOver");
+        Task sheet = AiKit.New(Enemy + "IsSheetTimeOver");
         tree.AddTask(cd);
         tree.AddTask(sheet);
 
@@ -30,20 +30,20 @@ public class EnemyTimerTaskTests
         EngineLoop.RunFrames(6);
         Assert.Equal(TaskStatus.Success, cd.LastStatus);
         Assert.Equal(TaskStatus.Success, sheet.LastStatus);
-        Assert.Equal(0f, Ai2Kit.Var(tree, "m_cdTime"));
-        Assert.Equal(0f, Ai2Kit.Var(tree, "m_sheetTime"));
+        Assert.Equal(0f, AiKit.Var(tree, "m_cdTime"));
+        Assert.Equal(0f, AiKit.Var(tree, "m_sheetTime"));
     }
 
     [Fact]
     public void SkillCdSucceedsOnlyForASkillWhoseEndTimeHasPassed()
     {
         EngineLoop.Reset();
-        BehaviorTree tree = Ai2Kit.Tree();
+        BehaviorTree tree = AiKit.Tree();
         Dictionary<string, float> ends = new Dictionary<string, float> { { "101", 0.1f }, { "102", 5f } };
         tree.SetVariableValue("m_skillCdTime", ends);
-        Task over = Ai2Kit.New(Enemy + "IsSkillCdTimeOver").With("m_skillId", "101");
-        Task waiting = Ai2Kit.New(Enemy + "IsSkillCdTimeOver").With("m_skillId", "102");
-        Task unknown = Ai2Kit.New(Enemy + "IsSkillCdTimeOver").With("m_skillId", "103");
+        Task over = AiKit.New(Enemy + "IsSkillCdTimeOver").With("m_skillId", "101");
+        Task waiting = AiKit.New(Enemy + "IsSkillCdTimeOver").With("m_skillId", "102");
+        Task unknown = AiKit.New(Enemy + "IsSkillCdTimeOver").With("m_skillId", "103");
         tree.AddTask(over);
         tree.AddTask(waiting);
         tree.AddTask(unknown);
@@ -60,7 +60,7 @@ public class EnemyTimerTaskTests
     public void AnimationAndRandomTimersStartOnceFromTheCurrentTime()
     {
         EngineLoop.Reset();
-        BehaviorTree tree = Ai2Kit.Tree();
+        BehaviorTree tree = AiKit.Tree();
         tree.SetVariableValue("m_aniTime", 0f);
         tree.SetVariableValue("m_TimeCount", 0f);
         Task ani = new SetAniTimeBegin().With("m_aniTime", 2f);
@@ -72,39 +72,39 @@ public class EnemyTimerTaskTests
         float now = Time.time;
         Assert.Equal(TaskStatus.Success, ani.LastStatus);
         Assert.Equal(TaskStatus.Success, random.LastStatus);
-        Assert.Equal(now + 2f, (float)Ai2Kit.Var(tree, "m_aniTime"), 4);
-        float end = (float)Ai2Kit.Var(tree, "m_TimeCount");
+        Assert.Equal(now + 2f, (float)AiKit.Var(tree, "m_aniTime"), 4);
+        float end = (float)AiKit.Var(tree, "m_TimeCount");
         Assert.InRange(end, now + 1f, now + 3f);
 
         EngineLoop.Step();
         Assert.Equal(TaskStatus.Failure, ani.LastStatus);
         Assert.Equal(TaskStatus.Failure, random.LastStatus);
-        Assert.Equal(end, (float)Ai2Kit.Var(tree, "m_TimeCount"));
+        Assert.Equal(end, (float)AiKit.Var(tree, "m_TimeCount"));
     }
 
     [Fact]
     public void KingDataResetsAndTheAxeEndsAfterItsTime()
     {
         EngineLoop.Reset();
-        BehaviorTree king = Ai2Kit.Tree("king");
+        BehaviorTree king = AiKit.Tree("king");
         king.SetVariableValue("m_aiState", 3);
         king.SetVariableValue("m_axeTime", 4f);
         king.SetVariableValue("m_target", new Vector3(1f, 2f, 3f));
-        Assert.Equal(TaskStatus.Success, Ai2Kit.Run(king, Ai2Kit.New(Enemy + "ResetKingData")));
-        Assert.Equal(0, Ai2Kit.Var(king, "m_aiState"));
-        Assert.Equal(0f, Ai2Kit.Var(king, "m_axeTime"));
-        Assert.Equal(Vector3.zero, Ai2Kit.Var(king, "m_target"));
-        Assert.Equal(Quaternion.identity, Ai2Kit.Var(king, "m_camRot"));
+        Assert.Equal(TaskStatus.Success, AiKit.Run(king, AiKit.New(Enemy + "ResetKingData")));
+        Assert.Equal(0, AiKit.Var(king, "m_aiState"));
+        Assert.Equal(0f, AiKit.Var(king, "m_axeTime"));
+        Assert.Equal(Vector3.zero, AiKit.Var(king, "m_target"));
+        Assert.Equal(Quaternion.identity, AiKit.Var(king, "m_camRot"));
 
-        BehaviorTree axe = Ai2Kit.Tree("axe");
+        BehaviorTree axe = AiKit.Tree("axe");
         axe.SetVariableValue("m_axeTime", 0.1f);
         axe.SetVariableValue("m_target", new Vector3(1f, 2f, 3f));
-        Task end = Ai2Kit.New(Enemy + "SetAxeEnd");
-        Assert.Equal(TaskStatus.Failure, Ai2Kit.Run(axe, end));
-        Assert.Equal(new Vector3(1f, 2f, 3f), Ai2Kit.Var(axe, "m_target"));
+        Task end = AiKit.New(Enemy + "SetAxeEnd");
+        Assert.Equal(TaskStatus.Failure, AiKit.Run(axe, end));
+        Assert.Equal(new Vector3(1f, 2f, 3f), AiKit.Var(axe, "m_target"));
         EngineLoop.RunFrames(3);
         Assert.Equal(TaskStatus.Success, end.LastStatus);
-        Assert.Equal(Vector3.zero, Ai2Kit.Var(axe, "m_target"));
+        Assert.Equal(Vector3.zero, AiKit.Var(axe, "m_target"));
     }
 
     [Fact]
@@ -112,20 +112,20 @@ public class EnemyTimerTaskTests
     {
         EngineLoop.Reset();
         List<Vector3> points = new List<Vector3> { Vector3.zero, Vector3.right, Vector3.forward, Vector3.one };
-        BehaviorTree near = Ai2Kit.Tree("near");
+        BehaviorTree near = AiKit.Tree("near");
         near.SetVariableValue("m_allTarget", points);
         near.SetVariableValue("m_nextTarget", Vector3.right);
         near.SetVariableValue("m_firstArrive", false);
         Task first = new IsFirstArrived();
-        Assert.Equal(TaskStatus.Success, Ai2Kit.Run(near, first));
-        Assert.Equal(true, Ai2Kit.Var(near, "m_firstArrive"));
+        Assert.Equal(TaskStatus.Success, AiKit.Run(near, first));
+        Assert.Equal(true, AiKit.Var(near, "m_firstArrive"));
         EngineLoop.Step();
         Assert.Equal(TaskStatus.Failure, first.LastStatus);
 
-        BehaviorTree far = Ai2Kit.Tree("far");
+        BehaviorTree far = AiKit.Tree("far");
         far.SetVariableValue("m_allTarget", points);
         far.SetVariableValue("m_nextTarget", Vector3.one);
         far.SetVariableValue("m_firstArrive", false);
-        Assert.Equal(TaskStatus.Failure, Ai2Kit.Run(far, new IsFirstArrived()));
+        Assert.Equal(TaskStatus.Failure, AiKit.Run(far, new IsFirstArrived()));
     }
 }

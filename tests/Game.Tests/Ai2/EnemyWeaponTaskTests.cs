@@ -32,14 +32,14 @@ public class EnemyWeaponTaskTests
         EnemyModel enemy = Enemy();
         enemy.WeaponData.Weapon_magazine_size = 30f;
         Tree(enemy).SetVariableValue("m_currentBulletCount", 0);
-        Task set = Ai2Kit.New("BehaviorDesigner.Runtime.Tasks.Enemy.SetWeaponProperty");
-        Assert.Equal(TaskStatus.Success, Ai2Kit.Run(Tree(enemy), set));
-        Assert.Equal(30, Ai2Kit.Var(Tree(enemy), "m_currentBulletCount"));
+        Task set = AiKit.New("BehaviorDesigner.Runtime.Tasks.Enemy.SetWeaponProperty");
+        Assert.Equal(TaskStatus.Success, AiKit.Run(Tree(enemy), set));
+        Assert.Equal(30, AiKit.Var(Tree(enemy), "m_currentBulletCount"));
 
         EnemyModel other = Enemy("other");
         other.WeaponData.Weapon_magazine_size = 12f;
-        Assert.Equal(TaskStatus.Success, Ai2Kit.Run(Tree(other), new AcChangeOver()));
-        Assert.Equal(12, Ai2Kit.Var(Tree(other), "m_currentBulletCount"));
+        Assert.Equal(TaskStatus.Success, AiKit.Run(Tree(other), new AcChangeOver()));
+        Assert.Equal(12, AiKit.Var(Tree(other), "m_currentBulletCount"));
     }
 
     [Fact]
@@ -62,9 +62,9 @@ public class EnemyWeaponTaskTests
 
         EngineLoop.Step();
         float now = Time.time;
-        Assert.Equal(now + 0.25f, (float)Ai2Kit.Var(Tree(shooter), "m_aniTime"), 4);
-        Assert.Equal(now + 30f, (float)Ai2Kit.Var(Tree(shooter), "m_cdTime"), 4);
-        Assert.Equal(now + 1f, (float)Ai2Kit.Var(Tree(quick), "m_cdTime"), 4);
+        Assert.Equal(now + 0.25f, (float)AiKit.Var(Tree(shooter), "m_aniTime"), 4);
+        Assert.Equal(now + 30f, (float)AiKit.Var(Tree(shooter), "m_cdTime"), 4);
+        Assert.Equal(now + 1f, (float)AiKit.Var(Tree(quick), "m_cdTime"), 4);
     }
 
     [Fact]
@@ -73,12 +73,12 @@ public class EnemyWeaponTaskTests
         EngineLoop.Reset();
         EnemyModel uav = Enemy("uav");
         Tree(uav).SetVariableValue("m_nextTarget", new Vector3(0f, 0f, 0.3f));
-        Assert.Equal(TaskStatus.Success, Ai2Kit.Run(Tree(uav), new IsFlyAiArrived()));
+        Assert.Equal(TaskStatus.Success, AiKit.Run(Tree(uav), new IsFlyAiArrived()));
         Assert.True(uav.IsArrived);
 
         EnemyModel far = Enemy("far");
         Tree(far).SetVariableValue("m_nextTarget", new Vector3(0f, 0f, 2f));
-        Assert.Equal(TaskStatus.Failure, Ai2Kit.Run(Tree(far), new IsFlyAiArrived()));
+        Assert.Equal(TaskStatus.Failure, AiKit.Run(Tree(far), new IsFlyAiArrived()));
         Assert.False(far.IsArrived);
     }
 }

@@ -21,10 +21,10 @@ public class BossSkillTaskTests
         tree.SetVariableValue("m_skillCdTime", cds);
         tree.SetVariableValue("m_curSkillId", "1");
         tree.SetVariableValue("m_sheetTime", 0f);
-        Task ids = Ai2cKit.New(Enemy + "SetSkillId").Setting("m_skillNum", 3);
-        Task added = Ai2cKit.New(Enemy + "SetSkillCdBegain").Setting("m_skillId", "10103").Setting("m_param", "param_3");
-        Task cur = Ai2cKit.New(Enemy + "SetCurSkillCdBegin").Setting("m_param", "param_2");
-        Task sheet = Ai2cKit.New(Enemy + "SetSheetTimeBegain").Setting("m_param", "param_5");
+        Task ids = AiKit.New(Enemy + "SetSkillId").With("m_skillNum", 3);
+        Task added = AiKit.New(Enemy + "SetSkillCdBegain").With("m_skillId", "10103").With("m_param", "param_3");
+        Task cur = AiKit.New(Enemy + "SetCurSkillCdBegin").With("m_param", "param_2");
+        Task sheet = AiKit.New(Enemy + "SetSheetTimeBegain").With("m_param", "param_5");
         tree.AddTask(ids);
         tree.AddTask(added);
         tree.AddTask(cur);
@@ -33,12 +33,12 @@ public class BossSkillTaskTests
         EngineLoop.Step();
         float now = Time.time;
         Assert.Equal(TaskStatus.Success, ids.LastStatus);
-        Assert.Equal(new[] { "2", "2", "2" }, ((List<string>)Ai2cKit.Var(tree, "m_lskillIds")).ToArray());
+        Assert.Equal(new[] { "2", "2", "2" }, ((List<string>)AiKit.Var(tree, "m_lskillIds")).ToArray());
         Assert.Equal(now + 1.5f, cds["10103"], 4);
         Assert.Equal(TaskStatus.Success, cur.LastStatus);
         Assert.Equal(now + 2.5f, cds["1"], 4);
         Assert.Equal(TaskStatus.Success, sheet.LastStatus);
-        Assert.Equal(now + 2.5f, (float)Ai2cKit.Var(tree, "m_sheetTime"), 4);
+        Assert.Equal(now + 2.5f, (float)AiKit.Var(tree, "m_sheetTime"), 4);
 
         EngineLoop.Step();
         Assert.Equal(now + 1.5f, cds["10103"], 4);
@@ -61,9 +61,9 @@ public class BossSkillTaskTests
         tree.SetVariableValue("m_skillCdTime", new Dictionary<string, float> { { "1", 50f }, { "2", 0f } });
         tree.SetVariableValue("m_skillcondition1", new Dictionary<string, float>());
         tree.SetVariableValue("m_curSkillId", "");
-        Task pick = Ai2cKit.New(Enemy + "SetCurSkillId");
-        Assert.Equal(TaskStatus.Success, Ai2cKit.Run(tree, pick));
-        Assert.Equal("2", Ai2cKit.Var(tree, "m_curSkillId"));
+        Task pick = AiKit.New(Enemy + "SetCurSkillId");
+        Assert.Equal(TaskStatus.Success, AiKit.Run(tree, pick));
+        Assert.Equal("2", AiKit.Var(tree, "m_curSkillId"));
 
         tree.SetVariableValue("m_skillCdTime", new Dictionary<string, float> { { "1", 50f } });
         EngineLoop.Step();
@@ -79,11 +79,11 @@ public class BossSkillTaskTests
         BehaviorTree tree = enemy.GetComponent<BehaviorTree>();
         tree.SetVariableValue("m_aiTime", 0f);
         Task reload = new BehaviorDesigner.Runtime.Tasks.Enemy.SetChangeBulletTime();
-        Assert.Equal(TaskStatus.Success, Ai2cKit.Run(tree, reload));
-        float end = (float)Ai2cKit.Var(tree, "m_aiTime");
+        Assert.Equal(TaskStatus.Success, AiKit.Run(tree, reload));
+        float end = (float)AiKit.Var(tree, "m_aiTime");
         Assert.Equal(Time.time + 1.25f, end, 4);
         EngineLoop.Step();
         Assert.Equal(TaskStatus.Failure, reload.LastStatus);
-        Assert.Equal(end, (float)Ai2cKit.Var(tree, "m_aiTime"));
+        Assert.Equal(end, (float)AiKit.Var(tree, "m_aiTime"));
     }
 }

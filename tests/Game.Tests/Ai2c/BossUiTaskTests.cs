@@ -21,17 +21,17 @@ public class BossUiTaskTests
         BehaviorTree tree = Ai2cKit.Enemy("boss").GetComponent<BehaviorTree>();
         tree.SetVariable("m_sceneUI", new SharedGameObject());
 
-        Task hide = Ai2cKit.New("BehaviorDesigner.Runtime.Tasks.Enemy.SetFightUi").Setting("m_bVisible", false);
-        Assert.Equal(TaskStatus.Success, Ai2cKit.Run(tree, hide));
+        Task hide = AiKit.New("BehaviorDesigner.Runtime.Tasks.Enemy.SetFightUi").With("m_bVisible", false);
+        Assert.Equal(TaskStatus.Success, AiKit.Run(tree, hide));
         Assert.False(joy.activeSelf);
         Assert.False(bossUi.activeSelf);
-        Assert.Same(joy, Ai2cKit.Var(tree, "m_sceneUI"));
+        Assert.Same(joy, AiKit.Var(tree, "m_sceneUI"));
 
         BehaviorTree later = Ai2cKit.Enemy("boss2").GetComponent<BehaviorTree>();
         later.SetVariable("m_sceneUI", new SharedGameObject());
         later.SetVariableValue("m_sceneUI", joy);
-        Task show = Ai2cKit.New("BehaviorDesigner.Runtime.Tasks.Enemy.SetFightUi").Setting("m_bVisible", true);
-        Assert.Equal(TaskStatus.Success, Ai2cKit.Run(later, show));
+        Task show = AiKit.New("BehaviorDesigner.Runtime.Tasks.Enemy.SetFightUi").With("m_bVisible", true);
+        Assert.Equal(TaskStatus.Success, AiKit.Run(later, show));
         Assert.True(joy.activeSelf);
         Assert.True(bossUi.activeSelf);
     }

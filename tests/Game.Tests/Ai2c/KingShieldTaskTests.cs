@@ -22,13 +22,13 @@ public class KingShieldTaskTests
         int guideOver = 0;
         vp_GlobalCallback onOver = () => guideOver++;
         vp_GlobalEvent.Register(EventName.LEVEL1_GUID_OVER, onOver);
-        Task begin = Ai2cKit.New(Enemy + "SetFlyTimeBegin").Setting("m_param", "param_3");
-        Task end = Ai2cKit.New(Enemy + "IsFlyTimeEnd");
+        Task begin = AiKit.New(Enemy + "SetFlyTimeBegin").With("m_param", "param_3");
+        Task end = AiKit.New(Enemy + "IsFlyTimeEnd");
         tree.AddTask(begin);
         tree.AddTask(end);
 
         EngineLoop.Step();
-        float landing = (float)Ai2cKit.Var(tree, "m_flyTim");
+        float landing = (float)AiKit.Var(tree, "m_flyTim");
         Assert.Equal(TaskStatus.Success, begin.LastStatus);
         Assert.Equal(Time.time + 1.5f, landing, 4);
         Assert.Equal(TaskStatus.Failure, end.LastStatus);
@@ -39,7 +39,7 @@ public class KingShieldTaskTests
         }
         vp_GlobalEvent.Unregister(EventName.LEVEL1_GUID_OVER, onOver);
         Assert.Equal(TaskStatus.Success, end.LastStatus);
-        Assert.Equal(0f, Ai2cKit.Var(tree, "m_flyTim"));
+        Assert.Equal(0f, AiKit.Var(tree, "m_flyTim"));
         Assert.Equal(1, guideOver);
         Assert.False((bool)king.Loaded);
     }
@@ -52,21 +52,21 @@ public class KingShieldTaskTests
         BehaviorTree tree = king.GetComponent<BehaviorTree>();
         tree.SetVariableValue("m_aiState", 0);
         tree.SetVariableValue("m_curSkillId", "10103");
-        Task status = Ai2cKit.New(Enemy + "SetKingSkillStatus").Setting("m_shieldState", 11)
-            .Setting("m_axeState", 12).Setting("m_jumpState", 13).Setting("m_slashState", 14);
-        Assert.Equal(TaskStatus.Success, Ai2cKit.Run(tree, status));
-        Assert.Equal(11, Ai2cKit.Var(tree, "m_aiState"));
+        Task status = AiKit.New(Enemy + "SetKingSkillStatus").With("m_shieldState", 11)
+            .With("m_axeState", 12).With("m_jumpState", 13).With("m_slashState", 14);
+        Assert.Equal(TaskStatus.Success, AiKit.Run(tree, status));
+        Assert.Equal(11, AiKit.Var(tree, "m_aiState"));
 
         tree.SetVariableValue("m_curSkillId", "1");
         EngineLoop.Step();
-        Assert.Equal(12, Ai2cKit.Var(tree, "m_aiState"));
+        Assert.Equal(12, AiKit.Var(tree, "m_aiState"));
         tree.SetVariableValue("m_curSkillId", "2");
         EngineLoop.Step();
-        Assert.Equal(13, Ai2cKit.Var(tree, "m_aiState"));
+        Assert.Equal(13, AiKit.Var(tree, "m_aiState"));
 
         tree.SetVariableValue("m_curSkillId", "999");
         EngineLoop.Step();
         Assert.Equal(TaskStatus.Failure, status.LastStatus);
-        Assert.Equal(13, Ai2cKit.Var(tree, "m_aiState"));
+        Assert.Equal(13, AiKit.Var(tree, "m_aiState"));
     }
 }

@@ -39,7 +39,7 @@ public class RobotCoverWeaponTaskTests
 
         Vector3 placeA = new Vector3(-0.35f, 0f, 5.8f);
         Vector3 placeB = new Vector3(-1.05f, 0f, 5.8f);
-        Assert.Equal(placeA, Ai2cKit.Var(a.GetComponent<BehaviorTree>(), "m_nextTarget"));
+        Assert.Equal(placeA, AiKit.Var(a.GetComponent<BehaviorTree>(), "m_nextTarget"));
         Assert.Equal(placeA, a.NextTarget);
         Assert.Equal(placeA, a.RobotData.m_nextPos);
         Assert.Equal(placeB, b.NextTarget);
@@ -66,8 +66,8 @@ public class RobotCoverWeaponTaskTests
         tree.SetVariableValue("m_PreTarget", 0);
         tree.SetVariableValue("m_currentCoverIndex", 2);
         Task canRun = new AcRobotCanRun();
-        Assert.Equal(TaskStatus.Failure, Ai2cKit.Run(tree, canRun));
-        Assert.Equal(2, Ai2cKit.Var(tree, "m_currentCoverIndex"));
+        Assert.Equal(TaskStatus.Failure, AiKit.Run(tree, canRun));
+        Assert.Equal(2, AiKit.Var(tree, "m_currentCoverIndex"));
 
         EnemyModel other = Ai2cKit.Enemy("other");
         foreach (string id in new[] { "p1", "p2", "p3", "p4" })
@@ -76,7 +76,7 @@ public class RobotCoverWeaponTaskTests
         }
         EngineLoop.Step();
         Assert.Equal(TaskStatus.Success, canRun.LastStatus);
-        Assert.Equal(0, Ai2cKit.Var(tree, "m_currentCoverIndex"));
+        Assert.Equal(0, AiKit.Var(tree, "m_currentCoverIndex"));
     }
 
     [Fact]
@@ -96,7 +96,7 @@ public class RobotCoverWeaponTaskTests
         tree.SetVariableValue("m_currentCoverIndex", 0);
 
         Task turn = new AcRobotRightDir();
-        Assert.Equal(TaskStatus.Success, Ai2cKit.Run(tree, turn));
+        Assert.Equal(TaskStatus.Success, AiKit.Run(tree, turn));
         Assert.Equal(210f, robot.transform.localEulerAngles.y, 3);
 
         tree.SetVariableValue("m_currentCoverIndex", 1);
@@ -123,7 +123,7 @@ public class RobotCoverWeaponTaskTests
         tree.SetVariableValue("m_reviving", false);
 
         Task toRpg = new AcRobotChangeRPG { m_changeRPG = true };
-        Assert.Equal(TaskStatus.Success, Ai2cKit.Run(tree, toRpg));
+        Assert.Equal(TaskStatus.Success, AiKit.Run(tree, toRpg));
         Assert.False(gun.activeSelf);
         Assert.True(rpg.activeSelf);
 
@@ -138,7 +138,7 @@ public class RobotCoverWeaponTaskTests
         int booms = 0;
         vp_GlobalCallback boom = () => booms++;
         vp_GlobalEvent.Register(EventName.GRENADERBOOM, boom);
-        Ai2cKit.Run(other, new AcRobotChangeRPG());
+        AiKit.Run(other, new AcRobotChangeRPG());
         vp_GlobalEvent.Unregister(EventName.GRENADERBOOM, boom);
         Assert.True(gun2.activeSelf);
         Assert.False(rpg2.activeSelf);
