@@ -96,11 +96,6 @@ namespace UnityEngine
             return m_gameObject.GetComponentInChildren(type);
         }
 
-        public Component GetComponentInChildren(Type type, bool includeInactive)
-        {
-            return m_gameObject.GetComponentInChildren(type, includeInactive);
-        }
-
         public T[] GetComponentsInChildren<T>()
         {
             return m_gameObject.GetComponentsInChildren<T>();
@@ -111,54 +106,14 @@ namespace UnityEngine
             return m_gameObject.GetComponentsInChildren<T>(includeInactive);
         }
 
-        public void GetComponentsInChildren<T>(List<T> results)
-        {
-            m_gameObject.GetComponentsInChildren(results);
-        }
-
-        public void GetComponentsInChildren<T>(bool includeInactive, List<T> results)
-        {
-            m_gameObject.GetComponentsInChildren(includeInactive, results);
-        }
-
-        public Component[] GetComponentsInChildren(Type type)
-        {
-            return m_gameObject.GetComponentsInChildren(type);
-        }
-
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive)
-        {
-            return m_gameObject.GetComponentsInChildren(type, includeInactive);
-        }
-
         public T GetComponentInParent<T>()
         {
             return m_gameObject.GetComponentInParent<T>();
         }
 
-        public T GetComponentInParent<T>(bool includeInactive)
-        {
-            return m_gameObject.GetComponentInParent<T>(includeInactive);
-        }
-
-        public Component GetComponentInParent(Type type)
-        {
-            return m_gameObject.GetComponentInParent(type);
-        }
-
-        public Component GetComponentInParent(Type type, bool includeInactive)
-        {
-            return m_gameObject.GetComponentInParent(type, includeInactive);
-        }
-
         public T[] GetComponentsInParent<T>()
         {
             return m_gameObject.GetComponentsInParent<T>();
-        }
-
-        public T[] GetComponentsInParent<T>(bool includeInactive)
-        {
-            return m_gameObject.GetComponentsInParent<T>(includeInactive);
         }
 
         public void SendMessage(string methodName)
