@@ -33,7 +33,6 @@ public class EnergyMgr
             if (m_instance == null)
             {
                 m_instance = new EnergyMgr();
-                m_instance.Init();
             }
             return m_instance;
         }
