@@ -24,6 +24,10 @@ public static class Scenes
         {
             Menu();
         }
+        else if (name.StartsWith("PlayScene_"))
+        {
+            Battle();
+        }
     }
 
     public static TitleMain Title()
@@ -51,8 +55,14 @@ public static class Scenes
 
     public static global::Loading Loading()
     {
-        PathologicalGames.PoolManager.Pools.Create("MyGame");
-        new GameObject("ResoucesLoading").AddComponent<ResoucesLoading>();
+        if (ResoucesLoading.Instance == null)
+        {
+            // The preloaded enemies and effects outlive the loading scene, for the battle scene after it.
+            Object.DontDestroyOnLoad(PathologicalGames.PoolManager.Pools.Create("MyGame").gameObject);
+            GameObject resources = new GameObject("ResoucesLoading");
+            Object.DontDestroyOnLoad(resources);
+            resources.AddComponent<ResoucesLoading>();
+        }
         GameObject root = Root("Loading");
         Child(root, "Panel/TextTip").AddComponent<Text>();
         Child(root, "Panel/ImageBg").AddComponent<Image>();
@@ -70,6 +80,22 @@ public static class Scenes
         menu.MainCamera = MainCamera();
         root.SetActive(true);
         return menu;
+    }
+
+    // A battle scene: its spawn manager on the player's root, with the points and stick it finds by name.
+    public static EnemyBornManager Battle()
+    {
+        Camera camera = MainCamera();
+        camera.gameObject.AddComponent<FPSCameraController>();
+        new GameObject("bornPoint");
+        new GameObject("blindage");
+        new GameObject("joyStickControl");
+        GameObject root = Root("Player");
+        Child(root, "CameraRoot");
+        root.AddComponent<BattleUIManager>();
+        EnemyBornManager born = root.AddComponent<EnemyBornManager>();
+        root.SetActive(true);
+        return born;
     }
 
     // A scene's root object, inactive until its serialized fields are set, as a loaded scene is.

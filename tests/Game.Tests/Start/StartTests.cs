@@ -41,6 +41,28 @@ public class StartTests
     }
 
     [Fact]
+    public void ALevelsLoadingPreloadsItsEnemiesAndOpensTheBattleScene()
+    {
+        NewRun();
+        Scenes.Start();
+        EngineLoop.RunFrames(2);
+        GlobalLevelData.Instance.levelNum = 1;
+        GlobalLevelData.Instance.SetModeType(EN_MODETYPE.E_Adventure);
+        GlobalLevelData.Instance.setNextLevelScene(1);
+        Application.LoadLevel("loading");
+        for (int i = 0; i < 600 && EngineLoop.LoadedScene != "PlayScene_1"; i++)
+        {
+            EngineLoop.Step();
+        }
+
+        Assert.Equal("PlayScene_1", EngineLoop.LoadedScene);
+        Assert.True(PathologicalGames.PoolManager.Pools["MyGame"].prefabPools.ContainsKey("enemy1"));
+        EngineLoop.Step();
+        Assert.NotNull(EnemyBornManager.Instance);
+        Assert.NotNull(GameObject.Find("sceneUI"));
+    }
+
+    [Fact]
     public void AgreeingOnTheTitlesMiguBoardTurnsTheTitlesToggleOn()
     {
         // Back on the title later in a run: the game data is initialised already.
