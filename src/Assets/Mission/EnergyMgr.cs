@@ -95,7 +95,7 @@ public class EnergyMgr
     public void ShowBuyBoard(string title)
     {
         GameObject board = UnityEngine.Object.Instantiate(Resources.Load("UI/UIBuyEnergy")) as GameObject;
-        UIBuyEnergy buy = board.GetComponent<UIBuyEnergy>() ?? board.AddComponent<UIBuyEnergy>();
+        UIBuyEnergy buy = board.GetComponentInChildren<UIBuyEnergy>();
         buy.SetInfo(title, BUY_ENERGY, BUY_DIAMOND, m_buyCount, RECOVER_MINUTES);
     }
 

@@ -149,7 +149,12 @@ namespace UnityEngine
             {
                 return value;
             }
-            if (value is Delegate || type.Namespace == "UnityEngine.Events" || value is UnityEngine.Events.UnityEventBase || depth > 4)
+            if (value is UnityEngine.Events.UnityEventBase)
+            {
+                // A copy's events start without the listeners added at run time, as in Unity.
+                return fresh;
+            }
+            if (value is Delegate || type.Namespace == "UnityEngine.Events" || depth > 4)
             {
                 return fresh ?? (engine ? value : null);
             }

@@ -96,7 +96,7 @@ public partial class SaveManager
 
     public void SaveAttMonthDay()
     {
-        AddInt("attendanceMonthDays", 1);
+        SetInt("attendanceMonthDays", GetAttendanceMonthDay());
     }
 
     public void AttendanceMonthDayClear()

@@ -8,7 +8,7 @@ public class PUBGManager
     /// <summary>
     /// 吃鸡模式依次进入的场景
     /// </summary>
-    public static string[] m_PUBGScenesArray = new string[0];
+    public static string[] m_PUBGScenesArray = ScenesOfTable();
 
     /// <summary>
     /// 可选的面具
@@ -65,14 +65,20 @@ public class PUBGManager
         role.m_team = EnemyModel.E_TEAM.None;
         PUBGPlayerTeam.Add(role);
 
-        int count = chiji_level.Instance().num();
-        m_PUBGScenesArray = new string[count];
-        for (int i = 0; i < count; i++)
-        {
-            m_PUBGScenesArray[i] = chiji_level.Instance().getById((i + 1).ToString(), "playscene");
-        }
+        m_PUBGScenesArray = ScenesOfTable();
         PUBGDataMag.Instance.PUBGSceneIndex = 0;
         PUBGDataMag.Instance.TotalDieNum = 0;
         PUBGDataMag.Instance.TotalEnemyDieNum = 0;
+    }
+
+    static string[] ScenesOfTable()
+    {
+        int count = chiji_level.Instance().num();
+        string[] scenes = new string[count];
+        for (int i = 0; i < count; i++)
+        {
+            scenes[i] = chiji_level.Instance().getById((i + 1).ToString(), "playscene");
+        }
+        return scenes;
     }
 }
