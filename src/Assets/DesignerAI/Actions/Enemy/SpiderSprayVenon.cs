@@ -106,7 +106,7 @@ namespace  BehaviorDesigner.Runtime.Tasks.Enemy{
             {
                 CoversManager.CoverPointEntry entry = coverInRange[0];
 
-                int holder = CoversManager.Instance.GetPosListCount();
+                int holder = num;
                 Transform targetTransform = entry.targetTransform;
                 Vector3 dir = targetTransform.right;
                 int summonOffesetId = holder / 2; //偏移量
