@@ -547,7 +547,7 @@ public partial class SaveManager
 
     public bool GetChristmasExchange(int id)
     {
-        return GetBool("ChristmasExchange" + id);
+        return !GetBool("ChristmasExchange" + id);
     }
 
     public void SetChristmasExchange(int id)
@@ -567,7 +567,7 @@ public partial class SaveManager
 
     public bool GetNewYearShopExchange(int id)
     {
-        return GetBool("NewYearShopExchange" + id);
+        return !GetBool("NewYearShopExchange" + id);
     }
 
     public void SetNewYearShopExchange(int id)
