@@ -1,8 +1,8 @@
 //活动条目状态
 public enum EN_ACTIVITYSTATE
 {
-    UnBegin = 1,
-    Begin = 2,
-    CanGet = 3,
-    GetOver = 4,
+    UnBegin = 0,
+    Begin = 1,
+    CanGet = 2,
+    GetOver = 3,
 }

@@ -1,0 +1,59 @@
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+
+// Builds a screen's object with the children it looks up ("path" or "path:Button|Text|Image|Slider|Toggle|Grid|HGrid").
+static class Ui2dKit
+{
+    public static GameObject Build(GameObject root, params string[] children)
+    {
+        foreach (string spec in children)
+        {
+            string[] p = spec.Split(':');
+            GameObject go = Scenes.Child(root, p[0]);
+            switch (p.Length > 1 ? p[1] : "")
+            {
+                case "Button": go.AddComponent<Image>(); go.AddComponent<Button>(); break;
+                case "Text": go.AddComponent<Text>(); break;
+                case "Image": go.AddComponent<Image>(); break;
+                case "Slider": go.AddComponent<Slider>(); break;
+                case "Toggle": go.AddComponent<Toggle>(); break;
+                case "Grid": go.AddComponent<GridLayoutGroup>(); break;
+                case "HGrid": go.AddComponent<HorizontalLayoutGroup>(); break;
+            }
+        }
+        return root;
+    }
+
+    public static string Text(Component screen, string path)
+    {
+        return screen.transform.Find(path).GetComponent<Text>().text;
+    }
+
+    public static bool Shown(Component screen, string path)
+    {
+        return screen.transform.Find(path).gameObject.activeSelf;
+    }
+
+    public static void Press(Component screen, string path)
+    {
+        screen.transform.Find(path).GetComponent<Button>().onClick.Invoke();
+    }
+
+    // The ten-reward board prefab (common/TenAwardBoard) with the children TenAwardUI finds and one reward cell.
+    public static void TenAwardBoard()
+    {
+        GameObject prefab = Resources.Load("common/TenAwardBoard") as GameObject;
+        const string info = "Board/Background/info/";
+        Build(prefab, info + "GetButton:Button", info + "TitleText:Text", info + "Grid/a/Icon:Image", info + "Grid/a/NumText:Text");
+        prefab.transform.Find(info + "Grid/a").gameObject.AddComponent<TenAwardItem>();
+        prefab.AddComponent<TenAwardUI>();
+    }
+
+    // The game asks the server time one request at a time (PopGiftManager.m_isGetTime); a test that ended with
+    // such a request open leaves the flag set, so a test that needs the server time clears it first.
+    public static void TimeRequestIdle()
+    {
+        typeof(PopGiftManager).GetField("m_isGetTime", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(PopGiftManager.Internals, false);
+    }
+}
