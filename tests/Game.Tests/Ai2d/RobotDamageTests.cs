@@ -1,0 +1,54 @@
+using UnityEngine;
+using Xunit;
+
+// A robot's damage handler: a hit from the player's side on its enemy-layer body takes the attack less its defence
+// (at least 1), an invincible robot takes nothing, healing adds 3% of its health a second, and at zero health its
+// robot component dies (the pvp robot counts the kill for the players).
+public class RobotDamageTests
+{
+    static DamageInfo Blast(Collider body, float amount)
+    {
+        DamageInfo info = new DamageInfo(null, DamageInfo.DamageType.PlayerExplosion, body.transform, amount);
+        info.Hit = new Hit { hit = body };
+        return info;
+    }
+
+    [Fact]
+    public void HitsTakeTheAttackLessDefenceAndTheLastOneKillsTheRobot()
+    {
+        EngineLoop.Reset();
+        GlobalLevelData.Instance.SetModeType(EN_MODETYPE.E_Adventure);
+        PvpGameStatistics.ClearData();
+        EnemyModel robot = AiKit.Enemy((int)EnemyModel.E_ENEMY_TYPE.PVE_ROBOT, "robot");
+        robot.RobotData.m_team = EnemyModel.E_TEAM.Enemy;
+        robot.Loaded = true;
+        robot.Enemy_def = 5f;
+        robot.enemy_HP = 100f;
+        robot.Enemy_CurrentHp = 100f;
+        robot.gameObject.AddComponent<Robot.PvpEnemy>();
+        robot.gameObject.AddComponent<Robot.RobotDamage>();
+        GameObject bodyObject = robot.transform.Find("body").gameObject;
+        bodyObject.layer = Layers.Enemy;
+        Collider body = bodyObject.AddComponent<BoxCollider>();
+        EngineLoop.Step();
+
+        vp_TargetEvent<DamageInfo>.Send(robot.gameObject, EventName.DAMAGE, Blast(body, 30f));
+        Assert.Equal(75f, (float)robot.Enemy_CurrentHp);
+        vp_TargetEvent<DamageInfo>.Send(robot.gameObject, EventName.DAMAGE, Blast(body, 3f));
+        Assert.Equal(74f, (float)robot.Enemy_CurrentHp);
+
+        vp_TargetEvent.Send(robot.gameObject, EventName.HEALING);
+        Assert.Equal(74f + 100f * 0.03f * Time.deltaTime, (float)robot.Enemy_CurrentHp, 4);
+
+        robot.State = EnemyModel.E_ENEMY_STATE.Invincible;
+        float before = robot.Enemy_CurrentHp;
+        vp_TargetEvent<DamageInfo>.Send(robot.gameObject, EventName.DAMAGE, Blast(body, 50f));
+        Assert.Equal(before, (float)robot.Enemy_CurrentHp);
+
+        robot.State = EnemyModel.E_ENEMY_STATE.Normal;
+        vp_TargetEvent<DamageInfo>.Send(robot.gameObject, EventName.DAMAGE, Blast(body, 500f));
+        Assert.Equal(0f, (float)robot.Enemy_CurrentHp);
+        Assert.Equal(EnemyModel.E_ENEMY_STATE.Invincible, robot.State);
+        Assert.Equal(1, (int)PvpGameStatistics.GetTeamKillNum(EnemyModel.E_TEAM.Player));
+    }
+}
