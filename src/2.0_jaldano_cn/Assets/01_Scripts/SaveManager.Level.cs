@@ -6,6 +6,9 @@ public partial class SaveManager
 {
     //冒险模式在ModeGroup里的ID
     private const int ADVENTURE = 1;
+    //无尽模式、PVP基地模式的ID（金币模式的ID是 golden_mode 表的 ID）
+    private const int INFINITE = 2;
+    private const int PVP_BASE = 201;
     //金币模式每天的免费次数
     private const int GOLDEN_FREE_TIMES = 1;
 
@@ -32,6 +35,13 @@ public partial class SaveManager
     {
         m_modeGroup = new Dictionary<int, ModeData>();
         m_modeGroup[ADVENTURE] = LoadMode(ADVENTURE);
+        m_modeGroup[INFINITE] = LoadMode(INFINITE);
+        for (int i = 0; i < golden_mode.Instance().num(); i++)
+        {
+            int id = golden_mode.Instance().getInt(i, "ID");
+            m_modeGroup[id] = LoadMode(id);
+        }
+        m_modeGroup[PVP_BASE] = LoadMode(PVP_BASE);
     }
 
     public void SaveModeData()
