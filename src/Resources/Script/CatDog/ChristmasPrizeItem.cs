@@ -271,7 +271,7 @@ public class ChristmasPrizeItem : MonoBehaviour {
 		else 
 		{
 			m_changeBtnB.gameObject.SetActive (false);
-			m_HasChangeBtnB.gameObject.SetActive (false);
+			m_NotChangeBtnB.gameObject.SetActive (false);
 			m_HasChangeBtnB.gameObject.SetActive (true);
 		}
 	}

@@ -1,0 +1,134 @@
+using System;
+using System.Linq;
+using CodeStage.AntiCheat.ObscuredTypes;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// The activity center: it opens on the activity page and its close button hides it; an activity entry shows the
+// activity's name, its mark (new/hot/limit/return) while it runs or "past" once ended, and a red dot while a task
+// of a running activity can be claimed, refreshed when the player data changes. The activity list shows an entry per
+// open activity in priority order (the first one excepted), then the waiting ones not open (the first excepted),
+// and selects and describes the first entry.
+public class ActivityCenterTests
+{
+    static UDAct Act(int endDays, int mark)
+    {
+        var act = new UDAct { m_name = "Spring", m_mode = 3, m_mark = mark, m_mission = new UDActMission() };
+        act.m_beginTime = DateTime.Now.AddDays(-3).ToString("yyyy-MM-dd HH:mm:ss");
+        act.m_endTime = DateTime.Now.AddDays(endDays).ToString("yyyy-MM-dd HH:mm:ss");
+        act.m_mission.m_tasks = new[] { new ST_ACTTASK { m_Name = "Kill" } };
+        act.m_mission.TasksStates = new ObscuredInt[] { (int)EN_TASKSTATE.SHOW };
+        return act;
+    }
+
+    static bool On(Component c, string path) => c.transform.Find(path).gameObject.activeSelf;
+
+    [Fact]
+    public void ActivityEntryShowsMarkPastAndRedDot()
+    {
+        EngineLoop.Reset();
+        GameObject go = new GameObject("ActItem");
+        Scenes.Child(go, "NameText").AddComponent<Text>();
+        foreach (string c in new[] { "Select", "New", "Hot", "Limit", "Return", "Past", "Red" }) Scenes.Child(go, c);
+        var item = go.AddComponent<UIActItem>();
+
+        UDAct running = Act(2, 2);
+        item.Refresh(running);
+        Assert.Equal("Spring", go.transform.Find("NameText").GetComponent<Text>().text);
+        Assert.True(On(item, "Hot"));
+        Assert.False(On(item, "New") || On(item, "Limit") || On(item, "Return") || On(item, "Past"));
+        Assert.True(On(item, "Red"));
+
+        running.m_mission.TasksStates[0] = (int)EN_TASKSTATE.DONE;
+        vp_GlobalEvent.Send(EventName.PLAYERDATACHANGE);
+        Assert.False(On(item, "Red"));
+
+        item.Refresh(Act(-1, 2));
+        Assert.True(On(item, "Past"));
+        Assert.False(On(item, "Hot"));
+        Assert.False(On(item, "Red"));
+
+        item.Select();
+        Assert.True(On(item, "Select"));
+        item.CancelSelect();
+        Assert.False(On(item, "Select"));
+    }
+
+    [Fact]
+    public void ActivityCenterOpensOnActivitiesAndCloses()
+    {
+        EngineLoop.Reset();
+        GameObject go = new GameObject("UIActivity");
+        foreach (string t in new[] { "GiftToggle", "ActToggle", "NoticeToggle" }) Scenes.Child(go, "Root/Group/" + t).AddComponent<Toggle>();
+        foreach (string c in new[] { "GiftCenter", "ActCenter", "NoticeCenter" }) Scenes.Child(go, "Root/" + c);
+        Scenes.Child(go, "Root/CloseButton").AddComponent<Image>();
+        Scenes.Child(go, "Root/CloseButton").AddComponent<Button>();
+        go.transform.Find("Root/GiftCenter").gameObject.SetActive(true);
+        var ui = go.AddComponent<UIActivity>();
+
+        Assert.True(On(ui, "Root/ActCenter"));
+        Assert.False(On(ui, "Root/GiftCenter"));
+        Assert.False(On(ui, "Root/NoticeCenter"));
+        go.transform.Find("Root/CloseButton").GetComponent<Button>().onClick.Invoke();
+        Assert.False(go.activeSelf);
+    }
+
+    [Fact]
+    public void ActivityListShowsOpenThenWaitingActivitiesAndSelectsTheFirst()
+    {
+        EngineLoop.Reset();
+        UDActMgr mgr = UDActMgr.Instance;
+        var lists = new[] { mgr.m_openActList, mgr.m_openRebateList, mgr.m_waitActList, mgr.m_waitRebateList };
+        try
+        {
+            UDAct Named(string name, int priority)
+            {
+                UDAct act = Act(2, 0);
+                act.m_name = name;
+                act.m_mode = 1;
+                act.m_priority = priority;
+                act.m_mission.m_tasks = new ST_ACTTASK[0];
+                act.m_mission.TasksStates = new ObscuredInt[0];
+                return act;
+            }
+            UDAct a = Named("A", 2), b = Named("B", 1), c = Named("C", 3), w = Named("W", 9);
+            mgr.m_openActList = new System.Collections.Generic.List<UDAct> { a, c };
+            mgr.m_openRebateList = new System.Collections.Generic.List<UDAct> { b };
+            mgr.m_waitActList = new System.Collections.Generic.List<UDAct> { a, w, c };
+            mgr.m_waitRebateList = new System.Collections.Generic.List<UDAct>();
+
+            GameObject go = new GameObject("ActView");
+            Scenes.Child(go, "DesNameText").AddComponent<Text>();
+            foreach (string m in new[] { "Mode4", "Mode6", "Mode9", "Mode10", "Mode11", "Mode12" }) Scenes.Child(go, m).SetActive(false);
+            go.transform.Find("Mode4").gameObject.AddComponent<ActModeFour>();
+            go.transform.Find("Mode6").gameObject.AddComponent<ActModeSix>();
+            go.transform.Find("Mode9").gameObject.AddComponent<ActModeNine>();
+            go.transform.Find("Mode10").gameObject.AddComponent<ActModeTen>();
+            go.transform.Find("Mode11").gameObject.AddComponent<ActModeEleven>();
+            go.transform.Find("Mode12").gameObject.AddComponent<ActModeTwelve>();
+            GameObject item = Scenes.Child(go, "ScrollRect/Grid/ActItem");
+            Scenes.Child(item, "NameText").AddComponent<Text>();
+            foreach (string c2 in new[] { "Select", "New", "Hot", "Limit", "Return", "Past", "Red" }) Scenes.Child(item, c2);
+            item.AddComponent<UIActItem>();
+            item.SetActive(false);
+            go.AddComponent<UIActView>();
+
+            Transform grid = go.transform.Find("ScrollRect/Grid");
+            Assert.Equal(4, grid.childCount);
+            Assert.Equal(new[] { "A", "C", "W" }, new[] { 1, 2, 3 }.Select(i => grid.GetChild(i).GetComponent<UIActItem>().m_data.m_name));
+            Assert.Equal("A", go.transform.Find("DesNameText").GetComponent<Text>().text);
+            Assert.True(grid.GetChild(1).Find("Select").gameObject.activeSelf);
+            Assert.False(grid.GetChild(2).Find("Select").gameObject.activeSelf);
+            go.SetActive(false);
+            Assert.False(grid.GetChild(1).Find("Select").gameObject.activeSelf);
+        }
+        finally
+        {
+            mgr.m_openActList = lists[0];
+            mgr.m_openRebateList = lists[1];
+            mgr.m_waitActList = lists[2];
+            mgr.m_waitRebateList = lists[3];
+        }
+    }
+}
