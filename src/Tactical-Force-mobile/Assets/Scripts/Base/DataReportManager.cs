@@ -694,6 +694,7 @@ public class DataReportManager
 
     private String[] m_PVELevel = {
         "城市",
+        "丛林",
     };
 
     private string orderId = string.Empty;

@@ -1,0 +1,66 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+using static GameDefine;
+
+// PVP teams (PvpManager): a match of N against N is the player (saved net name, blood = hero max HP + 10 x the main
+// gun's attack, main weapon, grenades and rockets in the bag, wins as score) and 2N - 1 matched robots (name, weapon,
+// AI and score from the match data); the first N - 1 robots join the player's team, the others the enemy team.
+public class PvpManagerTests
+{
+    [Fact]
+    public void MatchTeamsAreThePlayerAndTheMatchedRobots()
+    {
+        EngineLoop.Reset();
+        ItemManager.instance.initItems();
+        SaveManager.Instance.SavePlayerNetName("hero");
+        GunDataManager.Instance.InitData();
+        GunData gun = GunDataManager.Instance.AddGun(1101, 3);
+        PlayerDataManager players = PlayerDataManager.GetInstance();
+        P_WeaponData[] saved = players.P_weaponData;
+        players.P_weaponData = new P_WeaponData[3];
+        players.P_weaponData[0].m_weaponID = 1101;
+        players.P_weaponData[0].m_UniqueID = gun.UniqueID;
+        players.initPlayerData();
+        if (WeaponDataManager.instance.m_parts == null)
+        {
+            WeaponDataManager.instance.m_parts = new WeaponDataManager.ST_SAVEPARTS[0];
+        }
+        PvpManager.CurPvpMode = PvpManager.PVP_MODE.Match;
+        PvpManager.CurPvpType = PvpManager.PVP_TYPE.P_2V2;
+        PvpManager.PlayerWins = 7;
+        PvpManager.Instance.ClearMatchAIData();
+        for (int i = 0; i < 3; i++)
+        {
+            PvpManager.PvpAiList.Add(new PvpAiData { name = "robot" + i, weapon_id = 6001 + i, ai_ID = 10 + i, score = 100 * i });
+        }
+
+        PvpManager.Instance.ClearData();
+        PvpManager.Instance.AddInitialData();
+        List<RobotData> all = PvpManager.PvpTeamDic[PvpManager.PVP_Team.AllTeam];
+        List<RobotData> mates = PvpManager.PvpTeamDic[PvpManager.PVP_Team.PlayerTeam];
+        List<RobotData> enemies = PvpManager.PvpTeamDic[PvpManager.PVP_Team.EnemyTeam];
+        RobotData player = all[0];
+        Assert.Equal(41, (int)WeaponDataManager.instance.GetWeaponData("1101_3").Attack);   // wpn_star 1101_3 (40) + gun level part
+        float blood = players.m_playerData.GetHeroMaxHP() + 410;
+        Assert.Equal(4, all.Count);
+        Assert.Equal("hero", (string)player.m_name);
+        Assert.Equal(blood, (float)player.m_blood);
+        Assert.Equal("1101", (string)player.m_weaponID);
+        Assert.Equal(ItemManager.instance.getItemNumById(401), (int)player.m_grenadeCount);
+        Assert.Equal(ItemManager.instance.getItemNumById(402), (int)player.m_rpgCount);
+        Assert.Equal(7, (int)player.m_score);
+        Assert.Equal(2, mates.Count);
+        Assert.Same(player, mates[0]);
+        Assert.Equal("robot0", (string)mates[1].m_name);
+        Assert.Equal(EnemyModel.E_TEAM.Player, mates[1].m_team);
+        Assert.Equal(2, enemies.Count);
+        Assert.Equal("robot2", (string)enemies[1].m_name);
+        Assert.Equal(EnemyModel.E_TEAM.Enemy, enemies[1].m_team);
+        Assert.Equal("6003", (string)enemies[1].m_weaponID);
+        Assert.Equal(12, (int)enemies[1].m_aiID);
+        Assert.Equal(200, (int)enemies[1].m_score);
+        players.P_weaponData = saved;
+        PvpManager.Instance.ClearMatchAIData();
+    }
+}
