@@ -1,0 +1,37 @@
+using UnityEngine;
+using Xunit;
+
+// A gun's star-up (WeaponStarManager): the star's stats and fighting power (CE) from wpn_star and wpn_CE; the
+// star-up needs the materials of its cost row (wpn_rising) in the bag, spends them, and is paid in gold.
+public class WeaponStarTests
+{
+    [Fact]
+    public void StarUpNeedsTheCostMaterialsAndSpendsThemAndTheGold()
+    {
+        EngineLoop.Reset();
+        ItemManager.instance.initItems();
+        ST_WEAPON star = WeaponStarManager.Instance.GetWeaponData("1");
+        Assert.Equal(1, (int)star.Attack);
+        Assert.Equal(17, (int)star.CE);   // (1 + 7 x 1.5) x 1.5 (wpn_CE of type 1)
+        Assert.True(WeaponStarManager.Instance.IsWeaponStarMax("1"));
+
+        int owned = ItemManager.instance.getItemNumById(1);
+        if (owned > 0)
+        {
+            ItemManager.instance.AddItem(1, -owned);
+        }
+        Assert.False(WeaponStarManager.Instance.CheckUpStarMater("1"));   // cost 1: one item 1
+        ItemManager.instance.AddItem(1, 3);
+        Assert.True(WeaponStarManager.Instance.CheckUpStarMater("1"));
+        WeaponStarManager.Instance.CostStarMater("1");
+        Assert.Equal(2, ItemManager.instance.getItemNumById(1));
+
+        PlayerDataManager player = PlayerDataManager.GetInstance();
+        player.MoneyChange(-player.GoldMoney);
+        Assert.False(WeaponStarManager.Instance.WeaponStarUpgrade("1"));
+        player.MoneyChange(5);
+        Assert.True(WeaponStarManager.Instance.WeaponStarUpgrade("1"));
+        Assert.Equal(4, (int)player.GoldMoney);
+        ItemManager.instance.AddItem(1, owned - 2);
+    }
+}
