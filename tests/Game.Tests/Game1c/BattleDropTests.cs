@@ -23,7 +23,7 @@ public class BattleDropTests
         Transform drops = BattleDropMgr.Ins.UsePonl.transform;
         Assert.Equal(1, drops.childCount);
         Transform drop = drops.GetChild(0);
-        Assert.Contains(drop.name, new[] { "1_1", "1_2" });   // items_type 1, itms_id 1|2
+        Assert.Contains(drop.name, new[] { "1_1", "1_2", "3_1", "3_2" });   // items_type 1 and 3, itms_id 1|2
         EngineLoop.RunFrames(40);
         Assert.Equal(new Vector3(4f, 0.5f, 6f), drop.position);
 

@@ -169,6 +169,21 @@ public class EnemyBornManager : MonoBehaviour
         {
             BossCLGGameMgr.Instance.Initial();
         }
+        if (GlobalLevelData.Instance.IsPUBG() || GlobalLevelData.Instance.IsBossCLG())
+        {
+            ModeCompMag modes = new ModeCompMag();
+            if (GlobalLevelData.Instance.IsPUBG())
+            {
+                modes.AddMode(new BattleDropComp());
+                modes.AddMode(new BattleRandomEnemyComp());
+            }
+            else
+            {
+                modes.AddMode(new Arrived());
+                modes.AddMode(new BossClgGameSceneSetting());
+            }
+            modes.Initialize();
+        }
         GameModeManager.Instance.Init();
         vp_GlobalEvent.Register(EventName.GAME_END, OnGameEnd);
         EnemyBornManager.isFade = true;
@@ -238,6 +253,10 @@ public class EnemyBornManager : MonoBehaviour
 
     private void OnDestroy()
     {
+        if (ModeCompMag.Ins != null)
+        {
+            ModeCompMag.Ins.Uninitialize();
+        }
         vp_GlobalEvent.Unregister(EventName.GAME_END, OnGameEnd);
         ClearGameCache();
         ClearEnemy();
@@ -520,6 +539,10 @@ public class EnemyBornManager : MonoBehaviour
 
     private void Update()
     {
+        if (ModeCompMag.Ins != null)
+        {
+            ModeCompMag.Ins.Update();
+        }
 
         if ((GlobalLevelData.Instance.m_Randombool) && ihave)
         {
