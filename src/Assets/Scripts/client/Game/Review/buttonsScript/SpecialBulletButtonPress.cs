@@ -32,7 +32,7 @@ public class SpecialBulletButtonPress : BaseButton {
     private bool m_isAddBullet;
     private int[] m_curBulletArr = new int[3];
 
-    private ChangeWeapon.EN_WeaponTakeType m_curBulletType = ChangeWeapon.EN_WeaponTakeType.e_Null;
+    private ChangeWeapon.EN_WeaponTakeType m_curBulletType = ChangeWeapon.EN_WeaponTakeType.e_Carbine;
 
     private GameObject m_SpecialEffect;
     Text m_CostText;

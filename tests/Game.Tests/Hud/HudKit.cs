@@ -1,0 +1,133 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+// The battle HUD (joyStickControl) with the buttons, crosshairs and weapon panel its scripts look up, and the
+// player's weapons: a carbine in hand (5 rounds, 10 shots/s, 1 s reload) and a sniper rifle (3 rounds).
+sealed class HudKit : IDisposable
+{
+    public readonly GameObject Joy;
+    public readonly PlayerData Data;
+    readonly vp_GlobalCallbackReturn<PlayerData> m_get;
+    readonly List<Action> m_undo = new List<Action>();
+    readonly HeroWeaponData[] m_oldWeapons;
+    readonly bool m_guide;
+
+    public HudKit(bool scripts = true)
+    {
+        m_guide = GuideSystem.m_isOpen;
+        GuideSystem.m_isOpen = false;
+        Time.timeScale = 1f;
+        GlobalLevelData.Instance.SetModeType(EN_MODETYPE.E_Infinite);
+        PlayerDataManager.GetInstance().m_battlebuffID = 0;
+        ItemManager.instance.initItems();
+        HeroWeaponData carbine = Weapon(1, 1, 5);
+        m_oldWeapons = PlayerDataManager.GetInstance().m_weaponData;
+        PlayerDataManager.GetInstance().m_weaponData = new[] { carbine, Weapon(2, 2, 3), new HeroWeaponData() };
+        GameObject player = new GameObject("Player");
+        player.SetActive(false);
+        Data = player.AddComponent<PlayerData>();
+        Data.WeaponData = carbine;
+        m_get = () => Data;
+        vp_GlobalEventReturn<PlayerData>.Register(EventName.GETPLAYERDATA, m_get);
+
+        GameObject camera = new GameObject("Main Camera");
+        camera.tag = "MainCamera";
+        camera.AddComponent<Camera>();
+        camera.AddComponent<FPSCameraController>();
+        Joy = new GameObject("joyStickControl");
+        Joy.AddComponent<BattleUIManager>();
+        Scenes.Child(Joy, "Crosshair/CrouchCrosshair/grenadesProgress").AddComponent<Image>();
+        Scenes.Child(Joy, "Crosshair/CrouchCrosshair/crossHairImage");
+        GameObject fire = Scenes.Child(Joy, "Crosshair/FireCrosshair");
+        foreach (string arm in new[] { "Left", "Right", "Up", "Down" }) Scenes.Child(fire, "CrosshairImage/crossFire" + arm);
+        Scenes.Child(fire, "CrossFireHit").AddComponent<Image>();
+        Scenes.Child(Joy, "Crosshair/snipeCrossHair/snipeCrossHairImage").SetActive(false);
+        Scenes.Child(Joy, "addBulletEffect/addBulletEffectImage/addbullet_progress").AddComponent<Image>();
+        Scenes.Child(Joy, "addBulletEffect/addBulletEffectImage/addbullet_text").AddComponent<Text>();
+        Find("addBulletEffect/addBulletEffectImage").SetActive(false);
+        foreach (string b in new[] { "addBulletButton", "crouchButton", "fireButton", "leftDirection", "rightDirection" }) Button(b);
+        Scenes.Child(Joy, "addBulletButton/SelectImage").AddComponent<Image>();
+        foreach (string item in new[] { "item_1", "item_2" })
+        {
+            GameObject go = Button("itemManager/" + item);
+            Scenes.Child(go, "ef_daojushiqu");
+            Scenes.Child(go, "TempText").AddComponent<Text>();
+            Scenes.Child(go, "Text").AddComponent<Text>();
+            Scenes.Child(go, "Image").AddComponent<Image>();
+            Scenes.Child(go, "item_progress").AddComponent<Image>();
+        }
+        GameObject wp = Scenes.Child(Joy, "wp_change");
+        Scenes.Child(wp, "reloadbulletNum").AddComponent<Text>();
+        Scenes.Child(wp, "reloadTimeCount").AddComponent<Image>();
+        for (int i = 1; i <= 3; i++)
+        {
+            Scenes.Child(wp, "weapon_" + i).AddComponent<Image>().sprite = Sprite.Create(new Texture2D(), new Rect(0, 0, 4, 4), Vector2.zero);
+            Scenes.Child(wp, "wp_change_" + i).AddComponent<Image>();
+        }
+        if (!scripts) return;
+        fire.AddComponent<FireCrosshairEffect>();
+        Find("addBulletButton").AddComponent<AddBulletButtonPress>();
+        Find("crouchButton").AddComponent<CrouchButtonPress>();
+        Find("fireButton").AddComponent<FireButtonPress>();
+        Find("itemManager/item_1").AddComponent<ThrowGrenades>();
+        Find("itemManager/item_2").AddComponent<ThrowGrenades>();
+        wp.AddComponent<ChangeWeapon>();
+    }
+
+    static HeroWeaponData Weapon(int id, int type, int rounds)
+    {
+        HeroWeaponData w = new HeroWeaponData();
+        w.wpn_ID = id;
+        w.wpn_type = type;
+        w.Weapon_magazine_size = rounds;
+        w.Weapon_fire_rate = 10;
+        w.Weapon_reload_speed = 1;
+        w.Weapon_accuracy = 0.5f;
+        w.para_2 = 2;
+        w.increase_spped = 4;
+        w.decrease_speed = 2;
+        return w;
+    }
+
+    public GameObject Button(string path)
+    {
+        GameObject go = Scenes.Child(Joy, path);
+        go.AddComponent<Image>();
+        go.AddComponent<Button>();
+        return go;
+    }
+
+    public GameObject Find(string path) => Joy.transform.Find(path).gameObject;
+
+    public T Get<T>(string path) => Joy.transform.Find(path).GetComponent<T>();
+
+    // Counts each send of a no-argument message until the kit is disposed.
+    public Func<int> Count(string name)
+    {
+        int n = 0;
+        vp_GlobalCallback cb = () => n++;
+        vp_GlobalEvent.Register(name, cb);
+        m_undo.Add(() => vp_GlobalEvent.Unregister(name, cb));
+        return () => n;
+    }
+
+    // Records each argument a one-argument message is sent with.
+    public List<T> Log<T>(string name)
+    {
+        List<T> log = new List<T>();
+        vp_GlobalCallback<T> cb = v => log.Add(v);
+        vp_GlobalEvent<T>.Register(name, cb);
+        m_undo.Add(() => vp_GlobalEvent<T>.Unregister(name, cb));
+        return log;
+    }
+
+    public void Dispose()
+    {
+        foreach (Action undo in m_undo) undo();
+        vp_GlobalEventReturn<PlayerData>.Unregister(EventName.GETPLAYERDATA, m_get);
+        PlayerDataManager.GetInstance().m_weaponData = m_oldWeapons;
+        GuideSystem.m_isOpen = m_guide;
+    }
+}
