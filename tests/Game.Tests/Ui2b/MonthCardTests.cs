@@ -31,7 +31,7 @@ public class MonthCardTests
     {
         EngineLoop.Reset();
         const string p = "curUi/panelBg/shopSuccess/";
-        GameObject root = Ui2bKit.Build(new GameObject("SuccessDredgeMonth"), p + "Sure:Button", p + "WeaponImg:Image",
+        GameObject root = UiKit.Build(new GameObject("SuccessDredgeMonth"), p + "Sure:Button", p + "WeaponImg:Image",
             p + "buySuccessText:Text", p + "WeaponImgText:Text", p + "Gird/EverydayPrizeItem/EveryImage:Image",
             p + "Gird/EverydayPrizeItem/EveryText:Text");
         Scenes.Child(root, p + "Gird/EverydayPrizeItem").AddComponent<EverydayPrizeItem>();
@@ -41,8 +41,8 @@ public class MonthCardTests
         var first = mag.GetFirstAward(BuyManager.EN_KindType.e_SmallGold, MonthCardMag.EN_MonthCardType.EN_COMMONCMCC);
         var daily = mag.GeteverydayAward(MonthCardMag.EN_MonthCardType.EN_COMMONCMCC);
         board.mReset("bought", first, daily);
-        Assert.Equal("bought", Ui2bKit.Text(board, p + "buySuccessText"));
-        Assert.Equal("repeated_name_1", Ui2bKit.Text(board, p + "WeaponImgText"));
+        Assert.Equal("bought", UiKit.Text(board, p + "buySuccessText"));
+        Assert.Equal("repeated_name_1", UiKit.Text(board, p + "WeaponImgText"));
         Transform grid = board.transform.Find(p + "Gird");
         Assert.Equal(3, grid.childCount);
         Assert.Equal("items_name1_1", grid.GetChild(1).Find("EveryText").GetComponent<UnityEngine.UI.Text>().text);
@@ -50,7 +50,7 @@ public class MonthCardTests
         bool sent = false;
         vp_GlobalCallback got = () => sent = true;
         vp_GlobalEvent.Register(EventName.AWARD_SUCCESS, got);
-        Ui2bKit.Press(board, p + "Sure");
+        UiKit.Press(board, p + "Sure");
         vp_GlobalEvent.Unregister(EventName.AWARD_SUCCESS, got);
         EngineLoop.Step();
         Assert.True(sent);
@@ -62,12 +62,12 @@ public class MonthCardTests
     {
         EngineLoop.Reset();
         const string p = "curUi/panelBg/shopSuccess/";
-        GameObject root = Ui2bKit.Build(new GameObject("FailDredgeMonth"), p + "Sure:Button", p + "BuySuccessText:Text", p + "contenttitle/Text:Text");
+        GameObject root = UiKit.Build(new GameObject("FailDredgeMonth"), p + "Sure:Button", p + "BuySuccessText:Text", p + "contenttitle/Text:Text");
         var board = root.AddComponent<FailDredgeMonth>();
         board.mReset("not paid", "month card");
-        Assert.Equal("not paid", Ui2bKit.Text(board, p + "BuySuccessText"));
-        Assert.Equal("month card", Ui2bKit.Text(board, p + "contenttitle/Text"));
-        Ui2bKit.Press(board, p + "Sure");
+        Assert.Equal("not paid", UiKit.Text(board, p + "BuySuccessText"));
+        Assert.Equal("month card", UiKit.Text(board, p + "contenttitle/Text"));
+        UiKit.Press(board, p + "Sure");
         Assert.True(board == null);
     }
 }

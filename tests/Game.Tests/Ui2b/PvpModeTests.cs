@@ -15,7 +15,7 @@ public class PvpModeTests
         int[] states = SaveManager.Instance.ModeGroup[1].LevelStates;
         int old = states[24];
         states[24] = 2;
-        GameObject root = Ui2bKit.Build(new GameObject("PVPCanvas"), "ModeSelectionPanel/BaseButton:Button",
+        GameObject root = UiKit.Build(new GameObject("PVPCanvas"), "ModeSelectionPanel/BaseButton:Button",
             "ModeSelectionPanel/BaseButton/Mask", "ModeSelectionPanel/PvpButton:Button", "ModeSelectionPanel/PvpButton/Mask", "BasePanel", "PvpPanel");
         GameObject basePanel = root.transform.Find("BasePanel").gameObject, pvpPanel = root.transform.Find("PvpPanel").gameObject;
         basePanel.SetActive(false);
@@ -25,12 +25,12 @@ public class PvpModeTests
         var ui = root.AddComponent<PVP_UI>();
         states[24] = old;
         Assert.Same(root, MainFunc.HonorShop);
-        Assert.True(Ui2bKit.Shown(ui, "ModeSelectionPanel"));
-        Assert.False(Ui2bKit.Shown(ui, "ModeSelectionPanel/BaseButton/Mask"));
-        Assert.False(Ui2bKit.Shown(ui, "ModeSelectionPanel/PvpButton/Mask"));
+        Assert.True(UiKit.Shown(ui, "ModeSelectionPanel"));
+        Assert.False(UiKit.Shown(ui, "ModeSelectionPanel/BaseButton/Mask"));
+        Assert.False(UiKit.Shown(ui, "ModeSelectionPanel/PvpButton/Mask"));
         Assert.True(root.transform.Find("ModeSelectionPanel/PvpButton").GetComponent<Button>().enabled);
         Assert.Equal(0, SaveManager.Instance.GetUID());
-        Ui2bKit.Press(ui, "ModeSelectionPanel/PvpButton");
+        UiKit.Press(ui, "ModeSelectionPanel/PvpButton");
         Assert.Equal(1, SaveManager.Instance.GetNotice());
         for (int i = 0; i < 50; i++)
         {
@@ -38,7 +38,7 @@ public class PvpModeTests
             System.Threading.Thread.Sleep(20);
         }
         Assert.Equal(0, SaveManager.Instance.GetUID());
-        Assert.True(Ui2bKit.Shown(ui, "ModeSelectionPanel"));
+        Assert.True(UiKit.Shown(ui, "ModeSelectionPanel"));
         Assert.False(pvpPanel.activeSelf);
     }
 }

@@ -12,7 +12,7 @@ public class WeaponCompositionTests
     {
         GameObject holder = new GameObject("Prefabs");
         holder.SetActive(false);
-        GameObject item = Ui2bKit.Build(Scenes.Child(holder, "Item"), "Name:Text", "Progress:Text", "Quality:Text", "ItemBG/ItemImage:Image",
+        GameObject item = UiKit.Build(Scenes.Child(holder, "Item"), "Name:Text", "Progress:Text", "Quality:Text", "ItemBG/ItemImage:Image",
             "Congzu", "Insufficient", "select", "noCPS", "CPSButton:Button", "SellButton:Button", "have");
         item.AddComponent<Image>();
         item.AddComponent<Button>();
@@ -23,10 +23,10 @@ public class WeaponCompositionTests
     static WeaponCompositionBoard OpenBoard()
     {
         GameObject canvas = new GameObject("DebrisCanvas");
-        GameObject root = Ui2bKit.Build(Scenes.Child(canvas, "Board"), "ContentBG/ScrollRect/Grid:Grid", "SellButton:Button",
+        GameObject root = UiKit.Build(Scenes.Child(canvas, "Board"), "ContentBG/ScrollRect/Grid:Grid", "SellButton:Button",
             "CloseButton:Button", "PlunderButton:Button", "PlunderNumText:Text");
         const string s = "UISell/Panel/";
-        GameObject sell = Ui2bKit.Build(root, s + "TitleBg/Title:Text", s + "Panel/TextSellName:Text", s + "Panel/TextItemNum:Text",
+        GameObject sell = UiKit.Build(root, s + "TitleBg/Title:Text", s + "Panel/TextSellName:Text", s + "Panel/TextItemNum:Text",
             s + "Panel/Panel/Image/TextSellNum:Text", s + "Panel/Panel/Price/TextItemPrice:Text", s + "Panel/ImageSellQuality/ImageSellItem:Image",
             s + "Panel/ImageSellQuality:Image", s + "Panel/Panel/Price/Image:Image", s + "Panel/Panel/Image/ButtonSellAdd:Button",
             s + "Panel/Panel/Image/ButtonSellDec:Button", s + "Panel/Panel/ButtonSellMax:Button", s + "Panel/ButtonSell:Button",
@@ -57,27 +57,27 @@ public class WeaponCompositionTests
         Assert.Equal(2, grid.childCount);
         var first = grid.GetChild(0).GetComponent<WeaponCompositionItem>();
         var second = grid.GetChild(1).GetComponent<WeaponCompositionItem>();
-        Assert.Equal("name_2", Ui2bKit.Text(first, "Name"));
-        Assert.Equal("1/3", Ui2bKit.Text(first, "Progress"));
-        Assert.Equal("3", Ui2bKit.Text(second, "Quality"));
-        Assert.True(Ui2bKit.Shown(first, "select"));
-        Assert.True(Ui2bKit.Shown(first, "Insufficient"));
-        Assert.True(Ui2bKit.Shown(second, "Congzu"));
-        Assert.Equal("剩余进攻次数: 3", Ui2bKit.Text(board, "PlunderNumText"));
+        Assert.Equal("name_2", UiKit.Text(first, "Name"));
+        Assert.Equal("1/3", UiKit.Text(first, "Progress"));
+        Assert.Equal("3", UiKit.Text(second, "Quality"));
+        Assert.True(UiKit.Shown(first, "select"));
+        Assert.True(UiKit.Shown(first, "Insufficient"));
+        Assert.True(UiKit.Shown(second, "Congzu"));
+        Assert.Equal("剩余进攻次数: 3", UiKit.Text(board, "PlunderNumText"));
         second.GetComponent<Button>().onClick.Invoke();
-        Assert.True(Ui2bKit.Shown(second, "select"));
-        Assert.False(Ui2bKit.Shown(first, "select"));
-        Ui2bKit.Press(second, "SellButton");
-        Assert.True(Ui2bKit.Shown(board, "UISell"));
-        Assert.Equal("name_3", Ui2bKit.Text(board, "UISell/Panel/Panel/TextSellName"));
-        Assert.Equal("5", Ui2bKit.Text(board, "UISell/Panel/Panel/TextItemNum"));
-        Ui2bKit.Press(board, "UISell/Panel/Panel/Panel/Image/ButtonSellAdd");
-        Assert.Equal("2", Ui2bKit.Text(board, "UISell/Panel/Panel/Panel/Image/TextSellNum"));
-        Assert.Equal("6", Ui2bKit.Text(board, "UISell/Panel/Panel/Panel/Price/TextItemPrice"));
-        Ui2bKit.Press(board, "UISell/Panel/TitleBg/Close");
-        Assert.False(Ui2bKit.Shown(board, "UISell"));
+        Assert.True(UiKit.Shown(second, "select"));
+        Assert.False(UiKit.Shown(first, "select"));
+        UiKit.Press(second, "SellButton");
+        Assert.True(UiKit.Shown(board, "UISell"));
+        Assert.Equal("name_3", UiKit.Text(board, "UISell/Panel/Panel/TextSellName"));
+        Assert.Equal("5", UiKit.Text(board, "UISell/Panel/Panel/TextItemNum"));
+        UiKit.Press(board, "UISell/Panel/Panel/Panel/Image/ButtonSellAdd");
+        Assert.Equal("2", UiKit.Text(board, "UISell/Panel/Panel/Panel/Image/TextSellNum"));
+        Assert.Equal("6", UiKit.Text(board, "UISell/Panel/Panel/Panel/Price/TextItemPrice"));
+        UiKit.Press(board, "UISell/Panel/TitleBg/Close");
+        Assert.False(UiKit.Shown(board, "UISell"));
         GameObject canvas = board.transform.parent.gameObject;
-        Ui2bKit.Press(board, "CloseButton");
+        UiKit.Press(board, "CloseButton");
         EngineLoop.Step();
         Assert.True(canvas == null);
     }
@@ -103,7 +103,7 @@ public class WeaponCompositionTests
     public void SuccessBoardShowsTheWeaponsStarsAndCloses()
     {
         EngineLoop.Reset();
-        GameObject root = Ui2bKit.Build(new GameObject("CompositionSuccessBoard"), "CompositionSuccess/weaponImage:Image",
+        GameObject root = UiKit.Build(new GameObject("CompositionSuccessBoard"), "CompositionSuccess/weaponImage:Image",
             "CompositionSuccess/closeButton:Button", "CompositionSuccess/start/s1", "CompositionSuccess/start/s2",
             "CompositionSuccess/start/s3", "CompositionSuccess/start/s4");
         var board = root.AddComponent<UICompositionSuccess>();
@@ -111,9 +111,9 @@ public class WeaponCompositionTests
         board.UpdateUI(2);
         for (int i = 1; i <= 4; i++)
         {
-            Assert.Equal(i <= stars, Ui2bKit.Shown(board, "CompositionSuccess/start/s" + i));
+            Assert.Equal(i <= stars, UiKit.Shown(board, "CompositionSuccess/start/s" + i));
         }
-        Ui2bKit.Press(board, "CompositionSuccess/closeButton");
+        UiKit.Press(board, "CompositionSuccess/closeButton");
         Assert.True(board == null);
     }
 }

@@ -15,8 +15,8 @@ public class ActViewsTests
 
     static void Item<T>(GameObject go, params string[] children) where T : Component
     {
-        Ui2dKit.Build(go, Rewards);
-        Ui2dKit.Build(go, children);
+        UiKit.Build(go, Rewards);
+        UiKit.Build(go, children);
         go.AddComponent<T>();
     }
 
@@ -28,7 +28,7 @@ public class ActViewsTests
     // The row template sits inactive in the grid, as in the prefab; the view copies it once per task.
     static T OpenMode<T>(string item, Action<GameObject> makeItem, params string[] texts) where T : UIActMode
     {
-        GameObject root = Ui2dKit.Build(new GameObject(typeof(T).Name), texts);
+        GameObject root = UiKit.Build(new GameObject(typeof(T).Name), texts);
         GameObject template = Scenes.Child(root, "ScrollRect/Grid/" + item);
         template.SetActive(false);
         makeItem(template);
@@ -70,9 +70,9 @@ public class ActViewsTests
         six.Refresh(Act(6, new[] { 0 }, new[] { 1 }));
         seven.Refresh(Act(7, new[] { 0 }, new[] { 1 }));
         Assert.Equal(3, four.transform.Find("ScrollRect/Grid").childCount);
-        Assert.Equal(Dates(act), Ui2dKit.Text(four, "TimeText"));
-        Assert.Equal("title4", Ui2dKit.Text(four, "TitleText"));
-        Assert.Equal("tips4", Ui2dKit.Text(four, "TipsText"));
+        Assert.Equal(Dates(act), UiKit.Text(four, "TimeText"));
+        Assert.Equal("title4", UiKit.Text(four, "TitleText"));
+        Assert.Equal("tips4", UiKit.Text(four, "TipsText"));
         Transform first = Row(four, 0), second = Row(four, 1);
         Assert.Equal("active_mission_describe_5", first.Find("TitleText").GetComponent<Text>().text);
         Assert.True(first.Find("GetButton").gameObject.activeSelf);
@@ -84,7 +84,7 @@ public class ActViewsTests
         Assert.Equal(2, six.transform.Find("ScrollRect/Grid").childCount);
         Assert.Equal("active_mission_describe_7", Row(six, 0).Find("TitleText").GetComponent<Text>().text);
         Assert.True(Row(six, 0).Find("UncompleteButton").gameObject.activeSelf);
-        Assert.Equal("title7", Ui2dKit.Text(seven, "TitleText"));
+        Assert.Equal("title7", UiKit.Text(seven, "TitleText"));
         Assert.Equal("active_mission_describe_8", Row(seven, 0).Find("TitleText").GetComponent<Text>().text);
     }
 
@@ -97,7 +97,7 @@ public class ActViewsTests
         UDAct act = Act(9, new[] { 1 }, new[] { 2 });
         nine.Refresh(act);
         eleven.Refresh(Act(11, new[] { 2 }, new[] { 1 }));
-        Assert.Equal(Dates(act), Ui2dKit.Text(nine, "TimeText"));
+        Assert.Equal(Dates(act), UiKit.Text(nine, "TimeText"));
         Transform day = Row(nine, 0), one = Row(eleven, 0);
         Assert.Equal("9", day.Find("TitleText").GetComponent<Text>().text);
         Assert.Equal("active_mission_describe_9", day.Find("DesText").GetComponent<Text>().text);
@@ -114,7 +114,7 @@ public class ActViewsTests
         EnterPopMgr.PopDic.Clear();
         UDActMgr.Instance.m_openActList.Clear();
         UDActMgr.Instance.m_openActList.Add(act);
-        GameObject root = Ui2dKit.Build(Scenes.Child(new GameObject("RecruitCanvas"), "RecruitBoard"), "close:Button", "panel/Mode1/TimeText:Text");
+        GameObject root = UiKit.Build(Scenes.Child(new GameObject("RecruitCanvas"), "RecruitBoard"), "close:Button", "panel/Mode1/TimeText:Text");
         GameObject template = Scenes.Child(root, "panel/Mode1/ScrollRect/Grid/ChapterItem");
         template.SetActive(false);
         Item<UIChapterItem>(template, "TitleText:Text", "TaskItem_1/TitleText:Text", "TaskItem_1/ContentText:Text", "TaskItem_1/NumText:Text",
@@ -131,7 +131,7 @@ public class ActViewsTests
         EngineLoop.Reset();
         UDAct act = Act(1, new[] { 1, 2 }, new[] { 2, 1 });
         var board = OpenRecruit(act);
-        Assert.Equal(Dates(act), Ui2dKit.Text(board, "panel/Mode1/TimeText"));
+        Assert.Equal(Dates(act), UiKit.Text(board, "panel/Mode1/TimeText"));
         Assert.Equal(2, board.transform.Find("panel/Mode1/ScrollRect/Grid").childCount);
         Transform chapter = Row(board.transform.Find("panel/Mode1"), 0);
         Assert.Equal("第一章", chapter.Find("TitleText").GetComponent<Text>().text);
@@ -145,7 +145,7 @@ public class ActViewsTests
         Assert.False(chapter.Find("Prompt").gameObject.activeSelf);
         Assert.Equal("X500", chapter.Find("RewardItem_1/Text").GetComponent<Text>().text);
         GameObject canvas = board.transform.parent.gameObject;
-        Ui2dKit.Press(board, "close");
+        UiKit.Press(board, "close");
         EngineLoop.Step();
         Assert.True(canvas == null);
         UDActMgr.Instance.m_openActList.Clear();
@@ -155,7 +155,7 @@ public class ActViewsTests
     public void ClaimingAChapterGrantsItsRewardAndMarksBothTasksTaken()
     {
         EngineLoop.Reset();
-        Ui2dKit.TenAwardBoard();
+        UiKit.TenAwardBoard();
         GameServerSetting.Url = GameServer.Start();
         try
         {

@@ -13,23 +13,23 @@ public class BattleHudPanelTests
     public void BossKingBloodSpendsOneColourBarPerQuarter()
     {
         EngineLoop.Reset();
-        GameObject root = Ui2dKit.Build(new GameObject("BossKingBlood"), "BossName:Text", "Red:Slider", "Org:Slider",
+        GameObject root = UiKit.Build(new GameObject("BossKingBlood"), "BossName:Text", "Red:Slider", "Org:Slider",
             "Yel:Slider", "Green:Slider", "SliderCount:Text");
         var blood = root.AddComponent<BossKingBlood>();
         blood.Init(200, "King");
-        Assert.Equal("King", Ui2dKit.Text(blood, "BossName"));
-        Assert.Equal("*3", Ui2dKit.Text(blood, "SliderCount"));
+        Assert.Equal("King", UiKit.Text(blood, "BossName"));
+        Assert.Equal("*3", UiKit.Text(blood, "SliderCount"));
         Assert.Equal(25f, root.transform.Find("Green").GetComponent<Slider>().value);
         blood.Cur = 120;
         Assert.Equal(0f, root.transform.Find("Green").GetComponent<Slider>().value);
         Assert.Equal(10f, root.transform.Find("Yel").GetComponent<Slider>().value, 3);
         Assert.Equal(25f, root.transform.Find("Org").GetComponent<Slider>().value);
-        Assert.Equal("*2", Ui2dKit.Text(blood, "SliderCount"));
+        Assert.Equal("*2", UiKit.Text(blood, "SliderCount"));
         blood.Cur = 30;
         Assert.Equal(0f, root.transform.Find("Yel").GetComponent<Slider>().value);
         Assert.Equal(0f, root.transform.Find("Org").GetComponent<Slider>().value);
         Assert.Equal(15f, root.transform.Find("Red").GetComponent<Slider>().value, 3);
-        Assert.Equal("*0", Ui2dKit.Text(blood, "SliderCount"));
+        Assert.Equal("*0", UiKit.Text(blood, "SliderCount"));
     }
 
     [Fact]
@@ -45,18 +45,18 @@ public class BattleHudPanelTests
         vp_GlobalEvent<ObscuredBool, ObscuredInt>.Register(EventName.PVP_OVER, over);
         try
         {
-            var panel = Ui2dKit.Build(new GameObject("PvpCountPanel"), "EnemyCount:Text", "PlayerCount:Text", "countTimeText:Text",
+            var panel = UiKit.Build(new GameObject("PvpCountPanel"), "EnemyCount:Text", "PlayerCount:Text", "countTimeText:Text",
                 "victoryNum:Text").AddComponent<PvpCountPanel>();
             EngineLoop.Step();
-            Assert.Equal("3", Ui2dKit.Text(panel, "victoryNum"));
-            Assert.Equal("0 : 03", Ui2dKit.Text(panel, "countTimeText"));
+            Assert.Equal("3", UiKit.Text(panel, "victoryNum"));
+            Assert.Equal("0 : 03", UiKit.Text(panel, "countTimeText"));
             EngineLoop.RunFrames(32);
-            Assert.Equal("0 : 02", Ui2dKit.Text(panel, "countTimeText"));
+            Assert.Equal("0 : 02", UiKit.Text(panel, "countTimeText"));
             PvpGameStatistics.addTeamKillNum(EnemyModel.E_TEAM.Player);
-            Assert.Equal("1", Ui2dKit.Text(panel, "EnemyCount"));
+            Assert.Equal("1", UiKit.Text(panel, "EnemyCount"));
             Assert.Null(win);
             EngineLoop.RunFrames(62);
-            Assert.Equal("0 : 00", Ui2dKit.Text(panel, "countTimeText"));
+            Assert.Equal("0 : 00", UiKit.Text(panel, "countTimeText"));
             Assert.False(win);
             Assert.Equal(1, reason);
             win = null;
@@ -64,7 +64,7 @@ public class BattleHudPanelTests
             {
                 PvpGameStatistics.addTeamKillNum(EnemyModel.E_TEAM.Enemy);
             }
-            Assert.Equal("3", Ui2dKit.Text(panel, "PlayerCount"));
+            Assert.Equal("3", UiKit.Text(panel, "PlayerCount"));
             Assert.True(win);
             Assert.Equal(0, reason);
         }
@@ -83,20 +83,20 @@ public class BattleHudPanelTests
         GlobalData.m_exitToWeapon = false;
         GlobalLevelData.Instance.SetModeType(EN_MODETYPE.E_Adventure);
         GlobalLevelData.Instance.levelNum = 3;
-        GameObject root = Ui2dKit.Build(new GameObject("FailBoard"), "gotoEquipButton:Button", "gotoWeaponButton:Button",
+        GameObject root = UiKit.Build(new GameObject("FailBoard"), "gotoEquipButton:Button", "gotoWeaponButton:Button",
             "gotoShopButton:Button", "Effect", "shop", "exit");
         var board = root.AddComponent<FailBoardManager>();
         Button weapon = root.transform.Find("gotoWeaponButton").GetComponent<Button>();
         Assert.False(weapon.interactable);
         Assert.False(root.transform.Find("gotoShopButton").GetComponent<Button>().interactable);
-        Assert.False(Ui2dKit.Shown(board, "Effect"));
-        Assert.True(Ui2dKit.Shown(board, "shop"));
+        Assert.False(UiKit.Shown(board, "Effect"));
+        Assert.True(UiKit.Shown(board, "shop"));
         Assert.Equal(new Vector3(-170f, -155f, 0f), root.transform.Find("exit").localPosition);
         root.SetActive(false);
         GlobalLevelData.Instance.levelNum = 8;
         root.SetActive(true);
         Assert.True(weapon.interactable);
-        Assert.True(Ui2dKit.Shown(board, "Effect"));
+        Assert.True(UiKit.Shown(board, "Effect"));
         weapon.onClick.Invoke();
         EngineLoop.Step();
         Assert.True(GlobalData.m_exitToWeapon);
@@ -110,7 +110,7 @@ public class BattleHudPanelTests
     public void ZombieHitLightsTheClawMarkOfItsSideAndFadesIt()
     {
         EngineLoop.Reset();
-        GameObject root = Ui2dKit.Build(new GameObject("ZombiAttack"), "leftImage:Image", "rightImage:Image", "leftImageBig:Image", "rightImageBig:Image");
+        GameObject root = UiKit.Build(new GameObject("ZombiAttack"), "leftImage:Image", "rightImage:Image", "leftImageBig:Image", "rightImageBig:Image");
         root.AddComponent<ZombiAttackEffect>();
         EnemyModel zombie = AiKit.Enemy((int)GameDefine.EN_EnemyType.ZOMBIE_2, "zombie");
         EnemyModel big = AiKit.Enemy(1, "big");

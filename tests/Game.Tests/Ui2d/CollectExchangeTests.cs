@@ -62,7 +62,7 @@ public class CollectExchangeTests
     {
         EngineLoop.Reset();
         GameObject window = new GameObject("AnniversaryRoot");
-        Ui2dKit.TimeRequestIdle();
+        UiKit.TimeRequestIdle();
         GameServerSetting.Url = GameServer.Start();
         try
         {

@@ -22,22 +22,22 @@ public class DayLayoutTests
         GameObject root = new GameObject("UILayourDay");
         foreach (string shortcut in new[] { "GotoPvP", "GotoShopGun", "GotoTurn", "GotoShopDiamond" })
         {
-            Ui2dKit.Build(root, g + shortcut + "/Button:Button", g + shortcut + "/Select:Button");
+            UiKit.Build(root, g + shortcut + "/Button:Button", g + shortcut + "/Select:Button");
         }
         var board = root.AddComponent<UILayourDay>();
-        Ui2dKit.Press(board, g + "GotoPvP/Button");
+        UiKit.Press(board, g + "GotoPvP/Button");
         states[24] = old;
         Text said = PopUiManager.GetInstance().CreatePopUI("common/DialogBoard").transform.Find("CurUi/PanelBg/shopSuccess/buySuccessText").GetComponent<Text>();
         Assert.Equal("通关第五章解锁", said.text);
         Assert.True(root.activeSelf);
-        Ui2dKit.Press(board, g + "GotoTurn/Select");
+        UiKit.Press(board, g + "GotoTurn/Select");
         GameObject turn = MainFunc.TurnCanvas;
         Assert.NotNull(turn);
         Assert.True(turn.activeSelf);
         Assert.False(root.activeSelf);
         turn.SetActive(false);
         root.SetActive(true);
-        Ui2dKit.Press(board, g + "GotoTurn/Button");
+        UiKit.Press(board, g + "GotoTurn/Button");
         Assert.Same(turn, MainFunc.TurnCanvas);
         Assert.True(turn.activeSelf);
         MainFunc.TurnCanvas = null;

@@ -11,14 +11,14 @@ public class DebrisTipTests
     {
         EngineLoop.Reset();
         GameObject prefab = Resources.Load("common/TipUIItem") as GameObject;
-        Ui2dKit.Build(prefab, "ButtonSell:Button", "mode:Text", "tag:Text").AddComponent<TipUIItem>();
-        GameObject root = Ui2dKit.Build(Scenes.Child(new GameObject("TipCanvas"), "UItip"), "Panel/ImageSellQuality/itembg/ImageSellItem:Image",
+        UiKit.Build(prefab, "ButtonSell:Button", "mode:Text", "tag:Text").AddComponent<TipUIItem>();
+        GameObject root = UiKit.Build(Scenes.Child(new GameObject("TipCanvas"), "UItip"), "Panel/ImageSellQuality/itembg/ImageSellItem:Image",
             "TitleBg/Close:Button", "Panel/ImageSellQuality/namebg/TextSellName:Text", "Panel/ImageSellQuality/TextItemNum:Text", "Panel/Image/TipRect");
         var tip = root.AddComponent<UItip>();
         Transform ways = root.transform.Find("Panel/Image/TipRect");
         tip.UpDateUI(new Debris { id = 2, num = 7 });
-        Assert.Equal("name_2", Ui2dKit.Text(tip, "Panel/ImageSellQuality/namebg/TextSellName"));
-        Assert.Equal("7", Ui2dKit.Text(tip, "Panel/ImageSellQuality/TextItemNum"));
+        Assert.Equal("name_2", UiKit.Text(tip, "Panel/ImageSellQuality/namebg/TextSellName"));
+        Assert.Equal("7", UiKit.Text(tip, "Panel/ImageSellQuality/TextItemNum"));
         Assert.Equal(1, ways.childCount);
         Assert.Equal("无尽模式", ways.GetChild(0).Find("mode").GetComponent<Text>().text);
         tip.UpDateUI(new Debris { id = 5, num = 1 });
@@ -27,7 +27,7 @@ public class DebrisTipTests
         Assert.Equal("剧情闯关", ways.GetChild(0).Find("mode").GetComponent<Text>().text);
         Assert.Equal("实时对战", ways.GetChild(1).Find("mode").GetComponent<Text>().text);
         Assert.True(ways.GetChild(1).Find("ButtonSell").gameObject.activeSelf);
-        Ui2dKit.Press(tip, "TitleBg/Close");
+        UiKit.Press(tip, "TitleBg/Close");
         Assert.False(root.transform.parent.gameObject.activeSelf);
     }
 }

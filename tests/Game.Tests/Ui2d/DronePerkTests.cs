@@ -12,23 +12,23 @@ public class DronePerkTests
         PlayerDataManager player = PlayerDataManager.GetInstance();
         player.DiamondsChange(100);
         PlayerPrefs.SetString("DronePerk2012", "2");
-        GameObject root = Ui2dKit.Build(new GameObject("DronePerk"), "Name:Text", "Des:Text", "ResetButton:Button",
+        GameObject root = UiKit.Build(new GameObject("DronePerk"), "Name:Text", "Des:Text", "ResetButton:Button",
             "ResetButton/ResetNum:Text", "Level:Text", "Lock/LockText:Text");
         var perk = root.AddComponent<DronePerk>();
         perk.getData(201, 15, 2);
-        Assert.True(Ui2dKit.Shown(perk, "Lock"));
-        Assert.False(Ui2dKit.Shown(perk, "ResetButton"));
-        Assert.Equal("需要无人机达到20级解锁", Ui2dKit.Text(perk, "Lock/LockText"));
+        Assert.True(UiKit.Shown(perk, "Lock"));
+        Assert.False(UiKit.Shown(perk, "ResetButton"));
+        Assert.Equal("需要无人机达到20级解锁", UiKit.Text(perk, "Lock/LockText"));
         perk.getData(201, 25, 2);
-        Assert.False(Ui2dKit.Shown(perk, "Lock"));
-        Assert.Equal("<color=#00FF00>2</color>", Ui2dKit.Text(perk, "Level"));
-        Assert.Equal("<color=#00FF00>pupils_describe_2250%</color>", Ui2dKit.Text(perk, "Des"));
-        Assert.Equal("<color=#ffffff>2</color>", Ui2dKit.Text(perk, "ResetButton/ResetNum"));
+        Assert.False(UiKit.Shown(perk, "Lock"));
+        Assert.Equal("<color=#00FF00>2</color>", UiKit.Text(perk, "Level"));
+        Assert.Equal("<color=#00FF00>pupils_describe_2250%</color>", UiKit.Text(perk, "Des"));
+        Assert.Equal("<color=#ffffff>2</color>", UiKit.Text(perk, "ResetButton/ResetNum"));
         int diamonds = player.Diamonds;
-        Ui2dKit.Press(perk, "ResetButton");
+        UiKit.Press(perk, "ResetButton");
         string rolled = PlayerPrefs.GetString("DronePerk2012");
         Assert.Contains(rolled, new[] { "1", "3" });
         Assert.Equal(diamonds - 2, (int)player.Diamonds);
-        Assert.Equal("<color=#00FF00>" + rolled + "</color>", Ui2dKit.Text(perk, "Level"));
+        Assert.Equal("<color=#00FF00>" + rolled + "</color>", UiKit.Text(perk, "Level"));
     }
 }

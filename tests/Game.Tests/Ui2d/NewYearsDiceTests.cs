@@ -14,7 +14,7 @@ public class NewYearsDiceTests
             GameObject cell = Scenes.Child(root, grid + "/Item_" + i);
             cell.transform.localPosition = new Vector3(10 * i, grid.Length, 0);
             cell.AddComponent<Image>();
-            Ui2dKit.Build(cell, "IconImage:Image", "NameText:Text");
+            UiKit.Build(cell, "IconImage:Image", "NameText:Text");
             cell.AddComponent<NewYearsItem>();
         }
     }
@@ -25,7 +25,7 @@ public class NewYearsDiceTests
         EngineLoop.Reset();
         Time.timeScale = 1;
         GlobalData.CurrentTime = DateTime.Now;
-        Ui2dKit.TenAwardBoard();
+        UiKit.TenAwardBoard();
         var map = new pvp.FlightGameMap();
         for (int i = 1; i <= 33; i++)
         {
@@ -34,22 +34,22 @@ public class NewYearsDiceTests
         }
         NewYearsMag.Internals.ShowNewYearsTurnTable(map);
         const string p = "mask/MoonCakePanel/";
-        GameObject root = Ui2dKit.Build(new GameObject("NewYearsUI"), p + "DrawPrize:Button", p + "DrawEffect:Image",
+        GameObject root = UiKit.Build(new GameObject("NewYearsUI"), p + "DrawPrize:Button", p + "DrawEffect:Image",
             p + "RuleInfoPanel/ruleDesc/scrollrect/Text:Text", p + "RemindT:Text", p + "DiceImg", p + "DiceT:Text", p + "sorceBg/SorceT:Text",
             p + "RewardB:Button", "mask/RewardPrize", p + "TimeText:Text", "mask/AutumumPanel", "mask/group/moonCakeToggle:Button",
             "mask/group/moonCakeToggle/background/checkmark", "mask/group/autumnToggle:Button", "mask/group/autumnToggle/background/checkmark");
         Cells(root, p + "OutGrid", 23);
         Cells(root, p + "InGrid", 12);
         var ui = root.AddComponent<NewYearsUI>();
-        Assert.Equal("剩余免费次数:3", Ui2dKit.Text(ui, p + "RemindT"));
-        Assert.Equal("101gold", Ui2dKit.Text(ui, p + "OutGrid/Item_1/NameText"));
+        Assert.Equal("剩余免费次数:3", UiKit.Text(ui, p + "RemindT"));
+        Assert.Equal("101gold", UiKit.Text(ui, p + "OutGrid/Item_1/NameText"));
         int gold = PlayerDataManager.GetInstance().GoldMoney;
-        Ui2dKit.Press(ui, p + "DrawPrize");
+        UiKit.Press(ui, p + "DrawPrize");
         Assert.Equal(1, SaveManager.Instance.GetDrawButtonTotal());
         Assert.False(root.transform.Find(p + "DrawPrize").GetComponent<Button>().enabled);
-        int roll = int.Parse(Ui2dKit.Text(ui, p + "DiceT"));
+        int roll = int.Parse(UiKit.Text(ui, p + "DiceT"));
         Assert.InRange(roll, 1, 6);
-        Assert.Equal("剩余免费次数：2", Ui2dKit.Text(ui, p + "RemindT"));
+        Assert.Equal("剩余免费次数：2", UiKit.Text(ui, p + "RemindT"));
         EngineLoop.RunFrames(90);
         Assert.Equal(roll, SaveManager.Instance.GetOutDicePos());
         Assert.Equal(gold + 100 + roll, (int)PlayerDataManager.GetInstance().GoldMoney);

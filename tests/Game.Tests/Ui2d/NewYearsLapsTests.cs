@@ -10,12 +10,12 @@ public class NewYearsLapsTests
     public void LapRewardsOpenByTheDicePositionAndAClaimIsSaved()
     {
         EngineLoop.Reset();
-        Ui2dKit.TenAwardBoard();
+        UiKit.TenAwardBoard();
         SaveManager.Instance.SaveOutDicePos(30);
-        GameObject root = Ui2dKit.Build(new GameObject("RewardBoard"), "scrollrect/Grid");
+        GameObject root = UiKit.Build(new GameObject("RewardBoard"), "scrollrect/Grid");
         GameObject template = Scenes.Child(root, "scrollrect/Grid/PrizeItem");
         template.SetActive(false);
-        Ui2dKit.Build(template, "GetAwardButton:Button", "CompleteText:Image", "UncompleteText:Image", "weapon/Image:Image", "Describe:Text",
+        UiKit.Build(template, "GetAwardButton:Button", "CompleteText:Image", "UncompleteText:Image", "weapon/Image:Image", "Describe:Text",
             "awardItem/NumText:Text", "awardItem/IconImage:Image", "weaponName:Text").AddComponent<NewYearsTurnItem>();
         root.AddComponent<RewardBoard>();
         Transform grid = root.transform.Find("scrollrect/Grid");

@@ -24,11 +24,11 @@ public class NoticeGunGridListTests
         UDActMgr.Instance.m_waitNoticeList.Clear();
         UDActMgr.Instance.m_openNoticeList.Add(open);
         UDActMgr.Instance.m_waitNoticeList.AddRange(new[] { open, wait });
-        GameObject root = Ui2dKit.Build(new GameObject("NoticeView"), "Des/TipsText:Text", "Des/TitleText:Text", "Des/TimeText:Text",
+        GameObject root = UiKit.Build(new GameObject("NoticeView"), "Des/TipsText:Text", "Des/TitleText:Text", "Des/TimeText:Text",
             "Des/ScrollRect/DescribeText:Text", "DesNameText:Text", "Des/LinkButton:Button");
         GameObject template = Scenes.Child(root, "ScrollRect/Grid/NoticeItem");
         template.SetActive(false);
-        Ui2dKit.Build(template, "NameText:Text", "Select", "New", "Hot", "Limit", "Return", "Past").AddComponent<UINoticeItem>();
+        UiKit.Build(template, "NameText:Text", "Select", "New", "Hot", "Limit", "Return", "Past").AddComponent<UINoticeItem>();
         var view = root.AddComponent<UINoticeView>();
         Transform grid = root.transform.Find("ScrollRect/Grid");
         Assert.Equal(3, grid.childCount);
@@ -36,18 +36,18 @@ public class NoticeGunGridListTests
         Assert.Equal("open", first.Find("NameText").GetComponent<Text>().text);
         Assert.True(first.Find("Select").gameObject.activeSelf);
         Assert.True(second.Find("Past").gameObject.activeSelf);
-        Assert.Equal("open", Ui2dKit.Text(view, "DesNameText"));
-        Assert.Equal("open title", Ui2dKit.Text(view, "Des/TitleText"));
-        Assert.Equal("open text", Ui2dKit.Text(view, "Des/ScrollRect/DescribeText"));
-        Assert.False(Ui2dKit.Shown(view, "Des/LinkButton"));
+        Assert.Equal("open", UiKit.Text(view, "DesNameText"));
+        Assert.Equal("open title", UiKit.Text(view, "Des/TitleText"));
+        Assert.Equal("open text", UiKit.Text(view, "Des/ScrollRect/DescribeText"));
+        Assert.False(UiKit.Shown(view, "Des/LinkButton"));
         EventSystem.current.SetSelectedGameObject(second.gameObject);
         second.GetComponent<Button>().onClick.Invoke();
         Assert.False(first.Find("Select").gameObject.activeSelf);
         Assert.True(second.Find("Select").gameObject.activeSelf);
-        Assert.Equal("wait tips", Ui2dKit.Text(view, "Des/TipsText"));
+        Assert.Equal("wait tips", UiKit.Text(view, "Des/TipsText"));
         Assert.Equal(string.Format("{0:yyyy-MM-dd} - {1:yyyy-MM-dd}", Convert.ToDateTime(wait.m_beginTime), Convert.ToDateTime(wait.m_endTime)),
-            Ui2dKit.Text(view, "Des/TimeText"));
-        Assert.True(Ui2dKit.Shown(view, "Des/LinkButton"));
+            UiKit.Text(view, "Des/TimeText"));
+        Assert.True(UiKit.Shown(view, "Des/LinkButton"));
         UDActMgr.Instance.m_openNoticeList.Clear();
         UDActMgr.Instance.m_waitNoticeList.Clear();
     }
@@ -62,7 +62,7 @@ public class NoticeGunGridListTests
         guns.InitData();
         GunData worn = guns.AddGun(1, 1), spare = guns.AddGun(1, 1);
         guns.UseGun(worn);
-        GameObject root = Ui2dKit.Build(new GameObject("GunWindow"), "ScrollRect/Grid:Grid", "ScrollRect/Grid/UIGunItem:Button",
+        GameObject root = UiKit.Build(new GameObject("GunWindow"), "ScrollRect/Grid:Grid", "ScrollRect/Grid/UIGunItem:Button",
             "ScrollRect/Grid/UIGunItem/Icon:Image", "ScrollRect/Grid/UIGunItem/Dress:Button");
         GameObject template = root.transform.Find("ScrollRect/Grid/UIGunItem").gameObject;
         template.SetActive(false);

@@ -10,10 +10,10 @@ public class OnlineRewardsTests
     public void OnlineWindowListsEachStepsRewards()
     {
         EngineLoop.Reset();
-        GameObject root = Ui2dKit.Build(new GameObject("OnlineUI"), "scrollrect/grid:Grid", "CloseBtn:Button");
+        GameObject root = UiKit.Build(new GameObject("OnlineUI"), "scrollrect/grid:Grid", "CloseBtn:Button");
         GameObject template = Scenes.Child(root, "ActivityItem");
         template.SetActive(false);
-        Ui2dKit.Build(template, "awardItem/board:Image", "awardItem/iconImage:Image", "awardItem/numText:Text", "TimeText:Text", "Grid:HGrid",
+        UiKit.Build(template, "awardItem/board:Image", "awardItem/iconImage:Image", "awardItem/numText:Text", "TimeText:Text", "Grid:HGrid",
             "UnGetButton:Button", "WaitButton:Button", "GetButton:Button");
         template.transform.Find("awardItem").gameObject.AddComponent<AwardItem>();
         template.AddComponent<ActivityItem>();
@@ -31,7 +31,7 @@ public class OnlineRewardsTests
             Assert.Equal("未开始", row.Find("TimeText").GetComponent<Text>().text);
             Assert.False(row.Find("UnGetButton").gameObject.activeSelf);
         }
-        Ui2dKit.Press(window, "CloseBtn");
+        UiKit.Press(window, "CloseBtn");
         Assert.False(root.activeSelf);
     }
 }

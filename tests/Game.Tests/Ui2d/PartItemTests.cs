@@ -15,23 +15,23 @@ public class PartItemTests
         }
         ItemManager.instance.SetItemNum(8037, 0);
         PlayerDataManager.GetInstance().MoneyChange(1000);
-        GameObject root = Ui2dKit.Build(new GameObject("UIPartItem"), "Text:Text", "iconImage:Image", "UpIdentify:Image", "selectImage:Image");
+        GameObject root = UiKit.Build(new GameObject("UIPartItem"), "Text:Text", "iconImage:Image", "UpIdentify:Image", "selectImage:Image");
         var cell = root.AddComponent<UIPartItem>();
         var part = new ST_WEAPONPART { PartName = "Scope", Level = 3, NeedGold = 100, RequsetCount = 1,
             RequsetMaters = new[] { new ST_MATERS { m_id = 8037, m_count = 2 } } };
         cell.Refresh(part, part, EN_WEAPONPART.Barrel, "1_1");
-        Assert.Equal("Scope", Ui2dKit.Text(cell, "Text"));
-        Assert.False(Ui2dKit.Shown(cell, "UpIdentify"));
+        Assert.Equal("Scope", UiKit.Text(cell, "Text"));
+        Assert.False(UiKit.Shown(cell, "UpIdentify"));
         ItemManager.instance.AddItem(8037, 2);
         cell.Refresh(part, part, EN_WEAPONPART.Barrel, "1_1");
-        Assert.True(Ui2dKit.Shown(cell, "UpIdentify"));
+        Assert.True(UiKit.Shown(cell, "UpIdentify"));
         part.Level = 40;
         cell.Refresh(part, part, EN_WEAPONPART.Barrel, "1_1");
-        Assert.False(Ui2dKit.Shown(cell, "UpIdentify"));
+        Assert.False(UiKit.Shown(cell, "UpIdentify"));
         cell.Select();
-        Assert.True(Ui2dKit.Shown(cell, "selectImage"));
+        Assert.True(UiKit.Shown(cell, "selectImage"));
         cell.Cancel();
-        Assert.False(Ui2dKit.Shown(cell, "selectImage"));
+        Assert.False(UiKit.Shown(cell, "selectImage"));
         ItemManager.instance.SetItemNum(8037, 0);
     }
 }

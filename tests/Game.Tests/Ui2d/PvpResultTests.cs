@@ -28,7 +28,7 @@ public class PvpResultTests
         PvpGameStatistics.addTeamKillNumDebug(9);
         PvpGameStatistics.addTeamKillNumDebug1(4);
         const string v = "victoryBoard/";
-        GameObject root = Ui2dKit.Build(new GameObject("pvp_victory"), v + "Enemy", v + "TeammatesAll/allnumber:Text", v + "EnemyAll/allnumber:Text",
+        GameObject root = UiKit.Build(new GameObject("pvp_victory"), v + "Enemy", v + "TeammatesAll/allnumber:Text", v + "EnemyAll/allnumber:Text",
             v + "Score:Text", v + "WithoutT:Text", v + "bg:Image", v + "determineButton:Button", v + "againButton:Button", "NetworkFailure/ShopAgain:Button",
             v + "successful", v + "failure", "EndBoard/Success", "EndBoard/Fail", v + "test:Text", "pvpAdvanced/confirmButton:Button",
             "pvpAdvanced/confirmButton/Text:Text", "pvpAdvanced/DanText/DivisionType:Image", "pvpAdvanced/DanText/DivisionLv:Image",
@@ -36,25 +36,25 @@ public class PvpResultTests
         root.transform.Find("pvpAdvanced").gameObject.AddComponent<pvpAdvancedBoard>();
         for (int i = 1; i <= 3; i++)
         {
-            Ui2dKit.Build(root, v + "AwardPanel/grid/pvpAward" + i + "/Icon:Image", v + "AwardPanel/grid/pvpAward" + i + "/Num:Text",
+            UiKit.Build(root, v + "AwardPanel/grid/pvpAward" + i + "/Icon:Image", v + "AwardPanel/grid/pvpAward" + i + "/Num:Text",
                 v + "AwardPanel/grid/pvpAward" + i + "/Name:Text").transform.Find(v + "AwardPanel/grid/pvpAward" + i).gameObject.AddComponent<PvpVictoryItem>();
         }
         GameObject template = Scenes.Child(root, v + "Teammates/VictoryItem");
         template.SetActive(false);
-        Ui2dKit.Build(template, "name:Text", "Kill:Text", "Death:Text", "integral:Text", "weaponsico:Image", "mvp", "bg1", "bg2").AddComponent<pvp_victoryItem>();
+        UiKit.Build(template, "name:Text", "Kill:Text", "Death:Text", "integral:Text", "weaponsico:Image", "mvp", "bg1", "bg2").AddComponent<pvp_victoryItem>();
         var result = root.AddComponent<pvp_victory>();
         result.Init(true, 0);
-        Assert.True(Ui2dKit.Shown(result, "EndBoard/Success"));
-        Assert.False(Ui2dKit.Shown(result, "EndBoard/Fail"));
-        Assert.False(Ui2dKit.Shown(result, "victoryBoard"));
-        Assert.True(Ui2dKit.Shown(result, v + "WithoutT"));
+        Assert.True(UiKit.Shown(result, "EndBoard/Success"));
+        Assert.False(UiKit.Shown(result, "EndBoard/Fail"));
+        Assert.False(UiKit.Shown(result, "victoryBoard"));
+        Assert.True(UiKit.Shown(result, v + "WithoutT"));
         EngineLoop.RunFrames(70);
-        Assert.True(Ui2dKit.Shown(result, "victoryBoard"));
-        Assert.False(Ui2dKit.Shown(result, "EndBoard"));
-        Assert.True(Ui2dKit.Shown(result, v + "successful"));
-        Assert.False(Ui2dKit.Shown(result, v + "AwardPanel"));
-        Assert.Equal("9", Ui2dKit.Text(result, v + "TeammatesAll/allnumber"));
-        Assert.Equal("4", Ui2dKit.Text(result, v + "EnemyAll/allnumber"));
+        Assert.True(UiKit.Shown(result, "victoryBoard"));
+        Assert.False(UiKit.Shown(result, "EndBoard"));
+        Assert.True(UiKit.Shown(result, v + "successful"));
+        Assert.False(UiKit.Shown(result, v + "AwardPanel"));
+        Assert.Equal("9", UiKit.Text(result, v + "TeammatesAll/allnumber"));
+        Assert.Equal("4", UiKit.Text(result, v + "EnemyAll/allnumber"));
         Transform mates = root.transform.Find(v + "Teammates"), foes = root.transform.Find(v + "Enemy");
         Assert.Equal(3, mates.childCount);
         Transform me = mates.GetChild(1), mate = mates.GetChild(2), foe = foes.GetChild(0);

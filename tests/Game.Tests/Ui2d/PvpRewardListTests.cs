@@ -12,17 +12,17 @@ public class PvpRewardListTests
         EngineLoop.Reset();
         pvp.UserInfo saved = BaseData.Instance.NetPlayerUserInfo;
         BaseData.Instance.NetPlayerUserInfo = new pvp.UserInfo { score = 2 };
-        GameObject root = Ui2dKit.Build(new GameObject("PVP_RewardUI"), "RankButton:Button", "RankButton/Image:Image", "ScoreButton:Button",
+        GameObject root = UiKit.Build(new GameObject("PVP_RewardUI"), "RankButton:Button", "RankButton/Image:Image", "ScoreButton:Button",
             "ScoreButton/Image:Image", "CloseButton:Button", "ScrollRect/Grid:Grid");
         GameObject template = Scenes.Child(root, "ScrollRect/Grid/RewardItem");
         template.SetActive(false);
-        Ui2dKit.Build(template, "titleText:Text", "timeText:Text", "NoButton:Button", "FinishButton:Button", "GetButton:Button",
+        UiKit.Build(template, "titleText:Text", "timeText:Text", "NoButton:Button", "FinishButton:Button", "GetButton:Button",
             "GoodsItem_1/Image:Image", "GoodsItem_2/Image:Image", "GoodsItem_1/Text:Text", "GoodsItem_2/Text:Text").AddComponent<PVP_RewardItem>();
         var ui = root.AddComponent<PVP_RewardUI>();
-        Assert.True(Ui2dKit.Shown(ui, "RankButton/Image"));
-        Ui2dKit.Press(ui, "ScoreButton");
-        Assert.True(Ui2dKit.Shown(ui, "ScoreButton/Image"));
-        Assert.False(Ui2dKit.Shown(ui, "RankButton/Image"));
+        Assert.True(UiKit.Shown(ui, "RankButton/Image"));
+        UiKit.Press(ui, "ScoreButton");
+        Assert.True(UiKit.Shown(ui, "ScoreButton/Image"));
+        Assert.False(UiKit.Shown(ui, "RankButton/Image"));
         Transform grid = root.transform.Find("ScrollRect/Grid");
         Assert.Equal(1 + PVP_points.Instance().num(), grid.childCount);
         Assert.Equal(1, SaveManager.Instance.IsGotScoreReward(2));
@@ -32,7 +32,7 @@ public class PvpRewardListTests
         Assert.True(second.Find("GetButton").gameObject.activeSelf);
         Assert.True(third.Find("NoButton").gameObject.activeSelf);
         Assert.False(third.Find("GetButton").gameObject.activeSelf);
-        Ui2dKit.Press(ui, "CloseButton");
+        UiKit.Press(ui, "CloseButton");
         Assert.False(root.activeSelf);
         BaseData.Instance.NetPlayerUserInfo = saved;
     }

@@ -20,14 +20,14 @@ public class ScoreMaskDivisionPanelTests
         GameObject root = new GameObject("PveScorePanel");
         for (int i = 0; i < 3; i++)
         {
-            Ui2dKit.Build(root, "Player" + i + "/Name:Text", "Player" + i + "/Score:Text");
+            UiKit.Build(root, "Player" + i + "/Name:Text", "Player" + i + "/Score:Text");
         }
         var panel = root.AddComponent<PveScorePanel>();
-        Assert.Equal("p2", Ui2dKit.Text(panel, "Player2/Name"));
-        Assert.Equal("分数：10", Ui2dKit.Text(panel, "Player1/Score"));
+        Assert.Equal("p2", UiKit.Text(panel, "Player2/Name"));
+        Assert.Equal("分数：10", UiKit.Text(panel, "Player1/Score"));
         team[1].m_score = 75;
         vp_GlobalEvent.Send(EventName.PVE_REFRESH_SCORE);
-        Assert.Equal("分数：75", Ui2dKit.Text(panel, "Player1/Score"));
+        Assert.Equal("分数：75", UiKit.Text(panel, "Player1/Score"));
         Object.DestroyImmediate(root);
         team.Clear();
     }
@@ -63,7 +63,7 @@ public class ScoreMaskDivisionPanelTests
     public void DivisionBoardGrantsAndListsTheDivisionsReward()
     {
         EngineLoop.Reset();
-        GameObject root = Ui2dKit.Build(new GameObject("pvpAdvancedBoard"), "confirmButton:Button", "confirmButton/Text:Text",
+        GameObject root = UiKit.Build(new GameObject("pvpAdvancedBoard"), "confirmButton:Button", "confirmButton/Text:Text",
             "DanText/DivisionType:Image", "DanText/DivisionLv:Image", "Ico:Image", "tag:Image", "bg:Image",
             "Reward/Group/pvpAdvanceditme/Ico:Image", "Reward/Group/pvpAdvanceditme/num:Text");
         root.transform.Find("Reward/Group/pvpAdvanceditme").gameObject.SetActive(false);
@@ -74,14 +74,14 @@ public class ScoreMaskDivisionPanelTests
         Assert.Equal(2, PVP_PublicMethod.GetPVPDivision(2));
         board.InitScore(2, pvpAdvancedBoard.BoardType.Advanced);
         Assert.True(root.activeSelf);
-        Assert.Equal("x50", Ui2dKit.Text(board, "Reward/Group/AdvancedRewardItems0/num"));
-        Assert.Equal("x1000", Ui2dKit.Text(board, "Reward/Group/AdvancedRewardItems1/num"));
+        Assert.Equal("x50", UiKit.Text(board, "Reward/Group/AdvancedRewardItems0/num"));
+        Assert.Equal("x1000", UiKit.Text(board, "Reward/Group/AdvancedRewardItems1/num"));
         Assert.Equal(diamonds + 50, (int)player.Diamonds);
         Assert.Equal(gold + 1000, (int)player.GoldMoney);
-        Ui2dKit.Press(board, "confirmButton");
+        UiKit.Press(board, "confirmButton");
         Assert.False(root.activeSelf);
         board.InitScore(1, pvpAdvancedBoard.BoardType.DailyReward);
-        Assert.Equal("x500", Ui2dKit.Text(board, "Reward/Group/AdvancedRewardItems0/num"));
+        Assert.Equal("x500", UiKit.Text(board, "Reward/Group/AdvancedRewardItems0/num"));
         Assert.Equal(gold + 1500, (int)player.GoldMoney);
     }
 }

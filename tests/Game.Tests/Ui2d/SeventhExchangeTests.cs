@@ -13,7 +13,7 @@ public class SeventhExchangeTests
 
     static SeventheveningItem Box(int index, int need, params GameDefine.ObjectInfo[] prizes)
     {
-        GameObject go = Ui2dKit.Build(new GameObject("PrizeItem"), "Receive:Button", "Already:Button", "GiftImg:Image",
+        GameObject go = UiKit.Build(new GameObject("PrizeItem"), "Receive:Button", "Already:Button", "GiftImg:Image",
             "MaterialImg:Image", "MaterialImg/Explain:Text", "NumText:Text");
         var box = go.AddComponent<SeventheveningItem>();
         box.zAwake(index);
@@ -36,7 +36,7 @@ public class SeventhExchangeTests
     {
         GameObject prefab = Resources.Load("common/StarAwardPg") as GameObject;
         const string p = "starAwardPg/";
-        Ui2dKit.Build(prefab, p + "btnStatus/NotAchieveBtn:Button", p + "btnStatus/NotAchieveBtn/Image:Image", p + "btnStatus/BeReceive:Button",
+        UiKit.Build(prefab, p + "btnStatus/NotAchieveBtn:Button", p + "btnStatus/NotAchieveBtn/Image:Image", p + "btnStatus/BeReceive:Button",
             p + "btnStatus/BeReceive/Image:Image", p + "Titlebg:Image", p + "Grid:Image", p + "Grid/DrawprizeItem/Image:Image",
             p + "Grid/DrawprizeItem/Count:Text", p + "Titleinfor:Text", p + "Ef_manjie_jiangli2");
         prefab.transform.Find(p + "Grid/DrawprizeItem").gameObject.AddComponent<DrawprizeItem>();
@@ -62,21 +62,21 @@ public class SeventhExchangeTests
         AwardBoardPrefab();
 
         var poor = Box(0, 30);
-        Assert.Equal("12/30", Ui2dKit.Text(poor, "MaterialImg/Explain"));
+        Assert.Equal("12/30", UiKit.Text(poor, "MaterialImg/Explain"));
         Assert.False(poor.transform.Find("Receive").GetComponent<Button>().enabled);
         var box = Box(1, 10, Prize(GameDefine.EN_ObjectType.ObjectGold, 9999, 500), Prize(GameDefine.EN_ObjectType.ObjectDiamond, 8888, 20),
             Prize(GameDefine.EN_ObjectType.ObjectItem, 1, 3));
-        Assert.Equal("12/10", Ui2dKit.Text(box, "MaterialImg/Explain"));
-        Assert.Equal("每日兑换限制次数0/1", Ui2dKit.Text(box, "NumText"));
-        Assert.True(Ui2dKit.Shown(box, "Receive"));
-        Assert.False(Ui2dKit.Shown(box, "Already"));
+        Assert.Equal("12/10", UiKit.Text(box, "MaterialImg/Explain"));
+        Assert.Equal("每日兑换限制次数0/1", UiKit.Text(box, "NumText"));
+        Assert.True(UiKit.Shown(box, "Receive"));
+        Assert.False(UiKit.Shown(box, "Already"));
 
-        Ui2dKit.TimeRequestIdle();
+        UiKit.TimeRequestIdle();
         GameServerSetting.Url = GameServer.Start();
         try
         {
-            Ui2dKit.Press(box, "Receive");
-            Assert.True(Ui2dKit.Shown(box, "Already"));
+            UiKit.Press(box, "Receive");
+            Assert.True(UiKit.Shown(box, "Already"));
             for (int i = 0; i < 300 && ItemManager.instance.getItemNumById(Token) == 12; i++)
             {
                 Thread.Sleep(10);
@@ -89,7 +89,7 @@ public class SeventhExchangeTests
         }
         Assert.Equal(2, ItemManager.instance.getItemNumById(Token));
         Assert.False(mag.IsSetlastChange(DateTime.Now, 1));
-        Assert.Equal("每日兑换限制次数1/1", Ui2dKit.Text(box, "NumText"));
+        Assert.Equal("每日兑换限制次数1/1", UiKit.Text(box, "NumText"));
         var board = mag.m_Root.GetComponentInChildren<SeventhAwardBoard>();
         Transform grid = board.transform.Find("starAwardPg/Grid");
         Assert.Equal(4, grid.childCount);

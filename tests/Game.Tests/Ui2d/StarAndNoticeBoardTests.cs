@@ -13,15 +13,15 @@ public class StarAndNoticeBoardTests
     {
         EngineLoop.Reset();
         const string p = "StarSuccess/";
-        GameObject root = Ui2dKit.Build(new GameObject("StarSuccessBoard"), p + "Star/curText:Text", p + "Star/nextText:Text",
+        GameObject root = UiKit.Build(new GameObject("StarSuccessBoard"), p + "Star/curText:Text", p + "Star/nextText:Text",
             p + "weaponImage:Image", p + "closeButton:Button", p + "closeButton/Image:Image");
         foreach (string v in new[] { "CE", "Attack", "Penetrate", "Crit", "FireRate", "MagazineSize", "ReloadSpeed", "Accuracy", "Recoil" })
         {
-            Ui2dKit.Build(root, p + "PanelAll/" + v + "/Text:Text", p + "PanelAll/" + v + "/nextText:Text");
+            UiKit.Build(root, p + "PanelAll/" + v + "/Text:Text", p + "PanelAll/" + v + "/nextText:Text");
         }
         for (int i = 1; i <= 5; i++)
         {
-            Ui2dKit.Build(root, p + "start/s" + i + ":Image");
+            UiKit.Build(root, p + "start/s" + i + ":Image");
         }
         var board = root.AddComponent<UIStarSuccess>();
         root.SetActive(false);
@@ -29,20 +29,20 @@ public class StarAndNoticeBoardTests
         var nst = new ST_WEAPON { Star = 3, CE = 150, Attack = 30, Penetrate = 0.25f, Crit = 0.5f };
         board.ShowBoard(st, nst, new ST_WEAPON { Star = 2, PicName = "gun" });
         Assert.True(root.activeSelf);
-        Assert.Equal("2", Ui2dKit.Text(board, p + "Star/curText"));
-        Assert.Equal("3", Ui2dKit.Text(board, p + "Star/nextText"));
-        Assert.Equal("100", Ui2dKit.Text(board, p + "PanelAll/CE/Text"));
-        Assert.Equal("150", Ui2dKit.Text(board, p + "PanelAll/CE/nextText"));
-        Assert.Equal("30", Ui2dKit.Text(board, p + "PanelAll/Attack/nextText"));
-        Assert.Equal("10.00%", Ui2dKit.Text(board, p + "PanelAll/Penetrate/Text"));
-        Assert.Equal("50.00%", Ui2dKit.Text(board, p + "PanelAll/Crit/nextText"));
-        Assert.False(Ui2dKit.Shown(board, p + "start/s1"));
+        Assert.Equal("2", UiKit.Text(board, p + "Star/curText"));
+        Assert.Equal("3", UiKit.Text(board, p + "Star/nextText"));
+        Assert.Equal("100", UiKit.Text(board, p + "PanelAll/CE/Text"));
+        Assert.Equal("150", UiKit.Text(board, p + "PanelAll/CE/nextText"));
+        Assert.Equal("30", UiKit.Text(board, p + "PanelAll/Attack/nextText"));
+        Assert.Equal("10.00%", UiKit.Text(board, p + "PanelAll/Penetrate/Text"));
+        Assert.Equal("50.00%", UiKit.Text(board, p + "PanelAll/Crit/nextText"));
+        Assert.False(UiKit.Shown(board, p + "start/s1"));
         EngineLoop.RunFrames(5);
         for (int i = 1; i <= 5; i++)
         {
-            Assert.Equal(i <= 3, Ui2dKit.Shown(board, p + "start/s" + i));
+            Assert.Equal(i <= 3, UiKit.Shown(board, p + "start/s" + i));
         }
-        Ui2dKit.Press(board, p + "closeButton");
+        UiKit.Press(board, p + "closeButton");
         Assert.False(root.activeSelf);
     }
 
@@ -51,23 +51,23 @@ public class StarAndNoticeBoardTests
     {
         EngineLoop.Reset();
         const string p = "curUi/panelBg/shopSuccess/";
-        GameObject root = Ui2dKit.Build(new GameObject("UrgentNoticeBoard"), p + "Comfrim:Button", p + "Image/NoticeContent:Text",
+        GameObject root = UiKit.Build(new GameObject("UrgentNoticeBoard"), p + "Comfrim:Button", p + "Image/NoticeContent:Text",
             p + "contenttitle/TitleText:Text", p + "neverRemind/IsselectB:Button", p + "neverRemind/IsselectB/IsImg:Image",
             p + "neverRemind/IsselectB/NeverImg:Image");
         SaveManager.Instance.SetSelectNotice(true);
         UrgentNoticeMaanger.Internals.isComfrim = false;
         var board = root.AddComponent<UrgentNoticeBoard>();
         board.zAwake(new UrgentNoticeMaanger.UrgentNoticeInfoStruct { title = "Server", content = "Maintenance", isShow = true });
-        Assert.Equal("Server", Ui2dKit.Text(board, p + "contenttitle/TitleText"));
-        Assert.Equal("Maintenance", Ui2dKit.Text(board, p + "Image/NoticeContent"));
-        Assert.True(Ui2dKit.Shown(board, p + "Comfrim"));
-        Assert.True(Ui2dKit.Shown(board, p + "neverRemind/IsselectB/NeverImg"));
-        Assert.False(Ui2dKit.Shown(board, p + "neverRemind/IsselectB/IsImg"));
-        Ui2dKit.Press(board, p + "neverRemind/IsselectB");
+        Assert.Equal("Server", UiKit.Text(board, p + "contenttitle/TitleText"));
+        Assert.Equal("Maintenance", UiKit.Text(board, p + "Image/NoticeContent"));
+        Assert.True(UiKit.Shown(board, p + "Comfrim"));
+        Assert.True(UiKit.Shown(board, p + "neverRemind/IsselectB/NeverImg"));
+        Assert.False(UiKit.Shown(board, p + "neverRemind/IsselectB/IsImg"));
+        UiKit.Press(board, p + "neverRemind/IsselectB");
         Assert.False(SaveManager.Instance.GetSelectNotice());
         Assert.Equal(DateTime.Now.Date, SaveManager.Instance.GetSelectNoticeTime().Date);
-        Assert.True(Ui2dKit.Shown(board, p + "neverRemind/IsselectB/IsImg"));
-        Ui2dKit.Press(board, p + "Comfrim");
+        Assert.True(UiKit.Shown(board, p + "neverRemind/IsselectB/IsImg"));
+        UiKit.Press(board, p + "Comfrim");
         EngineLoop.Step();
         Assert.True(board == null);
         Assert.False(UrgentNoticeMaanger.Internals.isComfrim);

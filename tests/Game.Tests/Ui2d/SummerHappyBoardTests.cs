@@ -14,10 +14,10 @@ public class SummerHappyBoardTests
         EngineLoop.Reset();
         SaveManager.Instance.saveTurnChange(0);
         const string r = "Canvas/Root/";
-        GameObject root = Ui2dKit.Build(new GameObject("Summerhappy"), r + "CloseButton:Button", r + "Group/SigninToggle:Toggle",
+        GameObject root = UiKit.Build(new GameObject("Summerhappy"), r + "CloseButton:Button", r + "Group/SigninToggle:Toggle",
             r + "Group/TotalToggle:Toggle", r + "SignInSystem", r + "LuckTurn", r + "Group/SigninToggle/Background/Checkmark/Notice",
             r + "Group/TotalToggle/Notice", "Canvas/RuleInfoPanel/ruleDesc/scrollrect/Text:Text");
-        Ui2dKit.TimeRequestIdle();
+        UiKit.TimeRequestIdle();
         GameServerSetting.Url = GameServer.Start();
         Summerhappy board;
         try
@@ -39,18 +39,18 @@ public class SummerHappyBoardTests
         {
             GameServer.Stop();
         }
-        Assert.False(Ui2dKit.Shown(board, r + "SignInSystem"));
-        Assert.False(Ui2dKit.Shown(board, r + "LuckTurn"));
+        Assert.False(UiKit.Shown(board, r + "SignInSystem"));
+        Assert.False(UiKit.Shown(board, r + "LuckTurn"));
         root.transform.Find(r + "Group/TotalToggle").GetComponent<Toggle>().isOn = true;
-        Assert.True(Ui2dKit.Shown(board, r + "LuckTurn"));
+        Assert.True(UiKit.Shown(board, r + "LuckTurn"));
         root.transform.Find(r + "Group/SigninToggle").GetComponent<Toggle>().isOn = true;
-        Assert.True(Ui2dKit.Shown(board, r + "SignInSystem"));
-        Assert.False(Ui2dKit.Shown(board, r + "LuckTurn"));
+        Assert.True(UiKit.Shown(board, r + "SignInSystem"));
+        Assert.False(UiKit.Shown(board, r + "LuckTurn"));
         SaveManager.Instance.saveTurnChange(2);
         vp_GlobalEvent.Send(EventName.PLAYERDATACHANGE);
-        Assert.True(Ui2dKit.Shown(board, r + "Group/TotalToggle/Notice"));
+        Assert.True(UiKit.Shown(board, r + "Group/TotalToggle/Notice"));
 
-        GameObject wheel = Ui2dKit.Build(new GameObject("TurnItem"), "Icon:Image");
+        GameObject wheel = UiKit.Build(new GameObject("TurnItem"), "Icon:Image");
         wheel.AddComponent<Image>();
         wheel.AddComponent<Button>();
         wheel.AddComponent<TurnItem>();
@@ -62,7 +62,7 @@ public class SummerHappyBoardTests
         wheel.GetComponent<Button>().onClick.Invoke();
         vp_GlobalEvent.Unregister(EventName.SUMMERHAPPY_TURNLUCK, spin);
         Assert.Equal(1, spins);
-        Ui2dKit.Press(board, r + "CloseButton");
+        UiKit.Press(board, r + "CloseButton");
         EngineLoop.Step();
         Assert.True(board == null);
     }

@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
-using static Ui3eKit;
+using static UiKit;
 
 // The adventure map screen (AdventureUI): it opens on the page of the player's mode (simple) with the page-0 map
 // in front showing the saved level states (a passed level with its stars and unclaimed box, the open level playable,

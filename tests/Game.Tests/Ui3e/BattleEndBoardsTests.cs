@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
-using static Ui3eKit;
+using static UiKit;
 
 // Boards at the end of a fight. Endless (SucessBoardManager2): it slides in 578 to the left, shows the endless
 // score, head kills, best combo, the diamonds and one row per item dropped (no VIP row without VIP), shows its

@@ -4,7 +4,7 @@ using System.Threading;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
-using static Ui3eKit;
+using static UiKit;
 
 // The bounty hall (GoldenCanvas): it opens on the gold-factory mode with its lock off and its effect on, shows each
 // mode's free runs left (1 when not entered today) and the saved net name; the crack button selects the diamond

@@ -2,7 +2,7 @@ using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
-using static Ui3eKit;
+using static UiKit;
 
 // The Christmas (cat and dog) board (CatDogUI): it shows the saved score, the day's runs left, "ended" when the
 // activity is not open, and one prize cell per exchange the server sent (read by CatDagMag). A player-data refresh

@@ -3,7 +3,7 @@ using pvp;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
-using static Ui3eKit;
+using static UiKit;
 
 // The base's energy-stone upgrade panel (BaseUpgrade): for the attack or defense stone it shows the name, the
 // level, this and the next level's text (or "none"), and the material held against the cost (red when short);

@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
-using static Ui3eKit;
+using static UiKit;
 
 // The expired rented-weapon notice (TimedWpnExpireBoard): each board shows the next weapon of the expired list;
 // closing it resumes the game and pops the next notice while some are left, and clears the list after the last.

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
-using static Ui3eKit;
+using static UiKit;
 
 // The PVP card-flop board (CardBoard with its five CardItem cards): the fight's flop data sets the "open all" price
 // (red while the honor is short); once "open all" is paid every card turns with its own flop (item name * count)

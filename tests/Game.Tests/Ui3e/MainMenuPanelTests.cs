@@ -1,6 +1,6 @@
 using UnityEngine;
 using Xunit;
-using static Ui3eKit;
+using static UiKit;
 
 // The main menu's panel set (MainUIPanel): it opens with every panel hidden and pops the first queued notice board;
 // the settings panel leads to help and back, and closing it tells the menu (GOTOSETTINGPANEL 1); the announcement

@@ -2,7 +2,7 @@ using System.Reflection;
 using System.Threading;
 using UnityEngine;
 using Xunit;
-using static Ui3eKit;
+using static UiKit;
 
 // The Mid-Autumn activity board (MidAutumnBoard): it opens with both tabs hidden and asks the server time, then the
 // activity (MidAutumnMag); its two tab buttons show the moon-cake or the shop panel with their checkmarks; the

@@ -2,7 +2,7 @@ using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
-using static Ui3eKit;
+using static UiKit;
 
 // The New Year exchange shop (NewYearsShopBoard with its NewYearsShopPrizeItem cells): one cell per reward the
 // server's collect info lists (read by NewYearsMag), named by its kind (gold, diamonds, item x count) with its

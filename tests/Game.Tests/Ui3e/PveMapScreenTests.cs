@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
-using static Ui3eKit;
+using static UiKit;
 
 // The PVE map (PVECanvas with its Progressitem boxes): a chapter whose easy difficulty is cleared (6) opens on the
 // normal one (mode 102) with its lock gone; it shows the day's challenges left and the mode's weapon debris count;

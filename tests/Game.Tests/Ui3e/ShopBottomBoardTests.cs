@@ -22,7 +22,7 @@ public class ShopBottomBoardTests
         GameObject lists = Scenes.Child(shop, "allScoll");
         for (int i = 1; i <= 6; i++)
         {
-            Ui3eKit.Build(lists, "scoll" + i + ":Image", "scoll" + i + "/content:Grid");
+            UiKit.Build(lists, "scoll" + i + ":Image", "scoll" + i + "/content:Grid");
         }
         lists.transform.Find("scoll3").gameObject.AddComponent<UnityEngine.UI.ScrollRect>();
         var scrolls = lists.AddComponent<GoodScollManager>();

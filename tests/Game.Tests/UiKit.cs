@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 // Builds a screen's object with the children it looks up ("path" or "path:Button|Text|Image|Slider|Toggle|Grid|HGrid").
-static class Ui2dKit
+static class UiKit
 {
     public static GameObject Build(GameObject root, params string[] children)
     {
