@@ -514,9 +514,10 @@ public partial class SaveManager
         SetString("PUNGBattleCountTime", time);
     }
 
+    //是否还要记下开放时间（记下后存1）
     public bool GetPUNGBattleCountTimeBool()
     {
-        return GetBool("PUNGBattleCountTimeBool");
+        return !GetBool("PUNGBattleCountTimeBool");
     }
 
     public void SavePUNGBattleCountTimeBool(int value)

@@ -1,0 +1,99 @@
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// The weapon screen: a gun the player owns but does not wear shows its name, stars, level and the dress button;
+// dressing wears it in its type's slot and shows "dressed". The main menu's weapon slot opens this screen (from
+// the menu scene's weapon prefab) on the gun worn in that slot; its level-up button opens the same screen.
+public class WeaponCanvasTests
+{
+    static GameObject Canvas(GameObject root)
+    {
+        const string p = "weaponInfoPanel/";
+        UiKit.Build(root, p + "name/typeNameText:Text", p + "name/weaponNameText:Text", p + "start/s0:Image", p + "start/s1:Image",
+            p + "start/s2:Image", p + "start/s3:Image", p + "start/s4:Image", p + "startbg/b0", p + "introduce/weaponText:Text", p + "level/weaponlevelText:Text",
+            p + "info/fireText:Text", p + "dress/dressButton:Button", p + "dress/dressedImage:Image", p + "upgrade/upgradeButton:Button",
+            p + "upgrade/upgradeButton/redTip", p + "upgrade/upgradeButton/levelMax:Image", p + "upgrade/maxlevelImage:Image", p + "nohave/buyButton:Button",
+            p + "nohave/nohaveImage:Image", p + "nohave/buyButton/diamond/numText:Text", "weaponUpgradePanel", "weaponStarPanel", "weaponSkillPanel",
+            "weaponExchangePanel", p + "WeaponExchangeButton:Button", p + "WeaponExchangeButton/ExchangeNotice", p + "gotoStarButton:Button",
+            p + "gotoSkillButton:Button", "ItemGetUi", p + "special/pay:Button", p + "special/sign:Image", p + "info/scrollProperty", p + "ButtonWpLeft:Button",
+            p + "ButtonWpRight:Button", p + "PanelChangeWep/ImageWep1:Button", p + "PanelChangeWep/ImageWep2:Button", p + "PanelChangeWep/ImageWep3:Button",
+            p + "PanelChangeWep/ImageWep4:Button", p + "PanelChangeWep/ImageWep4/ImageMachineGun:Image", p + "PanelChangeWep/ImageWep1/UpIdentify",
+            p + "PanelChangeWep/ImageWep2/UpIdentify", p + "PanelChangeWep/ImageWep3/UpIdentify", p + "PanelChangeWep/ImageWep11", p + "showSkill");
+        root.AddComponent<AudioSource>();
+        root.SetActive(false);
+        root.AddComponent<WeaponCanvasUI>();
+        return root;
+    }
+
+    static void FreshGuns()
+    {
+        typeof(SkillDataManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        SaveManager.Instance.loadWeaponData();
+        PlayerDataManager.GetInstance().initPlayerData();
+        GunDataManager.Instance.InitData();
+        PlayerDataManager.GetInstance().P_weaponData[0].m_UniqueID = 0;
+        PlayerDataManager.GetInstance().P_weaponData[0].m_weaponID = 0;
+    }
+
+    [Fact]
+    public void OwnedGunShowsAndDressingWearsIt()
+    {
+        EngineLoop.Reset();
+        FreshGuns();
+        new GameObject("gun");
+        GunData gun = GunDataManager.Instance.AddGun(1101, 3);
+        GameObject root = Canvas(new GameObject("WeaponCanvas"));
+        root.SetActive(true);
+        var ui = root.GetComponent<WeaponCanvasUI>();
+        ui.ShowGun(1, 1101);
+        const string p = "weaponInfoPanel/";
+        Assert.Equal("wpn_name_1101", UiKit.Text(ui, p + "name/typeNameText"));
+        Assert.Equal(3, System.Array.FindAll(root.transform.Find(p + "start").GetComponentsInChildren<Image>(true), s => s.gameObject.activeSelf).Length);
+        Assert.Equal("等级." + WeaponDataManager.instance.GetParts(1101).m_gunLevel, UiKit.Text(ui, p + "level/weaponlevelText"));
+        Assert.True(UiKit.Shown(ui, p + "dress/dressButton"));
+        Assert.False(UiKit.Shown(ui, p + "dress/dressedImage"));
+        Assert.False(UiKit.Shown(ui, p + "nohave/nohaveImage"));
+        Assert.True(UiKit.Shown(ui, p + "gotoStarButton"));
+        UiKit.Press(ui, p + "dress/dressButton");
+        Assert.Equal((int)gun.UniqueID, (int)PlayerDataManager.GetInstance().P_weaponData[0].m_UniqueID);
+        Assert.False(UiKit.Shown(ui, p + "dress/dressButton"));
+        Assert.True(UiKit.Shown(ui, p + "dress/dressedImage"));
+        root.SetActive(false);
+        Object.DestroyImmediate(root);
+    }
+
+    [Fact]
+    public void MenuWeaponSlotOpensTheWeaponScreenOnTheWornGun()
+    {
+        EngineLoop.Reset();
+        FreshGuns();
+        GunData gun = GunDataManager.Instance.AddGun(1101, 3);
+        GunDataManager.Instance.UseGun(gun);
+        new GameObject("gun");
+        Canvas(Resources.Load("PreLoadUI/WeaponCanvasMenu") as GameObject);
+        MainSceneControl main = new GameObject("MainSceneControl").AddComponent<MainSceneControl>();
+        main.WeaponPrefab = "WeaponCanvasMenu";
+        MainFunc.m_currentMenu = new GameObject("MainCanvas");
+        MainFunc.m_playerUi = new GameObject("PlayerCamera");
+        MainFunc.m_gunUi = new GameObject("GunCamera");
+        MainFunc.m_gunUi.SetActive(false);
+        GameObject slot = new GameObject("WeaponSlot");
+        slot.AddComponent<MianWeaponSwitch>().m_index = 0;
+        slot.GetComponent<MianWeaponSwitch>().OnPointerClick(null);
+        GameObject screen = MainFunc.m_weponMenu;
+        Assert.Same(screen, MainFunc.m_currentMenu);
+        Assert.True(screen.activeSelf);
+        Assert.True(MainFunc.m_gunUi.activeSelf);
+        Assert.Equal("wpn_name_1101", screen.transform.Find("weaponInfoPanel/name/typeNameText").GetComponent<Text>().text);
+        Assert.True(screen.transform.Find("weaponInfoPanel/dress/dressedImage").gameObject.activeSelf);
+        screen.SetActive(false);
+        MainFunc.m_currentMenu = new GameObject("MainCanvas");
+        slot.AddComponent<MainWeaponLevelUp>().m_index = 0;
+        slot.GetComponent<MainWeaponLevelUp>().OnPointerClick(null);
+        Assert.Same(screen, MainFunc.m_currentMenu);
+        Assert.True(screen.activeSelf);
+        screen.SetActive(false);
+    }
+}
