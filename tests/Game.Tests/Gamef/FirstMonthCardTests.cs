@@ -1,0 +1,58 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// The carrier month-card panels for a first subscription (FirstCommonCardPannel: welfare card, FirstsupremacyCardPannel:
+// honour card): they open with only the subscribe button; subscribing goes to the SDK for the card and ends unpaid
+// (nothing saved); a failed payment shows the failure tip and keeps the subscribe button.
+public class FirstMonthCardTests
+{
+    static string TipText()
+    {
+        return PopUiManager.GetInstance().CreatePopUI("common/MidAutumnTipBoard").transform.Find("curUi/panelBg/shopSuccess/BuySuccessText").GetComponent<Text>().text;
+    }
+
+    static GameObject Panel(string p, System.Type type)
+    {
+        GameObject go = new GameObject(p + "Panel");
+        UiKit.Build(go, p + "SubscibeB:Button", p + "GetAwardB:Button", p + "GetAward_grayB:Button", p + "Image:Image", p + "ImageText:Text",
+            p + "Grid/" + p + "PrizeItem/Image:Image", p + "Grid/" + p + "PrizeItem/NumText:Text");
+        go.AddComponent(type);
+        return go;
+    }
+
+    [Theory]
+    [InlineData("FC", typeof(FirstCommonCardPannel), BuyManager.EN_KindType.e_WelfareMonthCard)]
+    [InlineData("FS", typeof(FirstsupremacyCardPannel), BuyManager.EN_KindType.e_HonourMonthCard)]
+    public void SubscribeGoesToTheSdkUnpaidAndAFailedPaymentKeepsTheButton(string p, System.Type type, BuyManager.EN_KindType kind)
+    {
+        EngineLoop.Reset();
+        GameObject tip = Resources.Load("common/MidAutumnTipBoard") as GameObject;
+        if (tip.GetComponent<FailDredgeMonth>() == null)
+        {
+            Scenes.Child(tip, "curUi/panelBg/shopSuccess/Sure").AddComponent<Button>();
+            Scenes.Child(tip, "curUi/panelBg/shopSuccess/BuySuccessText").AddComponent<Text>();
+            Scenes.Child(tip, "curUi/panelBg/shopSuccess/contenttitle/Text").AddComponent<Text>();
+            tip.AddComponent<FailDredgeMonth>();
+        }
+        int common = MonthCardMag.Internals.GetCommonCmcc();
+        int supremacy = MonthCardMag.Internals.GetSupremacyCmcc();
+        GameObject panel = Panel(p, type);
+        Assert.True(UiKit.Shown(panel.transform, p + "SubscibeB"));
+        Assert.False(UiKit.Shown(panel.transform, p + "GetAwardB"));
+        Assert.False(UiKit.Shown(panel.transform, p + "GetAward_grayB"));
+
+        UiKit.Press(panel.transform, p + "SubscibeB");
+        Assert.Equal(kind, BuyManager.GetInstance().CurBuyKindType);
+        Assert.Equal(common, MonthCardMag.Internals.GetCommonCmcc());
+        Assert.Equal(supremacy, MonthCardMag.Internals.GetSupremacyCmcc());
+
+        panel.transform.Find(p + "SubscibeB").gameObject.SetActive(false);
+        vp_GlobalEvent<BuyManager.EN_KindType, EN_PAYSTATE>.Send(EventName.SDKPAYHANDLE, kind, EN_PAYSTATE.e_failed);
+        Assert.Equal("订阅月卡失败，请稍后重试!", TipText());
+        Assert.True(UiKit.Shown(panel.transform, p + "SubscibeB"));
+        Assert.False(UiKit.Shown(panel.transform, p + "GetAward_grayB"));
+        Object.Destroy(panel);
+        EngineLoop.Step();
+    }
+}

@@ -1,0 +1,74 @@
+using System;
+using System.Threading;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// The welfare (common) month card's daily award (OwnCommonCardPannel): the claim is offered when the last claim is a
+// day old; it asks the time server, saves the claim time, adds the card's two month_card.txt awards (diamonds), tells
+// "成功领取奖励!" and greys the button; reopened the same day, only the grey button shows.
+public class OwnCommonCardTests
+{
+    static GameObject Panel()
+    {
+        GameObject go = new GameObject("OwnCommonCard");
+        UiKit.Build(go, "OCSubscibeB:Button", "OCGetAwardB:Button", "OCGetAward_grayB:Button", "OCGrid/OCPrizeItem/Image:Image",
+            "OCGrid/OCPrizeItem/NumText:Text");
+        go.AddComponent<OwnCommonCardPannel>();
+        return go;
+    }
+
+    [Fact]
+    public void DailyClaimSavesTheTimeAddsTheAwardsAndGreysTheButton()
+    {
+        EngineLoop.Reset();
+        GameServerSetting.Url = GameServer.Start();
+        try
+        {
+            GameObject board = Resources.Load("common/FailDredgeMonthBoard") as GameObject;
+            if (board.GetComponent<FailDredgeMonth>() == null)
+            {
+                Scenes.Child(board, "curUi/panelBg/shopSuccess/Sure").AddComponent<Button>();
+                Scenes.Child(board, "curUi/panelBg/shopSuccess/BuySuccessText").AddComponent<Text>();
+                Scenes.Child(board, "curUi/panelBg/shopSuccess/contenttitle/Text").AddComponent<Text>();
+                board.AddComponent<FailDredgeMonth>();
+            }
+            UiKit.TimeRequestIdle();
+            GlobalData.CurrentTime = DateTime.Now;
+            MonthCardMag.Internals.SaveCommonCmccR(DateTime.Now.AddDays(-2).ToString());
+            int diamonds = (int)PlayerDataManager.GetInstance().Diamonds;
+            var award = MonthCardMag.Internals.GeteverydayAward(MonthCardMag.EN_MonthCardType.EN_COMMONCMCC);
+            GameObject go = Panel();
+            GameObject getAward = go.transform.Find("OCGetAwardB").gameObject;
+            Assert.True(getAward.activeSelf);
+            Assert.False(UiKit.Shown(go.transform, "OCGetAward_grayB"));
+
+            UiKit.Press(go.transform, "OCGetAwardB");
+            for (int i = 0; i < 300 && getAward.activeSelf; i++)
+            {
+                Thread.Sleep(10);
+                EngineLoop.Step();
+            }
+            Assert.False(getAward.activeSelf);
+            Assert.True(UiKit.Shown(go.transform, "OCGetAward_grayB"));
+            Assert.Equal(GlobalData.CurrentTime.ToString(), MonthCardMag.Internals.GetCommonCmccR().ToString());
+            int added = 0;
+            foreach (var a in award)
+            {
+                Assert.Equal(GameDefine.EN_ObjectType.ObjectDiamond, a.monthObjectInfo.objectType);
+                added += a.monthObjectInfo.objectNum;
+            }
+            Assert.Equal(diamonds + added, (int)PlayerDataManager.GetInstance().Diamonds);
+            Assert.Equal("成功领取奖励!", PopUiManager.GetInstance().CreatePopUI("common/FailDredgeMonthBoard").transform
+                .Find("curUi/panelBg/shopSuccess/BuySuccessText").GetComponent<Text>().text);
+
+            GameObject again = Panel();
+            Assert.False(UiKit.Shown(again.transform, "OCGetAwardB"));
+            Assert.True(UiKit.Shown(again.transform, "OCGetAward_grayB"));
+        }
+        finally
+        {
+            GameServer.Stop();
+        }
+    }
+}
