@@ -32,8 +32,8 @@ public class MidAutumnTests
         Assert.True(mag.MidAutnmnHintTip());
         ItemManager.instance.SetItemNum(mag.m_MiddleMoonCakeId, 0);
 
-        Assert.False(mag.isHaveExchange(917));
+        Assert.True(mag.isHaveExchange(917));   // an exchange is left until it is saved as done
         mag.SaveExchange(917);
-        Assert.True(mag.isHaveExchange(917));
+        Assert.False(mag.isHaveExchange(917));
     }
 }

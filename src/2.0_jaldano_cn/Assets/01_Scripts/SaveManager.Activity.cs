@@ -677,7 +677,7 @@ public partial class SaveManager
 
     public bool GetMidAutunm(int id)
     {
-        return GetBool("MidAutunm" + id);
+        return !GetBool("MidAutunm" + id);
     }
 
     public void SetMidAutunm(int id)

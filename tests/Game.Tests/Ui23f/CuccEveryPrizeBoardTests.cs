@@ -1,0 +1,83 @@
+using System;
+using System.Threading;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+using static UiKit;
+
+// The China Unicom VIP card's daily award board (CuccEveryPrizeBoard with a CuccEveryDayPrizeItem per award): under
+// the "VIP会员礼包" title it lists the two month_card.txt awards of the card (weapons) and offers the claim when the
+// last claim is a day old; the claim asks the server time, saves the claim time, adds the weapons to the saved guns
+// through the award board and shows "already taken".
+public class CuccEveryPrizeBoardTests
+{
+    static int SavedGuns(int weaponId)
+    {
+        int n = 0;
+        foreach (GunData gun in SaveManager.Instance.LoadGunData())
+        {
+            if (gun.WeaponID == weaponId && gun.WeaponStar == 3)
+            {
+                n++;
+            }
+        }
+        return n;
+    }
+
+    [Fact]
+    public void ClaimSavesTheTimeAndAddsTheCardsWeapons()
+    {
+        EngineLoop.Reset();
+        TenAwardBoard();
+        GameObject ten = Resources.Load("common/TenAwardBoard") as GameObject;
+        const string info = "Board/Background/info/";
+        Build(ten, info + "Grid/b/Icon:Image", info + "Grid/b/NumText:Text");
+        ten.transform.Find(info + "Grid/b").gameObject.AddComponent<TenAwardItem>();
+        TimeRequestIdle();
+        GameServerSetting.Url = GameServer.Start();
+        string channel = FunctionSwitch.CHANNEL_MONO;
+        try
+        {
+            SaveManager.Instance.loadWeaponData();
+            PlayerDataManager.GetInstance().initPlayerData();
+            GunDataManager.Instance.InitData();
+            FunctionSwitch.CHANNEL_MONO = "2";
+            MonthCardMag.Internals.GetChannel();
+            SaveManager.Instance.SaveCuccR(DateTime.Now.AddDays(-2).ToString());
+            int guns = SavedGuns(3);
+
+            const string p = "curUi/panelBg/shopSuccess/";
+            GameObject go = Build(new GameObject("CuccEveryPrizeBoard"), p + "ReceiveB:Button", p + "AlearyB:Button", p + "CloseButton:Button",
+                p + "Gird/EverydayPrizeItem/EveryImage:Image", p + "Gird/EverydayPrizeItem/EveryText:Text", p + "contenttitle/Contenttitle:Text");
+            go.transform.Find(p + "Gird/EverydayPrizeItem").gameObject.AddComponent<CuccEveryDayPrizeItem>();
+            CuccEveryPrizeBoard board = go.AddComponent<CuccEveryPrizeBoard>();
+            Assert.Equal("VIP会员礼包", Text(board, p + "contenttitle/Contenttitle"));
+            Transform grid = go.transform.Find(p + "Gird");
+            Assert.Equal(3, grid.childCount);
+            Assert.Equal("items_name1_3", grid.GetChild(1).Find("EveryText").GetComponent<Text>().text);
+            Assert.Equal("items_name2_3", grid.GetChild(2).Find("EveryText").GetComponent<Text>().text);
+            Assert.True(Shown(board, p + "ReceiveB"));
+            Assert.False(Shown(board, p + "AlearyB"));
+
+            Press(board, p + "ReceiveB");
+            for (int i = 0; i < 300 && Shown(board, p + "ReceiveB"); i++)
+            {
+                Thread.Sleep(10);
+                EngineLoop.Step();
+            }
+            Assert.False(Shown(board, p + "ReceiveB"));
+            Assert.True(Shown(board, p + "AlearyB"));
+            Assert.Equal(GlobalData.CurrentTime.ToString(), SaveManager.Instance.GetCuccR().ToString());
+            Assert.Equal(guns + 2, SavedGuns(3));
+
+            Press(board, p + "CloseButton");
+            EngineLoop.Step();
+            Assert.True(go == null);
+        }
+        finally
+        {
+            FunctionSwitch.CHANNEL_MONO = channel;
+            GameServer.Stop();
+        }
+    }
+}

@@ -1,0 +1,73 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+using static UiKit;
+
+// The China Unicom VIP card's first-purchase board (CuccFirstAwardBoard): with the card's gun already owned it shows
+// the month_card.txt repeat award and the two daily awards; receiving adds all three (weapons, saved as guns) through
+// the award board and shows "already taken"; taking the award board's rewards closes the board.
+public class CuccFirstAwardBoardTests
+{
+    static int SavedGuns(int weaponId)
+    {
+        int n = 0;
+        foreach (GunData gun in SaveManager.Instance.LoadGunData())
+        {
+            if (gun.WeaponID == weaponId && gun.WeaponStar == 3)
+            {
+                n++;
+            }
+        }
+        return n;
+    }
+
+    [Fact]
+    public void ReceiveAddsTheRepeatAndDailyAwardsAndTakingThemCloses()
+    {
+        EngineLoop.Reset();
+        TenAwardBoard();
+        GameObject ten = Resources.Load("common/TenAwardBoard") as GameObject;
+        const string info = "Board/Background/info/";
+        foreach (string cell in new[] { "b", "c" })
+        {
+            Build(ten, info + "Grid/" + cell + "/Icon:Image", info + "Grid/" + cell + "/NumText:Text");
+            ten.transform.Find(info + "Grid/" + cell).gameObject.AddComponent<TenAwardItem>();
+        }
+        string channel = FunctionSwitch.CHANNEL_MONO;
+        try
+        {
+            SaveManager.Instance.loadWeaponData();
+            PlayerDataManager.GetInstance().initPlayerData();
+            GunDataManager.Instance.InitData();
+            FunctionSwitch.CHANNEL_MONO = "2";
+            MonthCardMag.Internals.GetChannel();
+            MonthCardMag.Internals.isHaveGun = true;
+            int guns = SavedGuns(3);
+
+            const string p = "curUi/panelBg/shopSuccess/";
+            GameObject go = Build(new GameObject("CuccFirstBoard"), p + "ReceiveB:Button", p + "AlearyB:Button", p + "Fistaward:Image",
+                p + "Fistaward/Text:Text", p + "Gird/EverydayPrizeItem/EveryImage:Image", p + "Gird/EverydayPrizeItem/EveryText:Text");
+            go.transform.Find(p + "Gird/EverydayPrizeItem").gameObject.AddComponent<CuccEveryDayPrizeItem>();
+            CuccFirstAwardBoard board = go.AddComponent<CuccFirstAwardBoard>();
+            Assert.Equal("repeated_name_3", Text(board, p + "Fistaward/Text"));
+            Transform grid = go.transform.Find(p + "Gird");
+            Assert.Equal(3, grid.childCount);
+            Assert.Equal("items_name1_3", grid.GetChild(1).Find("EveryText").GetComponent<Text>().text);
+            Assert.True(Shown(board, p + "ReceiveB"));
+
+            Press(board, p + "ReceiveB");
+            Assert.False(Shown(board, p + "ReceiveB"));
+            Assert.True(Shown(board, p + "AlearyB"));
+            Assert.Equal(guns + 3, SavedGuns(3));
+
+            vp_GlobalEvent.Send(EventName.AWARD_SUCCESS);
+            EngineLoop.Step();
+            Assert.True(go == null);
+        }
+        finally
+        {
+            FunctionSwitch.CHANNEL_MONO = channel;
+            MonthCardMag.Internals.isHaveGun = false;
+        }
+    }
+}

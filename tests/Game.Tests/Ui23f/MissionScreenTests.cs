@@ -1,0 +1,77 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+using static UiKit;
+
+// The mission screen (MissionUIManager): one row per daily and main mission, the daily tab shown first with its red
+// point while an award waits; a row's get button takes the award (saved as taken), refreshes the row and pops the
+// award board; the bottom buttons switch tabs.
+public class MissionScreenTests
+{
+    [Fact]
+    public void DailyTabListsMissionsAndTakingTheAwardSavesIt()
+    {
+        EngineLoop.Reset();
+        UDAct act = new UDAct();
+        act.m_status = 1;
+        act.m_beginTime = System.DateTime.Now.AddDays(-1).ToString("yyyy-MM-dd HH:mm:ss");
+        act.m_endTime = System.DateTime.Now.AddDays(1).ToString("yyyy-MM-dd HH:mm:ss");
+        UDAct before = GameDefine.TURN_ACT;
+        GameDefine.TURN_ACT = act;
+        GunDataManager.Instance.InitData();
+        GunDataManager.Instance.AddGun(1101, 3);
+        MissionManager missions = MissionManager.Instance;
+        MissionDataManager.Instance.m_missionList = null;
+        missions.m_dailyMissionList = null;
+        missions.m_mainMissionList = null;
+        missions.InitMission();
+        missions.ClearDailyAwardData();
+        Assert.True(missions.IsAnyMissionCompleteNotGetByType(MissionDataManager.EN_MissionType.e_null));
+
+        GameObject row = Build(new GameObject("MissionItem"), "Describe:Text");
+        for (int i = 1; i <= 3; i++)
+        {
+            Build(row, "AwardPanel/Award" + i, "StatePanel/State" + i + ":Button", "StatePanel/State" + i + "/State_1:Text", "StatePanel/State" + i + "/State_2");
+        }
+        row.AddComponent<MissionModel>();
+        GameObject go = new GameObject("MissionUI");
+        go.SetActive(false);
+        Build(go, "MissionScoll/Scoll1/Content", "MissionScoll/Scoll2/Content", "BottomBoard/Mission1/SelectImg", "BottomBoard/Mission1/NewMess",
+            "BottomBoard/Mission2/SelectImg", "BottomBoard/Mission2/NewMess");
+        for (int i = 1; i <= 3; i++)
+        {
+            Build(go, "AwardPop/AwardPanel/Award" + i + "/Icon:Image", "AwardPop/AwardPanel/Award" + i + "/Num:Text", "AwardPop/AwardPanel/Award" + i + "/Board:Image");
+        }
+        go.transform.Find("MissionScoll/Scoll1").gameObject.AddComponent<ScrollRect>();
+        go.transform.Find("MissionScoll/Scoll2").gameObject.AddComponent<ScrollRect>();
+        MissionUIManager screen = go.AddComponent<MissionUIManager>();
+        screen.m_missionPrefab = row;
+        go.SetActive(true);
+        EngineLoop.Step();
+
+        Transform daily = go.transform.Find("MissionScoll/Scoll1/Content");
+        Assert.Equal(missions.m_dailyMissionList.Count, daily.childCount);
+        Assert.Equal(missions.m_mainMissionList.Count, go.transform.Find("MissionScoll/Scoll2/Content").childCount);
+        MissionModel first = daily.GetChild(0).GetComponent<MissionModel>();
+        Assert.Equal("mission_describe_1", Text(first, "Describe"));
+        Assert.True(Shown(first, "StatePanel/State1"));
+        Assert.True(Shown(screen, "MissionScoll/Scoll1"));
+        Assert.False(Shown(screen, "MissionScoll/Scoll2"));
+        Assert.True(Shown(screen, "BottomBoard/Mission1/NewMess"));
+        Assert.False(Shown(screen, "AwardPop"));
+
+        first.ClickGetAward();
+        Assert.True(SaveManager.Instance.getMissionAwardDataById(1));
+        Assert.True(Shown(first, "StatePanel/State3"));
+        Assert.False(Shown(first, "StatePanel/State1"));
+        Assert.False(Shown(screen, "BottomBoard/Mission1/NewMess"));
+        Assert.True(Shown(screen, "AwardPop"));
+
+        screen.ClickButton(2);
+        Assert.True(Shown(screen, "MissionScoll/Scoll2"));
+        Assert.True(Shown(screen, "BottomBoard/Mission2/SelectImg"));
+        Assert.False(Shown(screen, "MissionScoll/Scoll1"));
+        missions.ClearDailyAwardData();
+        GameDefine.TURN_ACT = before;
+    }
+}
