@@ -14,6 +14,7 @@ public class SavedStateTests
         // A new run of the program: the story not yet ended, no pause left from an earlier test.
         TextPopEffect.m_enterFirst = false;
         typeof(PauseGameManager).GetField("m_Instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        typeof(GlobalLevelData).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         Assert.Equal(1, new SaveManager().ModeGroup[1].GetUnlockLevel());
         PushManager.Instance.GetClosePointConfig(SdkManager.GetInstance().hidePoint);
         GameObject story = new GameObject("TextPop");
