@@ -5,8 +5,8 @@ using Xunit;
 // Small pop-up boards. Buying energy: the board shows the energy, price, today's buys and recovery time; buy
 // spends the diamonds for the energy and closes. Division change: the board shows the up- or down-grade art
 // against the saved division and saves the new one; close removes it. Weapon description: star, name and
-// introduction from wpnConfig.txt and the skill from SkillConfig.txt. Gift tip: a money gift ends unpaid and
-// closes on the buy-state answer. A 3D tip shows
+// introduction from wpnConfig.txt and the skill from SkillConfig.txt. Gift tip: a diamond gift spends its price
+// for the goods.txt goods and closes; a money gift ends unpaid and closes on the buy-state answer. A 3D tip shows
 // the text and picture its message gives and is gone after 0.75 s. The main menu's 3D background hides and shows
 // with the screens that ask for it and swaps to the survival-mode picture and back.
 public class SmallBoardsTests
@@ -104,15 +104,28 @@ public class SmallBoardsTests
     }
 
     [Fact]
-    public void GiftTipWaitsOnAMoneyGiftUntilTheBuyStateAnswers()
+    public void GiftTipSellsADiamondGiftAndWaitsOnAMoneyGift()
     {
         EngineLoop.Reset();
         PlayerDataManager player = PlayerDataManager.GetInstance();
+        player.DiamondsChange(100 - (int)player.Diamonds);
+        // no goods left waiting for another purchase's return (BuyManager keeps them until a buy ends)
+        BuyManager.GetInstance().ClearReturnBuy();
         int gold = (int)player.GoldMoney;
         BuyManager.KindsInfo kind = BuyManager.GetInstance().GetKindsById((BuyManager.EN_KindType)2);
         Assert.Equal("presentUI/gold_5000", kind.preName);
-        GiftTipBoard board = Gift(kind);
+        BuyManager.KindsInfo forDiamonds = kind;
+        forDiamonds.goodUnit = GameDefine.EN_UnitType.UnitDiamond;
+        forDiamonds.goodPrice = 60;
+        GiftTipBoard board = Gift(forDiamonds);
         Assert.Equal("gold_5000", board.transform.Find("CurUi/GiftBoard/GiftIcon").GetComponent<Image>().sprite.name);
+        board.transform.Find("CurUi/GiftBoard/BuyButton").GetComponent<Button>().onClick.Invoke();
+        Assert.Equal(40, (int)player.Diamonds);
+        Assert.Equal(gold + 5000, (int)player.GoldMoney);
+        Assert.True(board == null);
+
+        gold = (int)player.GoldMoney;
+        board = Gift(kind);
         board.transform.Find("CurUi/GiftBoard/BuyButton").GetComponent<Button>().onClick.Invoke();
         EngineLoop.Step();
         Assert.False(board == null);
