@@ -12,8 +12,8 @@ public class SpawnedEnemyTaskTests
 
     static EnemyBornManager Spawned(int frames)
     {
-        EnemyBornManager born = SpawnTests.Battle();
-        SpawnTests.Player();
+        EnemyBornManager born = BattleKit.Battle();
+        BattleKit.Player();
         vp_GlobalEvent.Send(EventName.PLAYER_FIRST_ARRIVED);
         EngineLoop.RunFrames(frames);
         return born;
@@ -24,8 +24,8 @@ public class SpawnedEnemyTaskTests
     [Fact]
     public void KidnapperFindsItsHostageAndKillsItWhenTheCountdownEnds()
     {
-        EnemyBornManager born = SpawnTests.Battle();
-        SpawnTests.Player();
+        EnemyBornManager born = BattleKit.Battle();
+        BattleKit.Player();
         CountDownCtrl.Instance.CloseAll();
         GameObject view = Resources.Load<GameObject>("actor/common/CountDownView");
         Scenes.Child(view, "Time/SliderImage").AddComponent<Image>();
