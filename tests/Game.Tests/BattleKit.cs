@@ -17,20 +17,8 @@ public static class BattleKit
         typeof(PlayerDataManager).GetField("m_PlayerDatamanager", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         Scenes.Start();
         EngineLoop.RunFrames(2);
-        foreach (string path in new[] { "actor/enemy/enemy1", "actor/enemy/enemy2" })
-        {
-            GameObject prefab = Resources.Load(path) as GameObject;
-            if (prefab.GetComponent<EnemyModel>() == null)
-            {
-                Scenes.Child(prefab, "model").AddComponent<Animator>();
-                Scenes.Child(prefab, "head").AddComponent<HitPoint>();
-                Scenes.Child(prefab, "body").AddComponent<BodyPoint>();
-                prefab.AddComponent<AudioSource>();
-                prefab.AddComponent<NavMeshAgent>();
-                prefab.AddComponent<BehaviorTree>();
-                prefab.AddComponent<EnemyModel>();
-            }
-        }
+        EnemyPrefab("actor/enemy/enemy1");
+        EnemyPrefab("actor/enemy/enemy2");
         GlobalLevelData.Instance.levelNum = 2;
         GlobalLevelData.Instance.SetModeType(EN_MODETYPE.E_Adventure);
         GlobalLevelData.Instance.setNextLevelScene(2);
@@ -49,6 +37,22 @@ public static class BattleKit
             Scenes.Child(born, "spawnPoint_" + i).transform.position = new Vector3(i, 0f, 10f + i);
         }
         return EnemyBornManager.Instance;
+    }
+
+    // A blank enemy prefab given what the art's one carries.
+    public static void EnemyPrefab(string path)
+    {
+        GameObject prefab = Resources.Load(path) as GameObject;
+        if (prefab.GetComponent<EnemyModel>() == null)
+        {
+            Scenes.Child(prefab, "model").AddComponent<Animator>();
+            Scenes.Child(prefab, "head").AddComponent<HitPoint>();
+            Scenes.Child(prefab, "body").AddComponent<BodyPoint>();
+            prefab.AddComponent<AudioSource>();
+            prefab.AddComponent<NavMeshAgent>();
+            prefab.AddComponent<BehaviorTree>();
+            prefab.AddComponent<EnemyModel>();
+        }
     }
 
     public static PlayerData Player()

@@ -1,0 +1,45 @@
+using System.Collections.Generic;
+using System.Reflection;
+using BehaviorDesigner.Runtime;
+using UnityEngine;
+using Xunit;
+
+// The boss challenge's battle: its loading preloads the robots, the spawner places the challenge's actor robot
+// (boss_level_all_1, actor_ID 35) at its spawn point, and the mode's scene setting then makes each challenge robot
+// a kinematic body without gravity that takes debuff damage.
+public class BossChallengeSceneTests
+{
+    [Fact]
+    public void TheChallengesActorStandsAtItsPointAsAKinematicBodyTakingDebuffDamage()
+    {
+        EngineLoop.Reset();
+        typeof(GlobalLevelData).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        typeof(PlayerDataManager).GetField("m_PlayerDatamanager", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        Scenes.Start();
+        EngineLoop.RunFrames(2);
+        for (int i = 1; i <= 3; i++)
+        {
+            BattleKit.EnemyPrefab("actor/robot/robot" + i);
+        }
+        GlobalLevelData.Instance.SetModeType(EN_MODETYPE.E_BossChallenge);
+        GlobalLevelData.Instance.m_nextScene = "PlayScene_boss";
+        Application.LoadLevel("loading");
+        for (int i = 0; i < 600 && EngineLoop.LoadedScene != "PlayScene_boss"; i++)
+        {
+            EngineLoop.Step();
+        }
+        Scenes.Child(GameObject.Find("bornPoint"), "spawnPoint_1").transform.position = new Vector3(1f, 0f, 11f);
+        BattleKit.Player();
+        GlobalVariables.Instance.SetVariable("m_allNextTarget", new SharedVec3List { Value = new List<Vector3>() });
+        EngineLoop.RunFrames(3);
+
+        List<EnemyModel> robots = EnemyBornManager.Instance.GetBossCLGRobots();
+        EnemyModel actor = Assert.Single(robots);
+        Assert.Equal(35, actor.enemy_type);
+        Assert.Equal(new Vector3(1f, 0f, 11f), actor.transform.position);
+        Rigidbody body = actor.GetComponent<Rigidbody>();
+        Assert.True(body.isKinematic);
+        Assert.False(body.useGravity);
+        Assert.NotNull(actor.GetComponent<DebufDamage>());
+    }
+}
