@@ -23,6 +23,39 @@ public static class AiKit
         return model;
     }
 
+    // An adventure level's battle scene as the host builds it, with the game's spawn pool.
+    public static GameObject BattleScene()
+    {
+        EngineLoop.Reset();
+        GlobalLevelData.Instance.SetModeType(EN_MODETYPE.E_Adventure);
+        Pools();
+        return Scenes.Battle().gameObject;
+    }
+
+    // A point of the scene at a place, under the scene object that holds such points.
+    public static GameObject Place(string parent, string name, Vector3 at)
+    {
+        GameObject go = Scenes.Child(GameObject.Find(parent), name);
+        go.transform.position = at;
+        return go;
+    }
+
+    // The battle's cover manager with count covers of the enemy side, cover i (tag i) 5 i m ahead.
+    public static CoversManager Covers(int count)
+    {
+        GameObject root = new GameObject("CoversManager");
+        root.AddComponent<Animator>();
+        CoversManager covers = root.AddComponent<CoversManager>();
+        for (int i = 1; i <= count; i++)
+        {
+            SceneCover cover = new GameObject("cover" + i).AddComponent<SceneCover>();
+            cover.m_tag = i;
+            cover.transform.position = new Vector3(0f, 0f, 5f * i);
+            covers.AddSceneCover(i, cover, EnemyModel.E_TEAM.Enemy);
+        }
+        return covers;
+    }
+
     // The game's spawn pool "MyGame" under ResoucesLoading, with a pool for each prefab name (blank prefabs).
     public static void Pools(params string[] prefabs)
     {

@@ -40,13 +40,19 @@ static class UiKit
         screen.transform.Find(path).GetComponent<Button>().onClick.Invoke();
     }
 
-    // The ten-reward board prefab (common/TenAwardBoard) with the children TenAwardUI finds and one reward cell.
-    public static void TenAwardBoard()
+    // The ten-reward board prefab (common/TenAwardBoard) with the children TenAwardUI finds and its reward cells
+    // (a, b, c, ...).
+    public static void TenAwardBoard(int cells = 1)
     {
         GameObject prefab = Resources.Load("common/TenAwardBoard") as GameObject;
         const string info = "Board/Background/info/";
-        Build(prefab, info + "GetButton:Button", info + "TitleText:Text", info + "Grid/a/Icon:Image", info + "Grid/a/NumText:Text");
-        prefab.transform.Find(info + "Grid/a").gameObject.AddComponent<TenAwardItem>();
+        Build(prefab, info + "GetButton:Button", info + "TitleText:Text");
+        for (int i = 0; i < cells; i++)
+        {
+            string cell = info + "Grid/" + (char)('a' + i);
+            Build(prefab, cell + "/Icon:Image", cell + "/NumText:Text");
+            prefab.transform.Find(cell).gameObject.AddComponent<TenAwardItem>();
+        }
         prefab.AddComponent<TenAwardUI>();
     }
 

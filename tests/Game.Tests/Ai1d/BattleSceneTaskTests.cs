@@ -11,26 +11,11 @@ using Xunit;
 // vault's close-up, shown once over the player's head.
 public class BattleSceneTaskTests
 {
-    static GameObject Battle()
-    {
-        EngineLoop.Reset();
-        GlobalLevelData.Instance.SetModeType(EN_MODETYPE.E_Adventure);
-        AiKit.Pools();
-        return Scenes.Battle().gameObject;
-    }
-
-    static GameObject Place(string parent, string name, Vector3 at)
-    {
-        GameObject go = Scenes.Child(GameObject.Find(parent), name);
-        go.transform.position = at;
-        return go;
-    }
-
     [Fact]
     public void SpiderIsBornAtItsSpawnPointFacingAgainstItsRight()
     {
-        Battle();
-        Place("bornPoint", "spawnPoint_4", new Vector3(3f, 0f, 7f));
+        AiKit.BattleScene();
+        AiKit.Place("bornPoint", "spawnPoint_4", new Vector3(3f, 0f, 7f));
         EnemyModel spider = AiKit.Enemy((int)EnemyModel.E_ENEMY_TYPE.SPIDER);
         spider.spawn_pos = "4";
         Assert.Equal(TaskStatus.Success, AiKit.Run(spider, new SpiderSetBornPosition()));
@@ -41,10 +26,10 @@ public class BattleSceneTaskTests
     [Fact]
     public void EnemyTakesThreePlacesPerBlindageAndRunsToAFreeOneOfTheFirst()
     {
-        Battle();
+        AiKit.BattleScene();
         for (int i = 1; i <= 3; i++)
         {
-            Place("blindage", "blindage_" + i, new Vector3(5f * (i - 1), 0f, 10f));
+            AiKit.Place("blindage", "blindage_" + i, new Vector3(5f * (i - 1), 0f, 10f));
         }
         List<Vector3> taken = new List<Vector3> { new Vector3(0f, 0f, 9.3f), new Vector3(-1.5f, 0f, 8.5f) };
         GlobalVariables.Instance.SetVariable("m_allNextTarget", new SharedVec3List { Value = taken });
@@ -71,7 +56,7 @@ public class BattleSceneTaskTests
     [Fact]
     public void BossUiShowsAndTheVaultBarStartsFull()
     {
-        GameObject root = Battle();
+        GameObject root = AiKit.BattleScene();
         GameObject bossUi = Scenes.Child(root, "BossUI");
         bossUi.SetActive(false);
         GameObject blood = Scenes.Child(bossUi, "BossBlood");
@@ -99,7 +84,7 @@ public class BattleSceneTaskTests
     [Fact]
     public void CannonScanFailsAndTheTurretStaysWhileNoEnemyIsAlive()
     {
-        Battle();
+        AiKit.BattleScene();
         GameObject go = new GameObject("cannon");
         Transform turret = Scenes.Child(go, "m010_cannon/up").transform;
         go.AddComponent<BehaviorTree>();
@@ -117,7 +102,7 @@ public class BattleSceneTaskTests
     [Fact]
     public void VaultCloseUpShowsTheGoalOnceAndGivesTheUiBack()
     {
-        GameObject root = Battle();
+        GameObject root = AiKit.BattleScene();
         root.transform.position = new Vector3(0f, 1f, -5f);
         GameObject prefab = Resources.Load<GameObject>("actor/common/Feature");
         Scenes.Child(prefab, "featureCamera").AddComponent<Camera>();

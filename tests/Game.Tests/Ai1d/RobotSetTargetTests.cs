@@ -13,16 +13,7 @@ public class RobotSetTargetTests
     public void RobotStartsWithFullCountersAndRunsBehindItsLevelCover()
     {
         EngineLoop.Reset();
-        GameObject root = new GameObject("CoversManager");
-        root.AddComponent<Animator>();
-        CoversManager covers = root.AddComponent<CoversManager>();
-        for (int i = 1; i <= 3; i++)
-        {
-            SceneCover cover = new GameObject("cover" + i).AddComponent<SceneCover>();
-            cover.m_tag = i;
-            cover.transform.position = new Vector3(0f, 0f, 5f * i);
-            covers.AddSceneCover(cover.m_tag, cover, EnemyModel.E_TEAM.Enemy);
-        }
+        AiKit.Covers(3);
         List<Vector3> taken = new List<Vector3>();
         GlobalVariables.Instance.SetVariable("m_allNextTarget", new SharedVec3List { Value = taken });
         EnemyModel robot = AiKit.Enemy((int)EnemyModel.E_ENEMY_TYPE.PVE_ROBOT, "robot");

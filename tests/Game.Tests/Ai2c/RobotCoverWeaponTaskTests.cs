@@ -13,13 +13,7 @@ public class RobotCoverWeaponTaskTests
     public void RobotsRunToTheirOwnPlaceBehindTheCoverAndTheSharedTargetListFollows()
     {
         EngineLoop.Reset();
-        GameObject root = new GameObject("CoversManager");
-        root.AddComponent<Animator>();
-        CoversManager covers = root.AddComponent<CoversManager>();
-        SceneCover cover = new GameObject("cover1").AddComponent<SceneCover>();
-        cover.m_tag = 1;
-        cover.transform.position = new Vector3(0f, 0f, 5f);
-        covers.AddSceneCover(cover.m_tag, cover, EnemyModel.E_TEAM.Enemy);
+        AiKit.Covers(1);
         Vector3 old = new Vector3(1f, 1f, 1f);
         List<Vector3> targets = new List<Vector3> { old };
         GlobalVariables.Instance.SetVariable("m_allNextTarget", new SharedVec3List { Value = targets });
@@ -50,16 +44,7 @@ public class RobotCoverWeaponTaskTests
     public void RobotStaysAtItsCoverWhenACoverOnTheWayIsFull()
     {
         EngineLoop.Reset();
-        GameObject root = new GameObject("CoversManager");
-        root.AddComponent<Animator>();
-        CoversManager covers = root.AddComponent<CoversManager>();
-        for (int i = 1; i <= 3; i++)
-        {
-            SceneCover cover = new GameObject("cover" + i).AddComponent<SceneCover>();
-            cover.m_tag = i;
-            cover.transform.position = new Vector3(0f, 0f, 5f * i);
-            covers.AddSceneCover(cover.m_tag, cover, EnemyModel.E_TEAM.Enemy);
-        }
+        CoversManager covers = AiKit.Covers(3);
         EnemyModel robot = Ai2cKit.Enemy("robot");
         robot.RobotData.m_team = EnemyModel.E_TEAM.Enemy;
         BehaviorTree tree = robot.GetComponent<BehaviorTree>();

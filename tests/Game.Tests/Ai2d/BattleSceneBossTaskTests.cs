@@ -12,26 +12,11 @@ public class BattleSceneBossTaskTests
 {
     const string Enemy = "BehaviorDesigner.Runtime.Tasks.Enemy.";
 
-    static GameObject Battle()
-    {
-        EngineLoop.Reset();
-        GlobalLevelData.Instance.SetModeType(EN_MODETYPE.E_Adventure);
-        AiKit.Pools();
-        return Scenes.Battle().gameObject;
-    }
-
-    static GameObject Place(string parent, string name, Vector3 at)
-    {
-        GameObject go = Scenes.Child(GameObject.Find(parent), name);
-        go.transform.position = at;
-        return go;
-    }
-
     [Fact]
     public void KingFliesToItsBlindageAtItsSpeedAndLandsWithDust()
     {
-        Battle();
-        Place("blindage", "blindage_2", new Vector3(0f, 0f, 4f));
+        AiKit.BattleScene();
+        AiKit.Place("blindage", "blindage_2", new Vector3(0f, 0f, 4f));
         EnemyModel king = AiKit.Enemy(1, "king");
         king.attack_pos = new[] { "2", "3" };
         king.Loaded = true;
@@ -61,11 +46,11 @@ public class BattleSceneBossTaskTests
     [Fact]
     public void CameraSpiderAndRunAwayTakeTheirPlacesFromTheScene()
     {
-        Battle();
+        AiKit.BattleScene();
         Vector3 blindage = new Vector3(2f, 0f, 9f);
-        Place("blindage", "blindage_5", blindage);
+        AiKit.Place("blindage", "blindage_5", blindage);
         Vector3 spawn = new Vector3(-6f, 0f, 12f);
-        Place("bornPoint", "spawnPoint_4", spawn);
+        AiKit.Place("bornPoint", "spawnPoint_4", spawn);
         List<Vector3> turned = new List<Vector3>();
         vp_GlobalCallback<Vector3> onTurn = v => turned.Add(v);
         vp_GlobalEvent<Vector3>.Register(EventName.CAMERA_FEATURE_BEGIN, onTurn);
@@ -99,7 +84,7 @@ public class BattleSceneBossTaskTests
     [Fact]
     public void CamEnableHandsTheCameraAndHudToTheBossSceneAndBack()
     {
-        GameObject root = Battle();
+        GameObject root = AiKit.BattleScene();
         GameObject bossUi = Scenes.Child(root, "BossUI");
         bossUi.AddComponent<BossUIMgr>();
         FPSCameraController cam = Camera.main.GetComponent<FPSCameraController>();

@@ -13,16 +13,7 @@ public class RobotMoveAimTaskTests
     public void NextTargetLeavesItsCoverForTheFreeNeighbourAndStandsBehindIt()
     {
         EngineLoop.Reset();
-        GameObject root = new GameObject("CoversManager");
-        root.AddComponent<Animator>();
-        CoversManager covers = root.AddComponent<CoversManager>();
-        for (int i = 1; i <= 2; i++)
-        {
-            SceneCover cover = new GameObject("cover" + i).AddComponent<SceneCover>();
-            cover.m_tag = i;
-            cover.transform.position = new Vector3(0f, 0f, 5f * i);
-            covers.AddSceneCover(i, cover, EnemyModel.E_TEAM.Enemy);
-        }
+        CoversManager covers = AiKit.Covers(2);
         EnemyModel robot = Ai2cKit.Enemy("robot");
         robot.ID = "r1";
         robot.RobotData.m_team = EnemyModel.E_TEAM.Enemy;

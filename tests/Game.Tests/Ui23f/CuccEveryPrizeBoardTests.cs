@@ -11,28 +11,11 @@ using static UiKit;
 // through the award board and shows "already taken".
 public class CuccEveryPrizeBoardTests
 {
-    static int SavedGuns(int weaponId)
-    {
-        int n = 0;
-        foreach (GunData gun in SaveManager.Instance.LoadGunData())
-        {
-            if (gun.WeaponID == weaponId && gun.WeaponStar == 3)
-            {
-                n++;
-            }
-        }
-        return n;
-    }
-
     [Fact]
     public void ClaimSavesTheTimeAndAddsTheCardsWeapons()
     {
         EngineLoop.Reset();
-        TenAwardBoard();
-        GameObject ten = Resources.Load("common/TenAwardBoard") as GameObject;
-        const string info = "Board/Background/info/";
-        Build(ten, info + "Grid/b/Icon:Image", info + "Grid/b/NumText:Text");
-        ten.transform.Find(info + "Grid/b").gameObject.AddComponent<TenAwardItem>();
+        TenAwardBoard(2);
         TimeRequestIdle();
         GameServerSetting.Url = GameServer.Start();
         string channel = FunctionSwitch.CHANNEL_MONO;
@@ -44,7 +27,7 @@ public class CuccEveryPrizeBoardTests
             FunctionSwitch.CHANNEL_MONO = "2";
             MonthCardMag.Internals.GetChannel();
             SaveManager.Instance.SaveCuccR(DateTime.Now.AddDays(-2).ToString());
-            int guns = SavedGuns(3);
+            int guns = CuccFirstAwardBoardTests.SavedGuns(3);
 
             const string p = "curUi/panelBg/shopSuccess/";
             GameObject go = Build(new GameObject("CuccEveryPrizeBoard"), p + "ReceiveB:Button", p + "AlearyB:Button", p + "CloseButton:Button",
@@ -68,7 +51,7 @@ public class CuccEveryPrizeBoardTests
             Assert.False(Shown(board, p + "ReceiveB"));
             Assert.True(Shown(board, p + "AlearyB"));
             Assert.Equal(GlobalData.CurrentTime.ToString(), SaveManager.Instance.GetCuccR().ToString());
-            Assert.Equal(guns + 2, SavedGuns(3));
+            Assert.Equal(guns + 2, CuccFirstAwardBoardTests.SavedGuns(3));
 
             Press(board, p + "CloseButton");
             EngineLoop.Step();

@@ -8,7 +8,7 @@ using static UiKit;
 // the award board and shows "already taken"; taking the award board's rewards closes the board.
 public class CuccFirstAwardBoardTests
 {
-    static int SavedGuns(int weaponId)
+    internal static int SavedGuns(int weaponId)
     {
         int n = 0;
         foreach (GunData gun in SaveManager.Instance.LoadGunData())
@@ -25,14 +25,7 @@ public class CuccFirstAwardBoardTests
     public void ReceiveAddsTheRepeatAndDailyAwardsAndTakingThemCloses()
     {
         EngineLoop.Reset();
-        TenAwardBoard();
-        GameObject ten = Resources.Load("common/TenAwardBoard") as GameObject;
-        const string info = "Board/Background/info/";
-        foreach (string cell in new[] { "b", "c" })
-        {
-            Build(ten, info + "Grid/" + cell + "/Icon:Image", info + "Grid/" + cell + "/NumText:Text");
-            ten.transform.Find(info + "Grid/" + cell).gameObject.AddComponent<TenAwardItem>();
-        }
+        TenAwardBoard(3);
         string channel = FunctionSwitch.CHANNEL_MONO;
         try
         {

@@ -26,17 +26,7 @@ public class AccumulativePrizeTests
     public void ReachedTierIsClaimedOnceAndAnUnreachedOneIsRefused()
     {
         EngineLoop.Reset();
-        GameObject board = Resources.Load("common/TenAwardBoard") as GameObject;
-        if (board.GetComponent<TenAwardUI>() == null)
-        {
-            const string info = "Board/Background/info/";
-            Scenes.Child(board, info + "GetButton").AddComponent<Button>();
-            Scenes.Child(board, info + "TitleText").AddComponent<Text>();
-            Scenes.Child(board, info + "Grid/a/Icon").AddComponent<Image>();
-            Scenes.Child(board, info + "Grid/a/NumText").AddComponent<Text>();
-            board.transform.Find(info + "Grid/a").gameObject.AddComponent<TenAwardItem>();
-            board.AddComponent<TenAwardUI>();
-        }
+        UiKit.TenAwardBoard();
         GameObject dialog = Resources.Load("common/DialogBoard") as GameObject;
         if (dialog.transform.Find("CurUi/PanelBg/shopSuccess/buySuccessText") == null)
         {
