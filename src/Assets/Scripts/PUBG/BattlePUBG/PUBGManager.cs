@@ -65,7 +65,6 @@ public class PUBGManager
         role.m_team = EnemyModel.E_TEAM.None;
         PUBGPlayerTeam.Add(role);
 
-        m_PUBGScenesArray = ScenesOfTable();
         PUBGDataMag.Instance.PUBGSceneIndex = 0;
         PUBGDataMag.Instance.TotalDieNum = 0;
         PUBGDataMag.Instance.TotalEnemyDieNum = 0;
