@@ -56,6 +56,15 @@ static class UiKit
         prefab.AddComponent<TenAwardUI>();
     }
 
+    // The award notice prefab (common/GetBoard) with its animated panel, text and SuccessBuyBorad.
+    public static void GetBoard()
+    {
+        GameObject prefab = Resources.Load("common/GetBoard") as GameObject;
+        Scenes.Child(prefab, "CurUi/PanelBg").AddComponent<Animation>();
+        Scenes.Child(prefab, "CurUi/PanelBg/shopSuccess/buySuccessText").AddComponent<Text>();
+        prefab.transform.Find("CurUi").gameObject.AddComponent<SuccessBuyBorad>();
+    }
+
     // The game asks the server time one request at a time (PopGiftManager.m_isGetTime); a test that ended with
     // such a request open leaves the flag set, so a test that needs the server time clears it first.
     public static void TimeRequestIdle()

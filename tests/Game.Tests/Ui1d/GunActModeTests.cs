@@ -60,10 +60,7 @@ public class GunActModeTests
         GameServerSetting.Url = GameServer.Start();
         try
         {
-            GameObject getBoard = Resources.Load("common/GetBoard") as GameObject;
-            Scenes.Child(getBoard, "CurUi/PanelBg").AddComponent<Animation>();
-            Scenes.Child(getBoard, "CurUi/PanelBg/shopSuccess/buySuccessText").AddComponent<Text>();
-            getBoard.transform.Find("CurUi").gameObject.AddComponent<SuccessBuyBorad>();
+            UiKit.GetBoard();
             DropGuns();
             ActModeThree three = Open<ActModeThree>();
             three.Refresh(Act());

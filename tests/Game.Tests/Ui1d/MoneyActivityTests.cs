@@ -30,15 +30,6 @@ public class MoneyActivityTests
         return go;
     }
 
-    // the "got it" board the claims pop up
-    static void GetBoard()
-    {
-        GameObject board = Resources.Load("common/GetBoard") as GameObject;
-        Scenes.Child(board, "CurUi/PanelBg").AddComponent<Animation>();
-        Scenes.Child(board, "CurUi/PanelBg/shopSuccess/buySuccessText").AddComponent<Text>();
-        board.transform.Find("CurUi").gameObject.AddComponent<SuccessBuyBorad>();
-    }
-
     static bool Active(Transform t, string path)
     {
         return t.Find(path).gameObject.activeSelf;
@@ -48,7 +39,7 @@ public class MoneyActivityTests
     public void GrowthFundJoinsForDiamondsAndPaysEachLevelOnce()
     {
         EngineLoop.Reset();
-        GetBoard();
+        UiKit.GetBoard();
         GrowUpActivity.m_yet_join = 0;
         GrowUpActivity.m_reward_id = 0;
         for (int i = 0; i < GrowUpActivity.m_isGetReward.Length; i++)
@@ -111,7 +102,7 @@ public class MoneyActivityTests
     public void WealthPlanInvestsEachRowAndPaysBackUntilAllAreDone()
     {
         EngineLoop.Reset();
-        GetBoard();
+        UiKit.GetBoard();
         WealthChange.m_wealthIndex = 0;
         MoneyActivityChange.m_rmb = 1;
         PlayerDataManager player = PlayerDataManager.GetInstance();

@@ -18,16 +18,7 @@ public class ActTaskItemTests
         GameServerSetting.Url = GameServer.Start();
         try
         {
-            GameObject getBoard = Resources.Load("common/GetBoard") as GameObject;
-            if (getBoard.transform.Find("CurUi/PanelBg") == null)
-            {
-                Scenes.Child(getBoard, "CurUi/PanelBg").AddComponent<Animation>();
-                getBoard.transform.Find("CurUi").gameObject.AddComponent<SuccessBuyBorad>();
-            }
-            if (getBoard.transform.Find("CurUi/PanelBg/shopSuccess/buySuccessText") == null)
-            {
-                Scenes.Child(getBoard, "CurUi/PanelBg/shopSuccess/buySuccessText").AddComponent<Text>();
-            }
+            UiKit.GetBoard();
             GlobalLevelData.Instance.m_curScene = "MenuScene";
             GameObject go = new GameObject("task");
             Scenes.Child(go, "TitleText").AddComponent<Text>();
