@@ -5,201 +5,201 @@ namespace pvp
 	[ProtoContract(Name="CSCmdType")]
 	public enum CSCmdType
 	{
-		[ProtoEnum(Name="CS_GET_UID_REQ")]
+		[ProtoEnum(Name="CS_GET_UID_REQ", Value=100000)]
 		CS_GET_UID_REQ = 100000,
-		[ProtoEnum(Name="CS_GET_UID_RES")]
+		[ProtoEnum(Name="CS_GET_UID_RES", Value=100001)]
 		CS_GET_UID_RES,
-		[ProtoEnum(Name="CS_UPDATE_NAME_REQ")]
+		[ProtoEnum(Name="CS_UPDATE_NAME_REQ", Value=100002)]
 		CS_UPDATE_NAME_REQ,
-		[ProtoEnum(Name="CS_UPDATE_NAME_RES")]
+		[ProtoEnum(Name="CS_UPDATE_NAME_RES", Value=100003)]
 		CS_UPDATE_NAME_RES,
-		[ProtoEnum(Name="CS_QUERY_BASE_INFO_REQ")]
+		[ProtoEnum(Name="CS_QUERY_BASE_INFO_REQ", Value=100004)]
 		CS_QUERY_BASE_INFO_REQ,
-		[ProtoEnum(Name="CS_QUERY_BASE_INFO_RES")]
+		[ProtoEnum(Name="CS_QUERY_BASE_INFO_RES", Value=100005)]
 		CS_QUERY_BASE_INFO_RES,
-		[ProtoEnum(Name="CS_BASE_LEVEL_UP_REQ")]
+		[ProtoEnum(Name="CS_BASE_LEVEL_UP_REQ", Value=100006)]
 		CS_BASE_LEVEL_UP_REQ,
-		[ProtoEnum(Name="CS_BASE_LEVEL_UP_RES")]
+		[ProtoEnum(Name="CS_BASE_LEVEL_UP_RES", Value=100007)]
 		CS_BASE_LEVEL_UP_RES,
-		[ProtoEnum(Name="CS_RMB_SYN_PACKGE_REQ")]
+		[ProtoEnum(Name="CS_RMB_SYN_PACKGE_REQ", Value=100008)]
 		CS_RMB_SYN_PACKGE_REQ,
-		[ProtoEnum(Name="CS_RMB_SYN_PACKGE_RES")]
+		[ProtoEnum(Name="CS_RMB_SYN_PACKGE_RES", Value=100009)]
 		CS_RMB_SYN_PACKGE_RES,
-		[ProtoEnum(Name="CS_RMB_TRY_BUY_PACKGE_REQ")]
+		[ProtoEnum(Name="CS_RMB_TRY_BUY_PACKGE_REQ", Value=100010)]
 		CS_RMB_TRY_BUY_PACKGE_REQ,
-		[ProtoEnum(Name="CS_RMB_TRY_BUY_PACKGE_RES")]
+		[ProtoEnum(Name="CS_RMB_TRY_BUY_PACKGE_RES", Value=100011)]
 		CS_RMB_TRY_BUY_PACKGE_RES,
-		[ProtoEnum(Name="CS_RMB_PAY_SUCCESS_REQ")]
+		[ProtoEnum(Name="CS_RMB_PAY_SUCCESS_REQ", Value=100012)]
 		CS_RMB_PAY_SUCCESS_REQ,
-		[ProtoEnum(Name="CS_RMB_PAY_SUCCESS_RES")]
+		[ProtoEnum(Name="CS_RMB_PAY_SUCCESS_RES", Value=100013)]
 		CS_RMB_PAY_SUCCESS_RES,
-		[ProtoEnum(Name="CS_GAME_CURRENCY_BUY_PACKGE_REQ")]
+		[ProtoEnum(Name="CS_GAME_CURRENCY_BUY_PACKGE_REQ", Value=100014)]
 		CS_GAME_CURRENCY_BUY_PACKGE_REQ,
-		[ProtoEnum(Name="CS_GAME_CURRENCY_BUY_PACKGE_RES")]
+		[ProtoEnum(Name="CS_GAME_CURRENCY_BUY_PACKGE_RES", Value=100015)]
 		CS_GAME_CURRENCY_BUY_PACKGE_RES,
-		[ProtoEnum(Name="CS_GET_PLAYER_STATE_REQ")]
+		[ProtoEnum(Name="CS_GET_PLAYER_STATE_REQ", Value=100016)]
 		CS_GET_PLAYER_STATE_REQ,
-		[ProtoEnum(Name="CS_GET_PLAYER_STATE_RES")]
+		[ProtoEnum(Name="CS_GET_PLAYER_STATE_RES", Value=100017)]
 		CS_GET_PLAYER_STATE_RES,
-		[ProtoEnum(Name="CS_ENTER_LEVLE_REQ")]
+		[ProtoEnum(Name="CS_ENTER_LEVLE_REQ", Value=100018)]
 		CS_ENTER_LEVLE_REQ,
-		[ProtoEnum(Name="CS_ENTER_LEVLE_RES")]
+		[ProtoEnum(Name="CS_ENTER_LEVLE_RES", Value=100019)]
 		CS_ENTER_LEVLE_RES,
-		[ProtoEnum(Name="CS_LEVEL_SETTLEMENT_REQ")]
+		[ProtoEnum(Name="CS_LEVEL_SETTLEMENT_REQ", Value=100020)]
 		CS_LEVEL_SETTLEMENT_REQ,
-		[ProtoEnum(Name="CS_LEVEL_SETTLEMENT_RES")]
+		[ProtoEnum(Name="CS_LEVEL_SETTLEMENT_RES", Value=100021)]
 		CS_LEVEL_SETTLEMENT_RES,
-		[ProtoEnum(Name="CS_GET_REVENGES_REQ")]
+		[ProtoEnum(Name="CS_GET_REVENGES_REQ", Value=100022)]
 		CS_GET_REVENGES_REQ,
-		[ProtoEnum(Name="CS_GET_REVENGES_RES")]
+		[ProtoEnum(Name="CS_GET_REVENGES_RES", Value=100023)]
 		CS_GET_REVENGES_RES,
-		[ProtoEnum(Name="CS_GET_ATTACKS_REQ")]
+		[ProtoEnum(Name="CS_GET_ATTACKS_REQ", Value=100024)]
 		CS_GET_ATTACKS_REQ,
-		[ProtoEnum(Name="CS_GET_ATTACKS_RES")]
+		[ProtoEnum(Name="CS_GET_ATTACKS_RES", Value=100025)]
 		CS_GET_ATTACKS_RES,
-		[ProtoEnum(Name="CS_QUERY_PACKGE_BUY_NUM_REQ")]
+		[ProtoEnum(Name="CS_QUERY_PACKGE_BUY_NUM_REQ", Value=100026)]
 		CS_QUERY_PACKGE_BUY_NUM_REQ,
-		[ProtoEnum(Name="CS_QUERY_PACKGE_BUY_NUM_RES")]
+		[ProtoEnum(Name="CS_QUERY_PACKGE_BUY_NUM_RES", Value=100027)]
 		CS_QUERY_PACKGE_BUY_NUM_RES,
-		[ProtoEnum(Name="CS_TAKE_REVENGE_REQ")]
+		[ProtoEnum(Name="CS_TAKE_REVENGE_REQ", Value=100028)]
 		CS_TAKE_REVENGE_REQ,
-		[ProtoEnum(Name="CS_TAKE_REVENGE_RES")]
+		[ProtoEnum(Name="CS_TAKE_REVENGE_RES", Value=100029)]
 		CS_TAKE_REVENGE_RES,
-		[ProtoEnum(Name="CS_RANK_REWARD_REQ")]
+		[ProtoEnum(Name="CS_RANK_REWARD_REQ", Value=100030)]
 		CS_RANK_REWARD_REQ,
-		[ProtoEnum(Name="CS_RANK_REWARD_RES")]
+		[ProtoEnum(Name="CS_RANK_REWARD_RES", Value=100031)]
 		CS_RANK_REWARD_RES,
-		[ProtoEnum(Name="CS_ADD_SERVER_GOODS_REQ")]
+		[ProtoEnum(Name="CS_ADD_SERVER_GOODS_REQ", Value=100032)]
 		CS_ADD_SERVER_GOODS_REQ,
-		[ProtoEnum(Name="CS_ADD_SERVER_GOODS_RES")]
+		[ProtoEnum(Name="CS_ADD_SERVER_GOODS_RES", Value=100033)]
 		CS_ADD_SERVER_GOODS_RES,
-		[ProtoEnum(Name="CS_GET_GUN_DEBRIS_REQ")]
+		[ProtoEnum(Name="CS_GET_GUN_DEBRIS_REQ", Value=100034)]
 		CS_GET_GUN_DEBRIS_REQ,
-		[ProtoEnum(Name="CS_GET_GUN_DEBRIS_RES")]
+		[ProtoEnum(Name="CS_GET_GUN_DEBRIS_RES", Value=100035)]
 		CS_GET_GUN_DEBRIS_RES,
-		[ProtoEnum(Name="CS_USE_DEBRIS_REQ")]
+		[ProtoEnum(Name="CS_USE_DEBRIS_REQ", Value=100036)]
 		CS_USE_DEBRIS_REQ,
-		[ProtoEnum(Name="CS_USE_DEBRIS_RES")]
+		[ProtoEnum(Name="CS_USE_DEBRIS_RES", Value=100037)]
 		CS_USE_DEBRIS_RES,
-		[ProtoEnum(Name="CS_COMMIT_STATISTICS_REQ")]
+		[ProtoEnum(Name="CS_COMMIT_STATISTICS_REQ", Value=100038)]
 		CS_COMMIT_STATISTICS_REQ,
-		[ProtoEnum(Name="CS_COMMIT_STATISTICS_RES")]
+		[ProtoEnum(Name="CS_COMMIT_STATISTICS_RES", Value=100039)]
 		CS_COMMIT_STATISTICS_RES,
-		[ProtoEnum(Name="CS_ENTER_BATTLE_REQ")]
+		[ProtoEnum(Name="CS_ENTER_BATTLE_REQ", Value=100040)]
 		CS_ENTER_BATTLE_REQ,
-		[ProtoEnum(Name="CS_ENTER_BATTLE_RES")]
+		[ProtoEnum(Name="CS_ENTER_BATTLE_RES", Value=100041)]
 		CS_ENTER_BATTLE_RES,
-		[ProtoEnum(Name="CS_SETTLE_FLOP_REQ")]
+		[ProtoEnum(Name="CS_SETTLE_FLOP_REQ", Value=100042)]
 		CS_SETTLE_FLOP_REQ,
-		[ProtoEnum(Name="CS_SETTLE_FLOP_RES")]
+		[ProtoEnum(Name="CS_SETTLE_FLOP_RES", Value=100043)]
 		CS_SETTLE_FLOP_RES,
-		[ProtoEnum(Name="CS_GET_OUT_REQ")]
+		[ProtoEnum(Name="CS_GET_OUT_REQ", Value=100044)]
 		CS_GET_OUT_REQ,
-		[ProtoEnum(Name="CS_GET_OUT_RES")]
+		[ProtoEnum(Name="CS_GET_OUT_RES", Value=100045)]
 		CS_GET_OUT_RES,
-		[ProtoEnum(Name="CS_GET_ACTIVEINFO_REQ")]
+		[ProtoEnum(Name="CS_GET_ACTIVEINFO_REQ", Value=100046)]
 		CS_GET_ACTIVEINFO_REQ,
-		[ProtoEnum(Name="CS_GET_ACTIVEINFO_RES")]
+		[ProtoEnum(Name="CS_GET_ACTIVEINFO_RES", Value=100047)]
 		CS_GET_ACTIVEINFO_RES,
-		[ProtoEnum(Name="CS_COLLECT_EXCHANGE_REQ")]
+		[ProtoEnum(Name="CS_COLLECT_EXCHANGE_REQ", Value=100048)]
 		CS_COLLECT_EXCHANGE_REQ,
-		[ProtoEnum(Name="CS_COLLECT_EXCHANGE_RES")]
+		[ProtoEnum(Name="CS_COLLECT_EXCHANGE_RES", Value=100049)]
 		CS_COLLECT_EXCHANGE_RES,
-		[ProtoEnum(Name="CS_UPLOAD_USER_PHONE_REQ")]
+		[ProtoEnum(Name="CS_UPLOAD_USER_PHONE_REQ", Value=100050)]
 		CS_UPLOAD_USER_PHONE_REQ,
-		[ProtoEnum(Name="CS_UPLOAD_USER_PHONE_RES")]
+		[ProtoEnum(Name="CS_UPLOAD_USER_PHONE_RES", Value=100051)]
 		CS_UPLOAD_USER_PHONE_RES,
-		[ProtoEnum(Name="CS_GET_ROB_LIST_REQ")]
+		[ProtoEnum(Name="CS_GET_ROB_LIST_REQ", Value=100052)]
 		CS_GET_ROB_LIST_REQ,
-		[ProtoEnum(Name="CS_GET_ROB_LIST_RES")]
+		[ProtoEnum(Name="CS_GET_ROB_LIST_RES", Value=100053)]
 		CS_GET_ROB_LIST_RES,
-		[ProtoEnum(Name="CS_GET_ROBBERS_REQ")]
+		[ProtoEnum(Name="CS_GET_ROBBERS_REQ", Value=100054)]
 		CS_GET_ROBBERS_REQ,
-		[ProtoEnum(Name="CS_GET_ROBBERS_RES")]
+		[ProtoEnum(Name="CS_GET_ROBBERS_RES", Value=100055)]
 		CS_GET_ROBBERS_RES,
-		[ProtoEnum(Name="CS_QUERY_FINANCIAL_REQ")]
+		[ProtoEnum(Name="CS_QUERY_FINANCIAL_REQ", Value=100056)]
 		CS_QUERY_FINANCIAL_REQ,
-		[ProtoEnum(Name="CS_QUERY_FINANCIAL_RES")]
+		[ProtoEnum(Name="CS_QUERY_FINANCIAL_RES", Value=100057)]
 		CS_QUERY_FINANCIAL_RES,
-		[ProtoEnum(Name="CS_GET_FINANCIAL_REQ")]
+		[ProtoEnum(Name="CS_GET_FINANCIAL_REQ", Value=100058)]
 		CS_GET_FINANCIAL_REQ,
-		[ProtoEnum(Name="CS_GET_FINANCIAL_RES")]
+		[ProtoEnum(Name="CS_GET_FINANCIAL_RES", Value=100059)]
 		CS_GET_FINANCIAL_RES,
-		[ProtoEnum(Name="CS_FINANCIAL_LEVELUP_REQ")]
+		[ProtoEnum(Name="CS_FINANCIAL_LEVELUP_REQ", Value=100060)]
 		CS_FINANCIAL_LEVELUP_REQ,
-		[ProtoEnum(Name="CS_FINANCIAL_LEVELUP_RES")]
+		[ProtoEnum(Name="CS_FINANCIAL_LEVELUP_RES", Value=100061)]
 		CS_FINANCIAL_LEVELUP_RES,
-		[ProtoEnum(Name="CS_QUERY_QQ_ACTIVE_REQ")]
+		[ProtoEnum(Name="CS_QUERY_QQ_ACTIVE_REQ", Value=100062)]
 		CS_QUERY_QQ_ACTIVE_REQ,
-		[ProtoEnum(Name="CS_QUERY_QQ_ACTIVE_RES")]
+		[ProtoEnum(Name="CS_QUERY_QQ_ACTIVE_RES", Value=100063)]
 		CS_QUERY_QQ_ACTIVE_RES,
-		[ProtoEnum(Name="CS_UPLOAD_QQ_REQ")]
+		[ProtoEnum(Name="CS_UPLOAD_QQ_REQ", Value=100064)]
 		CS_UPLOAD_QQ_REQ,
-		[ProtoEnum(Name="CS_UPLOAD_QQ_RES")]
+		[ProtoEnum(Name="CS_UPLOAD_QQ_RES", Value=100065)]
 		CS_UPLOAD_QQ_RES,
-		[ProtoEnum(Name="CS_QUERY_JACKPOT_REQ")]
+		[ProtoEnum(Name="CS_QUERY_JACKPOT_REQ", Value=100066)]
 		CS_QUERY_JACKPOT_REQ,
-		[ProtoEnum(Name="CS_QUERY_JACKPOT_RES")]
+		[ProtoEnum(Name="CS_QUERY_JACKPOT_RES", Value=100067)]
 		CS_QUERY_JACKPOT_RES,
-		[ProtoEnum(Name="CS_LUCK_DRAW_REQ")]
+		[ProtoEnum(Name="CS_LUCK_DRAW_REQ", Value=100068)]
 		CS_LUCK_DRAW_REQ,
-		[ProtoEnum(Name="CS_LUCK_DRAW_RES")]
+		[ProtoEnum(Name="CS_LUCK_DRAW_RES", Value=100069)]
 		CS_LUCK_DRAW_RES,
-		[ProtoEnum(Name="CS_UPLOAD_LUCK_RRAW_REQ")]
+		[ProtoEnum(Name="CS_UPLOAD_LUCK_RRAW_REQ", Value=100070)]
 		CS_UPLOAD_LUCK_RRAW_REQ,
-		[ProtoEnum(Name="CS_UPLOAD_LUCK_RRAW_RES")]
+		[ProtoEnum(Name="CS_UPLOAD_LUCK_RRAW_RES", Value=100071)]
 		CS_UPLOAD_LUCK_RRAW_RES,
-		[ProtoEnum(Name="CS_QUERY_POINTS_REQ")]
+		[ProtoEnum(Name="CS_QUERY_POINTS_REQ", Value=100072)]
 		CS_QUERY_POINTS_REQ,
-		[ProtoEnum(Name="CS_QUERY_POINTS_RES")]
+		[ProtoEnum(Name="CS_QUERY_POINTS_RES", Value=100073)]
 		CS_QUERY_POINTS_RES,
-		[ProtoEnum(Name="CS_UPLOAD_POINTS_REQ")]
+		[ProtoEnum(Name="CS_UPLOAD_POINTS_REQ", Value=100074)]
 		CS_UPLOAD_POINTS_REQ,
-		[ProtoEnum(Name="CS_UPLOAD_POINTS_RES")]
+		[ProtoEnum(Name="CS_UPLOAD_POINTS_RES", Value=100075)]
 		CS_UPLOAD_POINTS_RES,
-		[ProtoEnum(Name="CS_GET_ACTIVE_CONTROL_REQ")]
+		[ProtoEnum(Name="CS_GET_ACTIVE_CONTROL_REQ", Value=100076)]
 		CS_GET_ACTIVE_CONTROL_REQ,
-		[ProtoEnum(Name="CS_GET_ACTIVE_CONTROL_RES")]
+		[ProtoEnum(Name="CS_GET_ACTIVE_CONTROL_RES", Value=100077)]
 		CS_GET_ACTIVE_CONTROL_RES,
-		[ProtoEnum(Name="CS_QUERY_RANK_REQ")]
+		[ProtoEnum(Name="CS_QUERY_RANK_REQ", Value=100078)]
 		CS_QUERY_RANK_REQ,
-		[ProtoEnum(Name="CS_QUERY_RANK_RES")]
+		[ProtoEnum(Name="CS_QUERY_RANK_RES", Value=100079)]
 		CS_QUERY_RANK_RES,
-		[ProtoEnum(Name="CS_UPLOAD_RANK_SCORE_REQ")]
+		[ProtoEnum(Name="CS_UPLOAD_RANK_SCORE_REQ", Value=100080)]
 		CS_UPLOAD_RANK_SCORE_REQ,
-		[ProtoEnum(Name="CS_UPLOAD_RANK_SCORE_RES")]
+		[ProtoEnum(Name="CS_UPLOAD_RANK_SCORE_RES", Value=100081)]
 		CS_UPLOAD_RANK_SCORE_RES,
-		[ProtoEnum(Name="CS_GET_RANK_REWARD_REQ")]
+		[ProtoEnum(Name="CS_GET_RANK_REWARD_REQ", Value=100082)]
 		CS_GET_RANK_REWARD_REQ,
-		[ProtoEnum(Name="CS_GET_RANK_REWARD_RES")]
+		[ProtoEnum(Name="CS_GET_RANK_REWARD_RES", Value=100083)]
 		CS_GET_RANK_REWARD_RES,
-		[ProtoEnum(Name="CS_MATCH_REQ")]
+		[ProtoEnum(Name="CS_MATCH_REQ", Value=100084)]
 		CS_MATCH_REQ,
-		[ProtoEnum(Name="CS_MATCH_RES")]
+		[ProtoEnum(Name="CS_MATCH_RES", Value=100085)]
 		CS_MATCH_RES,
-		[ProtoEnum(Name="CS_ENTER_FIGHT_REQ")]
+		[ProtoEnum(Name="CS_ENTER_FIGHT_REQ", Value=100086)]
 		CS_ENTER_FIGHT_REQ,
-		[ProtoEnum(Name="CS_ENTER_FIGHT_RES")]
+		[ProtoEnum(Name="CS_ENTER_FIGHT_RES", Value=100087)]
 		CS_ENTER_FIGHT_RES,
-		[ProtoEnum(Name="CS_END_FIGHT_REQ")]
+		[ProtoEnum(Name="CS_END_FIGHT_REQ", Value=100088)]
 		CS_END_FIGHT_REQ,
-		[ProtoEnum(Name="CS_END_FIGHT_RES")]
+		[ProtoEnum(Name="CS_END_FIGHT_RES", Value=100089)]
 		CS_END_FIGHT_RES,
-		[ProtoEnum(Name="CS_GET_RANK_ID_REQ")]
+		[ProtoEnum(Name="CS_GET_RANK_ID_REQ", Value=100090)]
 		CS_GET_RANK_ID_REQ,
-		[ProtoEnum(Name="CS_GET_RANK_ID_RES")]
+		[ProtoEnum(Name="CS_GET_RANK_ID_RES", Value=100091)]
 		CS_GET_RANK_ID_RES,
-		[ProtoEnum(Name="CS_GET_SERVER_PACKAGE_REQ")]
+		[ProtoEnum(Name="CS_GET_SERVER_PACKAGE_REQ", Value=100092)]
 		CS_GET_SERVER_PACKAGE_REQ,
-		[ProtoEnum(Name="CS_GET_SERVER_PACKAGE_RES")]
+		[ProtoEnum(Name="CS_GET_SERVER_PACKAGE_RES", Value=100093)]
 		CS_GET_SERVER_PACKAGE_RES,
-		[ProtoEnum(Name="CS_OPEN_SERVER_PACKAGE_REQ")]
+		[ProtoEnum(Name="CS_OPEN_SERVER_PACKAGE_REQ", Value=100094)]
 		CS_OPEN_SERVER_PACKAGE_REQ,
-		[ProtoEnum(Name="CS_OPEN_SERVER_PACKAGE_RES")]
+		[ProtoEnum(Name="CS_OPEN_SERVER_PACKAGE_RES", Value=100095)]
 		CS_OPEN_SERVER_PACKAGE_RES,
-		[ProtoEnum(Name="CS_NEW_COLLECT_EXCHANGE_REQ")]
+		[ProtoEnum(Name="CS_NEW_COLLECT_EXCHANGE_REQ", Value=100096)]
 		CS_NEW_COLLECT_EXCHANGE_REQ,
-		[ProtoEnum(Name="CS_NEW_COLLECT_EXCHANGE_RES")]
+		[ProtoEnum(Name="CS_NEW_COLLECT_EXCHANGE_RES", Value=100097)]
 		CS_NEW_COLLECT_EXCHANGE_RES
 	}
 }

@@ -5,9 +5,9 @@ namespace pvp
 	[ProtoContract(Name="EnmRankScoreType")]
 	public enum EnmRankScoreType
 	{
-		[ProtoEnum(Name="EnmRankScoreTypeInit")]
+		[ProtoEnum(Name="EnmRankScoreTypeInit", Value=0)]
 		EnmRankScoreTypeInit,
-		[ProtoEnum(Name="EnmRankScoreTypeSVTOnlyScore")]
+		[ProtoEnum(Name="EnmRankScoreTypeSVTOnlyScore", Value=1)]
 		EnmRankScoreTypeSVTOnlyScore
 	}
 }
