@@ -1,5 +1,5 @@
 // Stand-in for Unity's engine (UnityEngine): plain replacement so the game's scripts compile and run.
-// The agent keeps its destination and settings; it does not move its object (no navigation mesh here).
+// The agent moves its object toward its destination at its speed each frame, in a straight line (no navigation mesh here).
 namespace UnityEngine
 {
     public enum NavMeshPathStatus
@@ -62,6 +62,18 @@ namespace UnityEngine
         {
             isStopped = true;
             velocity = Vector3.zero;
+        }
+
+        void Update()
+        {
+            if (isStopped || !m_destination.HasValue)
+            {
+                return;
+            }
+            Vector3 offset = m_destination.Value - transform.position;
+            float step = speed * Time.deltaTime;
+            velocity = offset.magnitude > step ? offset.normalized * speed : Vector3.zero;
+            transform.position = offset.magnitude > step ? transform.position + velocity * Time.deltaTime : m_destination.Value;
         }
     }
 }

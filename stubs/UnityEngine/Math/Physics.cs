@@ -1,5 +1,5 @@
 // Stand-in for Unity's engine (UnityEngine): plain replacement so the game's scripts compile and run.
-// No physics scene exists here: every query hits nothing.
+// The queries test a ray or sphere against the enabled colliders of the scene's active objects; there is no simulation.
 using System;
 using System.Collections.Generic;
 
@@ -50,7 +50,7 @@ namespace UnityEngine
 
     public struct RaycastHit
     {
-        Collider m_Collider;
+        internal Collider m_Collider;
 
         public Vector3 point { get; set; }
         public Vector3 normal { get; set; }
@@ -131,56 +131,61 @@ namespace UnityEngine
 
         public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
         {
-            return false;
+            return Cast(new Ray(origin, direction), 0f, maxDistance, layerMask, queryTriggerInteraction, out RaycastHit _);
         }
 
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
         {
-            hitInfo = default;
-            return false;
+            return Cast(new Ray(origin, direction), 0f, maxDistance, layerMask, queryTriggerInteraction, out hitInfo);
         }
 
         public static bool Raycast(Ray ray, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
         {
-            return false;
+            return Cast(ray, 0f, maxDistance, layerMask, queryTriggerInteraction, out RaycastHit _);
         }
 
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
         {
-            hitInfo = default;
-            return false;
+            return Cast(ray, 0f, maxDistance, layerMask, queryTriggerInteraction, out hitInfo);
         }
 
         public static RaycastHit[] RaycastAll(Ray ray, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
         {
-            return new RaycastHit[0];
+            return CastAll(ray, 0f, maxDistance, layerMask, queryTriggerInteraction, false);
         }
 
         public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
         {
-            return new RaycastHit[0];
+            return CastAll(new Ray(origin, direction), 0f, maxDistance, layerMask, queryTriggerInteraction, false);
         }
 
         public static bool SphereCast(Ray ray, float radius, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
         {
-            hitInfo = default;
-            return false;
+            return Cast(ray, radius, maxDistance, layerMask, queryTriggerInteraction, out hitInfo);
         }
 
         public static bool SphereCast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
         {
-            hitInfo = default;
-            return false;
+            return Cast(new Ray(origin, direction), radius, maxDistance, layerMask, queryTriggerInteraction, out hitInfo);
         }
 
+        // Colliders the sphere overlaps where it starts are hit at distance 0, point zero, facing the sweep.
         public static RaycastHit[] SphereCastAll(Ray ray, float radius, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
         {
-            return new RaycastHit[0];
+            return CastAll(ray, radius, maxDistance, layerMask, queryTriggerInteraction, true);
         }
 
         public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = AllLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
         {
-            return new Collider[0];
+            List<Collider> found = new List<Collider>();
+            foreach (Collider c in Colliders(layerMask, queryTriggerInteraction))
+            {
+                if (Gap(c, position, radius) <= Skin)
+                {
+                    found.Add(c);
+                }
+            }
+            return found.ToArray();
         }
 
         public static bool Linecast(Vector3 start, Vector3 end, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
@@ -192,6 +197,102 @@ namespace UnityEngine
         {
             hitInfo = default;
             return false;
+        }
+
+        const float Skin = 1e-4f;
+
+        static IEnumerable<Collider> Colliders(int layerMask, QueryTriggerInteraction queryTriggerInteraction)
+        {
+            foreach (Object o in SceneRegistry.EnumerateObjects(typeof(Collider)))
+            {
+                Collider c = (Collider)o;
+                if (c.enabled && (layerMask & (1 << c.gameObject.layer)) != 0 && !(c.isTrigger && queryTriggerInteraction == QueryTriggerInteraction.Ignore))
+                {
+                    yield return c;
+                }
+            }
+        }
+
+        static bool Cast(Ray ray, float radius, float maxDistance, int layerMask, QueryTriggerInteraction queryTriggerInteraction, out RaycastHit hitInfo)
+        {
+            RaycastHit[] hits = CastAll(ray, radius, maxDistance, layerMask, queryTriggerInteraction, false);
+            hitInfo = hits.Length > 0 ? hits[0] : default;
+            return hits.Length > 0;
+        }
+
+        // Nearest hit first. A collider the ray or sphere starts in is not hit, unless startOverlaps.
+        static RaycastHit[] CastAll(Ray ray, float radius, float maxDistance, int layerMask, QueryTriggerInteraction queryTriggerInteraction, bool startOverlaps)
+        {
+            List<RaycastHit> hits = new List<RaycastHit>();
+            foreach (Collider c in Colliders(layerMask, queryTriggerInteraction))
+            {
+                if (Gap(c, ray.origin, radius) <= Skin)
+                {
+                    if (startOverlaps)
+                    {
+                        hits.Add(new RaycastHit { m_Collider = c, normal = -ray.direction });
+                    }
+                    continue;
+                }
+                float end = Mathf.Min(maxDistance, Vector3.Distance(ray.origin, c.WorldCenter) + c.Extent + radius);
+                float t = FirstTouch(c, ray, radius, end);
+                if (t >= 0f)
+                {
+                    Vector3 before = ray.GetPoint(t - Mathf.Min(0.01f, t * 0.5f));
+                    Vector3 point = radius > 0f ? c.Nearest(ray.GetPoint(t)) : ray.GetPoint(t);
+                    hits.Add(new RaycastHit { m_Collider = c, point = point, normal = (before - c.Nearest(before)).normalized, distance = t });
+                }
+            }
+            hits.Sort((a, b) => a.distance.CompareTo(b.distance));
+            return hits.ToArray();
+        }
+
+        static float Gap(Collider c, Vector3 p, float radius)
+        {
+            return Vector3.Distance(p, c.Nearest(p)) - radius;
+        }
+
+        // The gap to a convex shape is convex along the ray: its lowest point is sought by thirds until the sphere
+        // touches, then the first touch before that point by halves. -1 when it never touches before end.
+        static float FirstTouch(Collider c, Ray ray, float radius, float end)
+        {
+            float lo = 0f;
+            float hi = end;
+            float touch = -1f;
+            for (int i = 0; i < 60 && touch < 0f; i++)
+            {
+                float a = lo + (hi - lo) / 3f;
+                float b = hi - (hi - lo) / 3f;
+                float ga = Gap(c, ray.GetPoint(a), radius);
+                float gb = Gap(c, ray.GetPoint(b), radius);
+                touch = ga <= Skin ? a : gb <= Skin ? b : -1f;
+                if (ga <= gb)
+                {
+                    hi = b;
+                }
+                else
+                {
+                    lo = a;
+                }
+            }
+            if (touch < 0f)
+            {
+                return -1f;
+            }
+            lo = 0f;
+            for (int i = 0; i < 40; i++)
+            {
+                float mid = (lo + touch) * 0.5f;
+                if (Gap(c, ray.GetPoint(mid), radius) <= Skin)
+                {
+                    touch = mid;
+                }
+                else
+                {
+                    lo = mid;
+                }
+            }
+            return touch;
         }
 
         public static void IgnoreCollision(Collider collider1, Collider collider2, bool ignore = true) { }
