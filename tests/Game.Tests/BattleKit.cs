@@ -4,8 +4,9 @@ using BehaviorDesigner.Runtime;
 using UnityEngine;
 
 // The battle of level 2 (a hostage level, level_mode 3) after its loading, with the enemy prefabs as the art has
-// them (model with Animator, head and body points, agent, tree, EnemyModel), and the player's data, which the
-// player's controller answers in a battle. Wave 1 = rows 2 (enemy 2, with hostage pm 2) and 6 (enemy 1, 2 s delay),
+// them (model with Animator, head and body points, the body's collider and mesh on the enemy layer, agent, tree,
+// damage handler, EnemyModel), and the player's data, which the player's controller answers in a battle, made from
+// the save as the player's role does. Wave 1 = rows 2 (enemy 2, with hostage pm 2) and 6 (enemy 1, 2 s delay),
 // wave 2 = row 7 (enemy 1), let in when none of wave 1 remains (its enemy_number 0).
 public static class BattleKit
 {
@@ -15,6 +16,9 @@ public static class BattleKit
         typeof(GlobalLevelData).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         // A new battle: no game over left from an earlier test's battle.
         typeof(PlayerDataManager).GetField("m_PlayerDatamanager", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        // A new player's game data (guns and weapons), which the title initialises on a run's first start.
+        typeof(GunDataManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        TitleMain.m_isInit = true;
         Scenes.Start();
         EngineLoop.RunFrames(2);
         EnemyPrefab("actor/enemy/enemy1");
@@ -39,6 +43,16 @@ public static class BattleKit
         return EnemyBornManager.Instance;
     }
 
+    // The battle once the player has first arrived and the whole first wave has entered.
+    public static EnemyBornManager Entered(out PlayerData player)
+    {
+        EnemyBornManager born = Battle();
+        player = Player();
+        vp_GlobalEvent.Send(EventName.PLAYER_FIRST_ARRIVED);
+        EngineLoop.RunFrames(62);
+        return born;
+    }
+
     // A blank enemy prefab given what the art's one carries.
     public static void EnemyPrefab(string path)
     {
@@ -47,7 +61,12 @@ public static class BattleKit
         {
             Scenes.Child(prefab, "model").AddComponent<Animator>();
             Scenes.Child(prefab, "head").AddComponent<HitPoint>();
-            Scenes.Child(prefab, "body").AddComponent<BodyPoint>();
+            GameObject body = Scenes.Child(prefab, "body");
+            body.AddComponent<BodyPoint>();
+            body.AddComponent<CapsuleCollider>();
+            body.AddComponent<MeshRenderer>();
+            body.layer = prefab.layer = Layers.Enemy;
+            prefab.AddComponent<DamageHandler>();
             prefab.AddComponent<AudioSource>();
             prefab.AddComponent<NavMeshAgent>();
             prefab.AddComponent<BehaviorTree>();
@@ -60,6 +79,8 @@ public static class BattleKit
         GameObject go = new GameObject("PlayerData");
         go.SetActive(false);
         PlayerData data = go.AddComponent<PlayerData>();
+        PlayerDataManager saved = PlayerDataManager.GetInstance();
+        data.initAll(saved.P_playerData, saved.P_weaponData, saved.P_itemData);
         vp_GlobalEventReturn<PlayerData>.Register(EventName.GETPLAYERDATA, () => data);
         return data;
     }

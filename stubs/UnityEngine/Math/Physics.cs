@@ -283,7 +283,7 @@ namespace UnityEngine
             for (int i = 0; i < 40; i++)
             {
                 float mid = (lo + touch) * 0.5f;
-                if (Gap(c, ray.GetPoint(mid), radius) <= Skin)
+                if (Gap(c, ray.GetPoint(mid), radius) <= 0f)
                 {
                     touch = mid;
                 }

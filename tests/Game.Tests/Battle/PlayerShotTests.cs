@@ -1,0 +1,57 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// The player's hit-scan shot (a pooled bullet told CREATE_BULLET by the player's gun, as Shoot does) at the enemies
+// the spawner has let in on level 2 (BattleKit): the ray reaches the enemy's body collider, whose damage handler
+// lowers its health; shooting each enemy down lets the next wave in, and the last kill wins the level.
+public class PlayerShotTests
+{
+    static void Shoot(PlayerData player, EnemyModel target)
+    {
+        target.BehaviorTree.SetVariableValue("m_aiState", 0); // a variable of the enemy's tree asset
+        GameObject bullet = new GameObject(ResoucesLoading.PLAYER_BULLET);
+        bullet.AddComponent<AudioSource>();
+        bullet.AddComponent<MeshRenderer>();
+        bullet.AddComponent<HitScanBullet>();
+        bullet.transform.position = player.transform.position;
+        bullet.transform.LookAt(target.transform);
+        vp_TargetEvent<object, int>.Send(bullet, EventName.CREATE_BULLET, player, 0);
+    }
+
+    static void ShootDown(PlayerData player, EnemyModel target)
+    {
+        for (int i = 0; i < 20 && !target.EnemyDead; i++)
+        {
+            Shoot(player, target);
+        }
+        Assert.True(target.EnemyDead);
+    }
+
+    [Fact]
+    public void ShotsLowerTheEnemysHealthAndTheLastKillWinsTheLevel()
+    {
+        EnemyBornManager born = BattleKit.Entered(out PlayerData player);
+        player.transform.position = new Vector3(2f, 0f, 6f);
+        AiKit.PoolPrefabs(ResoucesLoading.EF_DIREN, player.WeaponData.wpn_Mesh_effect);
+        GameObject number = new GameObject(ResoucesLoading.ENEMY_BLOOD);
+        number.SetActive(false);
+        Scenes.Child(number, "Blood").AddComponent<Text>();
+        PathologicalGames.PoolManager.Pools["MyGame"].CreatePrefabPool(new PathologicalGames.PrefabPool(number));
+        EnemyModel first = born.GetEnemy("2");
+        float full = first.Enemy_CurrentHp;
+
+        Shoot(player, first);
+        Assert.InRange((float)first.Enemy_CurrentHp, 0f, full - 1f);
+        ShootDown(player, first);
+        ShootDown(player, born.GetEnemy("6"));
+        EngineLoop.RunFrames(2);
+        EnemyModel last = born.GetEnemy("7");
+        Assert.True(last.Loaded);
+
+        EnemyModel winner = null;
+        vp_GlobalEvent<EnemyModel>.Register(EventName.GAMESUCESS_MODE, e => winner = e);
+        ShootDown(player, last);
+        Assert.Same(last, winner);
+    }
+}
