@@ -16,11 +16,12 @@ public static class BattleKit
         typeof(GlobalLevelData).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         // A new battle: no game over left from an earlier test's battle.
         typeof(PlayerDataManager).GetField("m_PlayerDatamanager", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-        // A new player's game data (guns and weapons), which the title initialises on a run's first start.
         typeof(GunDataManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-        TitleMain.m_isInit = true;
         Scenes.Start();
         EngineLoop.RunFrames(2);
+        // A new player's weapons and guns, as the title gives them on the first start.
+        PlayerDataManager.GetInstance().initDefaultData();
+        GunDataManager.Instance.Compatible();
         EnemyPrefab("actor/enemy/enemy1");
         EnemyPrefab("actor/enemy/enemy2");
         GlobalLevelData.Instance.levelNum = 2;
