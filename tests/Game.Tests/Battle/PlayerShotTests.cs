@@ -28,16 +28,23 @@ public class PlayerShotTests
         Assert.True(target.EnemyDead);
     }
 
-    [Fact]
-    public void ShotsLowerTheEnemysHealthAndTheLastKillWinsTheLevel()
+    // The battle with the player 5-6 m before the first wave, and the hit effects and damage number in the pool.
+    static EnemyBornManager Battle(out PlayerData player)
     {
-        EnemyBornManager born = BattleKit.Entered(out PlayerData player);
+        EnemyBornManager born = BattleKit.Entered(out player);
         player.transform.position = new Vector3(2f, 0f, 6f);
-        AiKit.PoolPrefabs(ResoucesLoading.EF_DIREN, player.WeaponData.wpn_Mesh_effect);
+        AiKit.PoolPrefabs(ResoucesLoading.EF_DIREN, ResoucesLoading.EF_DIMIAN, player.WeaponData.wpn_Mesh_effect);
         GameObject number = new GameObject(ResoucesLoading.ENEMY_BLOOD);
         number.SetActive(false);
         Scenes.Child(number, "Blood").AddComponent<Text>();
         PathologicalGames.PoolManager.Pools["MyGame"].CreatePrefabPool(new PathologicalGames.PrefabPool(number));
+        return born;
+    }
+
+    [Fact]
+    public void ShotsLowerTheEnemysHealthAndTheLastKillWinsTheLevel()
+    {
+        EnemyBornManager born = Battle(out PlayerData player);
         EnemyModel first = born.GetEnemy("2");
         float full = first.Enemy_CurrentHp;
 
@@ -53,5 +60,32 @@ public class PlayerShotTests
         vp_GlobalEvent<EnemyModel>.Register(EventName.GAMESUCESS_MODE, e => winner = e);
         ShootDown(player, last);
         Assert.Same(last, winner);
+    }
+
+    // The nearest collider on the ray takes the shot, unless its layer is one the player's shots pass (debris) or
+    // it is switched off.
+    [Fact]
+    public void AWallInTheWayTakesTheShotButDebrisAndAnOffColliderDoNot()
+    {
+        EnemyBornManager born = Battle(out PlayerData player);
+        EnemyModel first = born.GetEnemy("2");
+        EnemyModel second = born.GetEnemy("6");
+        float full = first.Enemy_CurrentHp;
+        BoxCollider wall = new GameObject("wall").AddComponent<BoxCollider>();
+        wall.transform.position = Vector3.Lerp(player.transform.position, first.transform.position, 0.5f);
+
+        Shoot(player, first);
+        Assert.Equal(full, (float)first.Enemy_CurrentHp);
+        wall.gameObject.layer = Layers.Debris;
+        Shoot(player, first);
+        Assert.True(first.Enemy_CurrentHp < full);
+
+        wall.gameObject.layer = Layers.Default;
+        wall.transform.position = Vector3.Lerp(player.transform.position, second.transform.position, 0.5f);
+        Shoot(player, second);
+        Assert.Equal((float)second.enemy_HP, (float)second.Enemy_CurrentHp);
+        wall.enabled = false;
+        Shoot(player, second);
+        Assert.True(second.Enemy_CurrentHp < second.enemy_HP);
     }
 }
