@@ -16,9 +16,13 @@ public static class Scenes
     public static void Load(string name)
     {
         Debug.Log("host: scene " + name);
-        if (name == "loading" || name == "loading_PVP")
+        if (name == "loading")
         {
             Loading();
+        }
+        else if (name == "loading_PVP")
+        {
+            LoadingPvp();
         }
         else if (name == "MenuScene")
         {
@@ -55,14 +59,7 @@ public static class Scenes
 
     public static global::Loading Loading()
     {
-        if (ResoucesLoading.Instance == null)
-        {
-            // The preloaded enemies and effects outlive the loading scene, for the battle scene after it.
-            Object.DontDestroyOnLoad(PathologicalGames.PoolManager.Pools.Create("MyGame").gameObject);
-            GameObject resources = new GameObject("ResoucesLoading");
-            Object.DontDestroyOnLoad(resources);
-            resources.AddComponent<ResoucesLoading>();
-        }
+        Preloading();
         GameObject root = Root("Loading");
         Child(root, "Panel/TextTip").AddComponent<Text>();
         Child(root, "Panel/ImageBg").AddComponent<Image>();
@@ -71,6 +68,47 @@ public static class Scenes
         global::Loading loading = root.AddComponent<global::Loading>();
         root.SetActive(true);
         return loading;
+    }
+
+    // The PVP loading: the attacker and defender of a base fight, or the blue and red team rows of a PVP fight (hidden
+    // until the fight's team size shows them).
+    public static Loading_PVP LoadingPvp()
+    {
+        Preloading();
+        GameObject root = Root("Loading_PVP");
+        Child(root, "TextTip").AddComponent<Text>();
+        foreach (string side in new[] { "Panel/AttackerImage/AttackerPanel/", "Panel/DefenderImage/DefenderPanel/" })
+        {
+            Child(root, side + "Name").AddComponent<Text>();
+            Child(root, side + "CombatPower").AddComponent<Text>();
+            Child(root, side + "DivisionImage").AddComponent<Image>();
+        }
+        for (int i = 1; i <= 4; i++)
+        {
+            foreach (string row in new[] { "PanelPVP/BlueImage/BluePanel" + i, "PanelPVP/RedImage/RedPanel" + i })
+            {
+                Child(root, row + "/Name").AddComponent<Text>();
+                Child(root, row + "/CombatPower").AddComponent<Text>();
+                Child(root, row + "/weaponsico").AddComponent<Image>();
+                Child(root, row).AddComponent<LoadingpvpUserInfoItem>();
+                Child(root, row).SetActive(false);
+            }
+        }
+        Loading_PVP loading = root.AddComponent<Loading_PVP>();
+        root.SetActive(true);
+        return loading;
+    }
+
+    static void Preloading()
+    {
+        if (ResoucesLoading.Instance == null)
+        {
+            // The preloaded enemies and effects outlive the loading scene, for the battle scene after it.
+            Object.DontDestroyOnLoad(PathologicalGames.PoolManager.Pools.Create("MyGame").gameObject);
+            GameObject resources = new GameObject("ResoucesLoading");
+            Object.DontDestroyOnLoad(resources);
+            resources.AddComponent<ResoucesLoading>();
+        }
     }
 
     public static MainSceneControl Menu()
@@ -82,17 +120,23 @@ public static class Scenes
         return menu;
     }
 
-    // A battle scene: its spawn manager on the player's root, with the points and stick it finds by name.
+    // A battle scene: its spawn manager on the player's root, with the points it finds by name, the HUD manager on the
+    // stick, and the scene UI prefab with its SceneUI and the canvas its end boards open in.
     public static EnemyBornManager Battle()
     {
         Camera camera = MainCamera();
         camera.gameObject.AddComponent<FPSCameraController>();
         new GameObject("bornPoint");
         new GameObject("blindage");
-        new GameObject("joyStickControl");
+        new GameObject("joyStickControl").AddComponent<BattleUIManager>();
+        GameObject sceneUI = Resources.Load("battleui/sceneUI") as GameObject;
+        if (sceneUI.GetComponent<SceneUI>() == null)
+        {
+            Child(sceneUI, "Canvas/resultSucess");
+            sceneUI.AddComponent<SceneUI>();
+        }
         GameObject root = Root("Player");
         Child(root, "CameraRoot");
-        root.AddComponent<BattleUIManager>();
         EnemyBornManager born = root.AddComponent<EnemyBornManager>();
         root.SetActive(true);
         return born;

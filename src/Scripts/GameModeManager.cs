@@ -67,6 +67,19 @@ public class GameModeManager
         GameMode = (int)E_MODE.NORMAL;
     }
 
+    /// <summary>
+    /// 关卡胜利：逃跑模式要等逃跑的敌人都被消灭
+    /// </summary>
+    public void GameSucess(EnemyModel _enemy)
+    {
+        if (PlayerDataManager.GetInstance().m_IsGameOver
+            || (GameMode == (int)E_MODE.ESCAPE && GetLevelTarget(EnemyModel.E_ENEMY_TYPE.ESCAPEENMEY) > 0))
+        {
+            return;
+        }
+        vp_GlobalEvent.Send(EventName.GAMESUCESS);
+    }
+
     public bool HavePeople()
     {
         return GameMode == (int)E_MODE.COUNTER || GameMode == (int)E_MODE.ESCORT;

@@ -65,6 +65,28 @@ static class UiKit
         prefab.transform.Find("CurUi").gameObject.AddComponent<SuccessBuyBorad>();
     }
 
+    // The PVP result board (pvp_victory's children): both teams' row template, the three award cells, the end banner,
+    // the network failure retry and the division advance board; without its pvp_victory.
+    public static GameObject PvpVictoryBoard(GameObject root)
+    {
+        const string v = "victoryBoard/";
+        Build(root, v + "Enemy", v + "TeammatesAll/allnumber:Text", v + "EnemyAll/allnumber:Text",
+            v + "Score:Text", v + "WithoutT:Text", v + "bg:Image", v + "determineButton:Button", v + "againButton:Button", "NetworkFailure/ShopAgain:Button",
+            v + "successful", v + "failure", "EndBoard/Success", "EndBoard/Fail", v + "test:Text", "pvpAdvanced/confirmButton:Button",
+            "pvpAdvanced/confirmButton/Text:Text", "pvpAdvanced/DanText/DivisionType:Image", "pvpAdvanced/DanText/DivisionLv:Image",
+            "pvpAdvanced/Ico:Image", "pvpAdvanced/tag:Image", "pvpAdvanced/bg:Image", "pvpAdvanced/Reward/Group/pvpAdvanceditme");
+        root.transform.Find("pvpAdvanced").gameObject.AddComponent<pvpAdvancedBoard>();
+        for (int i = 1; i <= 3; i++)
+        {
+            Build(root, v + "AwardPanel/grid/pvpAward" + i + "/Icon:Image", v + "AwardPanel/grid/pvpAward" + i + "/Num:Text",
+                v + "AwardPanel/grid/pvpAward" + i + "/Name:Text").transform.Find(v + "AwardPanel/grid/pvpAward" + i).gameObject.AddComponent<PvpVictoryItem>();
+        }
+        GameObject template = Scenes.Child(root, v + "Teammates/VictoryItem");
+        template.SetActive(false);
+        Build(template, "name:Text", "Kill:Text", "Death:Text", "integral:Text", "weaponsico:Image", "mvp", "bg1", "bg2").AddComponent<pvp_victoryItem>();
+        return root;
+    }
+
     // The game asks the server time one request at a time (PopGiftManager.m_isGetTime); a test that ended with
     // such a request open leaves the flag set, so a test that needs the server time clears it first.
     public static void TimeRequestIdle()

@@ -23,6 +23,7 @@ public class PvpEndBoard : MonoBehaviour
             Transform bg2 = EnemyBornManager.Instance.m_sceneUI.transform.Find("Canvas/resultSucess");
             RectTransform _resultSuccess_Ui = BattleUIManager.Instance.InitUI(bg2, "PVP/pvp_victoryUi");
             _resultSuccess_Ui.gameObject.name = "pvp_victoryUi";
+            _resultSuccess_Ui.GetComponent<pvp_victory>().Init(_isVictory, _why);
         });
     }
 }

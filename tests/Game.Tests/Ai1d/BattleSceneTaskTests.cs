@@ -56,8 +56,8 @@ public class BattleSceneTaskTests
     [Fact]
     public void BossUiShowsAndTheVaultBarStartsFull()
     {
-        GameObject root = AiKit.BattleScene();
-        GameObject bossUi = Scenes.Child(root, "BossUI");
+        AiKit.BattleScene();
+        GameObject bossUi = Scenes.Child(GameObject.Find("joyStickControl"), "BossUI");
         bossUi.SetActive(false);
         GameObject blood = Scenes.Child(bossUi, "BossBlood");
         Scenes.Child(blood, "bg");

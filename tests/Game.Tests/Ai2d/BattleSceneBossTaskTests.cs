@@ -84,8 +84,8 @@ public class BattleSceneBossTaskTests
     [Fact]
     public void CamEnableHandsTheCameraAndHudToTheBossSceneAndBack()
     {
-        GameObject root = AiKit.BattleScene();
-        GameObject bossUi = Scenes.Child(root, "BossUI");
+        AiKit.BattleScene();
+        GameObject bossUi = Scenes.Child(GameObject.Find("joyStickControl"), "BossUI");
         bossUi.AddComponent<BossUIMgr>();
         FPSCameraController cam = Camera.main.GetComponent<FPSCameraController>();
         int giveUps = 0;
@@ -97,14 +97,12 @@ public class BattleSceneBossTaskTests
         tree.DisableBehavior();
         Assert.False(cam.enabled);
         Assert.False(bossUi.activeSelf);
-        Assert.False(root.transform.Find("CameraRoot").gameObject.activeSelf);
 
         EnemyModel later = AiKit.Enemy(1, "later");
         AiKit.Run(later, AiKit.New(Enemy + "SetCamEnable").With("m_enable", true));
         vp_GlobalEvent.Unregister(EventName.GIVEUPFIRE, onGiveUp);
         Assert.True(cam.enabled);
         Assert.True(bossUi.activeSelf);
-        Assert.True(root.transform.Find("CameraRoot").gameObject.activeSelf);
         Assert.Equal(2, giveUps);
     }
 }

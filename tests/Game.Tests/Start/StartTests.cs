@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Reflection;
 using System.Threading;
 using UnityEngine;
@@ -60,6 +61,39 @@ public class StartTests
         EngineLoop.Step();
         Assert.NotNull(EnemyBornManager.Instance);
         Assert.NotNull(GameObject.Find("sceneUI"));
+    }
+
+    [Fact]
+    public void APvpFightsLoadingShowsTheTeamsAndItsBattleSceneHasTheHudOnTheStick()
+    {
+        NewRun();
+        Scenes.Start();
+        EngineLoop.RunFrames(2);
+        PvpManager.CurPvpMode = PvpManager.PVP_MODE.Robot;
+        PvpManager.CurPvpType = PvpManager.PVP_TYPE.P_1V1;
+        PvpManager.Instance.CurPvpKind = PvpManager.PVP_KIND.PVP;
+        RobotData me = new RobotData { m_name = "me", m_team = EnemyModel.E_TEAM.Player, m_weaponID = "1101" };
+        RobotData foe = new RobotData { m_name = "foe", m_team = EnemyModel.E_TEAM.Enemy, m_weaponID = "1101" };
+        PvpManager.PvpTeamDic.Clear();
+        PvpManager.PvpTeamDic[PvpManager.PVP_Team.AllTeam] = new List<RobotData> { me, foe };
+        PvpManager.PvpTeamDic[PvpManager.PVP_Team.PlayerTeam] = new List<RobotData> { me };
+        PvpManager.PvpTeamDic[PvpManager.PVP_Team.EnemyTeam] = new List<RobotData> { foe };
+        GlobalLevelData.Instance.SetModeType(EN_MODETYPE.E_Pvp);
+        string scene = GlobalLevelData.Instance.m_nextScene;
+        Application.LoadLevel("loading_PVP");
+        EngineLoop.RunFrames(2);
+
+        Transform teams = Object.FindObjectOfType<Loading_PVP>().transform.Find("PanelPVP");
+        Assert.True(teams.gameObject.activeSelf);
+        Assert.Equal("foe", teams.Find("RedImage/RedPanel1/Name").GetComponent<Text>().text);
+        Assert.False(teams.Find("BlueImage/BluePanel2").gameObject.activeSelf);
+        for (int i = 0; i < 600 && EngineLoop.LoadedScene != scene; i++)
+        {
+            EngineLoop.Step();
+        }
+        EngineLoop.Step();
+        Assert.Equal(scene, EngineLoop.LoadedScene);
+        Assert.Same(BattleUIManager.Instance, GameObject.Find("joyStickControl").GetComponent<BattleUIManager>());
     }
 
     [Fact]

@@ -28,20 +28,7 @@ public class PvpResultTests
         PvpGameStatistics.addTeamKillNumDebug(9);
         PvpGameStatistics.addTeamKillNumDebug1(4);
         const string v = "victoryBoard/";
-        GameObject root = UiKit.Build(new GameObject("pvp_victory"), v + "Enemy", v + "TeammatesAll/allnumber:Text", v + "EnemyAll/allnumber:Text",
-            v + "Score:Text", v + "WithoutT:Text", v + "bg:Image", v + "determineButton:Button", v + "againButton:Button", "NetworkFailure/ShopAgain:Button",
-            v + "successful", v + "failure", "EndBoard/Success", "EndBoard/Fail", v + "test:Text", "pvpAdvanced/confirmButton:Button",
-            "pvpAdvanced/confirmButton/Text:Text", "pvpAdvanced/DanText/DivisionType:Image", "pvpAdvanced/DanText/DivisionLv:Image",
-            "pvpAdvanced/Ico:Image", "pvpAdvanced/tag:Image", "pvpAdvanced/bg:Image", "pvpAdvanced/Reward/Group/pvpAdvanceditme");
-        root.transform.Find("pvpAdvanced").gameObject.AddComponent<pvpAdvancedBoard>();
-        for (int i = 1; i <= 3; i++)
-        {
-            UiKit.Build(root, v + "AwardPanel/grid/pvpAward" + i + "/Icon:Image", v + "AwardPanel/grid/pvpAward" + i + "/Num:Text",
-                v + "AwardPanel/grid/pvpAward" + i + "/Name:Text").transform.Find(v + "AwardPanel/grid/pvpAward" + i).gameObject.AddComponent<PvpVictoryItem>();
-        }
-        GameObject template = Scenes.Child(root, v + "Teammates/VictoryItem");
-        template.SetActive(false);
-        UiKit.Build(template, "name:Text", "Kill:Text", "Death:Text", "integral:Text", "weaponsico:Image", "mvp", "bg1", "bg2").AddComponent<pvp_victoryItem>();
+        GameObject root = UiKit.PvpVictoryBoard(new GameObject("pvp_victory"));
         var result = root.AddComponent<pvp_victory>();
         result.Init(true, 0);
         Assert.True(UiKit.Shown(result, "EndBoard/Success"));

@@ -284,7 +284,7 @@ public class GlobalLevelData
         {
             int mSign = 1;
             int mCount = chiji_level.Instance().num();
-            for (int i = 1; i < chiji_level.Instance().num(); i++)
+            for (int i = 1; i <= chiji_level.Instance().num(); i++)
             {
                 if (PUBGManager.m_PUBGScenesArray[PUBGDataMag.Instance.PUBGSceneIndex].Equals(chiji_level.Instance().getById(i.ToString(), "playscene")))
                 {

@@ -19,7 +19,7 @@ public class BossCLGGameMgr
         }
     }
 
-    public ObscuredInt Current_DefenceValue;
+    private ObscuredInt m_defenceValue;
     public ObscuredInt Max_DefenceValue;
     public bool IsRuin;
     public GameObject[] m_UIBullet = new GameObject[2];
@@ -27,6 +27,21 @@ public class BossCLGGameMgr
     private EnemyModel m_target;
     private Dictionary<string, GameObject> m_cache = new Dictionary<string, GameObject>();
     private float m_publicCDEnd;
+
+    // 防御值降到0即失守: 弹出失败界面
+    public ObscuredInt Current_DefenceValue
+    {
+        get { return m_defenceValue; }
+        set
+        {
+            bool ruin = m_defenceValue > 0 && value <= 0;
+            m_defenceValue = value;
+            if (ruin)
+            {
+                vp_GlobalEvent.Send(EventName.POPFAILBOARD);
+            }
+        }
+    }
 
     private string LevelId
     {
@@ -41,6 +56,12 @@ public class BossCLGGameMgr
         m_target = null;
         m_cache.Clear();
         m_publicCDEnd = 0;
+        vp_GlobalEvent.Register(GAMEWIN, GameWin);
+    }
+
+    private void GameWin()
+    {
+        vp_GlobalEvent<bool>.Send(EventName.BOSSCHANLLENGE_BOARD, true);
     }
 
     public void SetBossCLGTarget(EnemyModel model)
@@ -77,6 +98,7 @@ public class BossCLGGameMgr
 
     public void Dispose()
     {
+        vp_GlobalEvent.Unregister(GAMEWIN, GameWin);
         m_cache.Clear();
         m_target = null;
         m_instance = null;

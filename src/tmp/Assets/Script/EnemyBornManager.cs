@@ -185,6 +185,7 @@ public class EnemyBornManager : MonoBehaviour
             modes.Initialize();
         }
         GameModeManager.Instance.Init();
+        vp_GlobalEvent<EnemyModel>.Register(EventName.GAMESUCESS_MODE, GameModeManager.Instance.GameSucess);
         vp_GlobalEvent.Register(EventName.GAME_END, OnGameEnd);
         EnemyBornManager.isFade = true;
         if (GlobalLevelData.Instance.IsInfinite() || GlobalLevelData.Instance.IsBase())
@@ -258,6 +259,7 @@ public class EnemyBornManager : MonoBehaviour
             ModeCompMag.Ins.Uninitialize();
         }
         vp_GlobalEvent.Unregister(EventName.GAME_END, OnGameEnd);
+        vp_GlobalEvent<EnemyModel>.Unregister(EventName.GAMESUCESS_MODE, GameModeManager.Instance.GameSucess);
         ClearGameCache();
         ClearEnemy();
         m_bossCLGpeoples.Clear();

@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
+using CodeStage.AntiCheat.ObscuredTypes;
 
 public class SceneUI : MonoBehaviour
 {
@@ -18,6 +19,9 @@ public class SceneUI : MonoBehaviour
         m_canvas = m_trans.Find("Canvas");
 
         vp_GlobalEvent.Register(EventName.POPFAILBOARD, new vp_GlobalCallback(EventShowFailBoard));
+        vp_GlobalEvent.Register(EventName.POPSUCESSBOARD, EventShowSucessBoard);
+        vp_GlobalEvent<bool>.Register(EventName.BOSSCHANLLENGE_BOARD, EventShowBossCLGBoard);
+        vp_GlobalEvent<ObscuredBool, ObscuredInt>.Register(EventName.PVP_OVER, EventPvpOver);
         m_go = null;
 
         outpath = Application.persistentDataPath + "/outLog.txt";
@@ -93,6 +97,63 @@ public class SceneUI : MonoBehaviour
     void OnDestroy()
     {
         vp_GlobalEvent.Unregister(EventName.POPFAILBOARD, new vp_GlobalCallback(EventShowFailBoard));
+        vp_GlobalEvent.Unregister(EventName.POPSUCESSBOARD, EventShowSucessBoard);
+        vp_GlobalEvent<bool>.Unregister(EventName.BOSSCHANLLENGE_BOARD, EventShowBossCLGBoard);
+        vp_GlobalEvent<ObscuredBool, ObscuredInt>.Unregister(EventName.PVP_OVER, EventPvpOver);
+    }
+
+    /// <summary>
+    /// 胜利界面：按当前模式弹出
+    /// </summary>
+    void EventShowSucessBoard()
+    {
+        string board = SucessBoardPath();
+        if (board != null)
+        {
+            ShowBoard(board);
+        }
+    }
+
+    string SucessBoardPath()
+    {
+        if (GlobalLevelData.Instance.IsInfinite())
+        {
+            return "battleui/SucessBoardManager2";
+        }
+        if (GlobalLevelData.Instance.IsBalloon())
+        {
+            return "battleui/SucessBoardManager4";
+        }
+        if (GlobalLevelData.Instance.IsGolden())
+        {
+            return "battleui/SucessBoardManager3";
+        }
+        if (GlobalLevelData.Instance.IsBase())
+        {
+            return "battleui/SucessBoardPvpManager";
+        }
+        if (GlobalLevelData.Instance.IsPUBG())
+        {
+            return "battleui/PUBGresultSuccess";
+        }
+        return null;
+    }
+
+    void EventShowBossCLGBoard(bool _isWin)
+    {
+        ShowBoard("battleui/BossCLGSuccess").GetComponent<BossCLGSuccessMgr>().SetResult(_isWin);
+    }
+
+    void EventPvpOver(ObscuredBool _isVictory, ObscuredInt _why)
+    {
+        ShowBoard("PVP/PvpEndBoard").GetComponent<PvpEndBoard>().Init(_isVictory, _why);
+    }
+
+    GameObject ShowBoard(string _path)
+    {
+        GameObject board = Instantiate(Resources.Load(_path)) as GameObject;
+        board.transform.SetParent(m_canvas.Find("resultSucess"), false);
+        return board;
     }
 
     void EventShowFailBoard()
