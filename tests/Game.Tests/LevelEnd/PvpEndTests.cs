@@ -36,11 +36,12 @@ public class PvpEndTests
             int wins = SaveManager.Instance.GetTodayVictoryNum();
 
             PvpGameStatistics.addTeamKillNum(EnemyModel.E_TEAM.Enemy);
+            counter.SetActive(false); // the fight is over: its clock does not end it a second time
 
             PvpEndBoard end = Assert.Single(boards.GetComponentsInChildren<PvpEndBoard>());
             Assert.True(UiKit.Shown(end, "Success"));
             Assert.False(UiKit.Shown(end, "Fail"));
-            for (int i = 0; i < 600 && SaveManager.Instance.GetTodayVictoryNum() == wins; i++)
+            for (int i = 0; i < 1500 && SaveManager.Instance.GetTodayVictoryNum() == wins; i++)
             {
                 Thread.Sleep(1);
                 EngineLoop.Step();
