@@ -45,6 +45,8 @@ public static class Scenes
         Child(root, "CurUi/panelBg/shopSuccess/Cancel").AddComponent<Button>();
         Child(root, "CurUi").AddComponent<MiguAgree>();
         Child(root, "WarnCanvas");
+        // The audio manager the title makes from this prefab and keeps is where the SDK's messages arrive.
+        (Resources.Load("actor/common/AudioMgr") as GameObject).AddComponent<BuyCallBackManager>();
         TitleMain title = root.AddComponent<TitleMain>();
         title.CrcGo = new GameObject("CRC");
         title.CrcGo.SetActive(false);

@@ -1,5 +1,6 @@
 // Stand-in for Unity's engine (UnityEngine): plain replacement so the game's scripts compile and run.
-// WWW fetches with .NET's HttpClient (or reads a file:// path); Android, movie and gizmo calls do nothing.
+// WWW fetches with .NET's HttpClient (or reads a file:// path); the Android SDK answers a payment unpaid;
+// movie and gizmo calls do nothing.
 using System;
 using System.IO;
 using System.Net;
@@ -85,15 +86,34 @@ namespace UnityEngine
 
     public class AndroidJavaObject
     {
+        // The object the SDK's Java side sends its messages to (the game names it FunctionSwitch.AUDIOMGR).
+        const string Receiver = "AudioMgr";
+
         public AndroidJavaObject(string className, params object[] args)
         {
         }
 
+        // A "pay" call is answered as a payment that did not go through: "paycode|result|price|method|code",
+        // delivered on the engine loop as a native message. Other calls reach nothing.
         public void Call(string methodName, params object[] args)
         {
+            if (methodName == "pay")
+            {
+                string message = args[0] + "|2|0|none|-1";
+                EngineLoop.Post(() => SendMessage(Receiver, "BuyCallBack", message));
+            }
         }
 
-        // No Android runtime: calls reach nothing (a "pay" call never answers, so nothing is paid).
+        static void SendMessage(string target, string methodName, string message)
+        {
+            GameObject receiver = GameObject.Find(target);
+            if (receiver != null)
+            {
+                receiver.SendMessage(methodName, message);
+            }
+        }
+
+        // No Android runtime: other answers are plain.
         public T Call<T>(string methodName, params object[] args)
         {
             return Plain<T>();
