@@ -1,4 +1,5 @@
-// Stand-in for the game's server: answers on 127.0.0.1 with well-formed empty replies in the client's wire format.
+// Stand-in for the game's server: answers on 127.0.0.1 with each command's reply message, as a server with nothing
+// running fills it (see Protocol), in the client's wire format.
 using System;
 using System.Net;
 using System.Net.Sockets;
@@ -10,6 +11,7 @@ public static class GameServer
 {
     static HttpListener s_listener;
     static int s_requestCount;
+    static int s_lastUid;
 
     public static string Url { get; private set; }
     public static int RequestCount { get { return s_requestCount; } }
@@ -109,12 +111,31 @@ public static class GameServer
         }
         if (name.Length == 0)
         {
-            return Wire.ReplyFrame(body, c => LastCommand = c);
+            return Wire.ReplyFrame(body, Respond);
         }
         if (name.EndsWith("_name"))
         {
             return Encoding.UTF8.GetBytes("{}");
         }
         return Wire.ReplyJson("{}", name.EndsWith("rank_list"));
+    }
+
+    static (uint, byte[]) Respond(uint cmd)
+    {
+        LastCommand = cmd;
+        object message;
+        uint reply = Protocol.Reply(cmd, out message);
+        Work(message);
+        return (reply, Protocol.Pack(message));
+    }
+
+    // The server's own work: a new player id for each id request.
+    static void Work(object message)
+    {
+        pvp.GetUidRes uid = message as pvp.GetUidRes;
+        if (uid != null)
+        {
+            uid.uid = Interlocked.Increment(ref s_lastUid);
+        }
     }
 }

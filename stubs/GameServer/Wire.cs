@@ -9,9 +9,9 @@ static class Wire
     const byte FlagEncrypt = 1;
     static readonly byte[] Key = Encoding.UTF8.GetBytes("sr.pvp.key");
 
-    // Request: [zlib([cmd:4 BE][protobuf]) encrypted if flag][flag]. Reply: [encrypted zlib([cmd:4 BE][protobuf])][1].
-    // An empty protobuf message is zero bytes, so the reply of any message type is the bare head.
-    public static byte[] ReplyFrame(byte[] body, Action<uint> seen)
+    // Request: [zlib([cmd:4 BE][protobuf]) encrypted if flag][flag]. Reply: [encrypted zlib([cmd:4 BE][protobuf])][1],
+    // the reply's command and message given by answer for the request's command.
+    public static byte[] ReplyFrame(byte[] body, Func<uint, (uint, byte[])> answer)
     {
         if (body.Length < 2)
         {
@@ -29,11 +29,14 @@ static class Wire
         {
             return null;
         }
-        uint cmd = (uint)(frame[0] << 24 | frame[1] << 16 | frame[2] << 8 | frame[3]);
-        seen(cmd);
-        byte[] head = new byte[HeadSize];
-        Array.Copy(frame, head, HeadSize);
-        return Seal(ZlibStream.CompressBuffer(head));
+        (uint cmd, byte[] message) = answer((uint)(frame[0] << 24 | frame[1] << 16 | frame[2] << 8 | frame[3]));
+        byte[] reply = new byte[HeadSize + message.Length];
+        reply[0] = (byte)(cmd >> 24);
+        reply[1] = (byte)(cmd >> 16);
+        reply[2] = (byte)(cmd >> 8);
+        reply[3] = (byte)cmd;
+        Array.Copy(message, 0, reply, HeadSize, message.Length);
+        return Seal(ZlibStream.CompressBuffer(reply));
     }
 
     // The JSON services (season ranks and scores): [encrypted (zlib when asked) JSON][1].

@@ -85,8 +85,8 @@ public class SdkCallBackTests
         try
         {
             GameObject sdkReceiver = Title();
-            GlobalData.ActTimeDic[GameDefine.PHONE_CHANNEL.P_CatDog].m_isOpen = false;
-            GlobalData.ActTimeDic[GameDefine.PHONE_CHANNEL.P_AdDraw].m_isOpen = false;
+            GlobalData.ActTimeDic.Clear();
+            GlobalData.InitializeActTime();
             GameDefine.SIGN_ACT = null;
             BuyCallBackManager.m_isOpenMoneyActivity = false;
             EnterPopMgr.NoticeList.Clear();

@@ -3,7 +3,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// The summer activity board: it shows no panel while the server reports the activity closed; its two tabs switch
+// The summer activity board: it opens on the sign-in panel once the server's activity state (its check-in and
+// turntable parts) arrives; its two tabs switch
 // between sign-in and the lucky wheel; the wheel tab's hint is up while a wheel card is saved; the wheel item
 // asks for a spin only with a card.
 public class SummerHappyBoardTests
@@ -22,9 +23,8 @@ public class SummerHappyBoardTests
         Summerhappy board;
         try
         {
-            int sent = GameServer.RequestCount;
             board = root.AddComponent<Summerhappy>();
-            for (int i = 0; i < 300 && GameServer.RequestCount < sent + 2; i++)
+            for (int i = 0; i < 300 && !UiKit.Shown(board, r + "SignInSystem"); i++)
             {
                 Thread.Sleep(10);
                 EngineLoop.Step();
@@ -39,7 +39,7 @@ public class SummerHappyBoardTests
         {
             GameServer.Stop();
         }
-        Assert.False(UiKit.Shown(board, r + "SignInSystem"));
+        Assert.True(UiKit.Shown(board, r + "SignInSystem"));
         Assert.False(UiKit.Shown(board, r + "LuckTurn"));
         root.transform.Find(r + "Group/TotalToggle").GetComponent<Toggle>().isOn = true;
         Assert.True(UiKit.Shown(board, r + "LuckTurn"));
