@@ -28,12 +28,6 @@ public class AudioMusicManager
     private static List<AudioSource> m_pool = new List<AudioSource>();
     private static Dictionary<string, AudioClip> m_clips = new Dictionary<string, AudioClip>();
 
-    static AudioMusicManager()
-    {
-        EngineLoop.Tick += Update;
-        EngineLoop.Resetting += Forget;
-    }
-
     public static void PlayEffectByID(string id, AudioSource source = null, float delay = 0f, bool loop = false, bool is3D = false)
     {
         if (IsClosed(id))
@@ -114,6 +108,22 @@ public class AudioMusicManager
         }
     }
 
+    //MUSICSTOP: true停掉正在放的背景音乐, false让它重新播放
+    public static void StopMusic(bool stop)
+    {
+        foreach (Effect effect in m_effects.FindAll(e => e.m_started && IsMusic(e.m_id)))
+        {
+            if (stop)
+            {
+                StopSource(effect);
+            }
+            else if (!isPause)
+            {
+                PlaySource(effect);
+            }
+        }
+    }
+
     public static void ClearPool()
     {
         foreach (Effect effect in m_effects.ToArray())
@@ -125,7 +135,12 @@ public class AudioMusicManager
     //BG_开头的是背景音乐, 其余是音效
     private static bool IsClosed(string id)
     {
-        return id != null && id.StartsWith("BG_") ? IsMusicClose : IsEffectClose;
+        return IsMusic(id) ? IsMusicClose : IsEffectClose;
+    }
+
+    private static bool IsMusic(string id)
+    {
+        return id != null && id.StartsWith("BG_");
     }
 
     private static void Add(string id, AudioSource source, float delay, bool loop, int times)
@@ -142,6 +157,7 @@ public class AudioMusicManager
         effect.m_remain = DEFAULT_LENGTH;
         effect.m_times = times;
         m_effects.Add(effect);
+        ManagerUpdater.Create();
         if (effect.m_delay <= 0f)
         {
             Start(effect);
@@ -177,7 +193,7 @@ public class AudioMusicManager
 
     private static void PlaySource(Effect effect)
     {
-        if (effect.m_source != null && !m_mute)
+        if (effect.m_source != null && !m_mute && !(IsMusicClose && IsMusic(effect.m_id)))
         {
             effect.m_source.clip = Clip(effect.m_id);
             effect.m_source.loop = effect.m_loop;
@@ -213,7 +229,7 @@ public class AudioMusicManager
         }
     }
 
-    private static void Update()
+    public static void Update()
     {
         if (isPause)
         {
@@ -259,17 +275,5 @@ public class AudioMusicManager
         {
             Remove(effect);
         }
-    }
-
-    private static void Forget()
-    {
-        m_effects.Clear();
-        m_pool.Clear();
-        m_clips.Clear();
-        m_poolRoot = null;
-        isPause = false;
-        m_mute = false;
-        IsMusicClose = false;
-        IsEffectClose = false;
     }
 }

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-//延时回调: 回调在引擎循环里到时执行
+//延时回调: 回调由ManagerUpdater每帧检查, 到时执行
 public class TimerUtil
 {
     public delegate void Callback();
@@ -12,7 +12,7 @@ public class TimerUtil
     {
         public Delegate m_callback;
         public object m_arg;
-        public float m_time;
+        public double m_time;
         public float m_interval;
         public bool m_repeat;
         public bool m_cancelled;
@@ -38,13 +38,7 @@ public class TimerUtil
     }
 
     private static List<Timer> m_timers = new List<Timer>();
-    private static float m_now = 0f;
-
-    static TimerUtil()
-    {
-        EngineLoop.Tick += Update;
-        EngineLoop.Resetting += DestroyAll;
-    }
+    private static double m_now = 0d;
 
     public static void In(float delay, Callback callback)
     {
@@ -96,9 +90,10 @@ public class TimerUtil
         timer.m_interval = Mathf.Max(0f, interval);
         timer.m_repeat = repeat;
         m_timers.Add(timer);
+        ManagerUpdater.Create();
     }
 
-    private static void Update()
+    public static void Update()
     {
         m_now += Time.deltaTime;
         Timer[] due = m_timers.FindAll(t => t.m_time <= m_now).ToArray();

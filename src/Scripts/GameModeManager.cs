@@ -28,15 +28,6 @@ public class GameModeManager
 
     public static int GameMode = (int)E_MODE.NORMAL;
 
-    static GameModeManager()
-    {
-        EngineLoop.Resetting += () =>
-        {
-            m_instance = null;
-            GameMode = (int)E_MODE.NORMAL;
-        };
-    }
-
     public static GameModeManager Instance
     {
         get

@@ -11,6 +11,7 @@ public class EnemySoundTaskTests
     public void KingSoundWaitsForItsDelayAndVoicesPlayTheirTimesOrStop()
     {
         EngineLoop.Reset();
+        AudioMusicManager.RecoverAllEffect();
         EnemyModel king = Ai2cKit.Enemy("king");
         BehaviorTree tree = king.GetComponent<BehaviorTree>();
         AiKit.Run(tree, AiKit.New("BehaviorDesigner.Runtime.Tasks.Enemy.PlayAudio").With("m_audioName", "BOSS_dw_pound")

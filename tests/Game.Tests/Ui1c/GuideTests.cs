@@ -1,3 +1,4 @@
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -31,6 +32,8 @@ public class GuideTests
     public void GuideShowsAButtonFromItsUnlockLevel()
     {
         EngineLoop.Reset();
+        // A new run of the program: no level passed in an earlier test's save.
+        typeof(SaveManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         bool open = GuideSystem.m_isOpen;
         try
         {

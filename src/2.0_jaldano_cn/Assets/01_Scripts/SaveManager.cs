@@ -28,19 +28,8 @@ public partial class SaveManager
         }
     }
 
-    static SaveManager()
-    {
-        EngineLoop.Resetting += Forget;
-    }
-
     public SaveManager()
     {
-    }
-
-    private static void Forget()
-    {
-        m_instance = null;
-        m_keys = null;
     }
 
     #region 存取工具

@@ -30,6 +30,7 @@ public class CoreServicesTests
     public void CountDownPlaysItsWarningSwitchesToTheFastOneAndStopsWhenHidden()
     {
         EngineLoop.Reset();
+        AudioMusicManager.RecoverAllEffect();
         new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
         GameObject go = new GameObject("CountDown");
         go.AddComponent<AudioSource>();
