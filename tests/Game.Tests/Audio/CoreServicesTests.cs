@@ -2,20 +2,22 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// The game's core services as its own classes call them: TimerUtil through GameCommomHandle,
-// AudioMusicManager through CountDownView.
+// The game's core services as its own classes call them, run each frame by the game's ManagerUpdater: TimerUtil through
+// GameCommomHandle (going on over a scene load), AudioMusicManager through CountDownView.
 public class CoreServicesTests
 {
     [Fact]
-    public void LerpPositionStepsOnItsScheduleAndStopsWhenCancelled()
+    public void LerpPositionStepsOnItsScheduleOverASceneLoadAndStopsWhenCancelled()
     {
         EngineLoop.Reset();
         Transform target = new GameObject("target").transform;
+        Object.DontDestroyOnLoad(target.gameObject);
         GameCommomHandle.GetInstance().LerpPosition(target, new Vector3(10f, 0f, 0f), 0.5f, 0.1f);
         Assert.Equal(0f, target.localPosition.x);
 
         EngineLoop.Step();
         Assert.Equal(5f, target.localPosition.x, 3);
+        Application.LoadLevel(0);
         EngineLoop.Step();
         Assert.Equal(5f, target.localPosition.x, 3);
         EngineLoop.RunFrames(3);

@@ -5,12 +5,22 @@ using UnityEngine.UI;
 using Xunit;
 
 // The settings' music switch (SwitchManager "musicVol"): switching music off stops the title's music that is playing
-// (PlayerDataManager sends MUSICSTOP, the audio manager stops it); switching it on plays it again.
+// (PlayerDataManager sends MUSICSTOP, the audio manager stops it) and it stays off while the sound effects are switched
+// off and on; switching it on plays it again.
 public class MusicSwitchTests
 {
     static bool TitleMusicPlays()
     {
         return GameObject.Find("AudioMusicManager").GetComponents<AudioSource>().Any(s => s.isPlaying && s.clip.name == "BG_out_music");
+    }
+
+    static Button Switch(string name)
+    {
+        GameObject go = new GameObject(name);
+        go.SetActive(false);
+        UiKit.Build(go, "Button", "Text:Text", "onImage:Image").AddComponent<SwitchManager>();
+        go.SetActive(true);
+        return go.GetComponent<Button>();
     }
 
     [Fact]
@@ -25,16 +35,19 @@ public class MusicSwitchTests
         EngineLoop.RunFrames(170);
         Assert.True(TitleMusicPlays());
 
-        GameObject music = new GameObject("musicVol");
-        music.SetActive(false);
-        UiKit.Build(music, "Button", "Text:Text", "onImage:Image").AddComponent<SwitchManager>();
-        music.SetActive(true);
-        music.GetComponent<Button>().onClick.Invoke();
+        Button music = Switch("musicVol");
+        music.onClick.Invoke();
         Assert.False(TitleMusicPlays());
         EngineLoop.RunFrames(30);
         Assert.False(TitleMusicPlays());
 
-        music.GetComponent<Button>().onClick.Invoke();
+        // The sound effects switched off and on again resume the effects, not the music switched off.
+        Button effects = Switch("musicEffect");
+        effects.onClick.Invoke();
+        effects.onClick.Invoke();
+        Assert.False(TitleMusicPlays());
+
+        music.onClick.Invoke();
         Assert.True(TitleMusicPlays());
     }
 }
