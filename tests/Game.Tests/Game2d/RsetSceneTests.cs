@@ -1,3 +1,4 @@
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -11,6 +12,8 @@ public class RsetSceneTests
     public void RestartReloadsTheLevelAndBackGoesToTheMenu()
     {
         EngineLoop.Reset();
+        // No pause left from an earlier test's boards.
+        typeof(PauseGameManager).GetField("m_Instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         GlobalLevelData.Instance.SetModeType(EN_MODETYPE.E_Golden1);
         GlobalLevelData.Instance.levelNum = 99;
         GlobalData.m_isExitFormBattle = false;
