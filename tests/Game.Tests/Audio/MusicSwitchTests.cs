@@ -26,12 +26,14 @@ public class MusicSwitchTests
     [Fact]
     public void SwitchingMusicOffStopsThePlayingMusicAndOnPlaysItAgain()
     {
-        // A new run of the program: the title reads the player's data, and no sound is left paused by another test.
-        TitleMain.m_isInit = true;
+        // Back on the title later in a run, with new level and player data (the player data listening as the first
+        // title's set-up left it) and no sound left paused by another test.
+        TitleMain.m_isInit = false;
         typeof(GlobalLevelData).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         typeof(PlayerDataManager).GetField("m_PlayerDatamanager", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         AudioMusicManager.RecoverAllEffect();
         Scenes.Start();
+        PlayerDataManager.GetInstance().Init();
         EngineLoop.RunFrames(170);
         Assert.True(TitleMusicPlays());
 
