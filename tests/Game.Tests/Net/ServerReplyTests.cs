@@ -38,6 +38,8 @@ public class ServerReplyTests
             GlobalData.ActTimeDic.Clear();
             CollectionManager.Instance.CollectActivityInfo = null;
             TurnActManager.Instance.TurnActivityInfo = null;
+            TimedWpnMgr.TimedWpnList.Clear();
+            TimedWpnMgr.TimedWpnDic.Clear();
 
             Scenes.Start();
             StepUntil(() => TurnActManager.Instance.TurnActivityInfo != null);
