@@ -5,8 +5,8 @@ using UnityEngine;
 
 // The battle of level 2 (a hostage level, level_mode 3) after its loading, with the enemy prefabs as the art has
 // them (model with Animator, head and body points, agent, tree, EnemyModel), and the player's data, which the
-// player's controller answers in a battle. Wave 1 = rows 2 (enemy 2, with hostage pm 2) and 6 (enemy 1, 2 s delay),
-// wave 2 = row 7 (enemy 1), let in when none of wave 1 remains (its enemy_number 0).
+// player's controller answers in a battle. Wave 1 = rows 2 (enemy 2, the kidnapper, with hostage pm 8) and 6
+// (enemy 1, 2 s delay), wave 2 = row 7 (enemy 1), let in when none of wave 1 remains (its enemy_number 0).
 public static class BattleKit
 {
     public static EnemyBornManager Battle()
@@ -19,6 +19,7 @@ public static class BattleKit
         EngineLoop.RunFrames(2);
         EnemyPrefab("actor/enemy/enemy1");
         EnemyPrefab("actor/enemy/enemy2");
+        EnemyPrefab("actor/enemy/enemy8");
         GlobalLevelData.Instance.levelNum = 2;
         GlobalLevelData.Instance.SetModeType(EN_MODETYPE.E_Adventure);
         GlobalLevelData.Instance.setNextLevelScene(2);

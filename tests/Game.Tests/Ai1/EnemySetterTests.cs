@@ -82,7 +82,8 @@ public class EnemySetterTests
         EnemyModel t = AiKit.Enemy(1, "table");
         AiKit.SetVar(t, "m_aiTime", 0f);
         AiKit.Run(t, new SetAiTimeBegin().With("m_lowtime", "aim_lowerlimit").With("m_uppertime", "aim_upperlimit"));
-        Assert.Equal(Time.time + t.GetAiFloatValue("aim_lowerlimit"), (float)AiKit.Var(t, "m_aiTime"), 1);
+        float at = (float)AiKit.Var(t, "m_aiTime") - Time.time;
+        Assert.InRange(at, t.GetAiFloatValue("aim_lowerlimit") - 0.1f, t.GetAiFloatValue("aim_upperlimit") + 0.1f);
     }
 
     [Fact]

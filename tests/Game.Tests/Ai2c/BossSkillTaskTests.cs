@@ -15,11 +15,11 @@ public class BossSkillTaskTests
     {
         EngineLoop.Reset();
         EnemyModel boss = Ai2cKit.Enemy("boss");
-        boss.enemyAI_ID = "2";
+        boss.enemyAI_ID = "15";
         BehaviorTree tree = boss.GetComponent<BehaviorTree>();
-        Dictionary<string, float> cds = new Dictionary<string, float> { { "1", 0f } };
+        Dictionary<string, float> cds = new Dictionary<string, float> { { "10301", 0f } };
         tree.SetVariableValue("m_skillCdTime", cds);
-        tree.SetVariableValue("m_curSkillId", "1");
+        tree.SetVariableValue("m_curSkillId", "10301");
         tree.SetVariableValue("m_sheetTime", 0f);
         Task ids = AiKit.New(Enemy + "SetSkillId").With("m_skillNum", 3);
         Task added = AiKit.New(Enemy + "SetSkillCdBegain").With("m_skillId", "10103").With("m_param", "param_3");
@@ -33,18 +33,18 @@ public class BossSkillTaskTests
         EngineLoop.Step();
         float now = Time.time;
         Assert.Equal(TaskStatus.Success, ids.LastStatus);
-        Assert.Equal(new[] { "2", "2", "2" }, ((List<string>)AiKit.Var(tree, "m_lskillIds")).ToArray());
-        Assert.Equal(now + 1.5f, cds["10103"], 4);
+        Assert.Equal(new[] { "10103", "10301" }, ((List<string>)AiKit.Var(tree, "m_lskillIds")).ToArray());
+        Assert.Equal(now + boss.GetSkillFloatValue("10103", "param_3"), cds["10103"], 4);
         Assert.Equal(TaskStatus.Success, cur.LastStatus);
-        Assert.Equal(now + 2.5f, cds["1"], 4);
+        Assert.Equal(now + boss.GetSkillFloatValue("10301", "param_2"), cds["10301"], 4);
         Assert.Equal(TaskStatus.Success, sheet.LastStatus);
-        Assert.Equal(now + 2.5f, (float)AiKit.Var(tree, "m_sheetTime"), 4);
+        Assert.Equal(now + boss.GetSkillFloatValue("10301", "param_5"), (float)AiKit.Var(tree, "m_sheetTime"), 4);
 
         EngineLoop.Step();
-        Assert.Equal(now + 1.5f, cds["10103"], 4);
+        Assert.Equal(now + boss.GetSkillFloatValue("10103", "param_3"), cds["10103"], 4);
         Assert.Equal(TaskStatus.Failure, sheet.LastStatus);
 
-        tree.SetVariableValue("m_curSkillId", "2");
+        tree.SetVariableValue("m_curSkillId", "10302");
         EngineLoop.Step();
         Assert.Equal(TaskStatus.Failure, cur.LastStatus);
     }

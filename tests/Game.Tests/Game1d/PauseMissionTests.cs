@@ -37,18 +37,18 @@ public class PauseMissionTests
         int level = GlobalLevelData.Instance.levelNum;
         GlobalLevelData.Instance.levelNum = 2;
         GameStatistics.ResetData();
-        GameStatistics.addHitHeadCount(299, 1);
+        GameStatistics.addHitHeadCount(2, 1);
         GameObject panel = Panel(out Text title);
         panel.SetActive(true);
-        Assert.Equal("level 2_1", title.text);
+        Assert.Equal("解救人质", title.text);
         Image first = panel.transform.Find("award_1").GetComponent<Image>();
-        Assert.Equal("爆头300个敌人", first.transform.Find("awardText").GetComponent<Text>().text);
+        Assert.Equal("爆头3个敌人", first.transform.Find("awardText").GetComponent<Text>().text);
         Assert.Same(notDone, first.sprite);
         panel.SetActive(false);
         GameStatistics.addHitHeadCount(1, 1);
         panel.SetActive(true);
         Assert.Same(done, first.sprite);
-        Assert.Same(done, panel.transform.Find("award_3").GetComponent<Image>().sprite);
+        Assert.Same(notDone, panel.transform.Find("award_3").GetComponent<Image>().sprite);
 
         GlobalLevelData.Instance.SetModeType(EN_MODETYPE.E_Infinite);
         GlobalLevelData.Instance.SetScrollLevelCount(4);

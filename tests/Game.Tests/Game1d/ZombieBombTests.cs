@@ -45,7 +45,7 @@ public class ZombieBombTests
         Vector3 target = new Vector3(3f, 0f, 5f);
         boss.CreateBomb(new CreateZombieBomb.BombInfo { m_ID = "9101", m_target = target });
         ItemUseData item = BlastProbe.Item;
-        Assert.Equal("10302", item.Item_ID);   // skill_2 of enemyAI 9101; skill_1 (boss_skill 1) is not a bomb
+        Assert.Equal("10302", item.Item_ID);   // skill_2 of enemyAI 9101, its only skill
         Assert.Equal(30f, (float)item.Item_damage_lower);
         Assert.Equal(3f, (float)item.Item_range);
         Assert.Equal(0.5f, (float)item.Shot_gap);

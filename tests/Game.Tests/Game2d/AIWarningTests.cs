@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 // An enemy warned that its cover is in danger (AIWarningHandler) switches its AI state to 2 after a delay between its
-// AI's gap lower and upper limits (enemyAI row 1: 1.5 s).
+// AI's gap lower and upper limits (enemyAI row 1).
 public class AIWarningTests
 {
     [Fact]
@@ -16,9 +16,11 @@ public class AIWarningTests
         EngineLoop.Step();
 
         handler.HandleCoverInDanger();
-        EngineLoop.RunFrames(43);
+        int lower = (int)(enemy.GetAiFloatValue("gap_lowerlimit") * 30f);
+        int upper = (int)(enemy.GetAiFloatValue("gap_upperlimit") * 30f);
+        EngineLoop.RunFrames(lower - 2);
         Assert.Equal(0, AiKit.Var(enemy, "m_aiState"));
-        EngineLoop.RunFrames(3);
+        EngineLoop.RunFrames(upper - lower + 4);
         Assert.Equal(2, AiKit.Var(enemy, "m_aiState"));
     }
 }

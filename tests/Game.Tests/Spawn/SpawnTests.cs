@@ -18,12 +18,12 @@ public class SpawnTests
         EnemyModel first = born.GetEnemy("2");
         EnemyModel second = born.GetEnemy("6");
         Assert.Equal("2", first.enemy_model);
-        Assert.Equal(2, first.enemy_type);
-        Assert.Equal(2.5f, (float)first.enemy_HP);
+        Assert.Equal((int)EnemyModel.E_ENEMY_TYPE.KIDNAP, first.enemy_type);
+        Assert.Equal(400f, (float)first.enemy_HP);
         Assert.Equal("enemy2", first.ID);
         Assert.Equal("2_1_enemy2", first.gameObject.name);
         Assert.True(first.BehaviorTree.IsRunning);
-        Assert.Same(NS_AI.AIBehaviorTreeCache.Instance.Get(2), first.BehaviorTree.ExternalBehavior);
+        Assert.Same(NS_AI.AIBehaviorTreeCache.Instance.Get((int)EnemyModel.E_ENEMY_TYPE.KIDNAP), first.BehaviorTree.ExternalBehavior);
         Assert.NotNull(born.GetPeople("2"));
         Assert.Null(born.GetPeople("6"));
         Assert.Equal(0, born.GetAvtiveEnemyCount());
@@ -51,6 +51,8 @@ public class SpawnTests
         vp_GlobalEvent.Send(EventName.PLAYER_FIRST_ARRIVED);
         EngineLoop.RunFrames(62);
         EnemyModel last = born.GetEnemy("7");
+        // The kidnapper's tree takes its hostage on arrival.
+        AiKit.Run(born.GetEnemy("2"), AiKit.New("kidnapInit"));
         born.GetEnemy("2").SelfDead();
         Assert.Equal(1, born.GetAvtiveEnemyCount());
         Assert.False(last.Loaded);

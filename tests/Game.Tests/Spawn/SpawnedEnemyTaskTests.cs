@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Tasks and HUD that read the spawner's enemies (level 2 of SpawnTests: enemy 2 holds hostage people 2).
+// Tasks and HUD that read the spawner's enemies (level 2 of SpawnTests: kidnapper enemy 2 holds hostage people 8).
 public class SpawnedEnemyTaskTests
 {
     const string Enemy = "BehaviorDesigner.Runtime.Tasks.Enemy.";
@@ -50,7 +50,8 @@ public class SpawnedEnemyTaskTests
         Assert.Equal(TaskStatus.Success, AiKit.Run(kidnapper, AiKit.New(Enemy + "DelayKill")));
         kidnapper.BehaviorTree.DisableBehavior();
         Assert.Equal(2, AiKit.Var(hostage, "m_aiState"));
-        EngineLoop.RunFrames(70);
+        int countdown = (int)(global::enemy.Instance().getFloatById("2", "item_power") * 30f);
+        EngineLoop.RunFrames(countdown - 5);
         Assert.Empty(dead);
         EngineLoop.RunFrames(10);
         Assert.Equal(new[] { hostage }, dead.ToArray());

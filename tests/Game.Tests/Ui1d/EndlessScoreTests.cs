@@ -17,12 +17,13 @@ public class EndlessScoreTests
         {
             EnemyModel model = AiKit.Enemy(1);
             model.enemy_ID = "2";
+            int head = (int)(enemy.Instance().getIntById("2", "enemy_points") * 1.5f) + 20 * 3;
             vp_GlobalEvent<int>.Send(EventName.SETSCORE, 100);
             vp_GlobalEvent<EnemyModel, int, int>.Send(EventName.ENEMYDEAD_SHOW2, model, 1, 3);
-            Assert.Equal(63, shown);
+            Assert.Equal(head, shown);
             vp_GlobalEvent<EnemyModel, int, int>.Send(EventName.ENEMYDEAD_SHOW2, model, 0, 250);
             Assert.Equal(4000, shown);
-            Assert.Equal(4163, (int)calc.TotalScore);
+            Assert.Equal(100 + head + 4000, (int)calc.TotalScore);
             Assert.Equal(1, (int)calc.HeadCount);
             Assert.Equal(250, (int)calc.ComboMax);
         }

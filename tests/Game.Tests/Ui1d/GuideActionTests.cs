@@ -38,17 +38,17 @@ public class GuideActionTests
         player.DiamondsChange(100 - (int)player.Diamonds);
         GameObject menu = new GameObject("MainUI");
         Scenes.Child(menu, "other");
-        Transform button = Scenes.Child(menu, "guideTestButton").transform;
+        Transform button = Scenes.Child(menu, "Imagefuc2").transform;
         button.localPosition = new Vector3(100, 200, 0);
         try
         {
-            guide.setStep(4);
+            guide.setStep(5);
             guide.ShowGuide();
             ActionBase action = guide.guideAction.actionUI;
             Transform layer = action.m_guideSystem.transform.Find("guideCanvas/guideSystem");
             Assert.Same(layer, button.parent);
             Assert.Equal(new Vector3(130, 160, 0), layer.Find("hand").localPosition);
-            Assert.Equal("点这里开始", layer.Find("normalSmallBoard_1/boardText").GetComponent<Text>().text);
+            Assert.Equal("点这里升级武器", layer.Find("normalSmallBoard_1/boardText").GetComponent<Text>().text);
             Assert.Equal(new Vector3(10, 20, 0), layer.Find("normalSmallBoard_1").localPosition);
             Assert.True(layer.Find("greyShade").gameObject.activeSelf);
             Assert.Equal(0f, Time.timeScale);
@@ -64,10 +64,10 @@ public class GuideActionTests
             Assert.True(action.m_guideSystem == null);
 
             ItemManager.instance.initItems();
-            guide.setStep(5);
+            guide.setStep(3);
             guide.ShowGuide();
             layer = guide.guideAction.actionUI.m_guideSystem.transform.Find("guideCanvas/guideSystem");
-            Assert.Equal("欢迎来到战场", layer.Find("guideTips/systemBoard/boardText").GetComponent<Text>().text);
+            Assert.Equal("干得漂亮！消灭剩下的敌人", layer.Find("guideTips/systemBoard/boardText").GetComponent<Text>().text);
             Assert.Equal(1, ItemManager.instance.getItemNumById(3));
             string clicked = null;
             vp_GlobalCallback<string, string> onGuide = (name, arg) => clicked = name;

@@ -129,7 +129,7 @@ public class ItemBagTests
         {
             states[1] = 0;
             ItemSingleGet row = GetRow(2);
-            Assert.Equal("level 2_1", Text(row, "TextGetLevel"));
+            Assert.Equal("解救人质", Text(row, "TextGetLevel"));
             Assert.Equal("<color=#00ff00>[普通]</color>", Text(row, "TypeText"));
             Assert.Equal("text_item7", row.transform.Find("ButtonGet").GetComponent<Image>().sprite.name);
             states[1] = 1;

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using Xunit;
 
 // The adventure level info board: it shows the level's name and three mission texts from level.txt (rows "N_1"),
-// an item slot for each drop, and the lock panel listing the unmet unlock conditions (player level, stars).
+// an item slot for each drop, and the lock panel listing the unmet unlock conditions (level 2 opens once level 1 is passed).
 public class LevelInfoBoardTests
 {
     static InfoBoardManager Open()
@@ -37,7 +37,7 @@ public class LevelInfoBoardTests
         InfoBoardManager board = Open();
 
         board.RefreshInfo(1);
-        Assert.Equal("level 1_1", Text(board, "Image/info_text"));
+        Assert.Equal("初入战场", Text(board, "Image/info_text"));
         Assert.Equal("消灭所有敌人", Text(board, "unlockInfo/target/missionOne/missionTextOne"));
         Assert.False(board.transform.Find("levelLockPanel").gameObject.activeSelf);
         Transform rect = board.transform.Find("unlockInfo/award/Rect");
@@ -45,12 +45,11 @@ public class LevelInfoBoardTests
         Assert.Equal(1, rect.GetChild(0).GetComponent<ItemSlot>().m_info.objectId);
 
         board.RefreshInfo(2);
-        Assert.Equal("level 2_1", Text(board, "Image/info_text"));
-        Assert.Equal("爆头300个敌人", Text(board, "unlockInfo/target/missionThree/missionTextThree"));
+        Assert.Equal("解救人质", Text(board, "Image/info_text"));
+        Assert.Equal("连杀3个敌人", Text(board, "unlockInfo/target/missionThree/missionTextThree"));
         Assert.True(board.transform.Find("levelLockPanel").gameObject.activeSelf);
-        Assert.Equal("1.主角等级达到99级", Text(board, "levelLockPanel/condition_1"));
-        Assert.Equal("2.获得星星总数达到999颗", Text(board, "levelLockPanel/condition_2"));
-        Assert.Equal(string.Empty, Text(board, "levelLockPanel/condition_3"));
+        Assert.Equal("1.通关简单1-1解锁", Text(board, "levelLockPanel/condition_1"));
+        Assert.Equal(string.Empty, Text(board, "levelLockPanel/condition_2"));
         Assert.Equal(1, rect.childCount);
         Assert.Equal(3, rect.GetChild(0).GetComponent<ItemSlot>().m_info.objectId);
     }
