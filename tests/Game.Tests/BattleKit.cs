@@ -3,13 +3,13 @@ using System.Reflection;
 using BehaviorDesigner.Runtime;
 using UnityEngine;
 
-// The battle of level 2 (a hostage level, level_mode 3) after its loading, with the enemy prefabs as the art has
+// The battle of a level (by default level 2, a hostage level, level_mode 3) after its loading, with the enemy prefabs as the art has
 // them (model with Animator, head and body points, agent, tree, EnemyModel), and the player's data, which the
 // player's controller answers in a battle. Wave 1 = rows 2 (enemy 2, the kidnapper, with hostage pm 8) and 6
 // (enemy 1, 2 s delay), wave 2 = row 7 (enemy 1), let in when none of wave 1 remains (its enemy_number 0).
 public static class BattleKit
 {
-    public static EnemyBornManager Battle()
+    public static EnemyBornManager Battle(int level = 2, System.Action atTitle = null)
     {
         EngineLoop.Reset();
         typeof(GlobalLevelData).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
@@ -17,12 +17,13 @@ public static class BattleKit
         typeof(PlayerDataManager).GetField("m_PlayerDatamanager", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         Scenes.Start();
         EngineLoop.RunFrames(2);
+        atTitle?.Invoke();
         EnemyPrefab("actor/enemy/enemy1");
         EnemyPrefab("actor/enemy/enemy2");
         EnemyPrefab("actor/enemy/enemy8");
-        GlobalLevelData.Instance.levelNum = 2;
+        GlobalLevelData.Instance.levelNum = level;
         GlobalLevelData.Instance.SetModeType(EN_MODETYPE.E_Adventure);
-        GlobalLevelData.Instance.setNextLevelScene(2);
+        GlobalLevelData.Instance.setNextLevelScene(level);
         string scene = GlobalLevelData.Instance.m_nextScene;
         Application.LoadLevel("loading");
         for (int i = 0; i < 600 && EngineLoop.LoadedScene != scene; i++)

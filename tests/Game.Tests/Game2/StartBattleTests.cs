@@ -6,7 +6,7 @@ using Xunit;
 // adventure mode); a story already seen is not told again.
 public class StartBattleTests
 {
-    static GameObject StoryPrefab()
+    internal static GameObject StoryPrefab()
     {
         GameObject prefab = Resources.Load("common/UIStory") as GameObject;
         if (prefab.transform.Find("Canvas/CloseButton") == null)
@@ -31,7 +31,7 @@ public class StartBattleTests
         start.StartLoading();
         EngineLoop.Step();
         Text content = GameObject.Find("Canvas").transform.Find("ContentText").GetComponent<Text>();
-        Assert.Equal("dialogue_1", content.text);
+        Assert.Equal("指挥官：恐怖分子占领了城区，去把他们赶出去！", content.text);
         Assert.NotEqual("loading", EngineLoop.LoadedScene);
         GameObject.Find("Canvas").transform.Find("CloseButton").GetComponent<Button>().onClick.Invoke();
         EngineLoop.Step();

@@ -8,7 +8,7 @@ using Xunit;
 // words, gives its item, and any touch reports the click to the guide system.
 public class GuideActionTests
 {
-    static void GuidePrefab()
+    internal static void GuidePrefab()
     {
         GameObject prefab = Resources.Load("items/guideSystemNew") as GameObject;
         GameObject layer = Scenes.Child(prefab, "guideCanvas/guideSystem");
