@@ -24,6 +24,12 @@ public class ConfigTablesTests
             string[] lines = File.ReadAllLines(Path.Combine(EngineLoop.DataPath, reader.FileName + ".txt"))
                 .Where(l => l.Split('#')[0] != "").ToArray();
             string[] keys = lines[1].Split('#');
+            if (lines.Length == 2)
+            {
+                // a table whose rows the game fills itself, or that nothing reads a row of
+                Assert.True(reader.num() == 0, what);
+                continue;
+            }
             string[] row = lines[lines.Length - 1].Split('#');
             string last = keys[keys.Length - 1], value = row.Length >= keys.Length && row[keys.Length - 1] != "" ? row[keys.Length - 1] : "-1";
             Assert.True(reader.num() == lines.Length - 2, what);

@@ -79,7 +79,7 @@ public class BossChallengeTests
         EngineLoop.Reset();
         GameObject hall = Hall();
         Transform rule = hall.transform.Find("Root/RuleInfoPanel");
-        Assert.Equal("Description_4", rule.Find("ruleDesc/scrollrect/Text").GetComponent<Text>().text);
+        Assert.Equal("1.在限定时间内击败首领即可获胜\n2.首领血量降低后会进入狂暴状态\n3.挑战失败不会扣除次数", rule.Find("ruleDesc/scrollrect/Text").GetComponent<Text>().text);
         hall.transform.Find("Root/RuleButton").GetComponent<Button>().onClick.Invoke();
         Assert.True(rule.gameObject.activeSelf);
         rule.Find("Background/closeButton").GetComponent<Button>().onClick.Invoke();

@@ -27,7 +27,7 @@ public class LoadingTests
         new GameObject("ResoucesLoading").AddComponent<ResoucesLoading>();
         GameObject root = LoadingScene();
         EngineLoop.RunFrames(2);
-        Assert.StartsWith("tips_word_", root.transform.Find("Panel/TextTip").GetComponent<Text>().text);
+        Assert.Equal("正在进入游戏，请稍候", root.transform.Find("Panel/TextTip").GetComponent<Text>().text);
         Assert.True(root.transform.Find("Panel/ImageBg").gameObject.activeSelf);
         Assert.False(root.transform.Find("Panel/PUBGImageBg").gameObject.activeSelf);
 

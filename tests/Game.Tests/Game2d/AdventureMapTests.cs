@@ -54,11 +54,11 @@ public class AdventureMapTests
         vp_GlobalEvent<ObscuredInt>.Register(EventName.REFRESH_LEVEL, level => refreshed = level);
 
         map.RefreshMapData(1, new List<MapLevel> { Level(5, 2, 3, 1), Level(6, 2, 2), Level(7, 1), Level(8, 0), Level(9, 0) });
-        Assert.Equal("chapter_Title_1", title.text);
+        Assert.Equal("港口", title.text);
         Assert.True(page.transform.Find("LineGroup/line2").gameObject.activeSelf);
         Assert.False(page.transform.Find("LineGroup/line1").gameObject.activeSelf);
         Assert.False(lockImage.activeSelf);
-        Assert.Equal(new Vector3(202f, 20f, 0f), nodes[1].localPosition);
+        Assert.Equal(new Vector3(-160f, -80f, 0f), nodes[1].localPosition);
         Assert.False(nodes[0].Find("box").gameObject.activeSelf);
         Assert.True(nodes[1].Find("StarBG/starUnderboard_2/star_2").gameObject.activeSelf);
         Assert.False(nodes[1].Find("StarBG/starUnderboard_3/star_3").gameObject.activeSelf);

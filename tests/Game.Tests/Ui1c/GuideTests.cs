@@ -36,11 +36,11 @@ public class GuideTests
         {
             GuideSystem.m_isOpen = true;
             Assert.Equal(1, SaveManager.Instance.getGeneralMaxLevel());
-            Assert.True(ButtonUnblock.Instance().GetIsShow("name_1"));
-            Assert.False(ButtonUnblock.Instance().GetIsShow("name_3"));
-            Assert.False(ButtonUnblock.Instance().GetIsShow("fireButton"));
+            Assert.True(ButtonUnblock.Instance().GetIsShow("fireButton"));
+            Assert.False(ButtonUnblock.Instance().GetIsShow("item_2"));
+            Assert.False(ButtonUnblock.Instance().GetIsShow("itemChooseBoard_1"));
             GuideSystem.m_isOpen = false;
-            Assert.True(ButtonUnblock.Instance().GetIsShow("name_3"));
+            Assert.True(ButtonUnblock.Instance().GetIsShow("item_2"));
         }
         finally
         {

@@ -61,7 +61,7 @@ public class PungUITests
             daily.SetActive(false);
             EngineLoop.Step();
             Assert.Equal("老兵", root.Find("name/nameText").GetComponent<Text>().text);
-            Assert.Equal("Description_3", root.Find("RuleInfoPanel/ruleDesc/scrollrect/Text").GetComponent<Text>().text);
+            Assert.Equal("1.每局共有多名玩家参加\n2.安全区会不断缩小，留在安全区外会持续掉血\n3.最后存活的玩家获胜", root.Find("RuleInfoPanel/ruleDesc/scrollrect/Text").GetComponent<Text>().text);
             Assert.Equal(PUBGDataMag.PUBGGrade.GoldGrade, PUBGDataMag.Instance.M_PUBGGrade);
             Assert.True(root.Find("notice/connectButton").gameObject.activeSelf);
             Assert.True(root.Find("notice/rankNeterror").gameObject.activeSelf);

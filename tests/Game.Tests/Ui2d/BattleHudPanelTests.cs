@@ -48,23 +48,23 @@ public class BattleHudPanelTests
             var panel = UiKit.Build(new GameObject("PvpCountPanel"), "EnemyCount:Text", "PlayerCount:Text", "countTimeText:Text",
                 "victoryNum:Text").AddComponent<PvpCountPanel>();
             EngineLoop.Step();
-            Assert.Equal("3", UiKit.Text(panel, "victoryNum"));
-            Assert.Equal("0 : 03", UiKit.Text(panel, "countTimeText"));
+            Assert.Equal("20", UiKit.Text(panel, "victoryNum"));
+            Assert.Equal("5 : 00", UiKit.Text(panel, "countTimeText"));
             EngineLoop.RunFrames(32);
-            Assert.Equal("0 : 02", UiKit.Text(panel, "countTimeText"));
+            Assert.Equal("4 : 59", UiKit.Text(panel, "countTimeText"));
             PvpGameStatistics.addTeamKillNum(EnemyModel.E_TEAM.Player);
             Assert.Equal("1", UiKit.Text(panel, "EnemyCount"));
             Assert.Null(win);
-            EngineLoop.RunFrames(62);
+            EngineLoop.RunFrames(300 * 30 - 28);
             Assert.Equal("0 : 00", UiKit.Text(panel, "countTimeText"));
             Assert.False(win);
             Assert.Equal(1, reason);
             win = null;
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < 20; i++)
             {
                 PvpGameStatistics.addTeamKillNum(EnemyModel.E_TEAM.Enemy);
             }
-            Assert.Equal("3", UiKit.Text(panel, "PlayerCount"));
+            Assert.Equal("20", UiKit.Text(panel, "PlayerCount"));
             Assert.True(win);
             Assert.Equal(0, reason);
         }
