@@ -28,14 +28,14 @@ public class PubgResultTests
         PUBGresultSuccess result = board.AddComponent<PUBGresultSuccess>();
         new GameObject("joyStickControl").AddComponent<BattleUIManager>();
 
-        Assert.Equal(gold + 2, (int)PlayerDataManager.GetInstance().GoldMoney);
+        Assert.Equal(gold + chiji_points.Instance().getIntById("1", "gold_failed"), (int)PlayerDataManager.GetInstance().GoldMoney);
         Assert.True(UiKit.Shown(result, "Amin/FailText"));
         Assert.False(UiKit.Shown(result, "Amin/SucessText"));
         Assert.Equal("获得积分:-5", UiKit.Text(result, "GetSorce"));
         Assert.Equal("金币", UiKit.Text(result, "AwardPanel/grid/pvpAward1/Name"));
-        Assert.Equal("2", UiKit.Text(result, "AwardPanel/grid/pvpAward1/Num"));
+        Assert.Equal(chiji_points.Instance().getById("1", "gold_failed"), UiKit.Text(result, "AwardPanel/grid/pvpAward1/Num"));
         Assert.Equal("荣誉币", UiKit.Text(result, "AwardPanel/grid/pvpAward2/Name"));
-        Assert.Equal("2", UiKit.Text(result, "AwardPanel/grid/pvpAward2/Num"));
+        Assert.Equal(chiji_points.Instance().getById("1", "hornor_failed"), UiKit.Text(result, "AwardPanel/grid/pvpAward2/Num"));
 
         UiKit.Press(result, "ExitButtonFirst");
         EngineLoop.Step();

@@ -52,7 +52,7 @@ public class PungUITests
         try
         {
             SaveManager.Instance.SavePlayerNetName("老兵");
-            SaveManager.Instance.SetPUBGScore(2);
+            SaveManager.Instance.SetPUBGScore(chiji_points.Instance().getIntById("2", "total_points"));
             SaveManager.Instance.SaveForTheLastTime(EN_MODETYPE.E_Pung, DateTime.Now.AddDays(-2).ToString());
             PopGiftManager.Internals.ActiveControls.Active_info_Dic.Remove(PopGiftManager.ActiveType.EnmActiveTypeSurvivalMode);
             PungUI ui = Open();
