@@ -83,7 +83,7 @@ public class LevelStartTests
         Scenes.Child(root, "Energy/Text").AddComponent<Text>();
         root.AddComponent<StartBattle>().NextLevelBattle();
         EngineLoop.Step();
-        GameObject.Find("Canvas").transform.Find("CloseButton").GetComponent<Button>().onClick.Invoke();
+        System.Array.Find(Object.FindObjectsOfType<Button>(), b => b.name == "CloseButton").onClick.Invoke();
         for (int i = 0; i < 600 && EngineLoop.LoadedScene != "PlayScene_2"; i++)
         {
             EngineLoop.Step();
