@@ -10,11 +10,12 @@ public class PvpScoreRewardTests
     public void ScoreOpensTheReachedTiersAndClaimedOnesStayClaimed()
     {
         EngineLoop.Reset();
-        Assert.Equal(new[] { 1, 2, 3 }, PvpNetManager.Instance.IsHaveScoreReward(2));
+        int silver = PVP_points.Instance().getIntById("2", "total_points");
+        Assert.Equal(new[] { 1, 2, 3 }, PvpNetManager.Instance.IsHaveScoreReward(silver));
         int[] States() => new[] { 1, 2, 3 }.Select(SaveManager.Instance.IsGotScoreReward).ToArray();
         Assert.Equal(new[] { 1, 1, 0 }, States());
         PvpNetManager.Instance.GetScoreReward(1);
-        PvpNetManager.Instance.IsHaveScoreReward(3);
+        PvpNetManager.Instance.IsHaveScoreReward(PVP_points.Instance().getIntById("3", "total_points"));
         Assert.Equal(new[] { 2, 1, 1 }, States());
     }
 }

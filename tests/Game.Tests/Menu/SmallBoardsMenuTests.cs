@@ -54,7 +54,7 @@ public class SmallBoardsMenuTests
         GameObject root = UiKit.Build(new GameObject("UserInfoItem"), "Name:Text", "CombatPower:Text", "weaponsico:Image");
         var row = root.AddComponent<LoadingpvpUserInfoItem>();
         PvpManager.CurPvpMode = PvpManager.PVP_MODE.Match;
-        row.ShowUpdate("rival", 2, "1");
+        row.ShowUpdate("rival", PVP_points_online.Instance().getIntById("2", "total_points"), "1");
         Assert.Equal("rival", UiKit.Text(row, "Name"));
         Assert.True(UiKit.Shown(row, "CombatPower"));
         Assert.Equal(PVP_points_online.Instance().getById("2", "Division"), UiKit.Text(row, "CombatPower"));

@@ -11,7 +11,7 @@ public class PvpRewardListTests
     {
         EngineLoop.Reset();
         pvp.UserInfo saved = BaseData.Instance.NetPlayerUserInfo;
-        BaseData.Instance.NetPlayerUserInfo = new pvp.UserInfo { score = 2 };
+        BaseData.Instance.NetPlayerUserInfo = new pvp.UserInfo { score = PVP_points.Instance().getIntById("2", "total_points") };
         GameObject root = UiKit.Build(new GameObject("PVP_RewardUI"), "RankButton:Button", "RankButton/Image:Image", "ScoreButton:Button",
             "ScoreButton/Image:Image", "CloseButton:Button", "ScrollRect/Grid:Grid");
         GameObject template = Scenes.Child(root, "ScrollRect/Grid/RewardItem");

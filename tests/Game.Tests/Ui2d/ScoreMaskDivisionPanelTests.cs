@@ -71,8 +71,9 @@ public class ScoreMaskDivisionPanelTests
         root.SetActive(false);
         var player = PlayerDataManager.GetInstance();
         int gold = player.GoldMoney, diamonds = player.Diamonds;
-        Assert.Equal(2, PVP_PublicMethod.GetPVPDivision(2));
-        board.InitScore(2, pvpAdvancedBoard.BoardType.Advanced);
+        int silver = PVP_points_online.Instance().getIntById("2", "total_points");
+        Assert.Equal(2, PVP_PublicMethod.GetPVPDivision(silver));
+        board.InitScore(silver, pvpAdvancedBoard.BoardType.Advanced);
         Assert.True(root.activeSelf);
         Assert.Equal("x50", UiKit.Text(board, "Reward/Group/AdvancedRewardItems0/num"));
         Assert.Equal("x1000", UiKit.Text(board, "Reward/Group/AdvancedRewardItems1/num"));
