@@ -9,7 +9,7 @@ public class SurvivalLevelTests
     {
         PUBGDataMag.Instance.PUBGSceneIndex = 2;
         GlobalLevelData.Instance.SetModeType(EN_MODETYPE.E_Pung);
-        Assert.Equal("playscene_3", GlobalLevelData.Instance.m_nextScene);
+        Assert.Equal("PlayScene_chiji3", GlobalLevelData.Instance.m_nextScene);
         Assert.Equal("3_1", GlobalLevelData.Instance.GetLevelConfigId(1));
         PUBGDataMag.Instance.PUBGSceneIndex = 0;
     }
