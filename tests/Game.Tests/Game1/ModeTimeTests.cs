@@ -16,14 +16,15 @@ public class ModeTimeTests
         GameObject clock = Scenes.Child(new GameObject("SceneUI"), "TimePanel/time");
         Text text = clock.AddComponent<Text>();
         PlayTimeCount count = clock.AddComponent<PlayTimeCount>();
+        int time = golden_mode.Instance().getIntById("3", "time");
         EngineLoop.Step();
-        Assert.Equal("0 : 01", text.text);
+        Assert.Equal(string.Format("{0} : {1:00}", time / 60, time % 60), text.text);
         Assert.Equal(0, boards);
 
-        EngineLoop.RunFrames(31);
+        EngineLoop.RunFrames(time * 30 + 1);
         Assert.Equal("0 : 00", text.text);
         Assert.Equal(1, boards);
-        Assert.Equal(1, count.GetCostTime());
+        Assert.Equal(time, count.GetCostTime());
         vp_GlobalEvent.Unregister(EventName.GOLDEN_BOARD, opened);
     }
     [Fact]
