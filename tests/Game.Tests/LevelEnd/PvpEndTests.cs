@@ -35,7 +35,10 @@ public class PvpEndTests
             int played = PlayerPrefs.GetInt("PVPParticipationNum", 0);
             int wins = SaveManager.Instance.GetTodayVictoryNum();
 
-            PvpGameStatistics.addTeamKillNum(EnemyModel.E_TEAM.Enemy);
+            for (int i = PVP_mode.Instance().getIntById("1", "PVP_kill"); i > 0; i--)
+            {
+                PvpGameStatistics.addTeamKillNum(EnemyModel.E_TEAM.Enemy);
+            }
             counter.SetActive(false); // the fight is over: its clock does not end it a second time
 
             PvpEndBoard end = Assert.Single(boards.GetComponentsInChildren<PvpEndBoard>());
