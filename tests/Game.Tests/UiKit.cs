@@ -5,6 +5,17 @@ using UnityEngine.UI;
 // Builds a screen's object with the children it looks up ("path" or "path:Button|Text|Image|Slider|Toggle|Grid|HGrid").
 static class UiKit
 {
+    // The material cell prefab (EquipMaterItem) of an upgrade screen's material grid, at path under root.
+    public static GameObject MaterItem(GameObject root, string path)
+    {
+        GameObject mater = Build(Scenes.Child(root, path), "background:Image", "foreground:Image", "count:Text", "name:Text", "effect");
+        mater.AddComponent<Image>();
+        mater.AddComponent<Button>();
+        mater.SetActive(false);
+        mater.AddComponent<EquipMaterItem>();
+        return mater;
+    }
+
     public static GameObject Build(GameObject root, params string[] children)
     {
         foreach (string spec in children)

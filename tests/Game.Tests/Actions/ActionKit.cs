@@ -11,6 +11,7 @@ public static class ActionKit
         GlobalLevelData.Instance.SetModeType(EN_MODETYPE.E_Adventure);
         PlayerDataManager players = PlayerDataManager.GetInstance();
         players.m_IsGameOver = false;
+        SaveManager.Instance.SaveRole(301);
         GameDefine.P_WeaponData[] saved = players.P_weaponData;
         players.P_weaponData = new GameDefine.P_WeaponData[3];
         Time.timeScale = 1f;
@@ -47,7 +48,6 @@ public static class ActionKit
         police.SetActive(true);
         players.P_weaponData = saved;
         player.SetActive(true);
-        role.m_PlayerData.Hero_CurHP = 200; // a live player: the written hero tables give it no HP (-11)
         return manager;
     }
 

@@ -8,17 +8,17 @@ public class WeaponLevelTests
     public void LevelAddsTheTablesStatsTimesTheLevelsGained()
     {
         EngineLoop.Reset();
-        ST_GUNLEVEL level = GunLevelManager.Instance.GetGunLevelData("2", 3);
-        Assert.Equal(2, GunLevelManager.Instance.GetWeaponType("2"));
-        Assert.Equal(4, (int)level.Attack);
-        Assert.Equal(5f, (float)level.Penetrate);
-        Assert.Equal(5f, (float)level.Magazine_size);
-        Assert.Equal(97, (int)level.CE);
-        Assert.Equal(3, (int)level.NeedGold);
-        Assert.Equal(3, (int)level.NeedDiamond);
-        Assert.Equal(3, (int)level.RequsetCount);
-        Assert.Equal(3, (int)level.RequsetMaters[2].m_id);
-
-        Assert.Equal(0, (int)GunLevelManager.Instance.GetGunLevelData("2", 1).CE);
+        ST_GUNLEVEL level = GunLevelManager.Instance.GetGunLevelData("2_1", 3);
+        Assert.Equal(2, GunLevelManager.Instance.GetWeaponType("2_1"));
+        Assert.Equal(16, (int)level.Attack);
+        Assert.Equal(3f, (float)level.Penetrate);
+        Assert.Equal(1f, (float)level.Magazine_size);
+        Assert.Equal(20, (int)level.CE);
+        Assert.Equal(250, (int)level.NeedGold);
+        Assert.Equal(8, (int)level.NeedDiamond);
+        Assert.Equal(1, (int)level.RequsetCount);
+        Assert.Equal(1, (int)level.RequsetMaters[0].m_id);
+        Assert.True(GunLevelManager.Instance.GetGunLevelData("2_1", 0).RequsetCount <= 0);   // a new gun's first level is gold only
+        Assert.Equal(0, (int)GunLevelManager.Instance.GetGunLevelData("2_1", 1).CE);
     }
 }

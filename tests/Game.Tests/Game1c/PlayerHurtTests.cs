@@ -21,8 +21,11 @@ public class PlayerHurtTests
         player.SetActive(false);
         player.AddComponent<AudioSource>();
         PlayerData data = player.AddComponent<PlayerData>();
-        data.HeroData1 = new HeroData { hero_total_HP = 200 };
-        data.Hero_CurHP = 200;
+        SaveManager.Instance.SaveRole(301);
+        data.HeroData1 = new HeroData(301, 1);
+        int hp = data.HeroData1.hero_total_HP;
+        Assert.True(hp > 0);
+        data.Hero_CurHP = hp;
         vp_GlobalEventReturn<PlayerData>.Register(EventName.GETPLAYERDATA, () => data);
         bool lowHp = false;
         vp_GlobalEvent<bool>.Register(EventName.UIHPEFEECT, on => lowHp = on);
@@ -36,20 +39,21 @@ public class PlayerHurtTests
         Image screen = hurt.AddComponent<Image>();
         hurt.AddComponent<PlayerHurtEffect>();
         EngineLoop.RunFrames(1);
-        Assert.Equal("200/200", text.text);
+        Assert.Equal(hp + "/" + hp, text.text);
         Assert.Equal(0f, screen.color.a);
 
-        data.ChangeHp(-50);
-        Assert.Equal("150/200", text.text);
-        Assert.Equal(0.75f, fill.fillAmount);
+        int left = hp - hp / 4;
+        data.ChangeHp(left - hp);
+        Assert.Equal(left + "/" + hp, text.text);
+        Assert.Equal((float)left / hp, fill.fillAmount, 4);
         Assert.Equal(1f, screen.color.a);
         Assert.False(lowHp);
         EngineLoop.RunFrames(20);
         Assert.Equal(0f, screen.color.a);
 
-        data.ChangeHp(-120);
-        Assert.Equal("30/200", text.text);
-        Assert.Equal(15f, progress.GetHpPercent(), 3);
+        data.ChangeHp(hp * 15 / 100 - left);
+        Assert.Equal(hp * 15 / 100 + "/" + hp, text.text);
+        Assert.Equal(100f * (hp * 15 / 100) / hp, progress.GetHpPercent(), 3);
         Assert.True(lowHp);
         var alphas = new List<float>();
         for (int i = 0; i < 60; i++)
@@ -60,8 +64,8 @@ public class PlayerHurtTests
         Assert.Contains(alphas, a => a > 0.5f);
         Assert.Contains(alphas, a => a < 0.5f);
 
-        data.ChangeHp(500);
-        Assert.Equal("200/200", text.text);
+        data.ChangeHp(hp * 3);
+        Assert.Equal(hp + "/" + hp, text.text);
         Assert.False(lowHp);
         PlayerDataManager.GetInstance().m_gameState = state;
     }

@@ -21,8 +21,9 @@ public class PlayerBodyTests
         Transform spot = Scenes.Child(player, "PUBGCamera").transform;
         spot.localPosition = new Vector3(0f, 3f, -4f);
         PlayerDataManager.GetInstance().m_gameState = E_GameState.E_GamePlay;
-        PlayerData data = new PlayerData { HeroData1 = new HeroData { hero_total_HP = 100 }, m_TargetPos = new Vector3(5f, 0f, 5f) };
-        data.Hero_CurHP = 100;
+        SaveManager.Instance.SaveRole(301);
+        PlayerData data = new PlayerData { HeroData1 = new HeroData(301, 1), m_TargetPos = new Vector3(5f, 0f, 5f) };
+        data.Hero_CurHP = data.HeroData1.hero_total_HP;
         vp_GlobalEventReturn<PlayerData>.Register(EventName.GETPLAYERDATA, () => data);
         int reached = 0;
         vp_GlobalEvent.Register(EventName.REACHTARGET, () => reached++);

@@ -10,28 +10,29 @@ public class WeaponStarTests
     {
         EngineLoop.Reset();
         ItemManager.instance.initItems();
-        ST_WEAPON star = WeaponStarManager.Instance.GetWeaponData("1");
-        Assert.Equal(1, (int)star.Attack);
-        Assert.Equal(17, (int)star.CE);   // (1 + 7 x 1.5) x 1.5 (wpn_CE of type 1)
-        Assert.True(WeaponStarManager.Instance.IsWeaponStarMax("1"));
+        ST_WEAPON star = WeaponStarManager.Instance.GetWeaponData("1_1");
+        Assert.Equal(100, (int)star.Attack);
+        Assert.Equal(260, (int)star.CE);   // each stat x its wpn_CE of type 1
+        Assert.False(WeaponStarManager.Instance.IsWeaponStarMax("1_1"));
+        Assert.True(WeaponStarManager.Instance.IsWeaponStarMax("1_3"));
 
         int owned = ItemManager.instance.getItemNumById(1);
         if (owned > 0)
         {
             ItemManager.instance.AddItem(1, -owned);
         }
-        Assert.False(WeaponStarManager.Instance.CheckUpStarMater("1"));   // cost 1: one item 1
+        Assert.False(WeaponStarManager.Instance.CheckUpStarMater("1_1"));   // cost 1: one item 1
         ItemManager.instance.AddItem(1, 3);
-        Assert.True(WeaponStarManager.Instance.CheckUpStarMater("1"));
-        WeaponStarManager.Instance.CostStarMater("1");
+        Assert.True(WeaponStarManager.Instance.CheckUpStarMater("1_1"));
+        WeaponStarManager.Instance.CostStarMater("1_1");
         Assert.Equal(2, ItemManager.instance.getItemNumById(1));
 
         PlayerDataManager player = PlayerDataManager.GetInstance();
         player.MoneyChange(-player.GoldMoney);
-        Assert.False(WeaponStarManager.Instance.WeaponStarUpgrade("1"));
-        player.MoneyChange(5);
-        Assert.True(WeaponStarManager.Instance.WeaponStarUpgrade("1"));
-        Assert.Equal(4, (int)player.GoldMoney);
+        Assert.False(WeaponStarManager.Instance.WeaponStarUpgrade("1_1"));
+        player.MoneyChange(1005);
+        Assert.True(WeaponStarManager.Instance.WeaponStarUpgrade("1_1"));
+        Assert.Equal(5, (int)player.GoldMoney);
         ItemManager.instance.AddItem(1, owned - 2);
     }
 }

@@ -9,11 +9,11 @@ public class SkillInfoTests
     {
         UnityEngine.EngineLoop.Reset();
         SkillInfo skill = new SkillInfo(1, 2);
-        Assert.Equal("skill_name_1", skill.m_skill_name);
+        Assert.Equal("Grenade Burst", skill.m_skill_name);
         Assert.Equal(150, (int)skill.m_skill_damage);
         Assert.Equal(9f, (float)skill.m_skill_CD);
         Assert.Equal(11001, (int)skill.m_skill_buffID);
-        Assert.Equal("Hit_body_sound_1", skill.mres_Hit_body_sound);
+        Assert.Equal("hit_body", skill.mres_Hit_body_sound);
         Assert.Equal("burn", skill.mbf_describe);
         Assert.Equal(20f, (float)skill.mbf_damage);
         Assert.Equal(3f, (float)skill.mbf_duration);

@@ -41,8 +41,9 @@ public class PvpManagerTests
         List<RobotData> mates = PvpManager.PvpTeamDic[PvpManager.PVP_Team.PlayerTeam];
         List<RobotData> enemies = PvpManager.PvpTeamDic[PvpManager.PVP_Team.EnemyTeam];
         RobotData player = all[0];
-        Assert.Equal(41, (int)WeaponDataManager.instance.GetWeaponData("1101_3").Attack);   // wpn_star 1101_3 (40) + gun level part
-        float blood = players.m_playerData.GetHeroMaxHP() + 410;
+        int attack = (int)WeaponDataManager.instance.GetWeaponData("1101_3").Attack;
+        Assert.Equal(144 + 2 * ((int)WeaponDataManager.instance.GetParts(1101).m_gunLevel - 1), attack);   // wpn_star 1101_3 + 2 a gun level (wpn_promote)
+        float blood = players.m_playerData.GetHeroMaxHP() + 10 * attack;
         Assert.Equal(4, all.Count);
         Assert.Equal("hero", (string)player.m_name);
         Assert.Equal(blood, (float)player.m_blood);

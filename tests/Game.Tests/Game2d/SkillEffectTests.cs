@@ -15,7 +15,7 @@ public class SkillEffectTests
     {
         EngineLoop.Reset();
         vp_GlobalEventReturn<Vector3>.Register(EventName.GETSIGHTPOINT, () => new Vector3(0f, 0f, 8f));
-        (Resources.Load("effect/Hit_body_VFX_1") as GameObject).AddComponent<SingleEffect>();
+        (Resources.Load("effect/fx_grenade_hit") as GameObject).AddComponent<SingleEffect>();
         GameObject chain = new GameObject("chain");
         chain.transform.position = new Vector3(0f, 0f, 2f);
         LineRenderer line1 = Scenes.Child(chain, "line1").AddComponent<LineRenderer>();
@@ -26,7 +26,7 @@ public class SkillEffectTests
         Assert.True(Vector3.Distance(Vector3.forward, chain.transform.forward) < 0.001f);
         Assert.Equal(new Vector3(0f, 6f, 0f), line1.GetPosition(1));
         Assert.Equal(new Vector3(0f, 6f, 0f), line2.GetPosition(1));
-        GameObject hit = GameObject.Find("Hit_body_VFX_1(Clone)");
+        GameObject hit = GameObject.Find("fx_grenade_hit(Clone)");
         Assert.Equal(new Vector3(0f, 0f, 8f), hit.transform.position);
         EngineLoop.RunFrames(5);
         Assert.True(hit != null);
@@ -80,7 +80,7 @@ public class SkillEffectTests
     public void SplitChainsSendAChainToEachTargetedEnemy()
     {
         EngineLoop.Reset();
-        GameObject chainPrefab = Resources.Load("effect/prefab_name_1") as GameObject;
+        GameObject chainPrefab = Resources.Load("effect/skill_grenade") as GameObject;
         Scenes.Child(chainPrefab, "line").AddComponent<LineRenderer>();
         chainPrefab.AddComponent<ChainLightning>();
         GameObject near = Enemy("1");

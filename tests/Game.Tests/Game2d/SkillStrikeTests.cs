@@ -27,7 +27,7 @@ public class SkillStrikeTests
         vp_GlobalEventReturn<PlayerData>.Register(EventName.GETPLAYERDATA, () => data);
         new GameObject("Main Camera");
         new GameObject("SkillManager").AddComponent<SkillManager>();
-        (Resources.Load("effect/skill_VFX_1") as GameObject).AddComponent<SkillDawnLightEffect>();
+        (Resources.Load("effect/fx_grenade") as GameObject).AddComponent<SkillDawnLightEffect>();
         GameObject mark = new GameObject("warning");
         mark.AddComponent<SkillWarnning>();
         EngineLoop.Step();
@@ -35,10 +35,10 @@ public class SkillStrikeTests
         sight = new Vector3(4f, 0f, 6f);
         EngineLoop.RunFrames(55);
         Assert.Equal(sight, mark.transform.position);
-        Assert.Null(GameObject.Find("skill_VFX_1(Clone)"));
+        Assert.Null(GameObject.Find("fx_grenade(Clone)"));
         EngineLoop.RunFrames(6);
         Assert.True(mark == null);
-        GameObject light = GameObject.Find("skill_VFX_1(Clone)");
+        GameObject light = GameObject.Find("fx_grenade(Clone)");
         Assert.Equal(sight, light.transform.position);
         Object.Destroy(light);
 
@@ -50,7 +50,7 @@ public class SkillStrikeTests
         vp_TargetEvent<MessageType, object>.Send(now, "GlobalMessageType", MessageType.MSG_DAWNLIGHTCREATE, dawn);
         EngineLoop.Step();
         Assert.True(now == null);
-        GameObject strike = GameObject.Find("skill_VFX_1(Clone)");
+        GameObject strike = GameObject.Find("fx_grenade(Clone)");
         Assert.Equal(new Vector3(2f, 0f, 3f), strike.transform.position);
         EngineLoop.RunFrames(70);
         Assert.True(strike != null);

@@ -13,24 +13,24 @@ public class WeaponPartTests
     {
         EngineLoop.Reset();
         WeaponPartManager parts = WeaponPartManager.Instance;
-        ST_WEAPONPART barrel = parts.GetPartData("2", 1, 104);
+        ST_WEAPONPART barrel = parts.GetPartData("2_1", 1, 104);
         Assert.Equal(4, (int)barrel.Level);
-        Assert.Equal(15, (int)barrel.Attack);
-        Assert.Equal(7.5f, (float)barrel.Addition);
-        Assert.Equal(56, (int)barrel.CE);
+        Assert.Equal(6, (int)barrel.Attack);
+        Assert.Equal(4.5f, (float)barrel.Addition);
+        Assert.Equal(12, (int)barrel.CE);
         Assert.Equal(0.5f, (float)barrel.Success);
         Assert.Equal(300, (int)barrel.NeedGold);
         Assert.Equal(10, (int)barrel.NeedDiamond);
         Assert.Equal(1, (int)barrel.RequsetCount);
         Assert.Equal(1, (int)barrel.RequsetMaters[0].m_id);
         Assert.Equal(1, (int)barrel.RequsetMaters[0].m_count);
-        Assert.Equal(2f, (float)parts.GetPartData("1", 2, 2).Addition);
+        Assert.Equal(1f, (float)parts.GetPartData("1_1", 2, 2).Addition);
 
-        ST_WEAPON weapon = parts.GetWeaponData("2", new ObscuredInt[] { 4, 4, 1, 1, 1, 1, 1 });
-        Assert.Equal(30, (int)weapon.Attack);
-        Assert.Equal(7.5f, (float)weapon.Penetrate);
-        Assert.Equal(8f, (float)weapon.MagazineSize);
-        Assert.Equal(114, (int)weapon.CE);
+        ST_WEAPON weapon = parts.GetWeaponData("2_1", new ObscuredInt[] { 4, 4, 1, 1, 1, 1, 1 });
+        Assert.Equal(8, (int)weapon.Attack);
+        Assert.Equal(4.5f, (float)weapon.Penetrate);
+        Assert.Equal(1f, (float)weapon.MagazineSize);
+        Assert.Equal(18, (int)weapon.CE);
 
         WeaponDataManager.ST_SAVEPARTS[] saved = WeaponDataManager.instance.m_parts;
         WeaponDataManager.ST_SAVEPARTS gun = new WeaponDataManager.ST_SAVEPARTS();
@@ -38,14 +38,14 @@ public class WeaponPartTests
         gun.m_weaponUniteCount = 1;
         gun.m_level = new ObscuredInt[7];
         WeaponDataManager.instance.m_parts = new[] { gun };
-        parts.SetWeaponPartLevel("2", EN_WEAPONPART.Barrel, 40);
-        parts.SetWeaponPartLevel("2", EN_WEAPONPART.Grip, 105);
-        Assert.Equal(40, parts.GetWeaponPartLevel("2", EN_WEAPONPART.Barrel));
+        parts.SetWeaponPartLevel("2_1", EN_WEAPONPART.Barrel, 40);
+        parts.SetWeaponPartLevel("2_1", EN_WEAPONPART.Grip, 105);
+        Assert.Equal(40, parts.GetWeaponPartLevel("2_1", EN_WEAPONPART.Barrel));
         Assert.Equal(105, PlayerPrefs.GetInt("216"));
-        Assert.Equal(45, parts.GetWeaponPartTotalLevel("2"));
-        Assert.Equal(235, parts.GetALLPartCanUpCountByWeapon("2"));
-        Assert.False(parts.IsAllPartAlReadyMax("2"));
-        Assert.False(parts.CheckPartCanUpgrade(parts.GetPartData("2", 1, 40)));
+        Assert.Equal(45, parts.GetWeaponPartTotalLevel("2_1"));
+        Assert.Equal(235, parts.GetALLPartCanUpCountByWeapon("2_1"));
+        Assert.False(parts.IsAllPartAlReadyMax("2_1"));
+        Assert.False(parts.CheckPartCanUpgrade(parts.GetPartData("2_1", 1, 40)));
         WeaponDataManager.instance.m_parts = saved;
     }
 }

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 
 // The fire button (FireButtonPress) with the reload button (AddBulletButtonPress): the first press out of cover
-// stands the player up; each later press fires one carbine round; an empty magazine asks for a reload
+// stands the player up; each later press fires one rifle round; an empty magazine asks for a reload
 // (RELOADCLIP 0), the reload shows its progress for the weapon's reload time, blocks firing and refills the magazine.
 // A sniper fires at most once per shot interval; its last round closes the scope 0.75 s later and asks the reload.
 public class HudFireTests
@@ -22,7 +22,7 @@ public class HudFireTests
         EngineLoop.Step();
         FireButtonPress fire = hud.Get<FireButtonPress>("fireButton");
         AddBulletButtonPress bullets = hud.Get<AddBulletButtonPress>("addBulletButton");
-        Assert.Equal(5, (int)vp_GlobalEventReturn<ObscuredInt>.Send(EventName.GETCURRENTBULLET));
+        Assert.Equal(30, (int)vp_GlobalEventReturn<ObscuredInt>.Send(EventName.GETCURRENTBULLET));
         Assert.Equal(0.3f, hud.Get<Image>("addBulletButton").color.a, 3);
 
         fire.OnPointerDown(null);
@@ -36,14 +36,14 @@ public class HudFireTests
         fire.OnPointerDown(null);
         fire.OnPointerUp(null);
         Assert.Equal(1, fires());
-        Assert.Equal(4, (int)bullets.getCurrentBullet());
+        Assert.Equal(29, (int)bullets.getCurrentBullet());
         Assert.Equal(1f, hud.Get<Image>("addBulletButton").color.a);
-        for (int i = 0; i < 4; i++)
+        for (int i = 0; i < 29; i++)
         {
             fire.OnPointerDown(null);
             fire.OnPointerUp(null);
         }
-        Assert.Equal(5, fires());
+        Assert.Equal(30, fires());
         Assert.Equal(0, (int)bullets.getCurrentBullet());
         Assert.Equal(new[] { 0 }, reloads);
 
@@ -52,16 +52,16 @@ public class HudFireTests
         Assert.True(hud.Find("addBulletEffect/addBulletEffectImage").activeSelf);
         fire.OnPointerDown(null);
         fire.OnPointerUp(null);
-        Assert.Equal(5, fires());
-        EngineLoop.RunFrames(15);
+        Assert.Equal(30, fires());
+        EngineLoop.RunFrames(30);
         Assert.InRange(hud.Get<Image>("addBulletEffect/addBulletEffectImage/addbullet_progress").fillAmount, 0.4f, 0.6f);
-        EngineLoop.RunFrames(20);
-        Assert.Equal(5, (int)bullets.getCurrentBullet());
+        EngineLoop.RunFrames(35);
+        Assert.Equal(30, (int)bullets.getCurrentBullet());
         Assert.False(hud.Find("addBulletEffect/addBulletEffectImage").activeSelf);
         Assert.Equal(0f, hud.Get<Image>("addBulletEffect/addBulletEffectImage/addbullet_progress").fillAmount);
         fire.OnPointerDown(null);
         fire.OnPointerUp(null);
-        Assert.Equal(6, fires());
+        Assert.Equal(31, fires());
     }
 
     [Fact]
@@ -78,7 +78,6 @@ public class HudFireTests
         hud.Get<ChangeWeapon>("wp_change").ClickChangeButton(1);
         vp_GlobalEvent.Send(EventName.UICHANGEWEAPON);
         hud.Data.WeaponData = PlayerDataManager.GetInstance().m_weaponData[1];
-        hud.Data.WeaponData.Weapon_fire_rate = 2;
         vp_GlobalEvent.Send(EventName.CHANGEWEAPONFINISH);
         FireButtonPress fire = hud.Get<FireButtonPress>("fireButton");
         AddBulletButtonPress bullets = hud.Get<AddBulletButtonPress>("addBulletButton");
@@ -86,12 +85,13 @@ public class HudFireTests
         fire.OnPointerDown(null);
         fire.OnPointerDown(null);
         Assert.Equal(1, fires());
-        Assert.Equal(2, (int)bullets.getCurrentBullet());
-        EngineLoop.RunFrames(16);
-        fire.OnPointerDown(null);
-        EngineLoop.RunFrames(16);
-        fire.OnPointerDown(null);
-        Assert.Equal(3, fires());
+        Assert.Equal(4, (int)bullets.getCurrentBullet());
+        for (int i = 0; i < 4; i++)
+        {
+            EngineLoop.RunFrames(31);
+            fire.OnPointerDown(null);
+        }
+        Assert.Equal(5, fires());
         Assert.Equal(0, (int)bullets.getCurrentBullet());
         Assert.Empty(reloads);
         Assert.True(hud.Find("Crosshair/snipeCrossHair/snipeCrossHairImage").activeSelf);

@@ -4,7 +4,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 // The battle HUD (joyStickControl) with the buttons, crosshairs and weapon panel its scripts look up, and the
-// player's weapons: a carbine in hand (5 rounds, 10 shots/s, 1 s reload) and a sniper rifle (3 rounds).
+// player's weapons as the tables give the saved default guns at star 1, level 1: the M4A1 rifle in hand (30 rounds,
+// 8 shots/s, 2 s reload) and the AWM sniper rifle (5 rounds, 1 shot/s).
 sealed class HudKit : IDisposable
 {
     public readonly GameObject Joy;
@@ -22,9 +23,9 @@ sealed class HudKit : IDisposable
         GlobalLevelData.Instance.SetModeType(EN_MODETYPE.E_Infinite);
         PlayerDataManager.GetInstance().m_battlebuffID = 0;
         ItemManager.instance.initItems();
-        HeroWeaponData carbine = Weapon(1, 1, 5);
+        HeroWeaponData carbine = Weapon(1);
         m_oldWeapons = PlayerDataManager.GetInstance().m_weaponData;
-        PlayerDataManager.GetInstance().m_weaponData = new[] { carbine, Weapon(2, 2, 3), new HeroWeaponData() };
+        PlayerDataManager.GetInstance().m_weaponData = new[] { carbine, Weapon(2), new HeroWeaponData() };
         GameObject player = new GameObject("Player");
         player.SetActive(false);
         Data = player.AddComponent<PlayerData>();
@@ -76,18 +77,10 @@ sealed class HudKit : IDisposable
         wp.AddComponent<ChangeWeapon>();
     }
 
-    static HeroWeaponData Weapon(int id, int type, int rounds)
+    static HeroWeaponData Weapon(int id)
     {
         HeroWeaponData w = new HeroWeaponData();
-        w.wpn_ID = id;
-        w.wpn_type = type;
-        w.Weapon_magazine_size = rounds;
-        w.Weapon_fire_rate = 10;
-        w.Weapon_reload_speed = 1;
-        w.Weapon_accuracy = 0.5f;
-        w.para_2 = 2;
-        w.increase_spped = 4;
-        w.decrease_speed = 2;
+        w.LoadDataByIdAndLevel(id.ToString(), 1, 1);
         return w;
     }
 

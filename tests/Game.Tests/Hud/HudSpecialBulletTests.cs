@@ -22,7 +22,7 @@ public class HudSpecialBulletTests
             Assert.Equal(2, (int)clip.item_ID);
             Assert.Equal(2, (int)clip.item_number);
             Assert.Equal(2.5f, (float)clip.item_price);
-            Assert.Equal("item_word_2", clip.item_word);
+            Assert.Equal("Each round pierces armour for 50 more damage", clip.item_word);
             hud.Data.WeaponData.BulletItem = clip;
             ItemManager.instance.SetItemNum(2, 1);
             PlayerDataManager.GetInstance().IsPopBuyUI = false;
@@ -42,13 +42,13 @@ public class HudSpecialBulletTests
             Assert.Equal(new[] { 1 }, reloads);
             Assert.False(go.GetComponent<Button>().interactable);
             vp_GlobalEvent<int>.Send(EventName.UIADDBULLET, 1);
-            EngineLoop.RunFrames(32);
-            Assert.Equal(5, (int)button.CurBulletnum);
+            EngineLoop.RunFrames(62);
+            Assert.Equal(30, (int)button.CurBulletnum);
             Assert.Equal("0", clips.text);
             Assert.Equal(0, ItemManager.instance.getItemNumById(2));
 
             hud.Data.WeaponData.m_IsLoadSpecialBullet = true;
-            for (int i = 0; i < 5; i++) button.Shoot();
+            for (int i = 0; i < 30; i++) button.Shoot();
             Assert.Equal(0, (int)button.CurBulletnum);
             Assert.Equal(new[] { true, false }, special);
             Assert.False(button.GetIsLoadSpecialBullet());

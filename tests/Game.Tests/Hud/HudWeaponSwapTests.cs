@@ -21,7 +21,7 @@ public class HudWeaponSwapTests
         CrouchButtonPress cover = hud.Get<CrouchButtonPress>("crouchButton");
         AddBulletButtonPress bullets = hud.Get<AddBulletButtonPress>("addBulletButton");
         Text rounds = hud.Get<Text>("wp_change/reloadbulletNum");
-        Assert.Equal("5/5", rounds.text);
+        Assert.Equal("30/30", rounds.text);
         Assert.True(cover.getCrouchStatus());
         cover.OnPointerClick(null);
         Assert.Empty(crouch);
@@ -32,14 +32,14 @@ public class HudWeaponSwapTests
         panel.ClickChangeButton(1);
         Assert.Equal(new[] { 1 }, swaps);
         vp_GlobalEvent.Send(EventName.UICHANGEWEAPON);
-        Assert.Equal("3/3", rounds.text);
+        Assert.Equal("5/5", rounds.text);
         Assert.Equal(ChangeWeapon.EN_WeaponTakeType.e_Snipe, panel.GetCurWeaponType());
         Assert.True(hud.Find("Crosshair/snipeCrossHair/snipeCrossHairImage").activeSelf);
         Assert.False(hud.Find("Crosshair/FireCrosshair/CrosshairImage").activeSelf);
         Assert.Equal(new[] { true }, scope);
         hud.Data.WeaponData = PlayerDataManager.GetInstance().m_weaponData[1];
         vp_GlobalEvent.Send(EventName.CHANGEWEAPONFINISH);
-        Assert.Equal(3, (int)bullets.getCurrentBullet());
+        Assert.Equal(5, (int)bullets.getCurrentBullet());
 
         cover.OnPointerClick(null);
         Assert.Equal(new[] { true }, crouch);

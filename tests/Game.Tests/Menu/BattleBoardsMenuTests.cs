@@ -30,11 +30,11 @@ public class BattleBoardsMenuTests
         vp_GlobalEventReturn<PlayerData>.Register(EventName.GETPLAYERDATA, get);
         var weaker = PickUp(1);
         Assert.Equal("2", (string)PUBGDataMag.Instance.m_PUBGRoleWeaponId);
-        Assert.Equal("wpn_name_2", UiKit.Text(weaker, "mask/CurrentGunName"));
-        Assert.Equal("type_name_2", UiKit.Text(weaker, "mask/CurrentGunType"));
-        Assert.Equal("2", UiKit.Text(weaker, "mask/CurGunNum"));
-        Assert.Equal("wpn_name_1", UiKit.Text(weaker, "mask/NextGunName"));
-        Assert.Equal("1", UiKit.Text(weaker, "mask/NextGunNum"));
+        Assert.Equal("AWM", UiKit.Text(weaker, "mask/CurrentGunName"));
+        Assert.Equal("Sniper rifle", UiKit.Text(weaker, "mask/CurrentGunType"));
+        Assert.Equal("300", UiKit.Text(weaker, "mask/CurGunNum"));
+        Assert.Equal("M4A1", UiKit.Text(weaker, "mask/NextGunName"));
+        Assert.Equal("220", UiKit.Text(weaker, "mask/NextGunNum"));
         Assert.Equal(new Color(1, 0, 0), weaker.transform.Find("mask/NextGunNum").GetComponent<Text>().color);
         var stronger = PickUp(3);
         Assert.Equal(new Color(0, 1, 0.4627451f), stronger.transform.Find("mask/NextGunNum").GetComponent<Text>().color);

@@ -49,7 +49,7 @@ public class WeaponCanvasTests
         var ui = root.GetComponent<WeaponCanvasUI>();
         ui.ShowGun(1, 1101);
         const string p = "weaponInfoPanel/";
-        Assert.Equal("wpn_name_1101", UiKit.Text(ui, p + "name/typeNameText"));
+        Assert.Equal("AK47", UiKit.Text(ui, p + "name/typeNameText"));
         Assert.Equal(3, System.Array.FindAll(root.transform.Find(p + "start").GetComponentsInChildren<Image>(true), s => s.gameObject.activeSelf).Length);
         Assert.Equal("等级." + WeaponDataManager.instance.GetParts(1101).m_gunLevel, UiKit.Text(ui, p + "level/weaponlevelText"));
         Assert.True(UiKit.Shown(ui, p + "dress/dressButton"));
@@ -86,7 +86,7 @@ public class WeaponCanvasTests
         Assert.Same(screen, MainFunc.m_currentMenu);
         Assert.True(screen.activeSelf);
         Assert.True(MainFunc.m_gunUi.activeSelf);
-        Assert.Equal("wpn_name_1101", screen.transform.Find("weaponInfoPanel/name/typeNameText").GetComponent<Text>().text);
+        Assert.Equal("AK47", screen.transform.Find("weaponInfoPanel/name/typeNameText").GetComponent<Text>().text);
         Assert.True(screen.transform.Find("weaponInfoPanel/dress/dressedImage").gameObject.activeSelf);
         screen.SetActive(false);
         MainFunc.m_currentMenu = new GameObject("MainCanvas");

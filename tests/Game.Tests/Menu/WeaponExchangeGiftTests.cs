@@ -27,9 +27,9 @@ public class WeaponExchangeGiftTests
             "SuccessPanel/EquipButton:Button", "SuccessPanel/CancelButton:Button", o + "Stars/a", o + "Stars/b", o + "Stars/c", o + "Stars/d");
         var ui = root.AddComponent<WeaponExchangeUI>();
         ui.RefreshUI(owned);
-        Assert.Equal("wpn_name_1", UiKit.Text(ui, o + "Name"));
-        Assert.Equal("wpn_name_1106", UiKit.Text(ui, e + "Name"));
-        Assert.Equal("wpn_name_1106", UiKit.Text(ui, "SuccessPanel/Name"));
+        Assert.Equal("M4A1", UiKit.Text(ui, o + "Name"));
+        Assert.Equal("HK416", UiKit.Text(ui, e + "Name"));
+        Assert.Equal("HK416", UiKit.Text(ui, "SuccessPanel/Name"));
         Assert.Equal("3元", UiKit.Text(ui, "ExchangePanel/ExchangeButton/ExchangeText"));
         Transform stars = root.transform.Find(o + "Stars");
         Assert.Equal(new[] { true, true, true, false }, new[] { stars.GetChild(0).gameObject.activeSelf, stars.GetChild(1).gameObject.activeSelf,

@@ -28,11 +28,7 @@ public class WeaponSkillScreenTests
             i + "name/nameText:Text", i + "name/levelText:Text", i + "name/attackText:Text", i + "skillDesText:Text", i + "grid:HGrid", i + "noMaters",
             i + "needMaters", i + "materText", i + "max", i + "ButtonBGImage", i + "buttonGrid/diamondUpgrade:Button", i + "buttonGrid/diamondUpgrade/numText:Text",
             i + "buttonGrid/goldUpgrade:Button", i + "buttonGrid/goldUpgrade/numText:Text", i + "limit", i + "limit/DesText:Text");
-        GameObject mater = UiKit.Build(Scenes.Child(root, i + "grid/materItem"), "background:Image", "foreground:Image", "count:Text", "name:Text", "effect");
-        mater.AddComponent<Image>();
-        mater.AddComponent<Button>();
-        mater.SetActive(false);
-        mater.AddComponent<EquipMaterItem>();
+        UiKit.MaterItem(root, i + "grid/materItem");
         root.SetActive(false);
         var ui = root.AddComponent<WeaponSkillUI>();
         GameObject effect = new GameObject("UpgradeEffect");
@@ -41,8 +37,8 @@ public class WeaponSkillScreenTests
         root.SetActive(true);
         ui.SetUIData(gun);
 
-        Assert.Equal("wpn_name_2", UiKit.Text(ui, "name/typeNameText"));
-        Assert.Equal("skill_name_2", UiKit.Text(ui, i + "name/nameText"));
+        Assert.Equal("AWM", UiKit.Text(ui, "name/typeNameText"));
+        Assert.Equal("Laser Beam", UiKit.Text(ui, i + "name/nameText"));
         Assert.Equal("等 级：1", UiKit.Text(ui, i + "name/levelText"));
         Assert.Equal("伤 害:" + SkillPromote.Instance().getIntById("2_1", "skill_damage"), UiKit.Text(ui, i + "name/attackText"));
         Assert.True(UiKit.Shown(ui, i + "buttonGrid/goldUpgrade"));

@@ -29,7 +29,7 @@ public class WeaponSlotTests
         GunData gun = guns.AddGun(2, 1);
         guns.UseGun(gun);
         var slot = Slot(1);
-        Assert.Equal("wpn_name_2", UiKit.Text(slot, "gunName"));
+        Assert.Equal("AWM", UiKit.Text(slot, "gunName"));
         Assert.Equal(((int)(float)player.m_weaponData[1].Weapon_all_combat).ToString(), UiKit.Text(slot, "TextWpower2"));
         Assert.False(UiKit.Shown(slot, "PanelCover"));
         Image[] stars = slot.transform.Find("ImageStar").GetComponentsInChildren<Image>();

@@ -31,7 +31,9 @@ public class WeaponStarScreenTests
         PlayerDataManager.GetInstance().initPlayerData();
         GunDataManager.Instance.InitData();
         GunData gun = GunDataManager.Instance.AddGun(1101, 3);
-        PlayerDataManager.GetInstance().MoneyChange(1000);
+        PlayerDataManager.GetInstance().MoneyChange(3000);
+        ItemManager.instance.initItems();
+        ItemManager.instance.SetItemNum(1, 1);
 
         GameObject board = Resources.Load("common/WeaponStarSuccessBoard") as GameObject;
         board.SetActive(false);
@@ -43,11 +45,12 @@ public class WeaponStarScreenTests
         const string i = "info/", b = "info/buttonGrid/";
         GameObject root = UiKit.Build(new GameObject("WeaponStar"), "introduce/weaponText:Text", i + "Star/curText:Text", i + "Star/ToImage", i + "Star/nextText:Text",
             i + "BreakThroughImage/leve:Text", b + "upgradeButton:Button", b + "upgradeButton/gold/costGoldNumber:Text", b + "diamondUpgrade:Button",
-            b + "diamondUpgrade/numText:Text", i + "grid:HGrid", i + "grid/materItem", "name/typeNameText:Text", "name/weaponNameText:Text",
+            b + "diamondUpgrade/numText:Text", i + "grid:HGrid", "name/typeNameText:Text", "name/weaponNameText:Text",
             "start/s0:Image", "start/s1:Image", "start/s2:Image", "start/s3:Image", "start/s4:Image", "startbg/b0", i + "freeButton:Button", i + "max",
             i + "noMaters", i + "needMaters", i + "ButtonBGImage", b + "goldBreak:Button", b + "diamondBreak:Button", b + "goldBreak/gold/costGoldNumber:Text",
             b + "diamondBreak/numText:Text", i + "consumeText", i + "scrollBG");
         StatPanel(root, i + "scrollProperty/PanelAll/", true);
+        UiKit.MaterItem(root, i + "grid/materItem");
         root.AddComponent<AudioSource>();
         root.SetActive(false);
         var ui = root.AddComponent<WeaponStarUI>();
@@ -57,7 +60,7 @@ public class WeaponStarScreenTests
         root.SetActive(true);
         ui.SetWeaponUI(gun);
 
-        Assert.Equal("wpn_name_1101", UiKit.Text(ui, "name/typeNameText"));
+        Assert.Equal("AK47", UiKit.Text(ui, "name/typeNameText"));
         Assert.Equal("3 星", UiKit.Text(ui, i + "Star/curText"));
         Assert.Equal(wpn_star.Instance().getById("1101_3", "highest_star"), UiKit.Text(ui, i + "BreakThroughImage/leve"));
         Assert.Equal(WeaponDataManager.instance.GetWeaponData("1101_3").CE.ToString(), UiKit.Text(ui, i + "scrollProperty/PanelAll/CE/Text"));

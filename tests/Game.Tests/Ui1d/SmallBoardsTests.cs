@@ -85,8 +85,8 @@ public class SmallBoardsTests
         Scenes.Child(go, "PanelBg/shopSuccess/CloseButton").AddComponent<Button>();
         Scenes.Child(go, "PanelBg/shopSuccess/buySuccessText").AddComponent<Text>();
         go.AddComponent<UIWeaponDesBoard>().Refresh("2");
-        Assert.Equal("<color=#FFA300>2星品质</color>  wpn_name_2\n<color=#AFAFAF>wpn_introduce_2</color>"
-            + "\n\n<color=#FFA300>技能</color>  skill_name_2\n<color=#AFAFAF>skill_describe_2</color>",
+        Assert.Equal("<color=#FFA300>3星品质</color>  AWM\n<color=#AFAFAF>One shot, one kill</color>"
+            + "\n\n<color=#FFA300>技能</color>  Laser Beam\n<color=#AFAFAF>Fires a laser that freezes what it hits</color>",
             Text(go, "PanelBg/shopSuccess/buySuccessText"));
         go.transform.Find("PanelBg/shopSuccess/CloseButton").GetComponent<Button>().onClick.Invoke();
         Assert.True(canvas == null);

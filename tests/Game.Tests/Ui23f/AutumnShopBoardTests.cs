@@ -38,7 +38,7 @@ public class AutumnShopBoardTests
         Assert.Equal(3, grid.childCount);
 
         Transform gun = grid.GetChild(1);
-        Assert.Equal("wpn_name_1103", gun.Find("titleImg/NameTxt").GetComponent<Text>().text);
+        Assert.Equal("SCAR", gun.Find("titleImg/NameTxt").GetComponent<Text>().text);
         Assert.Equal("库存充足", gun.Find("titleImg/RemainText").GetComponent<Text>().text);
         Assert.Equal("消耗：5", gun.Find("RequireMoonTxt").GetComponent<Text>().text);
         Assert.True(gun.Find("ChangeBtn").GetComponent<Button>().enabled);

@@ -53,17 +53,17 @@ public class GunLevelScreenTests
         root.SetActive(true);
         ui.SetUIData(gun);
 
-        Assert.Equal("wpn_name_1101", Text(ui, "name/typeNameText"));
-        Assert.Equal("type_name_1101", Text(ui, "name/weaponNameText"));
+        Assert.Equal("AK47", Text(ui, "name/typeNameText"));
+        Assert.Equal("Assault rifle", Text(ui, "name/weaponNameText"));
         Assert.Equal("1", Text(ui, i + "scrollProperty/PanelAll/a0/curText"));
         Assert.Equal("2", Text(ui, i + "scrollProperty/PanelAll/a0/nextText"));
-        Assert.Equal("<color=#ffffff>1</color>", Text(ui, i + "buttonGrid/goldUpgrade/numText"));
+        Assert.Equal("<color=#ffffff>150</color>", Text(ui, i + "buttonGrid/goldUpgrade/numText"));
         Assert.True(Shown(ui, i + "buttonGrid/diamondUpgrade"));
         Assert.True(Shown(ui, i + "needMaters"));
         Assert.False(Shown(ui, i + "max"));
 
         Press(ui, i + "buttonGrid/goldUpgrade");
-        Assert.Equal(gold - 1, (int)player.GoldMoney);
+        Assert.Equal(gold - 150, (int)player.GoldMoney);
         Assert.Equal(0, ItemManager.instance.getItemNumById(1));
         Assert.Equal(2, (int)WeaponDataManager.instance.GetParts(1101).m_gunLevel);
         Assert.Equal("2", Text(ui, i + "scrollProperty/PanelAll/a0/curText"));
@@ -71,11 +71,11 @@ public class GunLevelScreenTests
         Press(ui, i + "buttonGrid/goldUpgrade");
         Assert.Equal("升级材料不足\n\n点击材料图标可以查看获取途径",
             GameObject.Find("GunLevelDialog(Clone)").transform.Find("CurUi/PanelBg/shopSuccess/buySuccessText").GetComponent<Text>().text);
-        Assert.Equal(gold - 1, (int)player.GoldMoney);
+        Assert.Equal(gold - 150, (int)player.GoldMoney);
         Assert.Equal(2, (int)WeaponDataManager.instance.GetParts(1101).m_gunLevel);
 
         Press(ui, i + "buttonGrid/diamondUpgrade");
-        Assert.Equal(diamonds - 2, (int)player.Diamonds);
+        Assert.Equal(diamonds - 7, (int)player.Diamonds);
         Assert.Equal(3, (int)WeaponDataManager.instance.GetParts(1101).m_gunLevel);
 
         Press(ui, "allButton");

@@ -19,17 +19,17 @@ public class MenuModelTests
     {
         EngineLoop.Reset();
         GlobalData.m_exitToEquip = false;
-        SaveManager.Instance.SaveRole(1);
+        SaveManager.Instance.SaveRole(301);
         GameObject root = new GameObject("MainPlayerPanel");
         Scenes.Child(root, "FillLght");
         root.AddComponent<MainPlayerPanel>();
         EngineLoop.RunFrames(3);
         Transform model = Model(root, "1");
         Assert.NotNull(model);
-        Assert.Equal(HeroData.GetHeroLocalPos(1), model.localPosition);
+        Assert.Equal(HeroData.GetHeroLocalPos(301), model.localPosition);
         Assert.Equal(new Vector3(700f, 700f, 700f), model.localScale);
         Assert.False(root.transform.Find("FillLght").gameObject.activeSelf);
-        vp_GlobalEvent<int, bool>.Send(EventName.CHANG_CHARACTER, 2, false);
+        vp_GlobalEvent<int, bool>.Send(EventName.CHANG_CHARACTER, 302, false);
         EngineLoop.RunFrames(3);
         Assert.Null(Model(root, "1"));
         Transform swapped = Model(root, "2");

@@ -75,7 +75,6 @@ public class BattleEndBoardsTests
         new GameObject("Endless").AddComponent<EndlessCalculation>();
         PlayerData data = new GameObject("Player").AddComponent<PlayerData>();
         data.HeroData1 = new HeroData();
-        data.HeroData1.hero_total_HP = 200;
         vp_GlobalCallbackReturn<PlayerData> getData = () => data;
         vp_GlobalEventReturn<PlayerData>.Register(EventName.GETPLAYERDATA, getData);
         int gold = (int)PlayerDataManager.GetInstance().GoldMoney;

@@ -62,7 +62,7 @@ public class PveMapScreenTests
         Assert.True(Shown(canvas, Diff + "difficultButton/lock"));
         Assert.Equal("2", Text(canvas, "Panel/Enter/Num"));
         Assert.Equal("12/30", Text(canvas, "Panel/Map/weapons/DebrisNum"));
-        Assert.Equal("wpn_name_2 type_name_2", Text(canvas, "Panel/Map/weapons/name"));
+        Assert.Equal("AWM Sniper rifle", Text(canvas, "Panel/Map/weapons/name"));
         Assert.False(Shown(canvas, "Panel/Map/weapons/synthetic"));
         Assert.True(Shown(canvas, "Panel/Map/Progress/p2/box/ef_baoxiang_texiao"));
         Assert.False(Shown(canvas, "Panel/Map/Progress/p2/ico"));
