@@ -5,6 +5,26 @@ using UnityEngine.UI;
 // Builds a screen's object with the children it looks up ("path" or "path:Button|Text|Image|Slider|Toggle|Grid|HGrid").
 static class UiKit
 {
+    // The weapon screen prefab (WeaponCanvasUI) with the children it looks up, inactive until shown.
+    public static GameObject WeaponCanvas(GameObject root)
+    {
+        const string p = "weaponInfoPanel/";
+        Build(root, p + "name/typeNameText:Text", p + "name/weaponNameText:Text", p + "start/s0:Image", p + "start/s1:Image",
+            p + "start/s2:Image", p + "start/s3:Image", p + "start/s4:Image", p + "startbg/b0", p + "introduce/weaponText:Text", p + "level/weaponlevelText:Text",
+            p + "info/fireText:Text", p + "dress/dressButton:Button", p + "dress/dressedImage:Image", p + "upgrade/upgradeButton:Button",
+            p + "upgrade/upgradeButton/redTip", p + "upgrade/upgradeButton/levelMax:Image", p + "upgrade/maxlevelImage:Image", p + "nohave/buyButton:Button",
+            p + "nohave/nohaveImage:Image", p + "nohave/buyButton/diamond/numText:Text", "weaponUpgradePanel", "weaponStarPanel", "weaponSkillPanel",
+            "weaponExchangePanel", p + "WeaponExchangeButton:Button", p + "WeaponExchangeButton/ExchangeNotice", p + "gotoStarButton:Button",
+            p + "gotoSkillButton:Button", "ItemGetUi", p + "special/pay:Button", p + "special/sign:Image", p + "info/scrollProperty", p + "ButtonWpLeft:Button",
+            p + "ButtonWpRight:Button", p + "PanelChangeWep/ImageWep1:Button", p + "PanelChangeWep/ImageWep2:Button", p + "PanelChangeWep/ImageWep3:Button",
+            p + "PanelChangeWep/ImageWep4:Button", p + "PanelChangeWep/ImageWep4/ImageMachineGun:Image", p + "PanelChangeWep/ImageWep1/UpIdentify",
+            p + "PanelChangeWep/ImageWep2/UpIdentify", p + "PanelChangeWep/ImageWep3/UpIdentify", p + "PanelChangeWep/ImageWep11", p + "showSkill");
+        root.AddComponent<AudioSource>();
+        root.SetActive(false);
+        root.AddComponent<WeaponCanvasUI>();
+        return root;
+    }
+
     // The material cell prefab (EquipMaterItem) of an upgrade screen's material grid, at path under root.
     public static GameObject MaterItem(GameObject root, string path)
     {

@@ -8,25 +8,6 @@ using Xunit;
 // the menu scene's weapon prefab) on the gun worn in that slot; its level-up button opens the same screen.
 public class WeaponCanvasTests
 {
-    static GameObject Canvas(GameObject root)
-    {
-        const string p = "weaponInfoPanel/";
-        UiKit.Build(root, p + "name/typeNameText:Text", p + "name/weaponNameText:Text", p + "start/s0:Image", p + "start/s1:Image",
-            p + "start/s2:Image", p + "start/s3:Image", p + "start/s4:Image", p + "startbg/b0", p + "introduce/weaponText:Text", p + "level/weaponlevelText:Text",
-            p + "info/fireText:Text", p + "dress/dressButton:Button", p + "dress/dressedImage:Image", p + "upgrade/upgradeButton:Button",
-            p + "upgrade/upgradeButton/redTip", p + "upgrade/upgradeButton/levelMax:Image", p + "upgrade/maxlevelImage:Image", p + "nohave/buyButton:Button",
-            p + "nohave/nohaveImage:Image", p + "nohave/buyButton/diamond/numText:Text", "weaponUpgradePanel", "weaponStarPanel", "weaponSkillPanel",
-            "weaponExchangePanel", p + "WeaponExchangeButton:Button", p + "WeaponExchangeButton/ExchangeNotice", p + "gotoStarButton:Button",
-            p + "gotoSkillButton:Button", "ItemGetUi", p + "special/pay:Button", p + "special/sign:Image", p + "info/scrollProperty", p + "ButtonWpLeft:Button",
-            p + "ButtonWpRight:Button", p + "PanelChangeWep/ImageWep1:Button", p + "PanelChangeWep/ImageWep2:Button", p + "PanelChangeWep/ImageWep3:Button",
-            p + "PanelChangeWep/ImageWep4:Button", p + "PanelChangeWep/ImageWep4/ImageMachineGun:Image", p + "PanelChangeWep/ImageWep1/UpIdentify",
-            p + "PanelChangeWep/ImageWep2/UpIdentify", p + "PanelChangeWep/ImageWep3/UpIdentify", p + "PanelChangeWep/ImageWep11", p + "showSkill");
-        root.AddComponent<AudioSource>();
-        root.SetActive(false);
-        root.AddComponent<WeaponCanvasUI>();
-        return root;
-    }
-
     static void FreshGuns()
     {
         typeof(SkillDataManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
@@ -44,7 +25,7 @@ public class WeaponCanvasTests
         FreshGuns();
         new GameObject("gun");
         GunData gun = GunDataManager.Instance.AddGun(1101, 3);
-        GameObject root = Canvas(new GameObject("WeaponCanvas"));
+        GameObject root = UiKit.WeaponCanvas(new GameObject("WeaponCanvas"));
         root.SetActive(true);
         var ui = root.GetComponent<WeaponCanvasUI>();
         ui.ShowGun(1, 1101);
@@ -72,7 +53,7 @@ public class WeaponCanvasTests
         GunData gun = GunDataManager.Instance.AddGun(1101, 3);
         GunDataManager.Instance.UseGun(gun);
         new GameObject("gun");
-        Canvas(Resources.Load("PreLoadUI/WeaponCanvasMenu") as GameObject);
+        UiKit.WeaponCanvas(Resources.Load("PreLoadUI/WeaponCanvasMenu") as GameObject);
         MainSceneControl main = new GameObject("MainSceneControl").AddComponent<MainSceneControl>();
         main.WeaponPrefab = "WeaponCanvasMenu";
         MainFunc.m_currentMenu = new GameObject("MainCanvas");
