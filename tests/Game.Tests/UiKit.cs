@@ -25,6 +25,23 @@ static class UiKit
         return root;
     }
 
+    // The main menu's first weapon slot (MianWeaponSwitch), with the weapon screen prefab the menu opens from it and the
+    // menu's cameras (the gun camera off).
+    public static GameObject MenuWeaponSlot()
+    {
+        new GameObject("gun");
+        WeaponCanvas(Resources.Load("PreLoadUI/WeaponCanvasMenu") as GameObject);
+        MainSceneControl main = new GameObject("MainSceneControl").AddComponent<MainSceneControl>();
+        main.WeaponPrefab = "WeaponCanvasMenu";
+        MainFunc.m_currentMenu = new GameObject("MainCanvas");
+        MainFunc.m_playerUi = new GameObject("PlayerCamera");
+        MainFunc.m_gunUi = new GameObject("GunCamera");
+        MainFunc.m_gunUi.SetActive(false);
+        GameObject slot = new GameObject("WeaponSlot");
+        slot.AddComponent<MianWeaponSwitch>().m_index = 0;
+        return slot;
+    }
+
     // The material cell prefab (EquipMaterItem) of an upgrade screen's material grid, at path under root.
     public static GameObject MaterItem(GameObject root, string path)
     {

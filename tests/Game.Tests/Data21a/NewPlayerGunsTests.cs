@@ -23,16 +23,7 @@ public class NewPlayerGunsTests
     public void WeaponScreenNamesTheWornRifleWithItsLevelAndPower()
     {
         NewPlayer();
-        new GameObject("gun");
-        UiKit.WeaponCanvas(Resources.Load("PreLoadUI/WeaponCanvasMenu") as GameObject);
-        MainSceneControl main = new GameObject("MainSceneControl").AddComponent<MainSceneControl>();
-        main.WeaponPrefab = "WeaponCanvasMenu";
-        MainFunc.m_currentMenu = new GameObject("MainCanvas");
-        MainFunc.m_playerUi = new GameObject("PlayerCamera");
-        MainFunc.m_gunUi = new GameObject("GunCamera");
-        GameObject slot = new GameObject("WeaponSlot");
-        slot.AddComponent<MianWeaponSwitch>().m_index = 0;
-        slot.GetComponent<MianWeaponSwitch>().OnPointerClick(null);
+        UiKit.MenuWeaponSlot().GetComponent<MianWeaponSwitch>().OnPointerClick(null);
 
         GameObject screen = MainFunc.m_weponMenu;
         Assert.True(screen.activeSelf);

@@ -52,16 +52,7 @@ public class WeaponCanvasTests
         FreshGuns();
         GunData gun = GunDataManager.Instance.AddGun(1101, 3);
         GunDataManager.Instance.UseGun(gun);
-        new GameObject("gun");
-        UiKit.WeaponCanvas(Resources.Load("PreLoadUI/WeaponCanvasMenu") as GameObject);
-        MainSceneControl main = new GameObject("MainSceneControl").AddComponent<MainSceneControl>();
-        main.WeaponPrefab = "WeaponCanvasMenu";
-        MainFunc.m_currentMenu = new GameObject("MainCanvas");
-        MainFunc.m_playerUi = new GameObject("PlayerCamera");
-        MainFunc.m_gunUi = new GameObject("GunCamera");
-        MainFunc.m_gunUi.SetActive(false);
-        GameObject slot = new GameObject("WeaponSlot");
-        slot.AddComponent<MianWeaponSwitch>().m_index = 0;
+        GameObject slot = UiKit.MenuWeaponSlot();
         slot.GetComponent<MianWeaponSwitch>().OnPointerClick(null);
         GameObject screen = MainFunc.m_weponMenu;
         Assert.Same(screen, MainFunc.m_currentMenu);
