@@ -20,8 +20,8 @@ public class HudSpecialBulletTests
         {
             SpecialBulletItem clip = new SpecialBulletItem(2);
             Assert.Equal(2, (int)clip.item_ID);
-            Assert.Equal(2, (int)clip.item_number);
-            Assert.Equal(2.5f, (float)clip.item_price);
+            Assert.Equal(3, (int)clip.item_number);
+            Assert.Equal(500f, (float)clip.item_price);
             Assert.Equal("Each round pierces armour for 50 more damage", clip.item_word);
             hud.Data.WeaponData.BulletItem = clip;
             ItemManager.instance.SetItemNum(2, 1);
@@ -56,12 +56,12 @@ public class HudSpecialBulletTests
             EngineLoop.RunFrames(25);
             Assert.Equal(new[] { 1, 1 }, reloads);
 
-            PlayerDataManager.GetInstance().MoneyChange(100 - (int)PlayerDataManager.GetInstance().GoldMoney);
+            PlayerDataManager.GetInstance().MoneyChange(1000 - (int)PlayerDataManager.GetInstance().GoldMoney);
             button.OnPointerClick(null);
-            Assert.Equal(98, (int)PlayerDataManager.GetInstance().GoldMoney);
-            Assert.Equal("2", clips.text);
-            Assert.Equal(2, ItemManager.instance.getItemNumById(2));
-            Assert.Equal("-2.5", GameObject.Find("CostText").GetComponent<Text>().text);
+            Assert.Equal(500, (int)PlayerDataManager.GetInstance().GoldMoney);
+            Assert.Equal("3", clips.text);
+            Assert.Equal(3, ItemManager.instance.getItemNumById(2));
+            Assert.Equal("-500", GameObject.Find("CostText").GetComponent<Text>().text);
         }
         finally
         {

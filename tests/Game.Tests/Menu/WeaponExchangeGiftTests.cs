@@ -30,7 +30,7 @@ public class WeaponExchangeGiftTests
         Assert.Equal("M4A1", UiKit.Text(ui, o + "Name"));
         Assert.Equal("HK416", UiKit.Text(ui, e + "Name"));
         Assert.Equal("HK416", UiKit.Text(ui, "SuccessPanel/Name"));
-        Assert.Equal("3元", UiKit.Text(ui, "ExchangePanel/ExchangeButton/ExchangeText"));
+        Assert.Equal("30元", UiKit.Text(ui, "ExchangePanel/ExchangeButton/ExchangeText"));
         Transform stars = root.transform.Find(o + "Stars");
         Assert.Equal(new[] { true, true, true, false }, new[] { stars.GetChild(0).gameObject.activeSelf, stars.GetChild(1).gameObject.activeSelf,
             stars.GetChild(2).gameObject.activeSelf, stars.GetChild(3).gameObject.activeSelf });

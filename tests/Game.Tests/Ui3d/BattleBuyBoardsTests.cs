@@ -73,7 +73,7 @@ public class BattleBuyBoardsTests
         player.SetActive(false);
         PlayerData data = player.AddComponent<PlayerData>();
         data.WeaponData = new HeroWeaponData();
-        data.WeaponData.BulletItem = new SpecialBulletItem { item_word = "Burns through armour", item_number = 30, item_price = 500, items_pic = "fire" };
+        data.WeaponData.BulletItem = new SpecialBulletItem(1);   // the rifle's fire rounds
         vp_GlobalCallbackReturn<PlayerData> getData = () => data;
         vp_GlobalEventReturn<PlayerData>.Register(EventName.GETPLAYERDATA, getData);
         int bought = 0;
@@ -86,8 +86,8 @@ public class BattleBuyBoardsTests
             SetGold(800);
             PlayerDataManager.GetInstance().IsPopBuyUI = true;
             GameObject pop = Board(out BulletClipBuyBoard board, texts, images);
-            Assert.Equal("Burns through armour", Text("buySuccessText"));
-            Assert.Equal("30", Text("bulletNumText"));
+            Assert.Equal("Each round burns for 20 more damage", Text("buySuccessText"));
+            Assert.Equal("3", Text("bulletNumText"));
             Assert.Equal("500", Text("priceText"));
             board.OnCheckClick();
             Assert.False(PlayerDataManager.GetInstance().IsPopBuyUI);
