@@ -24,7 +24,7 @@ public class PlayerDroneTests
         vp_GlobalEvent.Register(EventName.CREATE_DRONE_SKILL, () => skills++);
         new GameObject("PlayerUACMgr").AddComponent<PlayerUACMgr>();
 
-        vp_GlobalEvent<MessageType, object>.Send("GlobalMessageType", MessageType.MSG_CREATE_PLAYERUAC, 1);
+        vp_GlobalEvent<MessageType, object>.Send("GlobalMessageType", MessageType.MSG_CREATE_PLAYERUAC, 101);
         UACController drone = Object.FindObjectsOfType<UACController>().Single();
         Assert.Equal(new Vector3(3f, 0f, 4f), drone.transform.position);
         Assert.Equal(1, skills);

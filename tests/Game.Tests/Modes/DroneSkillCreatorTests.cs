@@ -15,8 +15,8 @@ public class DroneSkillCreatorTests
         vp_GlobalEvent.Send(EventName.PLAYER_FIRST_ARRIVED);
         EngineLoop.RunFrames(62);
         Assert.Equal(2, born.GetActiveEnemys().Count);
-        SaveManager.Instance.SaveCurDrone(2);
-        SaveManager.Instance.SaveDroneData(2, 3);
+        SaveManager.Instance.SaveCurDrone(201);
+        SaveManager.Instance.SaveDroneData(201, 3);
 
         GameObject skill = new GameObject("DroneSkill");
         GameObject effect = Scenes.Child(skill, "ef_DroneSkill_Attace");
@@ -33,7 +33,7 @@ public class DroneSkillCreatorTests
         DroneSkill_AttaceAll missile = missiles[0];
         Assert.Equal(new Vector3(1f, 1f, 1f), missile.transform.position);
         object damage = typeof(DroneSkill_AttaceAll).GetField("m_damage", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(missile);
-        Assert.Equal(7.5f, (float)(CodeStage.AntiCheat.ObscuredTypes.ObscuredFloat)damage, 4);
+        Assert.Equal(75f, (float)(CodeStage.AntiCheat.ObscuredTypes.ObscuredFloat)damage, 4);   // the Hunter's missile strike: 25 a level
         EngineLoop.RunFrames(17);
         Assert.True(Vector3.Distance(new Vector3(1f, 1f, 11f), missile.transform.position) < 0.2f);
         Assert.True(missile.transform.Find("ef_zhanlanwurenji").gameObject.activeSelf);

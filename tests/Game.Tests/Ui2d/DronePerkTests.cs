@@ -21,14 +21,14 @@ public class DronePerkTests
         Assert.Equal("需要无人机达到20级解锁", UiKit.Text(perk, "Lock/LockText"));
         perk.getData(201, 25, 2);
         Assert.False(UiKit.Shown(perk, "Lock"));
-        Assert.Equal("<color=#00FF00>2</color>", UiKit.Text(perk, "Level"));
-        Assert.Equal("<color=#00FF00>pupils_describe_2250%</color>", UiKit.Text(perk, "Des"));
-        Assert.Equal("<color=#ffffff>2</color>", UiKit.Text(perk, "ResetButton/ResetNum"));
+        Assert.Equal("<color=#00FF00>B</color>", UiKit.Text(perk, "Level"));
+        Assert.Equal("<color=#00FF00>Gun power +10%</color>", UiKit.Text(perk, "Des"));
+        Assert.Equal("<color=#ffffff>20</color>", UiKit.Text(perk, "ResetButton/ResetNum"));
         int diamonds = player.Diamonds;
         UiKit.Press(perk, "ResetButton");
         string rolled = PlayerPrefs.GetString("DronePerk2012");
         Assert.Contains(rolled, new[] { "1", "3" });
-        Assert.Equal(diamonds - 2, (int)player.Diamonds);
-        Assert.Equal("<color=#00FF00>" + rolled + "</color>", UiKit.Text(perk, "Level"));
+        Assert.Equal(diamonds - 20, (int)player.Diamonds);
+        Assert.Equal(rolled == "1" ? "<color=#00FF00>Health +5%</color>" : "<color=#00FF00>Crit +15%</color>", UiKit.Text(perk, "Des"));
     }
 }

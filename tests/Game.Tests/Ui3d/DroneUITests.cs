@@ -78,7 +78,7 @@ public class DroneUITests
         Assert.Equal("等级.1", Text(ui, "DronePanel/LevelText"));
         Assert.Equal("当前：hp+1%", Text(ui, "InfoPanel/SkillPanel/CurText"));
         Assert.Equal("下级：hp+2%", Text(ui, "InfoPanel/SkillPanel/NextText"));
-        Assert.Equal("<color=#ffffff>1</color>", Text(ui, "InfoPanel/SkillPanel/BottmBG/GoldUpgradeButton/Num"));
+        Assert.Equal("<color=#ffffff>100</color>", Text(ui, "InfoPanel/SkillPanel/BottmBG/GoldUpgradeButton/Num"));
         Assert.Equal("需要无人机达到5级解锁", Text(ui, "InfoPanel/PerkPanel/Perk1/Lock/LockText"));
         Assert.True(On(ui, "Equipped"));
         Assert.False(On(ui, "BuyButton") || On(ui, "EquipButton"));
@@ -89,7 +89,7 @@ public class DroneUITests
         Press(ui, "InfoPanel/SkillPanel/BottmBG/GoldUpgradeButton");
         Assert.Equal(2, SaveManager.Instance.LoadDroneData(101));
         Assert.Equal(0, ItemManager.instance.getItemNumById(1));
-        Assert.Equal(gold - 1, (int)PlayerDataManager.GetInstance().GoldMoney);
+        Assert.Equal(gold - 100, (int)PlayerDataManager.GetInstance().GoldMoney);
         Assert.Equal("等级.2", Text(ui, "DronePanel/LevelText"));
 
         // an unowned drone shows its price; buying it with gold owns and equips it
@@ -101,7 +101,7 @@ public class DroneUITests
         Press(ui, "BuyButton");
         Assert.Equal(1, SaveManager.Instance.LoadDroneData(201));
         Assert.Equal(201, SaveManager.Instance.CurDrone());
-        Assert.Equal(gold - 301, (int)PlayerDataManager.GetInstance().GoldMoney);
+        Assert.Equal(gold - 400, (int)PlayerDataManager.GetInstance().GoldMoney);
         Assert.False(On(ui, "BuyButton"));
         Assert.True(On(ui, "Equipped"));
 
