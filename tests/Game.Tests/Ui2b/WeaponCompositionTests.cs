@@ -48,8 +48,8 @@ public class WeaponCompositionTests
         BaseManager.Instance.PlunderNumber = 2;
         WeaponCompositionManager.Instance.debrisList = new List<Debris>
         {
-            new Debris { id = 2, num = 1, compound_num = 3 },
-            new Debris { id = 3, num = 5, compound_num = 3 },
+            new Debris { id = 102, num = 1, compound_num = 3 },
+            new Debris { id = 103, num = 5, compound_num = 3 },
         };
         var board = OpenBoard();
         board.gameObject.SetActive(true);
@@ -57,9 +57,9 @@ public class WeaponCompositionTests
         Assert.Equal(2, grid.childCount);
         var first = grid.GetChild(0).GetComponent<WeaponCompositionItem>();
         var second = grid.GetChild(1).GetComponent<WeaponCompositionItem>();
-        Assert.Equal("name_2", UiKit.Text(first, "Name"));
+        Assert.Equal("AWM debris", UiKit.Text(first, "Name"));
         Assert.Equal("1/3", UiKit.Text(first, "Progress"));
-        Assert.Equal("3", UiKit.Text(second, "Quality"));
+        Assert.Equal("1", UiKit.Text(second, "Quality"));
         Assert.True(UiKit.Shown(first, "select"));
         Assert.True(UiKit.Shown(first, "Insufficient"));
         Assert.True(UiKit.Shown(second, "Congzu"));
@@ -69,11 +69,11 @@ public class WeaponCompositionTests
         Assert.False(UiKit.Shown(first, "select"));
         UiKit.Press(second, "SellButton");
         Assert.True(UiKit.Shown(board, "UISell"));
-        Assert.Equal("name_3", UiKit.Text(board, "UISell/Panel/Panel/TextSellName"));
+        Assert.Equal("M249 debris", UiKit.Text(board, "UISell/Panel/Panel/TextSellName"));
         Assert.Equal("5", UiKit.Text(board, "UISell/Panel/Panel/TextItemNum"));
         UiKit.Press(board, "UISell/Panel/Panel/Panel/Image/ButtonSellAdd");
         Assert.Equal("2", UiKit.Text(board, "UISell/Panel/Panel/Panel/Image/TextSellNum"));
-        Assert.Equal("6", UiKit.Text(board, "UISell/Panel/Panel/Panel/Price/TextItemPrice"));
+        Assert.Equal("100", UiKit.Text(board, "UISell/Panel/Panel/Panel/Price/TextItemPrice"));
         UiKit.Press(board, "UISell/Panel/TitleBg/Close");
         Assert.False(UiKit.Shown(board, "UISell"));
         GameObject canvas = board.transform.parent.gameObject;
@@ -88,14 +88,14 @@ public class WeaponCompositionTests
         EngineLoop.Reset();
         GunDataManager.Instance.InitData();
         var res = new pvp.GetGunDebrisRes();
-        res.debris.Add(new pvp.Debris { id = 1, num = 9, compound_num = 1 });
-        res.debris.Add(new pvp.Debris { id = 2, num = 7, compound_num = 9 });
-        res.debris.Add(new pvp.Debris { id = 3, num = 5, compound_num = 5 });
-        res.debris.Add(new pvp.Debris { id = 4, num = 4, compound_num = 1 });
+        res.debris.Add(new pvp.Debris { id = 100, num = 9, compound_num = 1 });
+        res.debris.Add(new pvp.Debris { id = 102, num = 7, compound_num = 9 });
+        res.debris.Add(new pvp.Debris { id = 103, num = 5, compound_num = 5 });
+        res.debris.Add(new pvp.Debris { id = 104, num = 4, compound_num = 1 });
         Assert.False(SaveManager.Instance.GetDebrisLocalize());
         WeaponCompositionManager.Instance.InitData(res);
         var ids = WeaponCompositionManager.Instance.debrisList.ConvertAll(d => (int)d.id);
-        Assert.Equal(new List<int> { 3, 2 }, ids);
+        Assert.Equal(new List<int> { 103, 102 }, ids);
         Assert.True(SaveManager.Instance.GetDebrisLocalize());
     }
 

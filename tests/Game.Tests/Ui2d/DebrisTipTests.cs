@@ -16,12 +16,12 @@ public class DebrisTipTests
             "TitleBg/Close:Button", "Panel/ImageSellQuality/namebg/TextSellName:Text", "Panel/ImageSellQuality/TextItemNum:Text", "Panel/Image/TipRect");
         var tip = root.AddComponent<UItip>();
         Transform ways = root.transform.Find("Panel/Image/TipRect");
-        tip.UpDateUI(new Debris { id = 2, num = 7 });
-        Assert.Equal("name_2", UiKit.Text(tip, "Panel/ImageSellQuality/namebg/TextSellName"));
+        tip.UpDateUI(new Debris { id = 102, num = 7 });
+        Assert.Equal("AWM debris", UiKit.Text(tip, "Panel/ImageSellQuality/namebg/TextSellName"));
         Assert.Equal("7", UiKit.Text(tip, "Panel/ImageSellQuality/TextItemNum"));
         Assert.Equal(1, ways.childCount);
         Assert.Equal("无尽模式", ways.GetChild(0).Find("mode").GetComponent<Text>().text);
-        tip.UpDateUI(new Debris { id = 5, num = 1 });
+        tip.UpDateUI(new Debris { id = 101, num = 1 });
         EngineLoop.Step();
         Assert.Equal(2, ways.childCount);
         Assert.Equal("剧情闯关", ways.GetChild(0).Find("mode").GetComponent<Text>().text);
