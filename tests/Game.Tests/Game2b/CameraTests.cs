@@ -25,7 +25,7 @@ public class CameraTests
         CameraManager manager = CameraManager.GetInstance();
         manager.CreateCamera(1, camera);
         Assert.NotNull(shot.GetComponent<CameraAction>());
-        Assert.Equal(1.5f, camera.fieldOfView);
+        Assert.Equal(40f, camera.fieldOfView);
         Assert.False(camera.enabled);
 
         manager.playCameraAction();

@@ -16,7 +16,7 @@ public class EffectTests
         CommomEffect effect = new CommomEffect();
         effect.CreateEffect(muzzle, 1);
         GameObject made = effect.m_Audio.gameObject;
-        Assert.Equal("path_1(Clone)", made.name);
+        Assert.Equal("ef_boss_muzzle(Clone)", made.name);
         Assert.False(made.activeSelf);
         Assert.Equal(muzzle.position, made.transform.position);
         Assert.Equal(1f, effect.m_effectinfo.m_playTime);

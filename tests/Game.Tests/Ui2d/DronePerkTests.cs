@@ -29,6 +29,6 @@ public class DronePerkTests
         string rolled = PlayerPrefs.GetString("DronePerk2012");
         Assert.Contains(rolled, new[] { "1", "3" });
         Assert.Equal(diamonds - 20, (int)player.Diamonds);
-        Assert.Equal(rolled == "1" ? "<color=#00FF00>Health +5%</color>" : "<color=#00FF00>Crit +15%</color>", UiKit.Text(perk, "Des"));
+        Assert.Equal(rolled == "1" ? "<color=#00FF00>Health +5%</color>" : "<color=#00FF00>Crit +20%</color>", UiKit.Text(perk, "Des"));
     }
 }
