@@ -16,7 +16,7 @@ public class DestructableTests
         GameObject root = new GameObject("destructables");
         root.AddComponent<DestructableManager>();
 
-        Assert.Equal(4, ObjectConfigManager.Instance.ObjConfigs.Count);
+        Assert.Equal(2, ObjectConfigManager.Instance.ObjConfigs.Count);
         Assert.Single(ObjectConfigManager.Instance.CurrentConfigs);
         Assert.Equal(1, root.transform.childCount);
         Transform barrel = root.transform.GetChild(0);
