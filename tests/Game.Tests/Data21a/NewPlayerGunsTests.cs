@@ -14,8 +14,8 @@ public class NewPlayerGunsTests
         typeof(GunDataManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         typeof(SkillDataManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         TitleMain.m_isInit = true;
+        // The title's Awake sets the game up; no frame runs, so the title's server requests are not sent.
         Scenes.Start();
-        EngineLoop.RunFrames(2);
         Assert.True(GlobalData.IsNewPlayer);
     }
 
