@@ -24,9 +24,9 @@ public class SceneItemsTests
         vp_GlobalEvent<SceneItemManager.SceneItemOption>.Send(EventName.SCENEITEMCREATE, SceneItemManager.SceneItemOption.Player);
         Assert.False(PveManager.Instance.m_ModeCreatPropItem);
         EngineLoop.RunFrames(50);
-        Assert.Null(GameObject.Find("items_prefabs_2(Clone)"));
+        Assert.Null(GameObject.Find("item_rpg(Clone)"));
         EngineLoop.RunFrames(20);
-        GameObject item = GameObject.Find("items_prefabs_2(Clone)");
+        GameObject item = GameObject.Find("item_rpg(Clone)");
         Assert.NotNull(item);
         Vector3 at = item.transform.position;
         Assert.Equal(2f, at.x);

@@ -16,8 +16,8 @@ public class WeaponLevelTests
         Assert.Equal(97, (int)level.CE);
         Assert.Equal(3, (int)level.NeedGold);
         Assert.Equal(3, (int)level.NeedDiamond);
-        Assert.Equal(3, (int)level.RequsetCount);
-        Assert.Equal(3, (int)level.RequsetMaters[2].m_id);
+        Assert.Equal(1, (int)level.RequsetCount);
+        Assert.Equal(201, (int)level.RequsetMaters[0].m_id);
 
         Assert.Equal(0, (int)GunLevelManager.Instance.GetGunLevelData("2", 1).CE);
     }

@@ -15,16 +15,16 @@ public class WeaponStarTests
         Assert.Equal(17, (int)star.CE);   // (1 + 7 x 1.5) x 1.5 (wpn_CE of type 1)
         Assert.True(WeaponStarManager.Instance.IsWeaponStarMax("1"));
 
-        int owned = ItemManager.instance.getItemNumById(1);
+        int owned = ItemManager.instance.getItemNumById(201);
         if (owned > 0)
         {
-            ItemManager.instance.AddItem(1, -owned);
+            ItemManager.instance.AddItem(201, -owned);
         }
-        Assert.False(WeaponStarManager.Instance.CheckUpStarMater("1"));   // cost 1: one item 1
-        ItemManager.instance.AddItem(1, 3);
+        Assert.False(WeaponStarManager.Instance.CheckUpStarMater("1"));   // cost 1: one upgrade part (item 201)
+        ItemManager.instance.AddItem(201, 3);
         Assert.True(WeaponStarManager.Instance.CheckUpStarMater("1"));
         WeaponStarManager.Instance.CostStarMater("1");
-        Assert.Equal(2, ItemManager.instance.getItemNumById(1));
+        Assert.Equal(2, ItemManager.instance.getItemNumById(201));
 
         PlayerDataManager player = PlayerDataManager.GetInstance();
         player.MoneyChange(-player.GoldMoney);
@@ -32,6 +32,6 @@ public class WeaponStarTests
         player.MoneyChange(5);
         Assert.True(WeaponStarManager.Instance.WeaponStarUpgrade("1"));
         Assert.Equal(4, (int)player.GoldMoney);
-        ItemManager.instance.AddItem(1, owned - 2);
+        ItemManager.instance.AddItem(201, owned - 2);
     }
 }

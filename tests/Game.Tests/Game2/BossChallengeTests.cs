@@ -98,7 +98,7 @@ public class BossChallengeTests
         EngineLoop.Reset();
         CreditGoodsMgr shop = CreditGoodsMgr.Instance;
         shop.GetData();
-        Assert.Equal("name_2", shop.GetListByType(2)[0].Name);
+        Assert.Equal("First aid kit", shop.GetListByType(2)[0].Name);
         Assert.Equal(1, shop.GetListByType(2)[0].SortID);
         Assert.Null(shop.GetListByType(9));
         Assert.Equal(3, shop.GetAllList().Count);

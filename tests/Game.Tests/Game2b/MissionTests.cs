@@ -28,8 +28,10 @@ public class MissionTests
         GameObject list = new GameObject("MissionCanvas");
         MissionModel row = Row(list);
         row.RefreshSingleMission(missions.m_dailyMissionList[0]);
-        Assert.Equal("mission_describe_1", row.transform.Find("Describe").GetComponent<Text>().text);
-        Assert.False(row.transform.Find("AwardPanel/Award1").gameObject.activeSelf);
+        Assert.Equal("Own a gun", row.transform.Find("Describe").GetComponent<Text>().text);
+        Assert.True(row.transform.Find("AwardPanel/Award1").gameObject.activeSelf);
+        Assert.Equal("*500", row.transform.Find("AwardPanel/Award1/Num").GetComponent<Text>().text);
+        Assert.False(row.transform.Find("AwardPanel/Award2").gameObject.activeSelf);
         Assert.False(row.transform.Find("StatePanel/State1").gameObject.activeSelf);
         Assert.True(row.transform.Find("StatePanel/State2/State_2").gameObject.activeInHierarchy);
         Assert.False(row.transform.Find("StatePanel/State2/State_1").gameObject.activeSelf);
@@ -56,7 +58,9 @@ public class MissionTests
         Scenes.Child(row, "Describe").AddComponent<Text>();
         for (int i = 1; i <= 3; i++)
         {
-            Scenes.Child(row, "AwardPanel/Award" + i);
+            Scenes.Child(row, "AwardPanel/Award" + i + "/Icon").AddComponent<Image>();
+            Scenes.Child(row, "AwardPanel/Award" + i + "/Num").AddComponent<Text>();
+            Scenes.Child(row, "AwardPanel/Award" + i + "/board").AddComponent<Image>();
             Scenes.Child(row, "StatePanel/State" + i).AddComponent<Button>();
             Scenes.Child(row, "StatePanel/State" + i + "/State_1").AddComponent<Text>();
             Scenes.Child(row, "StatePanel/State" + i + "/State_2");

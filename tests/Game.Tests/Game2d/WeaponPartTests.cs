@@ -22,7 +22,7 @@ public class WeaponPartTests
         Assert.Equal(300, (int)barrel.NeedGold);
         Assert.Equal(10, (int)barrel.NeedDiamond);
         Assert.Equal(1, (int)barrel.RequsetCount);
-        Assert.Equal(1, (int)barrel.RequsetMaters[0].m_id);
+        Assert.Equal(201, (int)barrel.RequsetMaters[0].m_id);
         Assert.Equal(1, (int)barrel.RequsetMaters[0].m_count);
         Assert.Equal(2f, (float)parts.GetPartData("1", 2, 2).Addition);
 

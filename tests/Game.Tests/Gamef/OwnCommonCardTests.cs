@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 
 // The welfare (common) month card's daily award (OwnCommonCardPannel): the claim is offered when the last claim is a
-// day old; it asks the time server, saves the claim time, adds the card's two month_card.txt awards (diamonds), tells
+// day old; it asks the time server, saves the claim time, adds the card's two month_card.txt awards (diamonds and gold), tells
 // "成功领取奖励!" and greys the button; reopened the same day, only the grey button shows.
 public class OwnCommonCardTests
 {
@@ -37,6 +37,7 @@ public class OwnCommonCardTests
             GlobalData.CurrentTime = DateTime.Now;
             MonthCardMag.Internals.SaveCommonCmccR(DateTime.Now.AddDays(-2).ToString());
             int diamonds = (int)PlayerDataManager.GetInstance().Diamonds;
+            int gold = (int)PlayerDataManager.GetInstance().GoldMoney;
             var award = MonthCardMag.Internals.GeteverydayAward(MonthCardMag.EN_MonthCardType.EN_COMMONCMCC);
             GameObject go = Panel();
             GameObject getAward = go.transform.Find("OCGetAwardB").gameObject;
@@ -52,13 +53,10 @@ public class OwnCommonCardTests
             Assert.False(getAward.activeSelf);
             Assert.True(UiKit.Shown(go.transform, "OCGetAward_grayB"));
             Assert.Equal(GlobalData.CurrentTime.ToString(), MonthCardMag.Internals.GetCommonCmccR().ToString());
-            int added = 0;
-            foreach (var a in award)
-            {
-                Assert.Equal(GameDefine.EN_ObjectType.ObjectDiamond, a.monthObjectInfo.objectType);
-                added += a.monthObjectInfo.objectNum;
-            }
-            Assert.Equal(diamonds + added, (int)PlayerDataManager.GetInstance().Diamonds);
+            Assert.Equal(GameDefine.EN_ObjectType.ObjectDiamond, award[0].monthObjectInfo.objectType);
+            Assert.Equal(GameDefine.EN_ObjectType.ObjectGold, award[1].monthObjectInfo.objectType);
+            Assert.Equal(diamonds + award[0].monthObjectInfo.objectNum, (int)PlayerDataManager.GetInstance().Diamonds);
+            Assert.Equal(gold + award[1].monthObjectInfo.objectNum, (int)PlayerDataManager.GetInstance().GoldMoney);
             Assert.Equal("成功领取奖励!", PopUiManager.GetInstance().CreatePopUI("common/FailDredgeMonthBoard").transform
                 .Find("curUi/panelBg/shopSuccess/BuySuccessText").GetComponent<Text>().text);
 

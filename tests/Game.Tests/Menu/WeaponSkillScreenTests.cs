@@ -19,7 +19,7 @@ public class WeaponSkillScreenTests
         GunDataManager.Instance.InitData();
         GunData gun = GunDataManager.Instance.AddGun(2, 2);
         ItemManager.instance.initItems();
-        ItemManager.instance.SetItemNum(1, 1);
+        ItemManager.instance.SetItemNum(201, 1);
         player.MoneyChange(1000);
         int gold = player.GoldMoney;
         const string i = "info/";
@@ -55,7 +55,7 @@ public class WeaponSkillScreenTests
 
         UiKit.Press(ui, i + "buttonGrid/goldUpgrade");
         Assert.Equal(gold - needGold, (int)player.GoldMoney);
-        Assert.Equal(0, ItemManager.instance.getItemNumById(1));
+        Assert.Equal(0, ItemManager.instance.getItemNumById(201));
         Assert.Equal("等 级：2", UiKit.Text(ui, i + "name/levelText"));
         Assert.True(UiKit.Shown(ui, i + "max"));
         Assert.False(UiKit.Shown(ui, i + "buttonGrid/goldUpgrade"));

@@ -52,8 +52,8 @@ public class CreditShopTests
         Assert.Equal("5", shop.transform.Find("Stretch/Down/Text").GetComponent<Text>().text);
         UICreditGoods[] goods = shop.transform.Find("Stretch/Middile/ScrollRect/Grid").GetComponentsInChildren<UICreditGoods>();
         Assert.Equal(3, goods.Length);
-        Assert.Equal("name_2", goods[1].transform.Find("goodName").GetComponent<Text>().text);
-        Assert.Equal("2.5", goods[1].transform.Find("moneyNum").GetComponent<Text>().text);
+        Assert.Equal("First aid kit", goods[1].transform.Find("goodName").GetComponent<Text>().text);
+        Assert.Equal("2", goods[1].transform.Find("moneyNum").GetComponent<Text>().text);
         Assert.False(goods[1].transform.Find("starPanel").gameObject.activeSelf);
 
         goods[1].transform.Find("buy").GetComponent<Button>().onClick.Invoke();

@@ -71,37 +71,37 @@ public class ItemBagTests
         ItemManager items = ItemManager.instance;
         items.initItems();
         items.SetItemNum(1, 3);
-        items.SetItemNum(2, 5);
+        items.SetItemNum(201, 5);
 
         ItemUiControl bag = Open();
         Transform cells = bag.transform.Find("Panel/Panel/ScrollItems/PanelEmpty");
         Assert.Equal(36, cells.childCount);
         Assert.Equal(1, items.getCurrentItemId());
-        Assert.Equal("items_name_1", Text(bag, "Panel/Panel/PanelItemDes/TextItemName1"));
-        Assert.Equal("items_describe_1", Text(bag, "Panel/Panel/PanelItemDes/TextItemDes1"));
+        Assert.Equal("Grenade", Text(bag, "Panel/Panel/PanelItemDes/TextItemName1"));
+        Assert.Equal("Blows up the enemies around its fall", Text(bag, "Panel/Panel/PanelItemDes/TextItemDes1"));
         Assert.Equal("3", Text(bag, "Panel/Panel/PanelItemDes/TextItemNum1"));
-        Assert.Equal("1", Text(bag, "Panel/Panel/PanelPrice/TextItemPrice1"));
+        Assert.Equal("50", Text(bag, "Panel/Panel/PanelPrice/TextItemPrice1"));
 
         bag.transform.Find("Panel/PanelItemBtm/itemBtn3").GetComponent<Button>().onClick.Invoke();
         EngineLoop.Step();
-        Assert.Equal(2, items.getCurrentItemId());
-        Assert.Equal("items_name_2", Text(bag, "Panel/Panel/PanelItemDes/TextItemName1"));
+        Assert.Equal(201, items.getCurrentItemId());
+        Assert.Equal("Upgrade part", Text(bag, "Panel/Panel/PanelItemDes/TextItemName1"));
         Assert.Equal("5", Text(bag, "Panel/Panel/PanelItemDes/TextItemNum1"));
 
         vp_GlobalEvent.Send(EventName.ITEMSHOWSELL);
         ItemSell sell = bag.transform.Find("ItemSellUi").GetComponent<ItemSell>();
         Assert.True(sell.gameObject.activeSelf);
-        Assert.Equal("2", Text(sell, "TextItemPrice"));
-        Assert.Equal("items_name_2", Text(sell, "TextSellName"));
+        Assert.Equal("20", Text(sell, "TextItemPrice"));
+        Assert.Equal("Upgrade part", Text(sell, "TextSellName"));
         sell.changeSellNum(1);
         sell.changeSellNum(1);
         Assert.Equal("3", Text(sell, "TextSellNum"));
-        Assert.Equal("6", Text(sell, "TextItemPrice"));
+        Assert.Equal("60", Text(sell, "TextItemPrice"));
         sell.changeSellNum(2);
         int gold = (int)PlayerDataManager.GetInstance().GoldMoney;
         sell.sell();
-        Assert.Equal(gold + 4, (int)PlayerDataManager.GetInstance().GoldMoney);
-        Assert.Equal(3, items.getItemNumById(2));
+        Assert.Equal(gold + 40, (int)PlayerDataManager.GetInstance().GoldMoney);
+        Assert.Equal(3, items.getItemNumById(201));
         Assert.Equal("3", Text(bag, "Panel/Panel/PanelItemDes/TextItemNum1"));
     }
 

@@ -52,16 +52,17 @@ public class ItemChooseTests
             GameObject root = new GameObject("LevelCanvas");
             ItemChooseManager shop = Open(root);
             Transform choose = root.transform.Find("background/infoBoard/itemChoose");
-            Assert.Equal("item_name_2", Text(shop, "itemChooseBoard_2/name"));
-            Assert.Equal("2", Text(shop, "itemChooseBoard_2/buy/Text"));
-            Assert.Equal("unlock_word_3", Text(shop, "itemChooseBoard_3/greyShader/lockText"));
-            Assert.Equal("0", Text(shop, "itemChooseBoard_2/num/Text"));
+            int grenades = ItemManager.instance.getItemNumById(1);
+            Assert.Equal("Grenade", Text(shop, "itemChooseBoard_2/name"));
+            Assert.Equal("10", Text(shop, "itemChooseBoard_2/buy/Text"));
+            Assert.Equal("Opens at level 1", Text(shop, "itemChooseBoard_3/greyShader/lockText"));
+            Assert.Equal(grenades.ToString(), Text(shop, "itemChooseBoard_2/num/Text"));
 
             shop.addItemNum(2);
-            Assert.Equal(8, (int)player.Diamonds);
-            Assert.Equal(2, ItemManager.instance.getItemNumById(2));
-            Assert.Equal("2", Text(shop, "itemChooseBoard_2/num/Text"));
-            Assert.Equal("2", Text(choose, "battleItem/battleItem_2/itemNumBoard/Text"));
+            Assert.Equal(0, (int)player.Diamonds);
+            Assert.Equal(grenades + 1, ItemManager.instance.getItemNumById(1));
+            Assert.Equal((grenades + 1).ToString(), Text(shop, "itemChooseBoard_2/num/Text"));
+            Assert.Equal((grenades + 1).ToString(), Text(choose, "battleItem/battleItem_2/itemNumBoard/Text"));
 
             player.DiamondsChange(2 - (int)player.Diamonds);
             shop.addItemNum(3);

@@ -51,7 +51,7 @@ public class MoneyActivityTests
         player.DiamondsChange(1500 - (int)player.Diamonds);
         if (player.m_playerData != null)
         {
-            player.m_playerData.hero_cur_level = 1;
+            player.m_playerData.hero_cur_level = 5;
         }
 
         GameObject cell = Template("growUpCell", "number", "info");
@@ -72,8 +72,8 @@ public class MoneyActivityTests
         Assert.Equal(3, content.childCount);
         Transform first = content.GetChild(0);
         Transform second = content.GetChild(1);
-        Assert.Equal("达到1级即可领取", first.Find("info").GetComponent<Text>().text);
-        Assert.Equal("2钻石", second.Find("number").GetComponent<Text>().text);
+        Assert.Equal("达到5级即可领取", first.Find("info").GetComponent<Text>().text);
+        Assert.Equal("200钻石", second.Find("number").GetComponent<Text>().text);
         Assert.False(Active(first, "enter"));
         Assert.True(Active(go.transform, "growUpCanvas/moneyBoard/btnImage/enter"));
 
@@ -85,7 +85,7 @@ public class MoneyActivityTests
         Assert.False(Active(second, "enter"));
 
         first.GetComponent<GrowUpCell>().GetReward();
-        Assert.Equal(501, (int)player.Diamonds);
+        Assert.Equal(600, (int)player.Diamonds);
         Assert.Equal(1, GrowUpActivity.m_reward_id);
         Assert.False(Active(first, "enter"));
         Assert.True(Active(first, "enter_gray/enterTextImg_yes"));
@@ -104,9 +104,9 @@ public class MoneyActivityTests
         EngineLoop.Reset();
         UiKit.GetBoard();
         WealthChange.m_wealthIndex = 0;
-        MoneyActivityChange.m_rmb = 1;
+        MoneyActivityChange.m_rmb = 6;
         PlayerDataManager player = PlayerDataManager.GetInstance();
-        player.DiamondsChange(50 - (int)player.Diamonds);
+        player.DiamondsChange(1400 - (int)player.Diamonds);
 
         GameObject cell = Template("wealthCell", "diamond2", "diamond4");
         GameObject go = Board("wealthActivity");
@@ -127,26 +127,26 @@ public class MoneyActivityTests
         EngineLoop.Step();
 
         Transform board = go.transform.Find("growUpCanvas/moneyBoard");
-        Assert.Equal("剩余钻石:50", board.Find("shengyuBG/shengyu").GetComponent<Text>().text);
-        Assert.Equal("1", board.Find("needConsumeBG/needConsume2").GetComponent<Text>().text);
+        Assert.Equal("剩余钻石:1400", board.Find("shengyuBG/shengyu").GetComponent<Text>().text);
+        Assert.Equal("6", board.Find("needConsumeBG/needConsume2").GetComponent<Text>().text);
         Assert.True(Active(board, "noLogBG"));
         Assert.True(Active(board, "btnImage/enter"));
 
         wealth.JoinWealth();
         EngineLoop.Step();
         Assert.Equal(1, WealthChange.m_wealthIndex);
-        Assert.Equal(1, WealthChange.m_getDiamonds[0]);
-        Assert.Equal("2", board.Find("getDiamondBG/getDiamond").GetComponent<Text>().text);
+        Assert.InRange((int)WealthChange.m_getDiamonds[0], 110, 300);
+        Assert.Equal("300", board.Find("getDiamondBG/getDiamond").GetComponent<Text>().text);
         Assert.False(Active(board, "noLogBG"));
         Transform content = board.Find("Scoll/Content");
         Assert.Equal(1, content.childCount);
-        Assert.Equal("1", content.GetChild(0).Find("diamond4").GetComponent<Text>().text);
+        Assert.Equal(WealthChange.m_getDiamonds[0].ToString(), content.GetChild(0).Find("diamond4").GetComponent<Text>().text);
 
-        MoneyActivityChange.m_rmb = 3;
+        MoneyActivityChange.m_rmb = 98;
         wealth.JoinWealth();
         wealth.JoinWealth();
         Assert.Equal(3, WealthChange.m_wealthIndex);
-        Assert.Equal(50, (int)player.Diamonds);
+        Assert.Equal(WealthChange.m_getDiamonds[0] + WealthChange.m_getDiamonds[1] + WealthChange.m_getDiamonds[2], (int)player.Diamonds);
         Assert.True(Active(board, "over1"));
         Assert.True(Active(board, "btnImage/enter_gray/enterTextImg_yes"));
         Assert.Equal(3, PlayerPrefs.GetInt("m_wealthIndex"));

@@ -112,24 +112,20 @@ public class SmallBoardsTests
         // no goods left waiting for another purchase's return (BuyManager keeps them until a buy ends)
         BuyManager.GetInstance().ClearReturnBuy();
         int gold = (int)player.GoldMoney;
-        BuyManager.KindsInfo kind = BuyManager.GetInstance().GetKindsById((BuyManager.EN_KindType)2);
-        Assert.Equal("presentUI/gold_5000", kind.preName);
-        BuyManager.KindsInfo forDiamonds = kind;
-        forDiamonds.goodUnit = GameDefine.EN_UnitType.UnitDiamond;
-        forDiamonds.goodPrice = 60;
+        BuyManager.KindsInfo forDiamonds = BuyManager.GetInstance().GetKindsById(BuyManager.EN_KindType.e_SmallGold);
+        Assert.Equal("presentUI/gold_5000", forDiamonds.preName);
         GiftTipBoard board = Gift(forDiamonds);
         Assert.Equal("gold_5000", board.transform.Find("CurUi/GiftBoard/GiftIcon").GetComponent<Image>().sprite.name);
         board.transform.Find("CurUi/GiftBoard/BuyButton").GetComponent<Button>().onClick.Invoke();
-        Assert.Equal(40, (int)player.Diamonds);
+        Assert.Equal(50, (int)player.Diamonds);
         Assert.Equal(gold + 5000, (int)player.GoldMoney);
         Assert.True(board == null);
 
-        gold = (int)player.GoldMoney;
-        board = Gift(kind);
+        board = Gift(BuyManager.GetInstance().GetKindsById(BuyManager.EN_KindType.e_SmallDiamond));
         board.transform.Find("CurUi/GiftBoard/BuyButton").GetComponent<Button>().onClick.Invoke();
         EngineLoop.Step();
         Assert.False(board == null);
-        Assert.Equal(gold, (int)player.GoldMoney);
+        Assert.Equal(50, (int)player.Diamonds);
         vp_GlobalEvent.Send(EventName.BUYSTATE);
         EngineLoop.Step();
         Assert.True(board == null);

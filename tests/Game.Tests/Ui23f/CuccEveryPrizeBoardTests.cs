@@ -6,13 +6,13 @@ using Xunit;
 using static UiKit;
 
 // The China Unicom VIP card's daily award board (CuccEveryPrizeBoard with a CuccEveryDayPrizeItem per award): under
-// the "VIP会员礼包" title it lists the two month_card.txt awards of the card (weapons) and offers the claim when the
-// last claim is a day old; the claim asks the server time, saves the claim time, adds the weapons to the saved guns
-// through the award board and shows "already taken".
+// the "VIP会员礼包" title it lists the two month_card.txt awards of the card (diamonds and gold) and offers the claim
+// when the last claim is a day old; the claim asks the server time, saves the claim time, adds the awards through the
+// award board and shows "already taken".
 public class CuccEveryPrizeBoardTests
 {
     [Fact]
-    public void ClaimSavesTheTimeAndAddsTheCardsWeapons()
+    public void ClaimSavesTheTimeAndAddsTheCardsAwards()
     {
         EngineLoop.Reset();
         TenAwardBoard(2);
@@ -27,7 +27,8 @@ public class CuccEveryPrizeBoardTests
             FunctionSwitch.CHANNEL_MONO = "2";
             MonthCardMag.Internals.GetChannel();
             SaveManager.Instance.SaveCuccR(DateTime.Now.AddDays(-2).ToString());
-            int guns = CuccFirstAwardBoardTests.SavedGuns(3);
+            int diamonds = (int)PlayerDataManager.GetInstance().Diamonds;
+            int gold = (int)PlayerDataManager.GetInstance().GoldMoney;
 
             const string p = "curUi/panelBg/shopSuccess/";
             GameObject go = Build(new GameObject("CuccEveryPrizeBoard"), p + "ReceiveB:Button", p + "AlearyB:Button", p + "CloseButton:Button",
@@ -37,8 +38,8 @@ public class CuccEveryPrizeBoardTests
             Assert.Equal("VIP会员礼包", Text(board, p + "contenttitle/Contenttitle"));
             Transform grid = go.transform.Find(p + "Gird");
             Assert.Equal(3, grid.childCount);
-            Assert.Equal("items_name1_3", grid.GetChild(1).Find("EveryText").GetComponent<Text>().text);
-            Assert.Equal("items_name2_3", grid.GetChild(2).Find("EveryText").GetComponent<Text>().text);
+            Assert.Equal("20 diamonds", grid.GetChild(1).Find("EveryText").GetComponent<Text>().text);
+            Assert.Equal("1000 gold", grid.GetChild(2).Find("EveryText").GetComponent<Text>().text);
             Assert.True(Shown(board, p + "ReceiveB"));
             Assert.False(Shown(board, p + "AlearyB"));
 
@@ -51,7 +52,8 @@ public class CuccEveryPrizeBoardTests
             Assert.False(Shown(board, p + "ReceiveB"));
             Assert.True(Shown(board, p + "AlearyB"));
             Assert.Equal(GlobalData.CurrentTime.ToString(), SaveManager.Instance.GetCuccR().ToString());
-            Assert.Equal(guns + 2, CuccFirstAwardBoardTests.SavedGuns(3));
+            Assert.Equal(diamonds + 20, (int)PlayerDataManager.GetInstance().Diamonds);
+            Assert.Equal(gold + 1000, (int)PlayerDataManager.GetInstance().GoldMoney);
 
             Press(board, p + "CloseButton");
             EngineLoop.Step();

@@ -4,23 +4,10 @@ using Xunit;
 using static UiKit;
 
 // The China Unicom VIP card's first-purchase board (CuccFirstAwardBoard): with the card's gun already owned it shows
-// the month_card.txt repeat award and the two daily awards; receiving adds all three (weapons, saved as guns) through
+// the month_card.txt repeat award and the two daily awards; receiving adds all three (diamonds and gold) through
 // the award board and shows "already taken"; taking the award board's rewards closes the board.
 public class CuccFirstAwardBoardTests
 {
-    internal static int SavedGuns(int weaponId)
-    {
-        int n = 0;
-        foreach (GunData gun in SaveManager.Instance.LoadGunData())
-        {
-            if (gun.WeaponID == weaponId && gun.WeaponStar == 3)
-            {
-                n++;
-            }
-        }
-        return n;
-    }
-
     [Fact]
     public void ReceiveAddsTheRepeatAndDailyAwardsAndTakingThemCloses()
     {
@@ -35,23 +22,25 @@ public class CuccFirstAwardBoardTests
             FunctionSwitch.CHANNEL_MONO = "2";
             MonthCardMag.Internals.GetChannel();
             MonthCardMag.Internals.isHaveGun = true;
-            int guns = SavedGuns(3);
+            int diamonds = (int)PlayerDataManager.GetInstance().Diamonds;
+            int gold = (int)PlayerDataManager.GetInstance().GoldMoney;
 
             const string p = "curUi/panelBg/shopSuccess/";
             GameObject go = Build(new GameObject("CuccFirstBoard"), p + "ReceiveB:Button", p + "AlearyB:Button", p + "Fistaward:Image",
                 p + "Fistaward/Text:Text", p + "Gird/EverydayPrizeItem/EveryImage:Image", p + "Gird/EverydayPrizeItem/EveryText:Text");
             go.transform.Find(p + "Gird/EverydayPrizeItem").gameObject.AddComponent<CuccEveryDayPrizeItem>();
             CuccFirstAwardBoard board = go.AddComponent<CuccFirstAwardBoard>();
-            Assert.Equal("repeated_name_3", Text(board, p + "Fistaward/Text"));
+            Assert.Equal("200 diamonds", Text(board, p + "Fistaward/Text"));
             Transform grid = go.transform.Find(p + "Gird");
             Assert.Equal(3, grid.childCount);
-            Assert.Equal("items_name1_3", grid.GetChild(1).Find("EveryText").GetComponent<Text>().text);
+            Assert.Equal("20 diamonds", grid.GetChild(1).Find("EveryText").GetComponent<Text>().text);
             Assert.True(Shown(board, p + "ReceiveB"));
 
             Press(board, p + "ReceiveB");
             Assert.False(Shown(board, p + "ReceiveB"));
             Assert.True(Shown(board, p + "AlearyB"));
-            Assert.Equal(guns + 3, SavedGuns(3));
+            Assert.Equal(diamonds + 220, (int)PlayerDataManager.GetInstance().Diamonds);
+            Assert.Equal(gold + 1000, (int)PlayerDataManager.GetInstance().GoldMoney);
 
             vp_GlobalEvent.Send(EventName.AWARD_SUCCESS);
             EngineLoop.Step();

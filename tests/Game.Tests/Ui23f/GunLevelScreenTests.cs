@@ -19,7 +19,7 @@ public class GunLevelScreenTests
         WeaponDataManager.ST_SAVEPARTS[] saved = WeaponDataManager.instance.m_parts;
         WeaponDataManager.instance.m_parts = new[] { new WeaponDataManager.ST_SAVEPARTS { m_weaponUniteID = 1101, m_gunLevel = 1 } };
         ItemManager.instance.initItems();
-        ItemManager.instance.SetItemNum(1, 1);
+        ItemManager.instance.SetItemNum(201, 1);
         ItemManager.instance.SetItemNum(2, 0);
         player.MoneyChange(1000);
         player.DiamondsChange(100);
@@ -64,7 +64,7 @@ public class GunLevelScreenTests
 
         Press(ui, i + "buttonGrid/goldUpgrade");
         Assert.Equal(gold - 1, (int)player.GoldMoney);
-        Assert.Equal(0, ItemManager.instance.getItemNumById(1));
+        Assert.Equal(0, ItemManager.instance.getItemNumById(201));
         Assert.Equal(2, (int)WeaponDataManager.instance.GetParts(1101).m_gunLevel);
         Assert.Equal("2", Text(ui, i + "scrollProperty/PanelAll/a0/curText"));
 

@@ -31,7 +31,7 @@ public class MissionScreenTests
         GameObject row = Build(new GameObject("MissionItem"), "Describe:Text");
         for (int i = 1; i <= 3; i++)
         {
-            Build(row, "AwardPanel/Award" + i, "StatePanel/State" + i + ":Button", "StatePanel/State" + i + "/State_1:Text", "StatePanel/State" + i + "/State_2");
+            Build(row, "AwardPanel/Award" + i + "/Icon:Image", "AwardPanel/Award" + i + "/Num:Text", "AwardPanel/Award" + i + "/board:Image", "StatePanel/State" + i + ":Button", "StatePanel/State" + i + "/State_1:Text", "StatePanel/State" + i + "/State_2");
         }
         row.AddComponent<MissionModel>();
         GameObject go = new GameObject("MissionUI");
@@ -53,7 +53,7 @@ public class MissionScreenTests
         Assert.Equal(missions.m_dailyMissionList.Count, daily.childCount);
         Assert.Equal(missions.m_mainMissionList.Count, go.transform.Find("MissionScoll/Scoll2/Content").childCount);
         MissionModel first = daily.GetChild(0).GetComponent<MissionModel>();
-        Assert.Equal("mission_describe_1", Text(first, "Describe"));
+        Assert.Equal("Own a gun", Text(first, "Describe"));
         Assert.True(Shown(first, "StatePanel/State1"));
         Assert.True(Shown(screen, "MissionScoll/Scoll1"));
         Assert.False(Shown(screen, "MissionScoll/Scoll2"));

@@ -42,11 +42,11 @@ public class MonthCardTests
         var daily = mag.GeteverydayAward(MonthCardMag.EN_MonthCardType.EN_COMMONCMCC);
         board.mReset("bought", first, daily);
         Assert.Equal("bought", UiKit.Text(board, p + "buySuccessText"));
-        Assert.Equal("repeated_name_1", UiKit.Text(board, p + "WeaponImgText"));
+        Assert.Equal("300 diamonds", UiKit.Text(board, p + "WeaponImgText"));
         Transform grid = board.transform.Find(p + "Gird");
         Assert.Equal(3, grid.childCount);
-        Assert.Equal("items_name1_1", grid.GetChild(1).Find("EveryText").GetComponent<UnityEngine.UI.Text>().text);
-        Assert.Equal("items_name2_1", grid.GetChild(2).Find("EveryText").GetComponent<UnityEngine.UI.Text>().text);
+        Assert.Equal("10 diamonds", grid.GetChild(1).Find("EveryText").GetComponent<UnityEngine.UI.Text>().text);
+        Assert.Equal("2000 gold", grid.GetChild(2).Find("EveryText").GetComponent<UnityEngine.UI.Text>().text);
         bool sent = false;
         vp_GlobalCallback got = () => sent = true;
         vp_GlobalEvent.Register(EventName.AWARD_SUCCESS, got);

@@ -74,18 +74,18 @@ public class ActViewsTests
         Assert.Equal("title4", UiKit.Text(four, "TitleText"));
         Assert.Equal("tips4", UiKit.Text(four, "TipsText"));
         Transform first = Row(four, 0), second = Row(four, 1);
-        Assert.Equal("active_mission_describe_5", first.Find("TitleText").GetComponent<Text>().text);
+        Assert.Equal("Throw 5 grenades", first.Find("TitleText").GetComponent<Text>().text);
         Assert.True(first.Find("GetButton").gameObject.activeSelf);
         Assert.Equal("X500", first.Find("RewardItem_1/Text").GetComponent<Text>().text);
-        Assert.Equal("active_mission_describe_6", second.Find("TitleText").GetComponent<Text>().text);
+        Assert.Equal("Throw 5 more grenades", second.Find("TitleText").GetComponent<Text>().text);
         Assert.True(second.Find("GotButton").gameObject.activeSelf);
         Assert.False(second.Find("GetButton").gameObject.activeSelf);
         Assert.False(second.Find("RewardItem_1").gameObject.activeSelf);
         Assert.Equal(2, six.transform.Find("ScrollRect/Grid").childCount);
-        Assert.Equal("active_mission_describe_7", Row(six, 0).Find("TitleText").GetComponent<Text>().text);
+        Assert.Equal("Throw 5 grenades", Row(six, 0).Find("TitleText").GetComponent<Text>().text);
         Assert.True(Row(six, 0).Find("UncompleteButton").gameObject.activeSelf);
         Assert.Equal("title7", UiKit.Text(seven, "TitleText"));
-        Assert.Equal("active_mission_describe_8", Row(seven, 0).Find("TitleText").GetComponent<Text>().text);
+        Assert.Equal("Throw 5 grenades", Row(seven, 0).Find("TitleText").GetComponent<Text>().text);
     }
 
     [Fact]
@@ -99,13 +99,13 @@ public class ActViewsTests
         eleven.Refresh(Act(11, new[] { 2 }, new[] { 1 }));
         Assert.Equal(Dates(act), UiKit.Text(nine, "TimeText"));
         Transform day = Row(nine, 0), one = Row(eleven, 0);
-        Assert.Equal("9", day.Find("TitleText").GetComponent<Text>().text);
-        Assert.Equal("active_mission_describe_9", day.Find("DesText").GetComponent<Text>().text);
+        Assert.Equal("Grenadier", day.Find("TitleText").GetComponent<Text>().text);
+        Assert.Equal("Throw 5 grenades", day.Find("DesText").GetComponent<Text>().text);
         Assert.True(day.Find("GetButton").gameObject.activeSelf);
         Assert.False(day.Find("StartButton").gameObject.activeSelf);
         Assert.Equal("X500", day.Find("RewardItem_1/Text").GetComponent<Text>().text);
-        Assert.Equal("10", one.Find("TitleText").GetComponent<Text>().text);
-        Assert.Equal("active_mission_describe_10(2/5)", one.Find("DesText").GetComponent<Text>().text);
+        Assert.Equal("Grenadier", one.Find("TitleText").GetComponent<Text>().text);
+        Assert.Equal("Throw 5 grenades(2/5)", one.Find("DesText").GetComponent<Text>().text);
         Assert.True(one.Find("StartButton").gameObject.activeSelf);
     }
 
@@ -129,14 +129,14 @@ public class ActViewsTests
     public void RecruitBoardShowsTheOpenActivityByChapterAndCloses()
     {
         EngineLoop.Reset();
-        UDAct act = Act(1, new[] { 1, 2 }, new[] { 2, 1 });
+        UDAct act = Act(1, new[] { 30, 2 }, new[] { 2, 1 });
         var board = OpenRecruit(act);
         Assert.Equal(Dates(act), UiKit.Text(board, "panel/Mode1/TimeText"));
         Assert.Equal(2, board.transform.Find("panel/Mode1/ScrollRect/Grid").childCount);
         Transform chapter = Row(board.transform.Find("panel/Mode1"), 0);
         Assert.Equal("第一章", chapter.Find("TitleText").GetComponent<Text>().text);
-        Assert.Equal("active_mission_describe_1(<color=#00ff00>1</color>/1)", chapter.Find("TaskItem_1/ContentText").GetComponent<Text>().text);
-        Assert.Equal("active_mission_describe_4(<color=#ff0000>2</color>/5)", chapter.Find("TaskItem_2/ContentText").GetComponent<Text>().text);
+        Assert.Equal("Kill 30 enemies(<color=#00ff00>30</color>/30)", chapter.Find("TaskItem_1/ContentText").GetComponent<Text>().text);
+        Assert.Equal("Throw 5 grenades(<color=#ff0000>2</color>/5)", chapter.Find("TaskItem_2/ContentText").GetComponent<Text>().text);
         Assert.True(chapter.Find("TaskItem_1/Accomplish").gameObject.activeSelf);
         Assert.True(chapter.Find("TaskItem_2/Unfinished").gameObject.activeSelf);
         Assert.False(chapter.Find("TaskItem_2/Accomplish").gameObject.activeSelf);
@@ -159,7 +159,7 @@ public class ActViewsTests
         GameServerSetting.Url = GameServer.Start();
         try
         {
-            UDAct act = Act(1, new[] { 1, 5 }, new[] { 2, 2 });
+            UDAct act = Act(1, new[] { 30, 5 }, new[] { 2, 2 });
             var board = OpenRecruit(act);
             Transform chapter = Row(board.transform.Find("panel/Mode1"), 0);
             Assert.True(chapter.Find("GetButton").gameObject.activeSelf);

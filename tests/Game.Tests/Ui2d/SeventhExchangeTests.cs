@@ -95,7 +95,7 @@ public class SeventhExchangeTests
         Assert.Equal(4, grid.childCount);
         Assert.Equal("黄金x500", grid.GetChild(1).Find("Count").GetComponent<Text>().text);
         Assert.Equal("钻石x20", grid.GetChild(2).Find("Count").GetComponent<Text>().text);
-        Assert.Equal("items_name_1*3", grid.GetChild(3).Find("Count").GetComponent<Text>().text);
+        Assert.Equal("Grenade*3", grid.GetChild(3).Find("Count").GetComponent<Text>().text);
         mag.m_Root = null;
     }
 }

@@ -51,14 +51,13 @@ public class AttendanceAddTests
         Assert.True(right.transform.Find("addGetAward/addGetAwardButton").gameObject.activeSelf);
 
         int diamonds = (int)PlayerDataManager.GetInstance().Diamonds;
+        int gold = (int)PlayerDataManager.GetInstance().GoldMoney;
         add.GetAward();
         Assert.True(add.GetAwardStatus(1));
         Assert.True(right.transform.Find("addGetAward/addGetAwardFinish").gameObject.activeSelf);
         Assert.False(right.transform.Find("addGetAward/addGetAwardButton").gameObject.activeSelf);
-        int added = 0;
-        for (int i = 1; i <= 3; i++) added += sign_in_total.Instance().getIntById("1", "items_nub" + i);
-        Assert.Equal(GameDefine.EN_ObjectType.ObjectDiamond, (GameDefine.EN_ObjectType)sign_in_total.Instance().getIntById("1", "items_type1"));
-        Assert.Equal(diamonds + added, (int)PlayerDataManager.GetInstance().Diamonds);
+        Assert.Equal(diamonds + 20, (int)PlayerDataManager.GetInstance().Diamonds);
+        Assert.Equal(gold + 2000, (int)PlayerDataManager.GetInstance().GoldMoney);
 
         add.transform.Find("addAward_3").GetComponent<AttendanceAddAward>().OnPointerClick(null);
         EngineLoop.Step();

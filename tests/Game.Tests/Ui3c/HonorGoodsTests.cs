@@ -4,8 +4,8 @@ using UnityEngine.UI;
 using Xunit;
 
 // A goods cell of the honor shop: it shows the honorshop.txt goods with its goods.txt price, and its buy button
-// follows the goods' unit and buy limit: a paid goods in limit goes to the SDK and ends unpaid; a goods whose
-// limit is reached shows the limit dialog.
+// follows the goods' unit and buy limit: a paid goods in limit goes to the SDK and ends unpaid, at its limit it
+// shows the limit dialog; an honor goods is paid in honor, given and counted against the day's limit.
 public class HonorGoodsTests
 {
     static readonly string[] Texts = { "buyLimit/Text", "goodName", "moneyNum", "vipmoneyNum", "Tag/haveImg/haveText",
@@ -49,15 +49,27 @@ public class HonorGoodsTests
         Assert.Equal(boughtBefore, (int)HonorShopManager.Instance.GetHonorShopBuyNum(kind));
         Assert.Equal(countBefore, SaveManager.Instance.LoadSGoodById(kind).m_count);
 
+        // the pack bought once already (its limit is one): the limit dialog shows
+        HonorShopManager.Instance.SaveHonorShopBuyNum(kind, 1);
+        HonorShopManager.Instance.SetGoodsBuyNum();
+        cell.transform.Find("buy").GetComponent<Button>().onClick.Invoke();
+        GameObject shown = PopUiManager.GetInstance().CreatePopUI("common/DialogBoard");
+        Assert.Equal("已经超出购买上限", Text(shown.transform, "CurUi/PanelBg/shopSuccess/buySuccessText"));
+        HonorShopManager.Instance.SaveHonorShopBuyNum(kind, boughtBefore);
+
         HonorGoods item = HonorShopManager.Instance.GetGoddsList(2).First();
-        Assert.Equal(0, goods.Instance().getIntById(item.GoodsID.ToString(), "buy_limit"));
+        int kits = ItemManager.instance.getItemNumById(3);
+        int left = 5 - (int)item.CurBuyNumber;
         UIHonorGoods itemCell = Open();
         itemCell.Refesh(item);
         Assert.True(itemCell.transform.Find("DesText").gameObject.activeSelf);
         Assert.Equal(item.GoodsDes, Text(itemCell, "DesText"));
+        Assert.Equal("今日可购次数:" + left, Text(itemCell, "buyLimit/Text"));
+        CurrencyManager.Instance.SetHonor(100, 0);
         itemCell.transform.Find("buy").GetComponent<Button>().onClick.Invoke();
-        GameObject shown = PopUiManager.GetInstance().CreatePopUI("common/DialogBoard");
-        Assert.Equal("已经超出购买上限", Text(shown.transform, "CurUi/PanelBg/shopSuccess/buySuccessText"));
+        Assert.Equal(0f, (float)CurrencyManager.Instance.Honor);
+        Assert.Equal(kits + 1, ItemManager.instance.getItemNumById(3));
+        Assert.Equal("今日可购次数:" + (left - 1), Text(itemCell, "buyLimit/Text"));
     }
 
     [Fact]

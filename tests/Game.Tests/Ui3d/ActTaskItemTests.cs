@@ -85,7 +85,7 @@ public class ActTaskItemTests
         go.AddComponent<UIBattleCollect>();
         Text num = go.transform.Find("CandyNumText").GetComponent<Text>();
         Assert.Equal("X4", num.text);
-        Assert.Equal("scene_name_1", go.transform.Find("Name").GetComponent<Text>().text);
+        Assert.Equal("Lanterns in the levels", go.transform.Find("Name").GetComponent<Text>().text);
         Assert.False(go.transform.Find("ObjectiveText").gameObject.activeSelf);
 
         vp_GlobalEvent<ObscuredInt>.Send(EventName.COLLECTDROPITEM, 2);

@@ -47,7 +47,7 @@ public class ChristmasPrizeTests
 
         ChristmasPrizeItem item = Cell();
         item.mReset(Prize(902, GameDefine.EN_ObjectType.ObjectItem, 2, 3, 80));
-        Assert.Equal("3xitems_name_2", item.transform.Find("titleImg/NameTxt").GetComponent<Text>().text);
+        Assert.Equal("3xRPG", item.transform.Find("titleImg/NameTxt").GetComponent<Text>().text);
         Assert.True(On(item, "NotchangeBtn"));
         Assert.False(On(item, "ChangeBtn") || On(item, "HaschangeBtn"));
 

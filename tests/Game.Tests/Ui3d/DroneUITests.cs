@@ -69,7 +69,7 @@ public class DroneUITests
         SaveManager.Instance.SaveDroneData(201, 0);
         SaveManager.Instance.SaveCurDrone(101);
         ItemManager.instance.initItems();
-        ItemManager.instance.SetItemNum(1, 1);
+        ItemManager.instance.SetItemNum(201, 1);
         PlayerDataManager.GetInstance().MoneyChange(1000);
         int gold = (int)PlayerDataManager.GetInstance().GoldMoney;
 
@@ -88,7 +88,7 @@ public class DroneUITests
         // upgrade with gold: one material and the level's gold are spent
         Press(ui, "InfoPanel/SkillPanel/BottmBG/GoldUpgradeButton");
         Assert.Equal(2, SaveManager.Instance.LoadDroneData(101));
-        Assert.Equal(0, ItemManager.instance.getItemNumById(1));
+        Assert.Equal(0, ItemManager.instance.getItemNumById(201));
         Assert.Equal(gold - 1, (int)PlayerDataManager.GetInstance().GoldMoney);
         Assert.Equal("等级.2", Text(ui, "DronePanel/LevelText"));
 

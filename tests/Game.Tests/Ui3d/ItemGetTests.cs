@@ -25,7 +25,7 @@ public class ItemGetTests
         panel.m_itemGetPrefab = row;
 
         panel.setData(2);
-        Assert.Equal("items_name_2", go.transform.Find("Panel/TextItemNameGet").GetComponent<Text>().text);
+        Assert.Equal("RPG", go.transform.Find("Panel/TextItemNameGet").GetComponent<Text>().text);
         Assert.Equal("6", go.transform.Find("Panel/TextItemNumGet").GetComponent<Text>().text);
         Assert.False(go.transform.Find("Panel/Panel/TextItemGetDescribe").gameObject.activeSelf);
         Transform list = go.transform.Find("Panel/PanelItemGet");

@@ -42,7 +42,7 @@ public class PvpResultRowsTests
         award.init(5555, 8);
         Assert.Equal("荣誉币", Text(award, "Name"));
         award.init(2, 4);
-        Assert.Equal("items_name_2", Text(award, "Name"));
+        Assert.Equal("RPG", Text(award, "Name"));
         Assert.Equal("4", Text(award, "Num"));
 
         GameObject row = new GameObject("rankingItem");

@@ -49,8 +49,8 @@ public class SevenDaySignInTests
             var sign = go.AddComponent<SignInManager>();
             EngineLoop.Step();
 
-            Assert.Equal("text_4", Item(sign, 4, "number").GetComponent<Text>().text);
-            Assert.Equal("text_6", Item(sign, 6, "number").GetComponent<Text>().text);
+            Assert.Equal("400", Item(sign, 4, "number").GetComponent<Text>().text);
+            Assert.Equal("600", Item(sign, 6, "number").GetComponent<Text>().text);
             Assert.True(Item(sign, 3, "shade").gameObject.activeSelf);
             Assert.False(Item(sign, 4, "shade").gameObject.activeSelf);
             Assert.True(board.transform.Find("getAward").gameObject.activeSelf);

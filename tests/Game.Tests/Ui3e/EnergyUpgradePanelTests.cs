@@ -39,7 +39,7 @@ public class EnergyUpgradePanelTests
         Assert.Equal("下一级：describe_2", Text(panel, "NextText"));
         Assert.Equal("0/1", Text(panel, "MaterialImage/Num"));
         Assert.Equal(new Color(255, 0, 0), go.transform.Find("MaterialImage/Num").GetComponent<Text>().color);
-        Assert.Equal("items_name_1", Text(panel, "MaterialImage/Name"));
+        Assert.Equal("Grenade", Text(panel, "MaterialImage/Name"));
         Assert.False(Shown(panel, "MaxImage"));
         Assert.True(Shown(panel, "UpgradeButton"));
 

@@ -69,7 +69,7 @@ public class RentedWeaponRowTests
         var expire = new System.DateTime(2030, 5, 6, 7, 8, 0);
         TimedWpnItem owned = Row();
         owned.Refresh(new TimedWpnData { m_itemID = 12001, m_goodsID = (BuyManager.EN_KindType)12, m_wpnID = "20011", m_owned = true, m_expireTime = expire });
-        Assert.Equal("items_name_12001", Text(owned, "Name"));
+        Assert.Equal("Timed gun", Text(owned, "Name"));
         Assert.Equal("Lv.1", Text(owned, "Lv"));
         Assert.Equal("有效期：2030-05-06 07:08", Text(owned, "Time"));
         Assert.False(Shown(owned, "ShopButton"));

@@ -54,8 +54,8 @@ public class FlopCardBoardTests
             board.m_allFlip = true;
             board.JustFlip();
             Assert.Equal(5, board.m_flipTimes);
-            Assert.Equal("items_name_2*1", Text(board, "CardPanel/CardItem1/InfoText"));
-            Assert.Equal("items_name_2*5", Text(board, "CardPanel/CardItem5/InfoText"));
+            Assert.Equal("RPG*1", Text(board, "CardPanel/CardItem1/InfoText"));
+            Assert.Equal("RPG*5", Text(board, "CardPanel/CardItem5/InfoText"));
             Assert.Equal(items + 15, ItemManager.instance.getItemNumById(2));
             Assert.False(Shown(board, "AllOpenButton"));
             Assert.True(Shown(board, "QuitButton"));

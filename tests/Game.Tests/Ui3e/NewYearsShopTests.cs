@@ -40,7 +40,7 @@ public class NewYearsShopTests
         Assert.Equal("消耗：10", grid.GetChild(1).Find("RequireMoonTxt").GetComponent<Text>().text);
         Assert.Equal("库存充足", grid.GetChild(1).Find("titleImg/RemainText").GetComponent<Text>().text);
         Assert.Equal("20钻石", grid.GetChild(2).Find("titleImg/NameTxt").GetComponent<Text>().text);
-        Assert.Equal("items_name_2x3", grid.GetChild(3).Find("titleImg/NameTxt").GetComponent<Text>().text);
+        Assert.Equal("RPGx3", grid.GetChild(3).Find("titleImg/NameTxt").GetComponent<Text>().text);
         Button fresh = grid.GetChild(1).Find("ChangeBtn").GetComponent<Button>();
         Button taken = grid.GetChild(2).Find("ChangeBtn").GetComponent<Button>();
         Assert.True(fresh.enabled);
