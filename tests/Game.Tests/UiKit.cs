@@ -1,4 +1,5 @@
 using System.Reflection;
+using System.Threading;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -70,5 +71,125 @@ static class UiKit
     public static void TimeRequestIdle()
     {
         typeof(PopGiftManager).GetField("m_isGetTime", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(PopGiftManager.Internals, false);
+    }
+
+    // The mission screen (MissionUIManager) with its two tabs, award pop and the mission row prefab (MissionModel), opened.
+    public static MissionUIManager MissionScreen()
+    {
+        GameObject row = Build(new GameObject("MissionItem"), "Describe:Text");
+        for (int i = 1; i <= 3; i++)
+        {
+            Build(row, "AwardPanel/Award" + i + "/Icon:Image", "AwardPanel/Award" + i + "/Num:Text", "AwardPanel/Award" + i + "/board:Image", "StatePanel/State" + i + ":Button", "StatePanel/State" + i + "/State_1:Text", "StatePanel/State" + i + "/State_2");
+        }
+        row.AddComponent<MissionModel>();
+        GameObject go = new GameObject("MissionUI");
+        go.SetActive(false);
+        Build(go, "MissionScoll/Scoll1/Content", "MissionScoll/Scoll2/Content", "BottomBoard/Mission1/SelectImg", "BottomBoard/Mission1/NewMess",
+            "BottomBoard/Mission2/SelectImg", "BottomBoard/Mission2/NewMess");
+        for (int i = 1; i <= 3; i++)
+        {
+            Build(go, "AwardPop/AwardPanel/Award" + i + "/Icon:Image", "AwardPop/AwardPanel/Award" + i + "/Num:Text", "AwardPop/AwardPanel/Award" + i + "/Board:Image");
+        }
+        go.transform.Find("MissionScoll/Scoll1").gameObject.AddComponent<ScrollRect>();
+        go.transform.Find("MissionScoll/Scoll2").gameObject.AddComponent<ScrollRect>();
+        MissionUIManager screen = go.AddComponent<MissionUIManager>();
+        screen.m_missionPrefab = row;
+        go.SetActive(true);
+        EngineLoop.Step();
+        return screen;
+    }
+
+    // A carrier month-card panel (FirstCommonCardPannel "FC", FirstsupremacyCardPannel "FS", ...) with its buttons and prize row.
+    public static GameObject MonthCardPanel(string p, System.Type type)
+    {
+        GameObject go = new GameObject(p + "Panel");
+        UiKit.Build(go, p + "SubscibeB:Button", p + "GetAwardB:Button", p + "GetAward_grayB:Button", p + "Image:Image", p + "ImageText:Text",
+            p + "Grid/" + p + "PrizeItem/Image:Image", p + "Grid/" + p + "PrizeItem/NumText:Text");
+        go.AddComponent(type);
+        return go;
+    }
+
+    // The attendance board's monthly calendar (AttendanceMonth) with its day cell and cumulative awards, shown on the server's date.
+    public static AttendanceMonth AttendanceMonth()
+    {
+        GameObject sys = new GameObject("attendanceSystem");
+        Scenes.Child(sys, "checkText").SetActive(false);
+        GameObject left = Scenes.Child(sys, "board/leftBoard");
+        Scenes.Child(left, "monthTitle/monthText").AddComponent<Text>();
+        Scenes.Child(left, "monthTitle/monnthNumText").AddComponent<Text>();
+        Scenes.Child(left, "monthBtm/Button").AddComponent<Image>();
+        Scenes.Child(left, "monthBtm/Button").AddComponent<Button>();
+        Scenes.Child(left, "monthBtm/Button/Text").AddComponent<Button>();
+        AttendanceAdd(sys);
+        GameObject month = Scenes.Child(left, "allMonth");
+        Scenes.Child(month, "scroll").AddComponent<RectTransform>();
+
+        GameObject item = new GameObject("attItem");
+        item.AddComponent<Image>();
+        Scenes.Child(item, "itemImage").AddComponent<Image>();
+        Scenes.Child(item, "underBoard/Text").AddComponent<Text>();
+        Scenes.Child(item, "vipDouble");
+        Scenes.Child(item, "finishPanel");
+        item.AddComponent<AttendanceItem>();
+        var att = month.AddComponent<AttendanceMonth>();
+        att.m_itemPrefab = item;
+
+        EngineLoop.Step();
+        att.TryShow();
+        Text num = left.transform.Find("monthTitle/monnthNumText").GetComponent<Text>();
+        for (int i = 0; i < 300 && string.IsNullOrEmpty(num.text); i++)
+        {
+            Thread.Sleep(10);
+            EngineLoop.Step();
+        }
+        return att;
+    }
+
+    // The month card's success board (SuccessDredgeMonth) on root, with its first award and a daily award row.
+    public static SuccessDredgeMonth SuccessDredgeMonth(GameObject root)
+    {
+        const string p = "curUi/panelBg/shopSuccess/";
+        Build(root, p + "Sure:Button", p + "WeaponImg:Image", p + "buySuccessText:Text", p + "WeaponImgText:Text",
+            p + "Gird/EverydayPrizeItem/EveryImage:Image", p + "Gird/EverydayPrizeItem/EveryText:Text");
+        Scenes.Child(root, p + "Gird/EverydayPrizeItem").AddComponent<EverydayPrizeItem>();
+        return root.AddComponent<SuccessDredgeMonth>();
+    }
+
+    // The mission lists read again from the mission table (MissionManager keeps them from its first use).
+    public static MissionManager FreshMissions()
+    {
+        MissionDataManager.Instance.m_missionList = null;
+        MissionManager.Instance.m_dailyMissionList = null;
+        MissionManager.Instance.m_mainMissionList = null;
+        MissionManager.Instance.InitMission();
+        return MissionManager.Instance;
+    }
+
+    // The attendance board's cumulative awards (AttendanceAdd) on sys's right board, with its award and item prefabs.
+    public static AttendanceAdd AttendanceAdd(GameObject sys)
+    {
+        GameObject addItem = Resources.Load("items/attendace/add_item") as GameObject;
+        if (addItem.transform.childCount == 0)
+        {
+            GameObject cell = Scenes.Child(addItem, "cell");
+            cell.AddComponent<Image>();
+            Scenes.Child(cell, "itemImage").AddComponent<Image>();
+            Scenes.Child(cell, "underboard/itemName").AddComponent<Text>();
+            Scenes.Child(cell, "countUnderBoard/Text").AddComponent<Text>();
+        }
+        GameObject awardPrefab = Resources.Load("items/attendace/addAward") as GameObject;
+        if (awardPrefab.GetComponent<AttendanceAddAward>() == null)
+        {
+            awardPrefab.AddComponent<Image>();
+            Scenes.Child(awardPrefab, "awardDayText").AddComponent<Text>();
+            awardPrefab.AddComponent<AttendanceAddAward>();
+        }
+        GameObject right = Scenes.Child(sys, "board/rightBoard");
+        Scenes.Child(right, "addTitle/addText").AddComponent<Text>();
+        Scenes.Child(right, "addInfoPanel");
+        foreach (string a in new[] { "addGetAwardButton", "addGetAwardFinish", "addGetAwardUnFinish" }) Scenes.Child(right, "addGetAward/" + a);
+        AttendanceAdd add = Scenes.Child(right, "scollAdd/allAddAward").AddComponent<AttendanceAdd>();
+        add.m_awardPrefab = awardPrefab;
+        return add;
     }
 }

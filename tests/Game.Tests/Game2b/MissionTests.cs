@@ -18,7 +18,7 @@ public class MissionTests
         UDAct before = GameDefine.TURN_ACT;
         GameDefine.TURN_ACT = act;
         GunDataManager.Instance.InitData();
-        MissionManager missions = MissionManager.Instance;
+        MissionManager missions = UiKit.FreshMissions();
         MissionDataManager.STR_MissionContent daily = Assert.Single(missions.m_dailyMissionList);
         Assert.Equal(1, daily.id);
         Assert.Equal(MissionDataManager.EN_missionConditionId.e_weaponNum, daily.condition.conditionId);

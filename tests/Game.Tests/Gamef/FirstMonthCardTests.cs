@@ -12,15 +12,6 @@ public class FirstMonthCardTests
         return PopUiManager.GetInstance().CreatePopUI("common/MidAutumnTipBoard").transform.Find("curUi/panelBg/shopSuccess/BuySuccessText").GetComponent<Text>().text;
     }
 
-    static GameObject Panel(string p, System.Type type)
-    {
-        GameObject go = new GameObject(p + "Panel");
-        UiKit.Build(go, p + "SubscibeB:Button", p + "GetAwardB:Button", p + "GetAward_grayB:Button", p + "Image:Image", p + "ImageText:Text",
-            p + "Grid/" + p + "PrizeItem/Image:Image", p + "Grid/" + p + "PrizeItem/NumText:Text");
-        go.AddComponent(type);
-        return go;
-    }
-
     [Theory]
     [InlineData("FC", typeof(FirstCommonCardPannel), BuyManager.EN_KindType.e_WelfareMonthCard)]
     [InlineData("FS", typeof(FirstsupremacyCardPannel), BuyManager.EN_KindType.e_HonourMonthCard)]
@@ -37,7 +28,7 @@ public class FirstMonthCardTests
         }
         int common = MonthCardMag.Internals.GetCommonCmcc();
         int supremacy = MonthCardMag.Internals.GetSupremacyCmcc();
-        GameObject panel = Panel(p, type);
+        GameObject panel = UiKit.MonthCardPanel(p, type);
         Assert.True(UiKit.Shown(panel.transform, p + "SubscibeB"));
         Assert.False(UiKit.Shown(panel.transform, p + "GetAwardB"));
         Assert.False(UiKit.Shown(panel.transform, p + "GetAward_grayB"));

@@ -27,7 +27,7 @@ public class ActModeTenTests
             m_name = "国庆登录", m_description = "登录即送", m_beginTime = "2026-01-01", m_endTime = "2099-01-01",
             m_mission = new UDActMission
             {
-                m_tasks = new[] { new ST_ACTTASK { m_Name = "登录1天" } },
+                m_tasks = UDActMgr.Instance.GetConfig(10),
                 TasksStates = new ObscuredInt[] { (int)E_MissionState.UnFinished },
             },
         };

@@ -49,10 +49,8 @@ public class MoneyActivityTests
         MoneyActivityChange.m_rmb = 6;
         PlayerDataManager player = PlayerDataManager.GetInstance();
         player.DiamondsChange(1500 - (int)player.Diamonds);
-        if (player.m_playerData != null)
-        {
-            player.m_playerData.hero_cur_level = 5;
-        }
+        player.initPlayerData();
+        player.m_playerData.hero_cur_level = 5;
 
         GameObject cell = Template("growUpCell", "number", "info");
         Scenes.Child(cell, "enter").AddComponent<Button>();

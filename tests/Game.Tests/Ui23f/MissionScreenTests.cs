@@ -20,34 +20,12 @@ public class MissionScreenTests
         GameDefine.TURN_ACT = act;
         GunDataManager.Instance.InitData();
         GunDataManager.Instance.AddGun(1101, 3);
-        MissionManager missions = MissionManager.Instance;
-        MissionDataManager.Instance.m_missionList = null;
-        missions.m_dailyMissionList = null;
-        missions.m_mainMissionList = null;
-        missions.InitMission();
+        MissionManager missions = FreshMissions();
         missions.ClearDailyAwardData();
         Assert.True(missions.IsAnyMissionCompleteNotGetByType(MissionDataManager.EN_MissionType.e_null));
 
-        GameObject row = Build(new GameObject("MissionItem"), "Describe:Text");
-        for (int i = 1; i <= 3; i++)
-        {
-            Build(row, "AwardPanel/Award" + i + "/Icon:Image", "AwardPanel/Award" + i + "/Num:Text", "AwardPanel/Award" + i + "/board:Image", "StatePanel/State" + i + ":Button", "StatePanel/State" + i + "/State_1:Text", "StatePanel/State" + i + "/State_2");
-        }
-        row.AddComponent<MissionModel>();
-        GameObject go = new GameObject("MissionUI");
-        go.SetActive(false);
-        Build(go, "MissionScoll/Scoll1/Content", "MissionScoll/Scoll2/Content", "BottomBoard/Mission1/SelectImg", "BottomBoard/Mission1/NewMess",
-            "BottomBoard/Mission2/SelectImg", "BottomBoard/Mission2/NewMess");
-        for (int i = 1; i <= 3; i++)
-        {
-            Build(go, "AwardPop/AwardPanel/Award" + i + "/Icon:Image", "AwardPop/AwardPanel/Award" + i + "/Num:Text", "AwardPop/AwardPanel/Award" + i + "/Board:Image");
-        }
-        go.transform.Find("MissionScoll/Scoll1").gameObject.AddComponent<ScrollRect>();
-        go.transform.Find("MissionScoll/Scoll2").gameObject.AddComponent<ScrollRect>();
-        MissionUIManager screen = go.AddComponent<MissionUIManager>();
-        screen.m_missionPrefab = row;
-        go.SetActive(true);
-        EngineLoop.Step();
+        MissionUIManager screen = MissionScreen();
+        GameObject go = screen.gameObject;
 
         Transform daily = go.transform.Find("MissionScoll/Scoll1/Content");
         Assert.Equal(missions.m_dailyMissionList.Count, daily.childCount);

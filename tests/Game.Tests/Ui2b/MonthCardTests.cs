@@ -31,11 +31,7 @@ public class MonthCardTests
     {
         EngineLoop.Reset();
         const string p = "curUi/panelBg/shopSuccess/";
-        GameObject root = UiKit.Build(new GameObject("SuccessDredgeMonth"), p + "Sure:Button", p + "WeaponImg:Image",
-            p + "buySuccessText:Text", p + "WeaponImgText:Text", p + "Gird/EverydayPrizeItem/EveryImage:Image",
-            p + "Gird/EverydayPrizeItem/EveryText:Text");
-        Scenes.Child(root, p + "Gird/EverydayPrizeItem").AddComponent<EverydayPrizeItem>();
-        var board = root.AddComponent<SuccessDredgeMonth>();
+        var board = UiKit.SuccessDredgeMonth(new GameObject("SuccessDredgeMonth"));
         var mag = MonthCardMag.Internals;
         mag.isHaveGun = true;
         var first = mag.GetFirstAward(BuyManager.EN_KindType.e_SmallGold, MonthCardMag.EN_MonthCardType.EN_COMMONCMCC);

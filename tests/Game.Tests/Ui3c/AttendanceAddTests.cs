@@ -14,31 +14,10 @@ public class AttendanceAddTests
         EngineLoop.Reset();
         PlayerPrefs.SetInt("attendanceDays", 2);
         for (int i = 1; i <= sign_in_total.Instance().num(); i++) PlayerPrefs.SetInt("awardStatus_" + i, 0);
-        GameObject addItem = Resources.Load("items/attendace/add_item") as GameObject;
-        if (addItem.transform.childCount == 0)
-        {
-            GameObject cell = Scenes.Child(addItem, "cell");
-            cell.AddComponent<Image>();
-            Scenes.Child(cell, "itemImage").AddComponent<Image>();
-            Scenes.Child(cell, "underboard/itemName").AddComponent<Text>();
-            Scenes.Child(cell, "countUnderBoard/Text").AddComponent<Text>();
-        }
-        GameObject awardPrefab = Resources.Load("items/attendace/addAward") as GameObject;
-        if (awardPrefab.GetComponent<AttendanceAddAward>() == null)
-        {
-            awardPrefab.AddComponent<Image>();
-            Scenes.Child(awardPrefab, "awardDayText").AddComponent<Text>();
-            awardPrefab.AddComponent<AttendanceAddAward>();
-        }
-
         GameObject sys = new GameObject("attendanceSystem");
         Scenes.Child(sys, "checkText").SetActive(false);
-        GameObject right = Scenes.Child(sys, "board/rightBoard");
-        Scenes.Child(right, "addTitle/addText").AddComponent<Text>();
-        Scenes.Child(right, "addInfoPanel");
-        foreach (string s in new[] { "addGetAwardButton", "addGetAwardFinish", "addGetAwardUnFinish" }) Scenes.Child(right, "addGetAward/" + s);
-        var add = Scenes.Child(right, "scollAdd/allAddAward").AddComponent<AttendanceAdd>();
-        add.m_awardPrefab = awardPrefab;
+        AttendanceAdd add = UiKit.AttendanceAdd(sys);
+        GameObject right = sys.transform.Find("board/rightBoard").gameObject;
         EngineLoop.Step();
         EngineLoop.Step();
 

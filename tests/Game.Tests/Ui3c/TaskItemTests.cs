@@ -38,23 +38,21 @@ public class TaskItemTests
         EngineLoop.Reset();
         var item = Open();
         var act = new UDAct { m_mission = new UDActMission() };
-        act.m_mission.m_tasks = new[] {
-            new ST_ACTTASK { m_Name = "Kill", m_Desciption = "Kill zombies", m_cdtCount = 50 },
-            new ST_ACTTASK { m_Name = "Win", m_Desciption = "Win games", m_cdtCount = 3 } };
-        act.m_mission.m_taskCount = new ObscuredInt[] { 12, 3 };
+        act.m_mission.m_tasks = UDActMgr.Instance.GetConfig(1);
+        act.m_mission.m_taskCount = new ObscuredInt[] { 12, 5 };
         act.m_mission.TasksStates = new ObscuredInt[] { (int)GameDefine.EN_MissionState.Started, (int)GameDefine.EN_MissionState.CanReward };
         act.m_rewards[2] = new List<GameDefine.ObjectInfo> {
             new GameDefine.ObjectInfo { objectType = GameDefine.EN_ObjectType.ObjectGold, objectId = 1, objectNum = 500 } };
 
         item.Refresh(act, 0);
-        Assert.Equal("Kill", item.transform.Find("TitleText").GetComponent<Text>().text);
-        Assert.Equal("Kill zombies(12/50)", item.transform.Find("DesText").GetComponent<Text>().text);
+        Assert.Equal("Killer", item.transform.Find("TitleText").GetComponent<Text>().text);
+        Assert.Equal("Kill 30 enemies(12/30)", item.transform.Find("DesText").GetComponent<Text>().text);
         Assert.True(item.transform.Find("StartButton").gameObject.activeSelf);
         Assert.False(item.transform.Find("GetButton").gameObject.activeSelf);
         Assert.False(item.transform.Find("RewardItem_1").gameObject.activeSelf);
 
         item.Refresh(act, 1);
-        Assert.Equal("Win games(3/3)", item.transform.Find("DesText").GetComponent<Text>().text);
+        Assert.Equal("Throw 5 grenades(5/5)", item.transform.Find("DesText").GetComponent<Text>().text);
         Assert.True(item.transform.Find("GetButton").gameObject.activeSelf);
         Assert.False(item.transform.Find("StartButton").gameObject.activeSelf);
         Assert.True(item.transform.Find("RewardItem_1").gameObject.activeSelf);
@@ -66,8 +64,8 @@ public class TaskItemTests
     {
         var act = new UDAct { m_mission = new UDActMission(),
             m_beginTime = DateTime.Now.AddDays(beginDays).ToString(), m_endTime = DateTime.Now.AddDays(endDays).ToString() };
-        act.m_mission.m_tasks = new[] { new ST_ACTTASK { m_Name = "Win", m_Desciption = "Win games", m_cdtCount = 3 } };
-        act.m_mission.m_taskCount = new ObscuredInt[] { 3 };
+        act.m_mission.m_tasks = UDActMgr.Instance.GetConfig(11);
+        act.m_mission.m_taskCount = new ObscuredInt[] { 5 };
         act.m_mission.TasksStates = new ObscuredInt[] { (int)GameDefine.EN_MissionState.CanReward };
         act.m_rewards[1] = new List<GameDefine.ObjectInfo> {
             new GameDefine.ObjectInfo { objectType = GameDefine.EN_ObjectType.ObjectGold, objectId = 1, objectNum = 500 } };

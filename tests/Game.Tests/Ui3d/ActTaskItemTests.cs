@@ -33,14 +33,14 @@ public class ActTaskItemTests
 
             var act = new UDAct { m_mission = new UDActMission(),
                 m_beginTime = DateTime.Now.AddDays(-2).ToString(), m_endTime = DateTime.Now.AddDays(2).ToString() };
-            act.m_mission.m_tasks = new[] { new ST_ACTTASK { m_Desciption = "Kill 50 zombies" }, new ST_ACTTASK { m_Desciption = "Win 3 games" } };
+            act.m_mission.m_tasks = UDActMgr.Instance.GetConfig(4);
             act.m_mission.TasksStates = new ObscuredInt[] { (int)GameDefine.EN_MissionState.Started, (int)GameDefine.EN_MissionState.CanReward };
             act.m_rewards[2] = new List<GameDefine.ObjectInfo> {
                 new GameDefine.ObjectInfo { objectType = GameDefine.EN_ObjectType.ObjectGold, objectId = 1, objectNum = 300 },
                 new GameDefine.ObjectInfo { objectType = GameDefine.EN_ObjectType.ObjectDiamond, objectId = 2, objectNum = 20 } };
 
             item.Refresh(act, 0);
-            Assert.Equal("Kill 50 zombies", go.transform.Find("TitleText").GetComponent<Text>().text);
+            Assert.Equal("Throw 5 grenades", go.transform.Find("TitleText").GetComponent<Text>().text);
             Assert.True(go.transform.Find("UncompleteButton").gameObject.activeSelf);
             Assert.False(go.transform.Find("GetButton").gameObject.activeSelf);
             Assert.False(go.transform.Find("RewardItem_1").gameObject.activeSelf);

@@ -17,7 +17,7 @@ public class ActivityCenterTests
         var act = new UDAct { m_name = "Spring", m_mode = 3, m_mark = mark, m_mission = new UDActMission() };
         act.m_beginTime = DateTime.Now.AddDays(-3).ToString("yyyy-MM-dd HH:mm:ss");
         act.m_endTime = DateTime.Now.AddDays(endDays).ToString("yyyy-MM-dd HH:mm:ss");
-        act.m_mission.m_tasks = new[] { new ST_ACTTASK { m_Name = "Kill" } };
+        act.m_mission.m_tasks = UDActMgr.Instance.GetConfig(act.m_mode);
         act.m_mission.TasksStates = new ObscuredInt[] { (int)EN_TASKSTATE.SHOW };
         return act;
     }
@@ -88,8 +88,8 @@ public class ActivityCenterTests
                 act.m_name = name;
                 act.m_mode = 1;
                 act.m_priority = priority;
-                act.m_mission.m_tasks = new ST_ACTTASK[0];
-                act.m_mission.TasksStates = new ObscuredInt[0];
+                act.m_mission.m_tasks = UDActMgr.Instance.GetConfig(act.m_mode);
+                act.m_mission.TasksStates = new ObscuredInt[act.m_mission.m_tasks.Length];
                 return act;
             }
             UDAct a = Named("A", 2), b = Named("B", 1), c = Named("C", 3), w = Named("W", 9);

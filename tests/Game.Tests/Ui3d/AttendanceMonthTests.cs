@@ -12,61 +12,6 @@ using Xunit;
 // manager opens the attendance board once and shows the same board again when reopened.
 public class AttendanceMonthTests
 {
-    static AttendanceMonth Open()
-    {
-        GameObject sys = new GameObject("attendanceSystem");
-        Scenes.Child(sys, "checkText").SetActive(false);
-        GameObject left = Scenes.Child(sys, "board/leftBoard");
-        Scenes.Child(left, "monthTitle/monthText").AddComponent<Text>();
-        Scenes.Child(left, "monthTitle/monnthNumText").AddComponent<Text>();
-        Scenes.Child(left, "monthBtm/Button").AddComponent<Image>();
-        Scenes.Child(left, "monthBtm/Button").AddComponent<Button>();
-        Scenes.Child(left, "monthBtm/Button/Text").AddComponent<Button>();
-        GameObject addItem = Resources.Load("items/attendace/add_item") as GameObject;
-        if (addItem.transform.childCount == 0)
-        {
-            GameObject cell = Scenes.Child(addItem, "cell");
-            cell.AddComponent<Image>();
-            Scenes.Child(cell, "itemImage").AddComponent<Image>();
-            Scenes.Child(cell, "underboard/itemName").AddComponent<Text>();
-            Scenes.Child(cell, "countUnderBoard/Text").AddComponent<Text>();
-        }
-        GameObject awardPrefab = Resources.Load("items/attendace/addAward") as GameObject;
-        if (awardPrefab.GetComponent<AttendanceAddAward>() == null)
-        {
-            awardPrefab.AddComponent<Image>();
-            Scenes.Child(awardPrefab, "awardDayText").AddComponent<Text>();
-            awardPrefab.AddComponent<AttendanceAddAward>();
-        }
-        GameObject right = Scenes.Child(sys, "board/rightBoard");
-        Scenes.Child(right, "addTitle/addText").AddComponent<Text>();
-        Scenes.Child(right, "addInfoPanel");
-        foreach (string a in new[] { "addGetAwardButton", "addGetAwardFinish", "addGetAwardUnFinish" }) Scenes.Child(right, "addGetAward/" + a);
-        Scenes.Child(right, "scollAdd/allAddAward").AddComponent<AttendanceAdd>().m_awardPrefab = awardPrefab;
-        GameObject month = Scenes.Child(left, "allMonth");
-        Scenes.Child(month, "scroll").AddComponent<RectTransform>();
-
-        GameObject item = new GameObject("attItem");
-        item.AddComponent<Image>();
-        Scenes.Child(item, "itemImage").AddComponent<Image>();
-        Scenes.Child(item, "underBoard/Text").AddComponent<Text>();
-        Scenes.Child(item, "vipDouble");
-        Scenes.Child(item, "finishPanel");
-        item.AddComponent<AttendanceItem>();
-        var att = month.AddComponent<AttendanceMonth>();
-        att.m_itemPrefab = item;
-
-        EngineLoop.Step();
-        att.TryShow();
-        Text num = left.transform.Find("monthTitle/monnthNumText").GetComponent<Text>();
-        for (int i = 0; i < 300 && string.IsNullOrEmpty(num.text); i++)
-        {
-            Thread.Sleep(10);
-            EngineLoop.Step();
-        }
-        return att;
-    }
-
     static Transform Find(Component c, string path) => c.transform.parent.Find(path);
 
     [Fact]
@@ -83,7 +28,7 @@ public class AttendanceMonthTests
             SaveManager.Instance.SetLastDays(today.Day);
             PlayerPrefs.SetInt("attendanceMonthDays", 4);
 
-            AttendanceMonth att = Open();
+            AttendanceMonth att = UiKit.AttendanceMonth();
             Transform scroll = att.transform.Find("scroll");
             Assert.Equal(today.Month.ToString(), Find(att, "monthTitle/monnthNumText").GetComponent<Text>().text);
             Assert.Equal("4", Find(att, "monthTitle/monthText").GetComponent<Text>().text);
@@ -98,7 +43,7 @@ public class AttendanceMonthTests
 
             // last signed in another month: this month's count starts again and today can be signed
             SaveManager.Instance.SetLastMonth(today.Month % 12 + 1);
-            att = Open();
+            att = UiKit.AttendanceMonth();
             Assert.Equal("0", Find(att, "monthTitle/monthText").GetComponent<Text>().text);
             Assert.Equal(0, SaveManager.Instance.GetAttendanceMonthDay());
             Assert.False(att.transform.Find("scroll/attItem_1/finishPanel").gameObject.activeSelf);
@@ -125,7 +70,7 @@ public class AttendanceMonthTests
             PlayerPrefs.SetInt("attendanceDays", 7);
             int gold = (int)PlayerDataManager.GetInstance().GoldMoney;
 
-            AttendanceMonth att = Open();
+            AttendanceMonth att = UiKit.AttendanceMonth();
             Transform scroll = att.transform.Find("scroll");
             Button sign = Find(att, "monthBtm/Button").GetComponent<Button>();
             Assert.True(sign.interactable);
