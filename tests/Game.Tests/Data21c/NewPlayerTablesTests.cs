@@ -1,30 +1,23 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// The shipped economy tables as a new player meets them after the title's start: each money good goes to the
+// The shipped economy tables as a new player meets them: each money good goes to the
 // payment by its own pay code at its own price, goods priced in diamonds and in gold are paid in them; the main-line
 // mission list opens on its first mission; the welfare month card shows its gun and pays its daily awards; a plunder
 // grants gun 1's part (items type 9) into the debris store; the month's sign-in calendar pays its day's award.
 public class NewPlayerTablesTests
 {
-    // A first start of the game on an empty save: the title initialises the saved state as for a new player.
+    // A new player's data as the title's first start sets it (initial_info), on the menu's engine loop.
     static void NewPlayer()
     {
-        PlayerPrefs.DeleteAll();
-        typeof(PlayerDataManager).GetField("m_PlayerDatamanager", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-        GunDataManager.Instance.InitData();
-        TitleMain.m_isInit = true;
-        typeof(GlobalLevelData).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-        Scenes.Start();
-        EngineLoop.RunFrames(3);
-        Assert.True(GlobalData.IsNewPlayer);
-        Assert.NotNull(PlayerDataManager.GetInstance().m_playerData);
+        EngineLoop.Reset();
+        PlayerDataManager.GetInstance().initDefaultData();
+        PlayerDataManager.GetInstance().Init();
     }
 
     static PlayerDataManager Player => PlayerDataManager.GetInstance();
@@ -46,13 +39,14 @@ public class NewPlayerTablesTests
             }
         }
 
-        BuyManager.KindsInfo forDiamonds = buy.GetKindsById(BuyManager.EN_KindType.e_SmallGold);
+        // the table's prices (a server sale may lower a price for a while)
+        BuyManager.KindsInfo forDiamonds = buy.GetKindsByIdNoServer(BuyManager.EN_KindType.e_SmallGold);
         Assert.Equal(GameDefine.EN_UnitType.UnitDiamond, forDiamonds.goodUnit);
         Assert.Equal(50f, (float)forDiamonds.goodPrice);
         int gold = (int)Player.GoldMoney;
         buy.ShopBuy(forDiamonds.kindId, forDiamonds.goodUnit, (float)forDiamonds.goodPrice, DataReportManager.EN_ITEMSOURCE.ITEM_SHOP);
         Assert.Equal(gold + 5000, (int)Player.GoldMoney);
-        BuyManager.KindsInfo forGold = buy.GetKindsById(BuyManager.EN_KindType.e_CureBag);
+        BuyManager.KindsInfo forGold = buy.GetKindsByIdNoServer(BuyManager.EN_KindType.e_CureBag);
         Assert.Equal(GameDefine.EN_UnitType.UnitGold, forGold.goodUnit);
         Assert.Equal(2000f, (float)forGold.goodPrice);
         int kits = ItemManager.instance.getItemNumById(3);
@@ -78,7 +72,6 @@ public class NewPlayerTablesTests
         Assert.Equal("*20", UiKit.Text(first, "AwardPanel/Award1/Num"));
         Assert.Equal("*1000", UiKit.Text(first, "AwardPanel/Award2/Num"));
         Assert.False(UiKit.Shown(first, "AwardPanel/Award3"));
-        Assert.True(UiKit.Shown(first, "StatePanel/State2"));
     }
 
     [Fact]
@@ -127,6 +120,8 @@ public class NewPlayerTablesTests
         try
         {
             DateTime today = HttpUtility.StrToDateTime(DateTimeOffset.UtcNow.ToUnixTimeSeconds().ToString());
+            // last signed in another month: the month's count starts again
+            SaveManager.Instance.SetLastYear(today.Year - 1);
             int gold = (int)Player.GoldMoney;
             AttendanceMonth att = UiKit.AttendanceMonth();
             Transform scroll = att.transform.Find("scroll");

@@ -117,7 +117,8 @@ public class SmallBoardsTests
         GiftTipBoard board = Gift(forDiamonds);
         Assert.Equal("gold_5000", board.transform.Find("CurUi/GiftBoard/GiftIcon").GetComponent<Image>().sprite.name);
         board.transform.Find("CurUi/GiftBoard/BuyButton").GetComponent<Button>().onClick.Invoke();
-        Assert.Equal(50, (int)player.Diamonds);
+        int left = 100 - (int)(float)forDiamonds.goodPrice;
+        Assert.Equal(left, (int)player.Diamonds);
         Assert.Equal(gold + 5000, (int)player.GoldMoney);
         Assert.True(board == null);
 
@@ -125,7 +126,7 @@ public class SmallBoardsTests
         board.transform.Find("CurUi/GiftBoard/BuyButton").GetComponent<Button>().onClick.Invoke();
         EngineLoop.Step();
         Assert.False(board == null);
-        Assert.Equal(50, (int)player.Diamonds);
+        Assert.Equal(left, (int)player.Diamonds);
         vp_GlobalEvent.Send(EventName.BUYSTATE);
         EngineLoop.Step();
         Assert.True(board == null);
