@@ -12,6 +12,7 @@ public class EnemySoundTaskTests
     {
         EngineLoop.Reset();
         AudioMusicManager.RecoverAllEffect();
+        AudioMusicManager.ClearPool();
         EnemyModel king = Ai2cKit.Enemy("king");
         BehaviorTree tree = king.GetComponent<BehaviorTree>();
         AiKit.Run(tree, AiKit.New("BehaviorDesigner.Runtime.Tasks.Enemy.PlayAudio").With("m_audioName", "BOSS_dw_pound")

@@ -32,6 +32,7 @@ public class PlayerShotTests
     static EnemyBornManager Battle(out PlayerData player)
     {
         EnemyBornManager born = BattleKit.Entered(out player);
+        AiKit.Run(born.GetEnemy("2"), AiKit.New("BehaviorDesigner.Runtime.Tasks.Enemy.kidnapInit"), 2);   // the kidnapper's tree holds its hostage
         player.transform.position = new Vector3(2f, 0f, 6f);
         AiKit.PoolPrefabs(ResoucesLoading.EF_DIREN, ResoucesLoading.EF_DIMIAN, player.WeaponData.wpn_Mesh_effect);
         GameObject number = new GameObject(ResoucesLoading.ENEMY_BLOOD);

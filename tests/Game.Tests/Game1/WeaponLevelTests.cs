@@ -17,7 +17,7 @@ public class WeaponLevelTests
         Assert.Equal(250, (int)level.NeedGold);
         Assert.Equal(8, (int)level.NeedDiamond);
         Assert.Equal(1, (int)level.RequsetCount);
-        Assert.Equal(1, (int)level.RequsetMaters[0].m_id);
+        Assert.Equal(201, (int)level.RequsetMaters[0].m_id);
         Assert.True(GunLevelManager.Instance.GetGunLevelData("2_1", 0).RequsetCount <= 0);   // a new gun's first level is gold only
         Assert.Equal(0, (int)GunLevelManager.Instance.GetGunLevelData("2_1", 1).CE);
     }

@@ -16,16 +16,16 @@ public class WeaponStarTests
         Assert.False(WeaponStarManager.Instance.IsWeaponStarMax("1_1"));
         Assert.True(WeaponStarManager.Instance.IsWeaponStarMax("1_3"));
 
-        int owned = ItemManager.instance.getItemNumById(1);
+        int owned = ItemManager.instance.getItemNumById(201);
         if (owned > 0)
         {
-            ItemManager.instance.AddItem(1, -owned);
+            ItemManager.instance.AddItem(201, -owned);
         }
-        Assert.False(WeaponStarManager.Instance.CheckUpStarMater("1_1"));   // cost 1: one item 1
-        ItemManager.instance.AddItem(1, 3);
+        Assert.False(WeaponStarManager.Instance.CheckUpStarMater("1_1"));   // cost 1: one upgrade part (item 201)
+        ItemManager.instance.AddItem(201, 3);
         Assert.True(WeaponStarManager.Instance.CheckUpStarMater("1_1"));
         WeaponStarManager.Instance.CostStarMater("1_1");
-        Assert.Equal(2, ItemManager.instance.getItemNumById(1));
+        Assert.Equal(2, ItemManager.instance.getItemNumById(201));
 
         PlayerDataManager player = PlayerDataManager.GetInstance();
         player.MoneyChange(-player.GoldMoney);
@@ -33,6 +33,6 @@ public class WeaponStarTests
         player.MoneyChange(1005);
         Assert.True(WeaponStarManager.Instance.WeaponStarUpgrade("1_1"));
         Assert.Equal(5, (int)player.GoldMoney);
-        ItemManager.instance.AddItem(1, owned - 2);
+        ItemManager.instance.AddItem(201, owned - 2);
     }
 }

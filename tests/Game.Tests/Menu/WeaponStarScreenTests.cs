@@ -33,7 +33,7 @@ public class WeaponStarScreenTests
         GunData gun = GunDataManager.Instance.AddGun(1101, 3);
         PlayerDataManager.GetInstance().MoneyChange(3000);
         ItemManager.instance.initItems();
-        ItemManager.instance.SetItemNum(1, 1);
+        ItemManager.instance.SetItemNum(201, 1);
 
         GameObject board = Resources.Load("common/WeaponStarSuccessBoard") as GameObject;
         board.SetActive(false);
