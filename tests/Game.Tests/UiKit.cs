@@ -71,4 +71,83 @@ static class UiKit
     {
         typeof(PopGiftManager).GetField("m_isGetTime", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(PopGiftManager.Internals, false);
     }
+
+    // The adventure map screen (AdventureMenu, held by MainFunc) with the children AdventureUI, its info board, chapter
+    // points and three map panels find, and the drop item slot prefab its info board lists; the caller adds AdventureUI.
+    public static GameObject AdventureMenu()
+    {
+        const string B = "background/", I = B + "infoBoard/";
+        GameObject slot = (GameObject)Resources.Load("common/itemslot");
+        if (slot.GetComponent<ItemSlot>() == null)
+        {
+            slot.AddComponent<ItemSlot>();
+        }
+        GameObject root = new GameObject("AdventureMenu");
+        MainFunc.m_adventureMenu = root;
+        Build(root, B + "difficultyManager/simple:Button", B + "difficultyManager/hard:Button", B + "difficultyManager/hell:Button",
+            B + "directionButton/leftButton:Button", B + "directionButton/rightButton:Button", B + "NewMask",
+            I + "Title/info_text:Text", I + "unlockInfo/target/missionOne/missionTextOne:Text", I + "unlockInfo/target/missionTwo/missionTextTwo:Text",
+            I + "unlockInfo/target/missionThree/missionTextThree:Text", I + "lockInfo/lock_tips:Text", I + "ImageLock", I + "battleStart/battleHand",
+            I + "info/info_image:Image", I + "unlockInfo/award/itemRect", I + "itemBattleButton:Button", I + "itemBattleButton/itemBattleHand");
+        Scenes.Child(root, I + "itemChoose").SetActive(false);
+        Scenes.Child(root, B + "Mask").AddComponent<CanvasGroup>();
+        Scenes.Child(root, B + "infoBoard").AddComponent<AdventureInfoUI>();
+        for (int i = 1; i <= 8; i++)
+        {
+            Build(root, B + "chapterPoint/point_" + i + ":Image");
+        }
+        Scenes.Child(root, B + "chapterPoint").AddComponent<LevelPointManager>();
+        for (int n = 1; n <= 3; n++)
+        {
+            GameObject map = Build(Scenes.Child(root, B + "scollNode/MapPanel" + n), "mapBoard/mapTitleText:Text", "mapBoard/mapTitle:Image",
+                "map:Image", "lockImage", "level/ef_amin_node");
+            for (int i = 1; i <= 8; i++)
+            {
+                Scenes.Child(map, "LineGroup/line" + i);
+            }
+            for (int i = 1; i <= 5; i++)
+            {
+                GameObject node = Build(Scenes.Child(map, "level/level_" + i), ":Button", "NumImage", "BossImage", "box:Button", "box/ef_baoxiang_texiao");
+                for (int s = 1; s <= 3; s++)
+                {
+                    Scenes.Child(node, string.Format("StarBG/starUnderboard_{0}/star_{0}", s));
+                }
+                node.AddComponent<AdventureMapLevel>();
+            }
+            map.AddComponent<AdventureMapData>();
+        }
+        return root;
+    }
+
+    // The seven-day sign-in board (signIn/signInSystem) opened in the menu, with the seven award cells and the award
+    // buttons SignInManager finds, once the server's time reply has been taken.
+    public static SignInManager OpenSignIn()
+    {
+        if (((GameObject)Resources.Load("common/GetBoard")).GetComponentInChildren<SuccessBuyBorad>() == null)
+        {
+            GetBoard();
+        }
+        PushManager.Instance.GetClosePointConfig("");
+        GlobalLevelData.Instance.m_curScene = "MenuScene";
+        GameObject go = new GameObject("signInSystem");
+        GameObject board = Scenes.Child(go, "signInCanvas/signInBoard");
+        ScrollRect scroll = Scenes.Child(board, "AwardScroll").AddComponent<ScrollRect>();
+        scroll.content = Scenes.Child(board, "AwardScroll/grid").AddComponent<RectTransform>();
+        for (int i = 1; i <= 7; i++)
+        {
+            string cell = "AwardScroll/grid/SignInItem" + i + "/";
+            Build(board, cell + "itemImg:Image", cell + "BG:Image", cell + "shade:Image", cell + "finish:Image", cell + "number:Text");
+            board.transform.Find(cell + "shade").gameObject.SetActive(false);
+            board.transform.Find(cell + "finish").gameObject.SetActive(false);
+        }
+        Build(board, "checkText", "getAward:Button", "getAward_gray:Button");
+        SignInManager sign = go.AddComponent<SignInManager>();
+        for (int i = 0; i < 500 && SignInManager.m_lastYear == 0; i++)
+        {
+            System.Threading.Thread.Sleep(1);
+            EngineLoop.Step();
+        }
+        EngineLoop.RunFrames(2);
+        return sign;
+    }
 }

@@ -22,10 +22,7 @@ public class PvpManagerTests
         players.P_weaponData[0].m_weaponID = 1101;
         players.P_weaponData[0].m_UniqueID = gun.UniqueID;
         players.initPlayerData();
-        if (WeaponDataManager.instance.m_parts == null)
-        {
-            WeaponDataManager.instance.m_parts = new WeaponDataManager.ST_SAVEPARTS[0];
-        }
+        WeaponDataManager.instance.weaponDataInitLocal();
         PvpManager.CurPvpMode = PvpManager.PVP_MODE.Match;
         PvpManager.CurPvpType = PvpManager.PVP_TYPE.P_2V2;
         PvpManager.PlayerWins = 7;
@@ -41,8 +38,8 @@ public class PvpManagerTests
         List<RobotData> mates = PvpManager.PvpTeamDic[PvpManager.PVP_Team.PlayerTeam];
         List<RobotData> enemies = PvpManager.PvpTeamDic[PvpManager.PVP_Team.EnemyTeam];
         RobotData player = all[0];
-        Assert.Equal(41, (int)WeaponDataManager.instance.GetWeaponData("1101_3").Attack);   // wpn_star 1101_3 (40) + gun level part
-        float blood = players.m_playerData.GetHeroMaxHP() + 410;
+        Assert.Equal(40, (int)WeaponDataManager.instance.GetWeaponData("1101_3").Attack);   // wpn_star 1101_3 (40) + level 1's part (0)
+        float blood = players.m_playerData.GetHeroMaxHP() + 400;
         Assert.Equal(4, all.Count);
         Assert.Equal("hero", (string)player.m_name);
         Assert.Equal(blood, (float)player.m_blood);

@@ -16,8 +16,8 @@ public class GunLevelScreenTests
         player.initPlayerData();
         GunDataManager.Instance.InitData();
         GunData gun = GunDataManager.Instance.AddGun(1101, 3);
-        WeaponDataManager.ST_SAVEPARTS[] saved = WeaponDataManager.instance.m_parts;
-        WeaponDataManager.instance.m_parts = new[] { new WeaponDataManager.ST_SAVEPARTS { m_weaponUniteID = 1101, m_gunLevel = 1 } };
+        // the start's load of the saved gun levels: a new player's guns are level 1
+        WeaponDataManager.instance.weaponDataInitLocal();
         ItemManager.instance.initItems();
         ItemManager.instance.SetItemNum(1, 1);
         ItemManager.instance.SetItemNum(2, 0);
@@ -88,6 +88,5 @@ public class GunLevelScreenTests
         Assert.False(Shown(ui, "allButton"));
         root.SetActive(false);
         Object.DestroyImmediate(root);
-        WeaponDataManager.instance.m_parts = saved;
     }
 }

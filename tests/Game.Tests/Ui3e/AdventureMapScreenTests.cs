@@ -11,26 +11,6 @@ public class AdventureMapScreenTests
 {
     const string B = "background/";
 
-    static void MapPanel(GameObject root, int n)
-    {
-        GameObject map = Build(Scenes.Child(root, B + "scollNode/MapPanel" + n), "mapBoard/mapTitleText:Text", "mapBoard/mapTitle:Image",
-            "map:Image", "lockImage", "level/ef_amin_node");
-        for (int i = 1; i <= 8; i++)
-        {
-            Scenes.Child(map, "LineGroup/line" + i);
-        }
-        for (int i = 1; i <= 5; i++)
-        {
-            GameObject node = Build(Scenes.Child(map, "level/level_" + i), ":Button", "NumImage", "BossImage", "box:Button", "box/ef_baoxiang_texiao");
-            for (int s = 1; s <= 3; s++)
-            {
-                Scenes.Child(node, string.Format("StarBG/starUnderboard_{0}/star_{0}", s));
-            }
-            node.AddComponent<AdventureMapLevel>();
-        }
-        map.AddComponent<AdventureMapData>();
-    }
-
     [Fact]
     public void MapShowsSavedLevelsAndTheHardTabShowsItsLockedChapter()
     {
@@ -44,28 +24,10 @@ public class AdventureMapScreenTests
         int chapter = 0;
         vp_GlobalCallback<int> onChapter = c => chapter = c;
         vp_GlobalEvent<int>.Register(EventName.CURCHAPTER, onChapter);
-        GameObject root = new GameObject("AdventureMenu");
-        MainFunc.m_adventureMenu = root;
         try
         {
             const string I = B + "infoBoard/";
-            Build(root, B + "difficultyManager/simple:Button", B + "difficultyManager/hard:Button", B + "difficultyManager/hell:Button",
-                B + "directionButton/leftButton:Button", B + "directionButton/rightButton:Button", B + "NewMask",
-                I + "Title/info_text:Text", I + "unlockInfo/target/missionOne/missionTextOne:Text", I + "unlockInfo/target/missionTwo/missionTextTwo:Text",
-                I + "unlockInfo/target/missionThree/missionTextThree:Text", I + "lockInfo/lock_tips:Text", I + "ImageLock", I + "battleStart/battleHand",
-                I + "info/info_image:Image", I + "unlockInfo/award/itemRect", I + "itemBattleButton:Button", I + "itemBattleButton/itemBattleHand");
-            Scenes.Child(root, I + "itemChoose").SetActive(false);
-            Scenes.Child(root, B + "Mask").AddComponent<CanvasGroup>();
-            Scenes.Child(root, B + "infoBoard").AddComponent<AdventureInfoUI>();
-            for (int i = 1; i <= 8; i++)
-            {
-                Build(root, B + "chapterPoint/point_" + i + ":Image");
-            }
-            Scenes.Child(root, B + "chapterPoint").AddComponent<LevelPointManager>();
-            for (int n = 1; n <= 3; n++)
-            {
-                MapPanel(root, n);
-            }
+            GameObject root = AdventureMenu();
             AdventureUI ui = root.AddComponent<AdventureUI>();
             Transform front = root.transform.Find(B + "scollNode/MapPanel1/level");
 

@@ -15,7 +15,6 @@ public partial class SaveManager
     private int[] m_onlineStates;
     private float m_onlineSaved;
     private float m_onlineMark;
-    private DateTime m_signInDate;
 
     #region 在线奖励
 
@@ -141,20 +140,33 @@ public partial class SaveManager
         return GetLastYear() == now.Year && GetLastMonth() == now.Month && GetLastDays() == now.Day;
     }
 
+    //七日签到进度: 签到天数、当天是否已领、上次签到日期、第2/7天武器和第3天角色是否已换成替代奖励
     public void loadSignInDate()
     {
-        m_signInDate = GetDate("SignInDate");
+        int[] v = new int[8];
+        int[] saved = GetInts("SignIn");
+        Array.Copy(saved, v, Math.Min(saved.Length, v.Length));
+        SignInManager.m_signDay = v[0];
+        SignInManager.m_isSignDay = v[1];
+        SignInManager.m_lastYear = v[2];
+        SignInManager.m_lastMonth = v[3];
+        SignInManager.m_lastDay = v[4];
+        SignInManager.m_isDay2HaveWpn = v[5];
+        SignInManager.m_isDay7HaveWpn = v[6];
+        SignInManager.m_isDay3HaveModel = v[7];
     }
 
     public void saveSignInDate()
     {
-        SetDate("SignInDate", DateTime.Now);
-        loadSignInDate();
+        SetInts("SignIn", new int[] { SignInManager.m_signDay, SignInManager.m_isSignDay, SignInManager.m_lastYear,
+            SignInManager.m_lastMonth, SignInManager.m_lastDay, SignInManager.m_isDay2HaveWpn,
+            SignInManager.m_isDay7HaveWpn, SignInManager.m_isDay3HaveModel });
     }
 
+    //今天已领取签到奖励
     public void SetSignInToday()
     {
-        saveSignInDate();
+        SetDate("SignInDate", DateTime.Now);
     }
 
     public bool GetSignInToday()
@@ -162,8 +174,10 @@ public partial class SaveManager
         return GetDate("SignInDate").Date == DateTime.Now.Date;
     }
 
+    //清空签到进度, 从第一天重新签到
     public void ClearSignInDate()
     {
+        Delete("SignIn");
         Delete("SignInDate");
         loadSignInDate();
     }

@@ -153,10 +153,10 @@ public partial class SaveManager
         return MaxLevel(2, 0, m_maxLevelCount);
     }
 
-    //已解锁的最高关卡
+    //已解锁的最高关卡的下标(从0开始)
     public int getLineLevelMaxLevel()
     {
-        return Math.Max(1, MaxLevel(1, 0, m_maxLevelCount));
+        return Math.Max(1, MaxLevel(1, 0, m_maxLevelCount)) - 1;
     }
 
     public int getGeneralMaxLevel()
@@ -333,6 +333,11 @@ public partial class SaveManager
     public void addDailyDataByType(GameDefine.DailyDataType type, int num)
     {
         AddInt("Daily" + (int)type, num);
+        //装备升级只计入每日数据, 总次数也在这里累计
+        if (type == GameDefine.DailyDataType.e_equipUp)
+        {
+            AddInt("EquipUpNum", num);
+        }
     }
 
     public int loadWeaponUpNum()
@@ -340,11 +345,10 @@ public partial class SaveManager
         return GetInt("WeaponUpNum");
     }
 
-    //武器升级总次数, 同时计入每日数据
+    //武器升级总次数(每日次数由调用者另外计入)
     public void addWeaponUpNum(int num)
     {
         AddInt("WeaponUpNum", num);
-        addDailyDataByType(GameDefine.DailyDataType.e_weaponUp, num);
     }
 
     public int loadEquipUpNum()

@@ -1,11 +1,11 @@
 using System;
 using System.Collections.Generic;
 using CodeStage.AntiCheat.ObscuredTypes;
+using UnityEngine;
 
 //玩家、角色、无人机、限时武器、货币、订单
 public partial class SaveManager
 {
-    private GameDefine.P_WeaponData[] m_weaponData;
     private int m_luckBag;
 
     #region 玩家数据
@@ -117,14 +117,30 @@ public partial class SaveManager
         SetInts("WeaponData", v);
     }
 
+    //每把枪的等级和配件等级: 按 GunLevelManager、WeaponPartManager 保存时用的key读取
     public void loadWeaponData()
     {
-        m_weaponData = LoadWeapondata();
-        //武器配件：没有存过时为空
-        if (WeaponDataManager.instance.m_parts == null)
+        WeaponDataManager.ST_SAVEPARTS[] parts = new WeaponDataManager.ST_SAVEPARTS[wpnConfig.Instance().num()];
+        for (int i = 0; i < parts.Length; i++)
         {
-            WeaponDataManager.instance.m_parts = new WeaponDataManager.ST_SAVEPARTS[0];
+            parts[i] = LoadParts(wpnConfig.Instance().getInt(i, "wpn_ID"));
         }
+        WeaponDataManager.instance.m_parts = parts;
+    }
+
+    //没有升级过的枪为1级, 配件为0级
+    private WeaponDataManager.ST_SAVEPARTS LoadParts(int weaponId)
+    {
+        WeaponDataManager.ST_SAVEPARTS parts = new WeaponDataManager.ST_SAVEPARTS();
+        parts.m_weaponUniteID = weaponId;
+        parts.m_weaponUniteCount = 1;
+        parts.m_level = new ObscuredInt[WeaponDataManager.WEAPONPARTALLNUM];
+        for (int i = 0; i < parts.m_level.Length; i++)
+        {
+            parts.m_level[i] = PlayerPrefs.GetInt(weaponId + "" + 1 + i, 0);
+        }
+        parts.m_gunLevel = PlayerPrefs.GetInt(weaponId + "1GunLevel", 1);
+        return parts;
     }
 
     //保存当前背包武器的等级
