@@ -32,12 +32,7 @@ public class WeaponPartTests
         Assert.Equal(8f, (float)weapon.MagazineSize);
         Assert.Equal(114, (int)weapon.CE);
 
-        WeaponDataManager.ST_SAVEPARTS[] saved = WeaponDataManager.instance.m_parts;
-        WeaponDataManager.ST_SAVEPARTS gun = new WeaponDataManager.ST_SAVEPARTS();
-        gun.m_weaponUniteID = 2;
-        gun.m_weaponUniteCount = 1;
-        gun.m_level = new ObscuredInt[7];
-        WeaponDataManager.instance.m_parts = new[] { gun };
+        WeaponDataManager.instance.weaponDataInitLocal();
         parts.SetWeaponPartLevel("2", EN_WEAPONPART.Barrel, 40);
         parts.SetWeaponPartLevel("2", EN_WEAPONPART.Grip, 105);
         Assert.Equal(40, parts.GetWeaponPartLevel("2", EN_WEAPONPART.Barrel));
@@ -46,6 +41,5 @@ public class WeaponPartTests
         Assert.Equal(235, parts.GetALLPartCanUpCountByWeapon("2"));
         Assert.False(parts.IsAllPartAlReadyMax("2"));
         Assert.False(parts.CheckPartCanUpgrade(parts.GetPartData("2", 1, 40)));
-        WeaponDataManager.instance.m_parts = saved;
     }
 }

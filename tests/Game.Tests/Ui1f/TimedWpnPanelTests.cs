@@ -30,8 +30,7 @@ public class TimedWpnPanelTests
         int[] states = (int[])story.LevelStates.Clone();
         TimedWpnMgr.TimedWpnList.Clear();
         TimedWpnMgr.TimedWpnDic.Clear();
-        WeaponDataManager.ST_SAVEPARTS[] parts = WeaponDataManager.instance.m_parts;
-        WeaponDataManager.instance.m_parts = new WeaponDataManager.ST_SAVEPARTS[0];
+        WeaponDataManager.instance.weaponDataInitLocal();
         System.Collections.Generic.List<int> closed = PushManager.Instance.NeedClosePoint;
         PushManager.Instance.NeedClosePoint = new System.Collections.Generic.List<int>();
         try
@@ -59,7 +58,6 @@ public class TimedWpnPanelTests
         }
         finally
         {
-            WeaponDataManager.instance.m_parts = parts;
             PushManager.Instance.NeedClosePoint = closed;
             Array.Copy(states, story.LevelStates, states.Length);
             TimedWpnMgr.TimedWpnList.Clear();

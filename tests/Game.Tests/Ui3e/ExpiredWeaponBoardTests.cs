@@ -62,10 +62,7 @@ public class RentedWeaponRowTests
         EngineLoop.Reset();
         PushManager.Instance.GetClosePointConfig("");
         SaveManager.Instance.ClearCurTimedWpn();
-        if (WeaponDataManager.instance.m_parts == null)
-        {
-            WeaponDataManager.instance.m_parts = new WeaponDataManager.ST_SAVEPARTS[0];
-        }
+        WeaponDataManager.instance.weaponDataInitLocal();
         var expire = new System.DateTime(2030, 5, 6, 7, 8, 0);
         TimedWpnItem owned = Row();
         owned.Refresh(new TimedWpnData { m_itemID = 12001, m_goodsID = (BuyManager.EN_KindType)12, m_wpnID = "20011", m_owned = true, m_expireTime = expire });
