@@ -36,6 +36,8 @@ public class ServerReplyTests
             TitleMain.m_isInit = true;
             typeof(GlobalLevelData).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             GlobalData.ActTimeDic.Clear();
+            TimedWpnMgr.TimedWpnList.Clear();
+            TimedWpnMgr.TimedWpnDic.Clear();
             CollectionManager.Instance.CollectActivityInfo = null;
             TurnActManager.Instance.TurnActivityInfo = null;
 
