@@ -17,6 +17,7 @@ public class PlayerDamageTests
         GlobalLevelData.Instance.SetModeType(EN_MODETYPE.E_Adventure);
         PlayerDataManager players = PlayerDataManager.GetInstance();
         players.GameBegin();
+        new GameObject("SkillManager").AddComponent<SkillManager>();
 
         GameObject police = new GameObject("Police");
         police.SetActive(false);
