@@ -85,4 +85,16 @@ public static class BattleKit
         vp_GlobalEventReturn<PlayerData>.Register(EventName.GETPLAYERDATA, () => data);
         return data;
     }
+
+    // A hit-scan bullet (HitScanBullet) shot by source from a place at a target, as a gun tells it CREATE_BULLET.
+    public static void HitScan(string bullet, object source, Vector3 from, Transform at)
+    {
+        GameObject go = new GameObject(bullet);
+        go.AddComponent<AudioSource>();
+        go.AddComponent<MeshRenderer>();
+        go.AddComponent<HitScanBullet>();
+        go.transform.position = from;
+        go.transform.LookAt(at);
+        vp_TargetEvent<object, int>.Send(go, EventName.CREATE_BULLET, source, 0);
+    }
 }

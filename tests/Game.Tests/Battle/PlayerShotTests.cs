@@ -10,13 +10,7 @@ public class PlayerShotTests
     static void Shoot(PlayerData player, EnemyModel target)
     {
         target.BehaviorTree.SetVariableValue("m_aiState", 0); // a variable of the enemy's tree asset
-        GameObject bullet = new GameObject(ResoucesLoading.PLAYER_BULLET);
-        bullet.AddComponent<AudioSource>();
-        bullet.AddComponent<MeshRenderer>();
-        bullet.AddComponent<HitScanBullet>();
-        bullet.transform.position = player.transform.position;
-        bullet.transform.LookAt(target.transform);
-        vp_TargetEvent<object, int>.Send(bullet, EventName.CREATE_BULLET, player, 0);
+        BattleKit.HitScan(ResoucesLoading.PLAYER_BULLET, player, player.transform.position, target.transform);
     }
 
     static void ShootDown(PlayerData player, EnemyModel target)

@@ -68,6 +68,7 @@ public class BaseRobFinanceTests
     public void FinancePanelShowsTheSectorsAndMaxLevelOnlyCollects()
     {
         EngineLoop.Reset();
+        CurrencyManager.Instance.Init(); // the honor of the new save, not another test's
         int cost = (int)CurrencyManager.Instance.Honor + 100;
         var info = new List<FinancialInfo>
         {
