@@ -21,6 +21,7 @@ public static class BattleKit
         EngineLoop.RunFrames(2);
         // A new player's weapons and guns, as the title gives them on the first start.
         PlayerDataManager.GetInstance().initDefaultData();
+        SaveManager.Instance.SaveRole(301);
         GunDataManager.Instance.Compatible();
         atTitle?.Invoke();
         EnemyPrefab("actor/enemy/enemy1");
@@ -86,5 +87,17 @@ public static class BattleKit
         data.initAll(saved.P_playerData, saved.P_weaponData, saved.P_itemData);
         vp_GlobalEventReturn<PlayerData>.Register(EventName.GETPLAYERDATA, () => data);
         return data;
+    }
+
+    // A hit-scan bullet (HitScanBullet) shot by source from a place at a target, as a gun tells it CREATE_BULLET.
+    public static void HitScan(string bullet, object source, Vector3 from, Transform at)
+    {
+        GameObject go = new GameObject(bullet);
+        go.AddComponent<AudioSource>();
+        go.AddComponent<MeshRenderer>();
+        go.AddComponent<HitScanBullet>();
+        go.transform.position = from;
+        go.transform.LookAt(at);
+        vp_TargetEvent<object, int>.Send(go, EventName.CREATE_BULLET, source, 0);
     }
 }

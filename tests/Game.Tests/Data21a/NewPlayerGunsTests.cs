@@ -30,8 +30,8 @@ public class NewPlayerGunsTests
         const string p = "weaponInfoPanel/";
         Assert.Equal("M4A1", UiKit.Text(screen.GetComponent<WeaponCanvasUI>(), p + "name/typeNameText"));
         Assert.Equal("Assault rifle", UiKit.Text(screen.GetComponent<WeaponCanvasUI>(), p + "name/weaponNameText"));
-        Assert.Equal("等级.0", UiKit.Text(screen.GetComponent<WeaponCanvasUI>(), p + "level/weaponlevelText"));
-        Assert.Equal("257", UiKit.Text(screen.GetComponent<WeaponCanvasUI>(), p + "info/fireText"));   // star 1's 260 less a level's 3 (level 0)
+        Assert.Equal("等级.1", UiKit.Text(screen.GetComponent<WeaponCanvasUI>(), p + "level/weaponlevelText"));
+        Assert.Equal("260", UiKit.Text(screen.GetComponent<WeaponCanvasUI>(), p + "info/fireText"));   // star 1's 260 at level 1
         Assert.True(screen.transform.Find(p + "dress/dressedImage").gameObject.activeSelf);
         screen.SetActive(false);
     }
@@ -48,7 +48,7 @@ public class NewPlayerGunsTests
         Assert.Equal((int)player.HeroData1.hero_total_HP, (int)player.Hero_CurHP);
         Assert.Equal("M4A1", player.WeaponData.wpn_name);
         Assert.Equal(30, (int)player.WeaponData.Weapon_magazine_size);
-        Assert.Equal(7.9f, (float)player.WeaponData.Weapon_fire_rate, 2);   // star 1's 8 shots/s, less a level's 0.1 (level 0)
+        Assert.Equal(8f, (float)player.WeaponData.Weapon_fire_rate, 2);   // star 1's 8 shots/s at level 1
     }
 
     [Fact]

@@ -22,10 +22,7 @@ public class PvpManagerTests
         players.P_weaponData[0].m_weaponID = 1101;
         players.P_weaponData[0].m_UniqueID = gun.UniqueID;
         players.initPlayerData();
-        if (WeaponDataManager.instance.m_parts == null)
-        {
-            WeaponDataManager.instance.m_parts = new WeaponDataManager.ST_SAVEPARTS[0];
-        }
+        WeaponDataManager.instance.weaponDataInitLocal();
         PvpManager.CurPvpMode = PvpManager.PVP_MODE.Match;
         PvpManager.CurPvpType = PvpManager.PVP_TYPE.P_2V2;
         PvpManager.PlayerWins = 7;

@@ -36,10 +36,10 @@ public class ServerReplyTests
             TitleMain.m_isInit = true;
             typeof(GlobalLevelData).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             GlobalData.ActTimeDic.Clear();
-            CollectionManager.Instance.CollectActivityInfo = null;
-            TurnActManager.Instance.TurnActivityInfo = null;
             TimedWpnMgr.TimedWpnList.Clear();
             TimedWpnMgr.TimedWpnDic.Clear();
+            CollectionManager.Instance.CollectActivityInfo = null;
+            TurnActManager.Instance.TurnActivityInfo = null;
 
             Scenes.Start();
             StepUntil(() => TurnActManager.Instance.TurnActivityInfo != null);
