@@ -16,6 +16,7 @@ public class LevelStartTests
             PlayerPrefs.DeleteKey(key);
         }
         typeof(GuideSystem).GetField("m_Instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        typeof(SaveManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
     }
 
     [Fact]
