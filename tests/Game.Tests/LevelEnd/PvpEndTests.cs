@@ -39,7 +39,6 @@ public class PvpEndTests
             {
                 PvpGameStatistics.addTeamKillNum(EnemyModel.E_TEAM.Enemy);
             }
-            counter.SetActive(false); // the fight is over: its clock does not end it a second time
 
             PvpEndBoard end = Assert.Single(boards.GetComponentsInChildren<PvpEndBoard>());
             Assert.True(UiKit.Shown(end, "Success"));
