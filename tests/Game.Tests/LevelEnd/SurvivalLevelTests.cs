@@ -13,4 +13,18 @@ public class SurvivalLevelTests
         Assert.Equal("3_1", GlobalLevelData.Instance.GetLevelConfigId(1));
         PUBGDataMag.Instance.PUBGSceneIndex = 0;
     }
+
+    [Fact]
+    public void TheThirdSurvivalScenesLevelRowGivesCoversAndTheirHealth()
+    {
+        PUBGDataMag.Instance.PUBGSceneIndex = 2;
+        GlobalLevelData.Instance.SetModeType(EN_MODETYPE.E_Pung);
+        CSVReader config = GlobalLevelData.Instance.GetLevelConfigData();
+        string id = GlobalLevelData.Instance.GetLevelConfigId(1);
+        Assert.True(config.getFloatById(id, "player_blindageHP") > 0 && config.getFloatById(id, "enemy_blindageHP") > 0);
+        Assert.True(config.getFloatById(id, "items_multiply") > 0);
+        Assert.Equal(id, config.getById("3", "id"));
+        Assert.NotEqual("-1", config.getById("3", "player_move_point"));
+        PUBGDataMag.Instance.PUBGSceneIndex = 0;
+    }
 }
