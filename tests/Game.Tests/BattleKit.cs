@@ -19,7 +19,9 @@ public static class BattleKit
         typeof(GunDataManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         Scenes.Start();
         EngineLoop.RunFrames(2);
-        // A new player's weapons and guns, as the title gives them on the first start.
+        // A new player's weapons and guns, as the title gives them on the first start: the guns' saved levels read
+        // first (the title reads them only on a run's first start, which an earlier test may have skipped).
+        WeaponDataManager.instance.weaponDataInitLocal();
         PlayerDataManager.GetInstance().initDefaultData();
         SaveManager.Instance.SaveRole(301);
         GunDataManager.Instance.Compatible();

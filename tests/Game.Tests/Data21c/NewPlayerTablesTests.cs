@@ -16,6 +16,8 @@ public class NewPlayerTablesTests
     static void NewPlayer()
     {
         EngineLoop.Reset();
+        // The guns' saved levels, which the title reads before (only on a run's first start, which an earlier test may have skipped).
+        WeaponDataManager.instance.weaponDataInitLocal();
         PlayerDataManager.GetInstance().initDefaultData();
         PlayerDataManager.GetInstance().Init();
     }

@@ -40,6 +40,12 @@ public class ServerReplyTests
             TimedWpnMgr.TimedWpnDic.Clear();
             CollectionManager.Instance.CollectActivityInfo = null;
             TurnActManager.Instance.TurnActivityInfo = null;
+            // Fresh activity managers, as a new run has: a title started by an earlier test leaves its activity
+            // control request marked in progress when the engine reset drops the reply, and a marked manager
+            // sends no request, so the chain to the turntable config would never start.
+            PopGiftManager.Internals = null;
+            typeof(SeventheveningMag).GetField("internals", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            typeof(MidAutumnMag).GetField("internals", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 
             Scenes.Start();
             StepUntil(() => TurnActManager.Instance.TurnActivityInfo != null);

@@ -19,6 +19,10 @@ public static class SaveKit
             TimedWpnMgr.TimedWpnDic.Clear();
             GlobalData.ActTimeDic.Clear();
             TurnActManager.Instance.TurnActivityInfo = null;
+            // Fresh activity managers: none of them still waits on a request of an earlier run (see ServerReplyTests).
+            PopGiftManager.Internals = null;
+            typeof(SeventheveningMag).GetField("internals", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            typeof(MidAutumnMag).GetField("internals", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             TitleMain.m_isInit = true;
             Scenes.Title();
             for (int i = 0; i < 500 && TurnActManager.Instance.TurnActivityInfo == null; i++)

@@ -1,3 +1,4 @@
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -33,6 +34,9 @@ public class LevelInfoBoardTests
     public void ShowsNameMissionsDropsAndUnmetConditions()
     {
         EngineLoop.Reset();
+        // A player who has not passed level 1 yet: no adventure progress saved (or kept in SaveManager) by an earlier test.
+        PlayerPrefs.DeleteKey("Mode1");
+        typeof(SaveManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         ((GameObject)Resources.Load("common/itemslot")).AddComponent<ItemSlot>();
         InfoBoardManager board = Open();
 
