@@ -1,3 +1,4 @@
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -33,6 +34,8 @@ public class LevelInfoBoardTests
     public void ShowsNameMissionsDropsAndUnmetConditions()
     {
         EngineLoop.Reset();
+        // A fresh SaveManager, as a new player's: an earlier test may have passed level 1 in the one it kept.
+        typeof(SaveManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         ((GameObject)Resources.Load("common/itemslot")).AddComponent<ItemSlot>();
         InfoBoardManager board = Open();
 

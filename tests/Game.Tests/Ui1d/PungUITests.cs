@@ -48,6 +48,9 @@ public class PungUITests
     public void ShowsGradeRuleAndDailyRewardAfterADay()
     {
         EngineLoop.Reset();
+        // A fresh PopGiftManager: an earlier test that ended with a server ask open (time, activity control, rank)
+        // leaves its one-at-a-time flag set, and the next ask would return without calling back.
+        PopGiftManager.Internals = null;
         GameServerSetting.Url = GameServer.Start();
         try
         {

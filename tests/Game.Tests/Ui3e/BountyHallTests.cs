@@ -15,6 +15,9 @@ public class BountyHallTests
     public void HallSelectsModesAndShowsRunsLeft()
     {
         EngineLoop.Reset();
+        // A fresh PopGiftManager: an earlier test that ended with a server ask open (time, activity control, rank)
+        // leaves its one-at-a-time flag set, and the next ask would return without calling back.
+        PopGiftManager.Internals = null;
         GameServerSetting.Url = GameServer.Start();
         try
         {
