@@ -16,6 +16,10 @@ public class NewPlayerTablesTests
     static void NewPlayer()
     {
         EngineLoop.Reset();
+        // The title reads the weapon table with the save's gun parts and the item lists first (an earlier test may
+        // have left no gun parts, or its own items).
+        WeaponDataManager.instance.weaponDataInitLocal();
+        ItemManager.instance.initItems();
         PlayerDataManager.GetInstance().initDefaultData();
         PlayerDataManager.GetInstance().Init();
     }

@@ -40,6 +40,10 @@ public class ServerReplyTests
             TimedWpnMgr.TimedWpnDic.Clear();
             CollectionManager.Instance.CollectActivityInfo = null;
             TurnActManager.Instance.TurnActivityInfo = null;
+            // Fresh activity managers: an earlier test that ended with an ask open leaves its one-at-a-time flag set.
+            PopGiftManager.Internals = null;
+            SeventheveningMag.Internals = null;
+            MidAutumnMag.Internals = null;
 
             Scenes.Start();
             StepUntil(() => TurnActManager.Instance.TurnActivityInfo != null);
