@@ -19,7 +19,9 @@ public static class BattleKit
         typeof(GunDataManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         Scenes.Start();
         EngineLoop.RunFrames(2);
-        // A new player's weapons and guns, as the title gives them on the first start.
+        // A new player's weapons and guns, as the title gives them on the first start (which reads the weapon data
+        // first; a title started with m_isInit off by an earlier test, as the first in the run, read none).
+        WeaponDataManager.instance.weaponDataInitLocal();
         PlayerDataManager.GetInstance().initDefaultData();
         SaveManager.Instance.SaveRole(301);
         GunDataManager.Instance.Compatible();
