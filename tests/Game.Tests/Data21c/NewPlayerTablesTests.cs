@@ -16,8 +16,10 @@ public class NewPlayerTablesTests
     static void NewPlayer()
     {
         EngineLoop.Reset();
-        // The guns' saved levels, which the title reads before (only on a run's first start, which an earlier test may have skipped).
+        // The title reads the weapon table with the save's gun parts and the item lists first (an earlier test may
+        // have left no gun parts, or its own items).
         WeaponDataManager.instance.weaponDataInitLocal();
+        ItemManager.instance.initItems();
         PlayerDataManager.GetInstance().initDefaultData();
         PlayerDataManager.GetInstance().Init();
     }

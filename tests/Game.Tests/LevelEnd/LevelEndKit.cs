@@ -6,6 +6,8 @@ public static class LevelEndKit
 {
     public static Transform Battle(EN_MODETYPE mode)
     {
+        // No timers left by an earlier test's boards (the game's timers outlive a scene, as in a run).
+        TimerUtil.DestroyAll();
         Scenes.Start();
         EngineLoop.RunFrames(2);
         PlayerDataManager.GetInstance().m_IsGameOver = false;

@@ -40,12 +40,10 @@ public class ServerReplyTests
             TimedWpnMgr.TimedWpnDic.Clear();
             CollectionManager.Instance.CollectActivityInfo = null;
             TurnActManager.Instance.TurnActivityInfo = null;
-            // Fresh activity managers, as a new run has: a title started by an earlier test leaves its activity
-            // control request marked in progress when the engine reset drops the reply, and a marked manager
-            // sends no request, so the chain to the turntable config would never start.
+            // Fresh activity managers: an earlier test that ended with an ask open leaves its one-at-a-time flag set.
             PopGiftManager.Internals = null;
-            typeof(SeventheveningMag).GetField("internals", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-            typeof(MidAutumnMag).GetField("internals", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            SeventheveningMag.Internals = null;
+            MidAutumnMag.Internals = null;
 
             Scenes.Start();
             StepUntil(() => TurnActManager.Instance.TurnActivityInfo != null);
