@@ -23,6 +23,14 @@ public static class AiKit
         return model;
     }
 
+    // The gun an enemy row names (wpn_all_ID), read as EnemyModel.SetData reads it.
+    public static WeaponData Gun(string enemyId)
+    {
+        WeaponData gun = new WeaponData();
+        gun.LoadDataById(enemy.Instance().getById(enemyId, "wpn_all_ID"));
+        return gun;
+    }
+
     // An adventure level's battle scene as the host builds it, with the game's spawn pool.
     public static GameObject BattleScene()
     {

@@ -46,7 +46,7 @@ public class CannonTaskTests
         EngineLoop.Reset();
         GameObject go = CannonObject();
         Cannon cannon = go.GetComponent<Cannon>();
-        cannon.WeaponData = new WeaponData { Weapon_fire_rate = 2f };
+        cannon.WeaponData = AiKit.Gun("13");
         BehaviorTree tree = go.GetComponent<BehaviorTree>();
         tree.SetVariableValue("m_cdTime", 0f);
         tree.SetVariableValue("m_aniTime", 0f);
@@ -57,7 +57,7 @@ public class CannonTaskTests
         Assert.Equal(TaskStatus.Success, Run(go, new SetCannonAiTimeBegin { m_aiTime = 3f }));
         Assert.Equal(TaskStatus.Success, cd.LastStatus);
         Assert.Equal(Time.time + cannon.getValueByName("shot_gap"), (float)Var(go, "m_cdTime"), 1);
-        Assert.Equal(Time.time + 0.5f, (float)Var(go, "m_aniTime"), 1);
+        Assert.Equal(Time.time + 1f / 12f, (float)Var(go, "m_aniTime"), 2);
         Assert.Equal(Time.time + 3f, (float)Var(go, "m_aiTime"), 1);
     }
 }

@@ -14,7 +14,7 @@ public class GunTaskTests
     {
         EngineLoop.Reset();
         EnemyModel boss = AiKit.Enemy((int)EnemyModel.E_ENEMY_TYPE.BOSSSHOOTER);
-        boss.WeaponData = new WeaponData { Weapon_fire_rate = 5 };
+        boss.WeaponData = AiKit.Gun("3");
         GameObject gun = Scenes.Child(boss.gameObject, "gun");
         gun.AddComponent<AudioSource>();
         GameObject laser = Scenes.Child(gun, "laser");
@@ -70,7 +70,7 @@ public class GunTaskTests
         EngineLoop.Reset();
         AiKit.Pools(ResoucesLoading.ENEMY_BULLET);
         EnemyModel heli = AiKit.Enemy((int)EnemyModel.E_ENEMY_TYPE.HELICOPTER);
-        heli.WeaponData = new WeaponData { Weapon_fire_rate = 4, Weapon_magazine_size = 10 };
+        heli.WeaponData = AiKit.Gun("13");
         GameObject gun = Scenes.Child(heli.gameObject, "gun");
         gun.AddComponent<AudioSource>();
         GameObject muzzle = Scenes.Child(gun, "muzzle");
@@ -79,14 +79,14 @@ public class GunTaskTests
         heli.Shooter = gun.AddComponent<Shooter>();
         EngineLoop.Step();
         heli.Shooter.SetWeaponData(heli);
-        AiKit.SetVar(heli, "m_currentBulletCount", 10);
+        AiKit.SetVar(heli, "m_currentBulletCount", 100);
 
         AiKit.Run(heli, AiKit.New("HelicopterAttackOther"), 33);
         Transform[] bullets = PathologicalGames.PoolManager.Pools["MyGame"].transform.Cast<Transform>()
             .Where(t => t.name == ResoucesLoading.ENEMY_BULLET && t.gameObject.activeSelf).ToArray();
-        Assert.Equal(4, bullets.Length);
+        Assert.Equal(11, bullets.Length);
         Assert.All(bullets, b => Assert.Equal(muzzle.transform.position, b.position));
-        Assert.Equal(6, AiKit.Var(heli, "m_currentBulletCount"));
+        Assert.Equal(89, AiKit.Var(heli, "m_currentBulletCount"));
         Assert.True(muzzle.activeSelf);
     }
 }

@@ -30,16 +30,16 @@ public class EnemyWeaponTaskTests
     {
         EngineLoop.Reset();
         EnemyModel enemy = Enemy();
-        enemy.WeaponData.Weapon_magazine_size = 30f;
+        enemy.WeaponData = AiKit.Gun("1");
         Tree(enemy).SetVariableValue("m_currentBulletCount", 0);
         Task set = AiKit.New("BehaviorDesigner.Runtime.Tasks.Enemy.SetWeaponProperty");
         Assert.Equal(TaskStatus.Success, AiKit.Run(Tree(enemy), set));
         Assert.Equal(30, AiKit.Var(Tree(enemy), "m_currentBulletCount"));
 
         EnemyModel other = Enemy("other");
-        other.WeaponData.Weapon_magazine_size = 12f;
+        other.WeaponData = AiKit.Gun("3");
         Assert.Equal(TaskStatus.Success, AiKit.Run(Tree(other), new AcChangeOver()));
-        Assert.Equal(12, AiKit.Var(Tree(other), "m_currentBulletCount"));
+        Assert.Equal(5, AiKit.Var(Tree(other), "m_currentBulletCount"));
     }
 
     [Fact]
@@ -47,7 +47,7 @@ public class EnemyWeaponTaskTests
     {
         EngineLoop.Reset();
         EnemyModel shooter = Enemy("shooter");
-        shooter.WeaponData.Weapon_fire_rate = 4f;
+        shooter.WeaponData = AiKit.Gun("1");
         shooter.gap_lowerlimit = 50f;
         shooter.gap_upperlimit = 50f;
         Tree(shooter).SetVariableValue("m_aniTime", 0f);
@@ -62,7 +62,7 @@ public class EnemyWeaponTaskTests
 
         EngineLoop.Step();
         float now = Time.time;
-        Assert.Equal(now + 0.25f, (float)AiKit.Var(Tree(shooter), "m_aniTime"), 4);
+        Assert.Equal(now + 0.125f, (float)AiKit.Var(Tree(shooter), "m_aniTime"), 4);
         Assert.Equal(now + 30f, (float)AiKit.Var(Tree(shooter), "m_cdTime"), 4);
         Assert.Equal(now + 1f, (float)AiKit.Var(Tree(quick), "m_cdTime"), 4);
     }

@@ -21,7 +21,7 @@ public class EnemyRouteTaskTests
         side.transform.rotation = Quaternion.Euler(0f, 90f, 0f);
         EnemyModel uav = Ai2cKit.Enemy("uav");
         uav.attack_pos = new[] { "a", "b" };
-        uav.WeaponData.Weapon_magazine_size = 30f;
+        uav.WeaponData = AiKit.Gun("1");
         BehaviorTree tree = uav.GetComponent<BehaviorTree>();
         List<Vector3> points = new List<Vector3> { Vector3.one };
         tree.SetVariable("m_allTarget", new SharedVec3List { Value = points });

@@ -18,7 +18,7 @@ public class ShooterTests
         pool.CreatePrefabPool(new PathologicalGames.PrefabPool(prefab));
 
         EnemyModel enemy = new GameObject("enemy").AddComponent<EnemyModel>();
-        enemy.WeaponData = new WeaponData { Weapon_fire_rate = 5 };
+        enemy.WeaponData = AiKit.Gun("1");
         GameObject gun = new GameObject("gun");
         gun.AddComponent<AudioSource>();
         GameObject muzzle = Scenes.Child(gun, "muzzle");
@@ -28,7 +28,7 @@ public class ShooterTests
         EngineLoop.RunFrames(1);
 
         shooter.SetWeaponData(enemy);
-        Assert.Equal("ef_diren_gongji", enemy.WeaponData.FireEffect);
+        Assert.Equal(wpnConfig.Instance().getById("1", "fire_effect"), enemy.WeaponData.FireEffect);
         Transform flash = muzzle.transform.Find("gunMuzzleFlash");
         Assert.False(flash.gameObject.activeSelf);
 
