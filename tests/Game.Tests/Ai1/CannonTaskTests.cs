@@ -24,6 +24,12 @@ public class CannonTaskTests
         GameObject go = new GameObject("cannon");
         Scenes.Child(go, "m010_cannon/up");
         go.AddComponent<BehaviorTree>();
+        Scenes.Child(Resources.Load<GameObject>("effect/ef_gunfire"), "laser").AddComponent<LaserOwer>();
+        GameObject gun = Scenes.Child(go, "rhand");
+        gun.AddComponent<RightHand>();
+        gun.AddComponent<AudioSource>();
+        Scenes.Child(gun, "muzzle").AddComponent<MuzzleFlashOwer>();
+        gun.AddComponent<Shooter>();
         go.AddComponent<Cannon>();
         return go;
     }
@@ -46,7 +52,6 @@ public class CannonTaskTests
         EngineLoop.Reset();
         GameObject go = CannonObject();
         Cannon cannon = go.GetComponent<Cannon>();
-        cannon.WeaponData = AiKit.Gun("13");
         BehaviorTree tree = go.GetComponent<BehaviorTree>();
         tree.SetVariableValue("m_cdTime", 0f);
         tree.SetVariableValue("m_aniTime", 0f);
