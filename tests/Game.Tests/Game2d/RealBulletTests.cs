@@ -21,9 +21,7 @@ public class RealBulletTests
         player.SetActive(false);
         PlayerData data = player.AddComponent<PlayerData>();
         data.WeaponData = new HeroWeaponData();
-        data.WeaponData.m_Ballistic_ID = 2;
-        data.WeaponData.wpn_trajectoryeffect = "ef_trail";
-        data.WeaponData.m_Buff_ID = 11003;
+        data.WeaponData.LoadDataByIdAndLevel("4101", 1, 1);
         vp_GlobalEventReturn<PlayerData>.Register(EventName.GETPLAYERDATA, () => data);
         GameObject hit = ResoucesLoading.Instance.Instantiate(ResoucesLoading.PLAYER_BULLET);
         ResoucesLoading.Instance.Remove(hit.transform);
