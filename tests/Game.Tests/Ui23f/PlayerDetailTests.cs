@@ -1,3 +1,4 @@
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -12,23 +13,16 @@ public class PlayerDetailTests
     public void ShowsFightingPowerTotalsAndStatistics()
     {
         EngineLoop.Reset();
+        // A new player as the title makes one: the hero 301 and the guns of initial_info, read from the shipped tables.
+        typeof(PlayerDataManager).GetField("m_PlayerDatamanager", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        typeof(GunDataManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         PlayerDataManager pd = PlayerDataManager.GetInstance();
+        WeaponDataManager.instance.weaponDataInitLocal();
+        pd.initDefaultData();
+        SaveManager.Instance.SaveRole(301);
+        GunDataManager.Instance.Compatible();
         pd.initPlayerData();
-        pd.m_weaponData[0].wpn_ID = 1101;
-        pd.m_weaponData[0].Weapon_all_combat = 100f;
-        pd.m_weaponData[1].wpn_ID = 0;
-        pd.m_weaponData[1].Weapon_all_combat = 50f;
-        pd.m_weaponData[2].wpn_ID = 1103;
-        pd.m_weaponData[2].Weapon_all_combat = 25f;
-        HeroData hero = pd.m_playerData;
-        hero.hero_ID = 1;
-        hero.hero_cur_level = 1;
-        hero.hero_Equip_combat_add = 10f;
-        hero.hero_total_HP = 500;
-        hero.hero_total_crit = 0.25f;
-        hero.hero_total_wpn = 0.5f;
-        hero.hero_total_item_power = 0.1f;
-        hero.hero_total_item_cool = -3f;
+        pd.initWeapenData();
         var game = pd.P_gameData;
         game.m_KillNum = 42;
         game.m_HeadShootNum = 7;
@@ -48,13 +42,13 @@ public class PlayerDetailTests
             ps + "TextMaxLevel/maxLevelPanel/greenInfo:Text", ps + "TextLevelFail/levelFailPanel/greenInfo:Text", ps + "TextMaxKill/maxKillPanel/greenInfo:Text");
         PlayerDetail detail = go.AddComponent<PlayerDetail>();
 
-        int levelBonus = hero_up.Instance().getIntById("1001", "hero_combat_add");
-        Assert.Equal((100 + 25 + 10 + levelBonus).ToString(), Text(detail, r + "fightInfoText"));
-        Assert.Equal("500", Text(detail, pp + "TextHp/hpInfoPanel/greenInfo"));
-        Assert.Equal("25%", Text(detail, pp + "TextCri/criInfoPanel/greenInfo"));
-        Assert.Equal("50%", Text(detail, pp + "TextWapenHurt/weapenhurtPanel/greenInfo"));
-        Assert.Equal("10%", Text(detail, pp + "TextItemPower/itemPowerPanel/greenInfo"));
-        Assert.Equal("3", Text(detail, pp + "TextItemCd/itemCdPanel/greenInfo"));
+        int levelBonus = hero_up.Instance().getIntById("301001", "hero_combat_add");
+        Assert.Equal((260 + 435 + 254 + 110 + levelBonus).ToString(), Text(detail, r + "fightInfoText"));
+        Assert.Equal("1400", Text(detail, pp + "TextHp/hpInfoPanel/greenInfo"));
+        Assert.Equal("7%", Text(detail, pp + "TextCri/criInfoPanel/greenInfo"));
+        Assert.Equal("2%", Text(detail, pp + "TextWapenHurt/weapenhurtPanel/greenInfo"));
+        Assert.Equal("5%", Text(detail, pp + "TextItemPower/itemPowerPanel/greenInfo"));
+        Assert.Equal("0.05", Text(detail, pp + "TextItemCd/itemCdPanel/greenInfo"));
         Assert.Equal("42", Text(detail, ps + "TextKill/killInfoPanel/greenInfo"));
         Assert.Equal("7", Text(detail, ps + "TextHeadShoot/headShootInfoPanel/greenInfo"));
         Assert.Equal("9", Text(detail, ps + "TextPassLevel/passLeveltPanel/greenInfo"));
