@@ -1,3 +1,4 @@
+using UnityEngine;
 using Xunit;
 
 // The battle royale's scenes (chiji_level rows, in order): the level rows of a scene are those of its level_sign,
@@ -25,6 +26,21 @@ public class SurvivalLevelTests
         Assert.True(config.getFloatById(id, "items_multiply") > 0);
         Assert.Equal(id, config.getById("3", "id"));
         Assert.NotEqual("-1", config.getById("3", "player_move_point"));
+        PUBGDataMag.Instance.PUBGSceneIndex = 0;
+    }
+
+    [Fact]
+    public void TheThirdSurvivalScenesBattleLoadsItsOwnEnemies()
+    {
+        EngineLoop.Reset();
+        PUBGDataMag.Instance.PUBGSceneIndex = 2;
+        GlobalLevelData.Instance.SetModeType(EN_MODETYPE.E_Pung);
+        EnemyBornManager born = Scenes.Battle();
+        EngineLoop.Step();
+        CSVReader rows = born.LevelData;
+        Assert.Equal(2, rows.num());
+        Assert.Equal("3", rows.getById(rows.get(0, "ID"), "enemy_ID"));
+        Assert.Equal("4", rows.getById(rows.get(1, "ID"), "enemy_ID"));
         PUBGDataMag.Instance.PUBGSceneIndex = 0;
     }
 }
