@@ -225,6 +225,32 @@ static class UiKit
         return root.AddComponent<SuccessDredgeMonth>();
     }
 
+    // A notice prefab (common/FailDredgeMonthBoard, common/MidAutumnTipBoard) with the FailDredgeMonth board it carries.
+    public static GameObject FailDredgeMonthBoard(string path)
+    {
+        GameObject board = Resources.Load(path) as GameObject;
+        if (board.GetComponent<FailDredgeMonth>() == null)
+        {
+            Scenes.Child(board, "curUi/panelBg/shopSuccess/Sure").AddComponent<Button>();
+            Scenes.Child(board, "curUi/panelBg/shopSuccess/BuySuccessText").AddComponent<Text>();
+            Scenes.Child(board, "curUi/panelBg/shopSuccess/contenttitle/Text").AddComponent<Text>();
+            board.AddComponent<FailDredgeMonth>();
+        }
+        return board;
+    }
+
+    // A turn activity running from yesterday to tomorrow (the daily missions show while it runs); answers the one before.
+    public static UDAct RunTurnAct()
+    {
+        UDAct act = new UDAct();
+        act.m_status = 1;
+        act.m_beginTime = System.DateTime.Now.AddDays(-1).ToString("yyyy-MM-dd HH:mm:ss");
+        act.m_endTime = System.DateTime.Now.AddDays(1).ToString("yyyy-MM-dd HH:mm:ss");
+        UDAct before = GameDefine.TURN_ACT;
+        GameDefine.TURN_ACT = act;
+        return before;
+    }
+
     // The mission lists read again from the mission table (MissionManager keeps them from its first use).
     public static MissionManager FreshMissions()
     {

@@ -11,12 +11,7 @@ public class MissionTests
     public void DailyMissionCompletesWithAGunAndIsTakenOnItsAward()
     {
         EngineLoop.Reset();
-        UDAct act = new UDAct();
-        act.m_status = 1;
-        act.m_beginTime = System.DateTime.Now.AddDays(-1).ToString("yyyy-MM-dd HH:mm:ss");
-        act.m_endTime = System.DateTime.Now.AddDays(1).ToString("yyyy-MM-dd HH:mm:ss");
-        UDAct before = GameDefine.TURN_ACT;
-        GameDefine.TURN_ACT = act;
+        UDAct before = UiKit.RunTurnAct();
         GunDataManager.Instance.InitData();
         MissionManager missions = UiKit.FreshMissions();
         MissionDataManager.STR_MissionContent daily = Assert.Single(missions.m_dailyMissionList);

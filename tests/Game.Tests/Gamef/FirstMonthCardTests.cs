@@ -18,14 +18,7 @@ public class FirstMonthCardTests
     public void SubscribeGoesToTheSdkUnpaidAndAFailedPaymentKeepsTheButton(string p, System.Type type, BuyManager.EN_KindType kind)
     {
         EngineLoop.Reset();
-        GameObject tip = Resources.Load("common/MidAutumnTipBoard") as GameObject;
-        if (tip.GetComponent<FailDredgeMonth>() == null)
-        {
-            Scenes.Child(tip, "curUi/panelBg/shopSuccess/Sure").AddComponent<Button>();
-            Scenes.Child(tip, "curUi/panelBg/shopSuccess/BuySuccessText").AddComponent<Text>();
-            Scenes.Child(tip, "curUi/panelBg/shopSuccess/contenttitle/Text").AddComponent<Text>();
-            tip.AddComponent<FailDredgeMonth>();
-        }
+        GameObject tip = UiKit.FailDredgeMonthBoard("common/MidAutumnTipBoard");
         int common = MonthCardMag.Internals.GetCommonCmcc();
         int supremacy = MonthCardMag.Internals.GetSupremacyCmcc();
         GameObject panel = UiKit.MonthCardPanel(p, type);

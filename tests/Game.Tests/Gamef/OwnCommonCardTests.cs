@@ -25,14 +25,7 @@ public class OwnCommonCardTests
         GameServerSetting.Url = GameServer.Start();
         try
         {
-            GameObject board = Resources.Load("common/FailDredgeMonthBoard") as GameObject;
-            if (board.GetComponent<FailDredgeMonth>() == null)
-            {
-                Scenes.Child(board, "curUi/panelBg/shopSuccess/Sure").AddComponent<Button>();
-                Scenes.Child(board, "curUi/panelBg/shopSuccess/BuySuccessText").AddComponent<Text>();
-                Scenes.Child(board, "curUi/panelBg/shopSuccess/contenttitle/Text").AddComponent<Text>();
-                board.AddComponent<FailDredgeMonth>();
-            }
+            GameObject board = UiKit.FailDredgeMonthBoard("common/FailDredgeMonthBoard");
             UiKit.TimeRequestIdle();
             GlobalData.CurrentTime = DateTime.Now;
             MonthCardMag.Internals.SaveCommonCmccR(DateTime.Now.AddDays(-2).ToString());

@@ -12,12 +12,7 @@ public class MissionScreenTests
     public void DailyTabListsMissionsAndTakingTheAwardSavesIt()
     {
         EngineLoop.Reset();
-        UDAct act = new UDAct();
-        act.m_status = 1;
-        act.m_beginTime = System.DateTime.Now.AddDays(-1).ToString("yyyy-MM-dd HH:mm:ss");
-        act.m_endTime = System.DateTime.Now.AddDays(1).ToString("yyyy-MM-dd HH:mm:ss");
-        UDAct before = GameDefine.TURN_ACT;
-        GameDefine.TURN_ACT = act;
+        UDAct before = UiKit.RunTurnAct();
         GunDataManager.Instance.InitData();
         GunDataManager.Instance.AddGun(1101, 3);
         MissionManager missions = FreshMissions();

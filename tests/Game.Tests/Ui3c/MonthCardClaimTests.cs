@@ -15,14 +15,7 @@ public class MonthCardClaimTests
         GameServerSetting.Url = GameServer.Start();
         try
         {
-            GameObject board = Resources.Load("common/FailDredgeMonthBoard") as GameObject;
-            if (board.GetComponent<FailDredgeMonth>() == null)
-            {
-                Scenes.Child(board, "curUi/panelBg/shopSuccess/Sure").AddComponent<Button>();
-                Scenes.Child(board, "curUi/panelBg/shopSuccess/BuySuccessText").AddComponent<Text>();
-                Scenes.Child(board, "curUi/panelBg/shopSuccess/contenttitle/Text").AddComponent<Text>();
-                board.AddComponent<FailDredgeMonth>();
-            }
+            GameObject board = UiKit.FailDredgeMonthBoard("common/FailDredgeMonthBoard");
             GlobalData.CurrentTime = DateTime.Now;
             SaveManager.Instance.SaveSupremacycmccR(DateTime.Now.AddDays(-2).ToString());
             int gold = (int)PlayerDataManager.GetInstance().GoldMoney;
