@@ -16,6 +16,7 @@ public class PlayerDetailTests
         // A new player as the title makes one: the hero 301 and the guns of initial_info, read from the shipped tables.
         typeof(PlayerDataManager).GetField("m_PlayerDatamanager", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         typeof(GunDataManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        typeof(GlobalLevelData).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         PlayerDataManager pd = PlayerDataManager.GetInstance();
         WeaponDataManager.instance.weaponDataInitLocal();
         pd.initDefaultData();
