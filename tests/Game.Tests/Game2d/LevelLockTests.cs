@@ -18,14 +18,14 @@ public class LevelLockTests
         LevelLockManager locks = LevelLockManager.Instance();
 
         FunctionSwitch.m_isGuide = true;
-        Assert.False(locks.GetInterfaceIsLock(2));
-        Assert.True(locks.GetInterfaceIsLock(3));
-        adventure.LevelStates[1] = 2;
-        adventure.LevelStates[2] = 1;
         Assert.False(locks.GetInterfaceIsLock(3));
         Assert.True(locks.GetInterfaceIsLock(4));
+        adventure.LevelStates[1] = 2;
+        adventure.LevelStates[2] = 1;
+        Assert.False(locks.GetInterfaceIsLock(6));
+        Assert.True(locks.GetInterfaceIsLock(7));
         FunctionSwitch.m_isGuide = false;
-        Assert.False(locks.GetInterfaceIsLock(4));
+        Assert.False(locks.GetInterfaceIsLock(7));
 
         FunctionSwitch.m_isGuide = guide;
         System.Array.Copy(states, adventure.LevelStates, states.Length);

@@ -6,15 +6,16 @@ using Xunit;
 using static UiKit;
 
 // A guide step on screen (GuideEffectManager, driven by its guide.txt row): step 1 greys the screen, lifts its button
-// (SceneButton) into the guide with the hand beside it, ends the guiding when its close-up target is missing, and
+// (fireButton) into the guide with the tapping hand 80 above it, shows its words on the small board at (0, 200), and
 // after half a second pauses the game and lets a tap finish the step; the button then goes back where it was. Step 2
-// shows its system tip with the step's words and leaves its button (level_1) in place.
+// shows its system tip with the step's words and leaves its button (crouchButton) in place.
 public class GuideEffectTests
 {
     static GameObject Guide(GameObject root)
     {
         const string g = "guideCanvas/guideSystem/";
-        Build(root, g + "greyShade", g + "hand/handImage", g + "hand/uief_dianji_2D", g + "guideTips/systemBoard/boardText:Text");
+        Build(root, g + "greyShade", g + "hand/handImage", g + "hand/uief_dianji_2D", g + "guideTips/systemBoard/boardText:Text",
+            g + "normalSmallBoard/boardText:Text");
         root.transform.Find(g + "hand/handImage").gameObject.AddComponent<Animator>();
         return root.transform.Find("guideCanvas/guideSystem").gameObject;
     }
@@ -38,11 +39,11 @@ public class GuideEffectTests
             EngineLoop.RunFrames(3);
             GameObject menu = new GameObject("MenuBar");
             new GameObject("first").transform.SetParent(menu.transform);
-            GameObject button = new GameObject("SceneButton");
+            GameObject button = new GameObject("fireButton");
             button.transform.SetParent(menu.transform);
             button.transform.localPosition = new Vector3(30f, 40f, 0f);
             GameObject go = Guide(new GameObject("GuideSystem"));
-            foreach (string off in new[] { "greyShade", "hand" })
+            foreach (string off in new[] { "greyShade", "hand", "normalSmallBoard" })
             {
                 go.transform.Find(off).gameObject.SetActive(false);
             }
@@ -54,10 +55,12 @@ public class GuideEffectTests
             Assert.Same(go.transform, button.transform.parent);
             Transform hand = go.transform.Find("hand");
             Assert.True(hand.gameObject.activeSelf);
-            Assert.Equal(button.transform.localPosition + new Vector3(1f, 1f, 0f), hand.localPosition);
+            Assert.Equal(button.transform.localPosition + new Vector3(0f, 80f, 0f), hand.localPosition);
             Assert.False(hand.Find("handImage").GetComponent<Animator>().GetBool("isSlider"));
             Assert.True(hand.Find("uief_dianji_2D").gameObject.activeSelf);
-            Assert.False(GuideManager.is_guideing);
+            Assert.True(Shown(guide, "normalSmallBoard"));
+            Assert.Equal(new Vector3(0f, 200f, 0f), go.transform.Find("normalSmallBoard").localPosition);
+            Assert.Equal("点这里开火，消灭敌人", Text(guide, "normalSmallBoard/boardText"));
             Assert.Equal(1f, Time.timeScale);
 
             guide.OnPointerClick(null);
@@ -78,13 +81,11 @@ public class GuideEffectTests
             GameObject second = Guide(new GameObject("GuideSystem2"));
             second.transform.Find("guideTips/systemBoard").gameObject.SetActive(false);
             GuideEffectManager tip = second.AddComponent<GuideEffectManager>();
-            GameObject level = new GameObject("level_1");
+            GameObject crouch = new GameObject("crouchButton");
             tip.showGuide();
-            Assert.Null(level.transform.parent);
+            Assert.Null(crouch.transform.parent);
             Assert.True(Shown(tip, "guideTips/systemBoard"));
-            Assert.Equal("guide_word_2", Text(tip, "guideTips/systemBoard/boardText"));
-            EngineLoop.RunFrames(60);
-            Assert.Equal(1f, Time.timeScale);
+            Assert.Equal("敌人扔来手雷，点下蹲躲开", Text(tip, "guideTips/systemBoard/boardText"));
         }
         finally
         {
