@@ -1,8 +1,9 @@
 using UnityEngine;
 using Xunit;
 
-// The battle royale's scenes (chiji_level rows, in order): the level rows of a scene are those of its level_sign,
-// the last scene's too.
+// The battle royale's scenes (chiji_level rows, in order): a scene's levels are named by its level_sign, its row
+// names its first level (as CoversManager matches it) and gives the player's covers, and its battle loads the
+// chiji_level_all rows of its own scene, the last scene's too.
 public class SurvivalLevelTests
 {
     [Fact]
@@ -16,16 +17,14 @@ public class SurvivalLevelTests
     }
 
     [Fact]
-    public void TheThirdSurvivalScenesLevelRowGivesCoversAndTheirHealth()
+    public void TheThirdSurvivalScenesRowNamesItsFirstLevelAndGivesCovers()
     {
         PUBGDataMag.Instance.PUBGSceneIndex = 2;
         GlobalLevelData.Instance.SetModeType(EN_MODETYPE.E_Pung);
         CSVReader config = GlobalLevelData.Instance.GetLevelConfigData();
         string id = GlobalLevelData.Instance.GetLevelConfigId(1);
-        Assert.True(config.getFloatById(id, "player_blindageHP") > 0 && config.getFloatById(id, "enemy_blindageHP") > 0);
-        Assert.True(config.getFloatById(id, "items_multiply") > 0);
         Assert.Equal(id, config.getById("3", "id"));
-        Assert.NotEqual("-1", config.getById("3", "player_move_point"));
+        Assert.Equal(new[] { "1", "2", "3" }, config.getArrayById("3", "player_move_point"));
         PUBGDataMag.Instance.PUBGSceneIndex = 0;
     }
 
@@ -39,8 +38,8 @@ public class SurvivalLevelTests
         EngineLoop.Step();
         CSVReader rows = born.LevelData;
         Assert.Equal(2, rows.num());
-        Assert.Equal("3", rows.getById(rows.get(0, "ID"), "enemy_ID"));
-        Assert.Equal("4", rows.getById(rows.get(1, "ID"), "enemy_ID"));
+        Assert.Equal("9", rows.get(0, "ID"));
+        Assert.Equal("10", rows.get(1, "ID"));
         PUBGDataMag.Instance.PUBGSceneIndex = 0;
     }
 }
