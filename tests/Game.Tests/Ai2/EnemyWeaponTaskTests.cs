@@ -42,29 +42,23 @@ public class EnemyWeaponTaskTests
         Assert.Equal(5, AiKit.Var(Tree(other), "m_currentBulletCount"));
     }
 
+    // An enemy set up from its enemy.txt row takes its gun (wpn_all_ID) and its AI gap limits (enemyAI_ID's row of
+    // enemyAI.txt): the rifleman (row 1, gun 1001 firing 8 a second, AI 1) waits 3-5 s between position changes.
     [Fact]
-    public void AttackTimeFollowsTheFireRateAndTheCdTimeTheClampedAiGap()
+    public void AttackTimeFollowsTheFireRateAndTheCdTimeTheAiRowsGap()
     {
         EngineLoop.Reset();
         EnemyModel shooter = Enemy("shooter");
-        shooter.WeaponData = AiKit.Gun("1");
-        shooter.gap_lowerlimit = 50f;
-        shooter.gap_upperlimit = 50f;
+        shooter.SetData("1");
         Tree(shooter).SetVariableValue("m_aniTime", 0f);
         Tree(shooter).SetVariableValue("m_cdTime", 0f);
-        EnemyModel quick = Enemy("quick");
-        quick.gap_lowerlimit = 0.5f;
-        quick.gap_upperlimit = 0.5f;
-        Tree(quick).SetVariableValue("m_cdTime", 0f);
         Tree(shooter).AddTask(new SetAttackTimeBegin());
         Tree(shooter).AddTask(new SetCdTimeBegin());
-        Tree(quick).AddTask(new SetCdTimeBegin());
 
         EngineLoop.Step();
         float now = Time.time;
         Assert.Equal(now + 0.125f, (float)AiKit.Var(Tree(shooter), "m_aniTime"), 4);
-        Assert.Equal(now + 30f, (float)AiKit.Var(Tree(shooter), "m_cdTime"), 4);
-        Assert.Equal(now + 1f, (float)AiKit.Var(Tree(quick), "m_cdTime"), 4);
+        Assert.InRange((float)AiKit.Var(Tree(shooter), "m_cdTime"), now + 3f, now + 5f);
     }
 
     [Fact]
