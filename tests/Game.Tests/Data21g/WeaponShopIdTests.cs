@@ -2,10 +2,10 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// The weapon screen on a gun the player lacks (wpn_source -1) shows the price of the good that wpnConfig's
-// wpn_shop_ID names in goods.txt, and its buy button buys that good: a new player, turning right from his worn
-// rifle past the AK47 (the honor shop's good 85, 3000), reaches the SCAR 1103, the welfare month card's gun (good
-// 174, 30 paid through the SDK).
+// The weapon screen on a gun the player lacks: a gun another shop sells (wpn_source, the shop's sign) shows that
+// sign and no buy button; one with wpn_source -1 shows the price of the good that wpnConfig's wpn_shop_ID names in
+// goods.txt, and its buy button buys that good: a new player, turning right from his worn rifle past the AK47 (the
+// honor shop's), reaches the SCAR 1103, the welfare month card's gun (good 174, 30 paid through the SDK).
 public class WeaponShopIdTests
 {
     [Fact]
@@ -24,7 +24,8 @@ public class WeaponShopIdTests
 
         UiKit.Press(screen, p + "ButtonWpRight");
         Assert.Equal("AK47", UiKit.Text(screen, p + "name/typeNameText"));
-        Assert.Equal("<color=#ff0000>3000</color>", UiKit.Text(screen, p + "nohave/buyButton/diamond/numText"));
+        Assert.True(UiKit.Shown(screen, p + "special/sign"));
+        Assert.False(UiKit.Shown(screen, p + "nohave/buyButton"));
         UiKit.Press(screen, p + "ButtonWpRight");
         Assert.Equal("SCAR", UiKit.Text(screen, p + "name/typeNameText"));
         Assert.True(UiKit.Shown(screen, p + "nohave/buyButton"));
