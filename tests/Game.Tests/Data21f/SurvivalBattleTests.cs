@@ -11,7 +11,7 @@ public class SurvivalBattleTests
 {
     // The battle as the survival screen's start leaves it once its first scene has loaded, with the scene's first
     // four spawn points and the player.
-    static EnemyBornManager Battle()
+    internal static EnemyBornManager Battle()
     {
         EngineLoop.Reset();
         typeof(GlobalLevelData).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);

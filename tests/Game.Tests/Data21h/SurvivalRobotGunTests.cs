@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -11,8 +10,7 @@ public class SurvivalRobotGunTests
     [Fact]
     public void EveryGunASurvivalRobotDrawsGivesItAnAttackAndALoadedWeapon()
     {
-        var battle = typeof(SurvivalBattleTests).GetMethod("Battle", BindingFlags.NonPublic | BindingFlags.Static);
-        EnemyModel robot = ((EnemyBornManager)battle.Invoke(null, null)).GetPubgenEnemy()[0];
+        EnemyModel robot = SurvivalBattleTests.Battle().GetPubgenEnemy()[0];
         HashSet<string> drawn = new HashSet<string>();
         for (int seed = 0; seed < 1000 && drawn.Count < 27; seed++)
         {
