@@ -1,9 +1,11 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The gold balloon mode (E_Golden5, BalloonController by its ballon table): every 1.5 s a batch of plain balloons
-// (row 1: one) rises from a grid point by the controller at 1.5 m/s in a random colour and goes back to the pool at
-// 1 m; every 2.5 s a cat balloon and every 3.5 s a dog balloon (turned round) rise from 4 m below, near the controller.
+// The gold balloon mode (E_Golden5, BalloonController by its ballon table): every 2-4 s a batch of three to five
+// plain balloons (row 1) rises from points of a 6 x 3 grid by the controller in a random colour; every 5-8 s a cat
+// balloon (row 2) and every 6-9 s a dog balloon (row 3, turned round) rise from 4 m below, within 4 m of it; each goes
+// back to the pool at its row's height, 12 m.
 public class BalloonTests
 {
     static Transform[] Shown(Component pool, string name)
@@ -43,28 +45,44 @@ public class BalloonTests
         controller.AddComponent<BalloonController>();
         float start = Time.time;
 
-        Until(start + 1.4f);
+        Until(start + 1.9f);
         Assert.Empty(Shown(pool, "NormalBallon"));
-        Until(start + 1.6f);
-        Transform plain = Assert.Single(Shown(pool, "NormalBallon"));
-        Assert.Equal(0f, plain.position.x);
-        Assert.Contains(plain.position.z, new[] { 8f, 9f, 10f });
-        Assert.InRange(plain.position.y, 0f, 0.3f);
-        Assert.Contains(plain.GetComponent<Renderer>().material.color, new[] { Color.red, Color.green, Color.blue, Color.yellow, Color.white });
-        Until(start + 2.4f);
-        Assert.Empty(Shown(pool, "NormalBallon"));
+        while (Shown(pool, "NormalBallon").Length == 0)
+        {
+            EngineLoop.Step();
+        }
+        float first = Time.time;
+        Assert.InRange(first - start, 2f, 4.1f);
+        Transform[] batch = Shown(pool, "NormalBallon");
+        Assert.InRange(batch.Length, 3, 5);
+        foreach (Transform plain in batch)
+        {
+            Assert.Contains(plain.position.x, new[] { -3f, -2f, -1f, 0f, 1f, 2f });
+            Assert.Contains(plain.position.z, new[] { 8f, 9f, 10f });
+            Assert.InRange(plain.position.y, 0f, 0.1f);
+            Assert.Contains(plain.GetComponent<Renderer>().material.color, new[] { Color.red, Color.green, Color.blue, Color.yellow, Color.white });
+        }
+        Assert.Equal(batch.Length, batch.Select(b => b.position).Distinct().Count());
+        Until(start + 4.9f);
         Assert.Empty(Shown(pool, "HomeWorkBallon"));
-        Until(start + 2.6f);
-        Transform cat = Assert.Single(Shown(pool, "HomeWorkBallon"));
-        Assert.InRange(cat.position.x, -1f, 1f);
-        Assert.InRange(cat.position.y, -4f, -3.6f);
+        Until(start + 8.1f);
+        Transform cat = System.Array.Find(Shown(pool, "HomeWorkBallon"), t => t.forward == Vector3.forward);
+        Assert.NotNull(cat);
+        Assert.InRange(cat.position.x, -4f, 4f);
+        Assert.InRange(cat.position.y, -4f, 1f);
         Assert.InRange(cat.position.z, 8f, 9f);
-        Until(start + 3.6f);
-        Transform[] homework = Shown(pool, "HomeWorkBallon");
-        Assert.Equal(2, homework.Length);
-        Transform dog = System.Array.Find(homework, t => t != cat);
-        Assert.True(Vector3.Distance(Vector3.back, dog.forward) < 0.001f);
-        Assert.InRange(dog.position.y, -4f, -3.6f);
-        Assert.InRange(cat.position.y, -1.8f, -1.2f);
+        Until(start + 9.1f);
+        Transform dog = System.Array.Find(Shown(pool, "HomeWorkBallon"), t => Vector3.Distance(Vector3.back, t.forward) < 0.001f);
+        Assert.NotNull(dog);
+        Assert.InRange(dog.position.y, -4f, 1f);
+
+        Until(first + 5.9f);
+        Assert.All(batch, b => Assert.True(b.gameObject.activeSelf));
+        while (Time.time < first + 16f)
+        {
+            EngineLoop.Step();
+            Assert.All(Shown(pool, "NormalBallon"), b => Assert.True(b.position.y < 12f));
+            Assert.All(Shown(pool, "HomeWorkBallon"), b => Assert.True(b.position.y < 12f));
+        }
     }
 }

@@ -18,18 +18,17 @@ public class BaseScreenTests
         PlayerDataManager.GetInstance().initPlayerData();
         BaseManager manager = BaseManager.Instance;
         manager.PlayerInfo = new UserInfo { name = "boss", score = 120, rank = 6, win = 3, failed = 1, rob_max = 4, rob_base_max = 2 };
-        var info = new BaseInfo { exp = 2 };
-        info.stone_list.Add(new EnergyStone { id = 0, level = 1 });
-        info.stone_list.Add(new EnergyStone { id = 0, level = 2 });
-        info.stone_cost_list.Add(new EnergyStoneCost { id = 1, type = 1 });
+        var info = new BaseInfo { exp = 150 };
+        info.stone_list.Add(new EnergyStone { id = 1, level = 1 });
+        info.stone_list.Add(new EnergyStone { id = 2, level = 2 });
+        info.stone_cost_list.Add(new EnergyStoneCost { id = 201, type = 4 });
         manager.BaseInfo = info;
         manager.RobListData = new List<RobBaseInfo>();
         manager.RobberData = new List<RobBaseInfo>();
         manager.BaseFinanceInfo = new BaseManager.BaseFinance { Level = 3, LevelUpCost = 100,
             FinancialInfo = new List<FinancialInfo> { new FinancialInfo { type = 1, cur_value = 0 }, new FinancialInfo { type = 2, cur_value = 5 } } };
         ItemManager.instance.initItems();
-        ItemManager.instance.SetItemNum(1, 5);
-        ItemManager.instance.SetItemNum(2, 0);
+        ItemManager.instance.SetItemNum(201, 15);
         GameObject menu = new GameObject("MainCanvas");
         MainFunc.m_currentMenu = menu;
 
@@ -70,8 +69,8 @@ public class BaseScreenTests
         Assert.Equal("胜率：75%", UiKit.Text(ui, r + "AttackWinRatio"));
         Assert.Equal("胜率：0%", UiKit.Text(ui, r + "DefenseWinRatio"));
         Assert.Equal("2", UiKit.Text(ui, n + "BaseLevel"));
-        Assert.Equal(string.Format("+{0}%", PVP_base_level.Instance().getFloatById("2", "atk_extra") * 100), UiKit.Text(ui, d + "BaseAttackBonus"));
-        Assert.Equal(string.Format("+{0}%", PVP_energy_promote.Instance().getFloatById("2", "promote_number") * 100), UiKit.Text(ui, d + "EnergyDefenseBonus"));
+        Assert.Equal("+10%", UiKit.Text(ui, d + "BaseAttackBonus"));
+        Assert.Equal("+4%", UiKit.Text(ui, d + "EnergyDefenseBonus"));
         Assert.Equal("等级.1", UiKit.Text(ui, "Panel/AttackEnergyButton/Level"));
         Assert.Equal("等级.2", UiKit.Text(ui, "Panel/DefenseEnergyButton/Level"));
         Assert.True(UiKit.Shown(ui, "Panel/AttackEnergyButton/AttackCanUpgrade"));

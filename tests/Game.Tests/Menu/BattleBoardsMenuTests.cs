@@ -57,7 +57,7 @@ public class BattleBoardsMenuTests
         pve.m_CurCheckpoint = PveManager.Checkpoint.city;
         pve.m_CurDifficulty = PveManager.Difficulty.ordinary;
         pve.CurProgress = null;
-        pve.WpnDebrisInfo = new PveManager.PevWeaponsDebrisInfo { m_debrisId = "101", m_debrisName = "shard" };
+        pve.WpnDebrisInfo.InitCurInfo();
         PveManager.PveWaveIndex = 4;
         pve.PlayerTeam.Clear();
         foreach (int score in new[] { 10, 30, 20 })
@@ -86,7 +86,7 @@ public class BattleBoardsMenuTests
         Assert.Equal("30", UiKit.Text(board, best + "playerIntegral"));
         Assert.True(UiKit.Shown(board, best + "rewardGrid/rewardItme1"));
         Assert.False(UiKit.Shown(board, best + "rewardGrid/rewardItme2"));
-        Assert.Equal("shardx" + pve_level_mode.Instance().getIntById("102", "boss_1_drop"), UiKit.Text(board, best + "rewardGrid/rewardItme0/neme"));
+        Assert.Equal("Gun partx2", UiKit.Text(board, best + "rewardGrid/rewardItme0/neme"));
         Assert.Equal(4, SaveManager.Instance.GetPveProgress(0, 1));
         vp_GlobalEvent<ObscuredBool>.Send(EventName.END_PVE_SHOW, true);
         Assert.True(UiKit.Shown(board, "EndBoard/Success"));

@@ -15,12 +15,11 @@ public class EnergyUpgradePanelTests
     {
         EngineLoop.Reset();
         ItemManager.instance.initItems();
-        ItemManager.instance.SetItemNum(1, 0);
-        var costs = new List<EnergyStoneCost> { new EnergyStoneCost { id = 1, type = 1 } };
+        var costs = new List<EnergyStoneCost> { new EnergyStoneCost { id = 201, type = 4 } };
         BaseManager.Instance.AttackEnergy = new BaseEnergyData();
-        BaseManager.Instance.AttackEnergy.SetData(new EnergyStone { id = 0, level = 1 }, costs);
+        BaseManager.Instance.AttackEnergy.SetData(new EnergyStone { id = 1, level = 1 }, costs);
         BaseManager.Instance.DefenseEnergy = new BaseEnergyData();
-        BaseManager.Instance.DefenseEnergy.SetData(new EnergyStone { id = 0, level = 4 }, costs);
+        BaseManager.Instance.DefenseEnergy.SetData(new EnergyStone { id = 2, level = 3 }, costs);
 
         GameObject root = new GameObject("BaseUI");
         GameObject go = Build(Scenes.Child(root, "Panel/UpgradePanel"), "ItemImage/Name:Text", "ItemImage/Level:Text",
@@ -35,18 +34,18 @@ public class EnergyUpgradePanelTests
         Assert.True(Shown(panel, "ItemImage/AttckImage"));
         Assert.False(Shown(panel, "ItemImage/DefenseImage"));
         Assert.Equal("等级.1", Text(panel, "ItemImage/Level"));
-        Assert.Equal("当前：describe_1", Text(panel, "CurText"));
-        Assert.Equal("下一级：describe_2", Text(panel, "NextText"));
-        Assert.Equal("0/1", Text(panel, "MaterialImage/Num"));
+        Assert.Equal("当前：Attack +2%", Text(panel, "CurText"));
+        Assert.Equal("下一级：Attack +4%", Text(panel, "NextText"));
+        Assert.Equal("0/10", Text(panel, "MaterialImage/Num"));
         Assert.Equal(new Color(255, 0, 0), go.transform.Find("MaterialImage/Num").GetComponent<Text>().color);
-        Assert.Equal("Grenade", Text(panel, "MaterialImage/Name"));
+        Assert.Equal("Upgrade part", Text(panel, "MaterialImage/Name"));
         Assert.False(Shown(panel, "MaxImage"));
         Assert.True(Shown(panel, "UpgradeButton"));
 
         panel.RefreshEnergyStone(BaseManager.EnergyType.DefenseEnergy);
         Assert.Equal("防御能量器", Text(panel, "ItemImage/Name"));
         Assert.True(Shown(panel, "ItemImage/DefenseImage"));
-        Assert.Equal("等级.4", Text(panel, "ItemImage/Level"));
+        Assert.Equal("等级.3", Text(panel, "ItemImage/Level"));
         Assert.Equal("下一级：无", Text(panel, "NextText"));
         Assert.True(Shown(panel, "MaxImage"));
         Assert.False(Shown(panel, "MaterialImage"));

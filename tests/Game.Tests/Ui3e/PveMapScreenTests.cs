@@ -29,8 +29,8 @@ public class PveMapScreenTests
         pve.SetProgress(3);
         SaveManager.Instance.SetPVEIssueNumTime(System.DateTime.Now);
         SaveManager.Instance.SavePVENum(PveManager.Checkpoint.city, 2);
-        WeapoCompositionData.Instance.save(102, 12 - (int)WeapoCompositionData.Instance.GetDebris(102));
-        int debris = ItemManager.instance.getItemNumById(102);
+        WeapoCompositionData.Instance.save(101, 12 - (int)WeapoCompositionData.Instance.GetDebris(101));
+        int debris = ItemManager.instance.getItemNumById(101);
 
         GameObject root = new GameObject("PVECanvas");
         root.SetActive(false);
@@ -62,7 +62,7 @@ public class PveMapScreenTests
         Assert.True(Shown(canvas, Diff + "difficultButton/lock"));
         Assert.Equal("2", Text(canvas, "Panel/Enter/Num"));
         Assert.Equal("12/30", Text(canvas, "Panel/Map/weapons/DebrisNum"));
-        Assert.Equal("AWM Sniper rifle", Text(canvas, "Panel/Map/weapons/name"));
+        Assert.Equal("M4A1 Assault rifle", Text(canvas, "Panel/Map/weapons/name"));
         Assert.False(Shown(canvas, "Panel/Map/weapons/synthetic"));
         Assert.True(Shown(canvas, "Panel/Map/Progress/p2/box/ef_baoxiang_texiao"));
         Assert.False(Shown(canvas, "Panel/Map/Progress/p2/ico"));
@@ -71,10 +71,10 @@ public class PveMapScreenTests
         Press(canvas, "Panel/Map/Progress/p2");
         Assert.True(pve.IsProgressReward(2));
         Assert.True(SaveManager.Instance.IsPveProgressReward(0, 1, 2));
-        Assert.Equal(debris + 5, ItemManager.instance.getItemNumById(102));
+        Assert.Equal(debris + 5, ItemManager.instance.getItemNumById(101));
         Assert.True(Shown(canvas, "AwardBorder"));
         Assert.False(Shown(canvas, "AwardBorder/BtnStatus/NotAchieveBtn"));
-        Assert.Equal(pve.WpnDebrisInfo.m_debrisName + " x5", Text(canvas, "AwardBorder/Diamond/num"));
+        Assert.Equal("Gun part x5", Text(canvas, "AwardBorder/Diamond/num"));
         Assert.False(Shown(canvas, "Panel/Map/Progress/p2/box/ef_baoxiang_texiao"));
         Assert.False(canvas.transform.Find("Panel/Map/Progress/p2").GetComponent<Button>().enabled);
         Press(canvas, "Panel/Map/Progress/p4");
