@@ -63,26 +63,39 @@ public class BalloonTests
             Assert.Contains(plain.GetComponent<Renderer>().material.color, new[] { Color.red, Color.green, Color.blue, Color.yellow, Color.white });
         }
         Assert.Equal(batch.Length, batch.Select(b => b.position).Distinct().Count());
-        Until(start + 4.9f);
+        // Steps on, keeping each first-batch balloon's last height before it went back to the pool (or came out again).
+        float[] top = new float[batch.Length];
+        bool[] back = new bool[batch.Length];
+        void Run(float until)
+        {
+            while (Time.time < until)
+            {
+                EngineLoop.Step();
+                for (int i = 0; i < batch.Length; i++)
+                {
+                    float y = batch[i].position.y;
+                    back[i] |= !batch[i].gameObject.activeSelf || y < top[i];
+                    top[i] = back[i] ? top[i] : y;
+                }
+                Assert.All(Shown(pool, "NormalBallon"), b => Assert.True(b.position.y < 12f));
+                Assert.All(Shown(pool, "HomeWorkBallon"), b => Assert.True(b.position.y < 12f));
+            }
+        }
+
+        Run(start + 4.9f);
         Assert.Empty(Shown(pool, "HomeWorkBallon"));
-        Until(start + 8.1f);
+        Run(start + 8.1f);
         Transform cat = System.Array.Find(Shown(pool, "HomeWorkBallon"), t => t.forward == Vector3.forward);
         Assert.NotNull(cat);
         Assert.InRange(cat.position.x, -4f, 4f);
         Assert.InRange(cat.position.y, -4f, 1f);
         Assert.InRange(cat.position.z, 8f, 9f);
-        Until(start + 9.1f);
+        Run(start + 9.1f);
         Transform dog = System.Array.Find(Shown(pool, "HomeWorkBallon"), t => Vector3.Distance(Vector3.back, t.forward) < 0.001f);
         Assert.NotNull(dog);
         Assert.InRange(dog.position.y, -4f, 1f);
-
-        Until(first + 5.9f);
-        Assert.All(batch, b => Assert.True(b.gameObject.activeSelf));
-        while (Time.time < first + 16f)
-        {
-            EngineLoop.Step();
-            Assert.All(Shown(pool, "NormalBallon"), b => Assert.True(b.position.y < 12f));
-            Assert.All(Shown(pool, "HomeWorkBallon"), b => Assert.True(b.position.y < 12f));
-        }
+        Run(first + 13f);
+        Assert.All(back, Assert.True);
+        Assert.All(top, y => Assert.InRange(y, 11.9f, 12f));
     }
 }
