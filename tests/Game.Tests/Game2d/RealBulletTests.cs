@@ -32,8 +32,8 @@ public class RealBulletTests
         bullet.GetComponent<RealBullet>().m_range = 1.5f;
         vp_TargetEvent<object, int, Vector3>.Send(bullet, EventName.CREATE_REALBULLET, data, 1, Vector3.zero);
         Assert.Equal(1, bullet.transform.childCount);
-        EngineLoop.RunFrames(15);
-        Assert.Equal(1f, bullet.transform.position.z, 3);
+        EngineLoop.RunFrames(1);
+        Assert.Equal(20f * Time.deltaTime, bullet.transform.position.z, 3);
         bullet.SendMessage("OnTriggerEnter", new GameObject("wall").AddComponent<BoxCollider>());
         Assert.Same(data, hitBy);
         Assert.True(hit.activeSelf);
@@ -43,9 +43,9 @@ public class RealBulletTests
         GameObject again = ResoucesLoading.Instance.Instantiate(ResoucesLoading.REALBULLET, Vector3.zero, Quaternion.identity);
         Assert.Same(bullet, again);
         vp_TargetEvent<object, int, Vector3>.Send(again, EventName.CREATE_REALBULLET, data, 1, Vector3.zero);
-        EngineLoop.RunFrames(22);
-        Assert.True(again.activeSelf);
         EngineLoop.RunFrames(2);
+        Assert.True(again.activeSelf);
+        EngineLoop.RunFrames(1);
         Assert.False(again.activeSelf);
     }
 }

@@ -125,6 +125,7 @@ public class ModeBattleTests
     {
         EngineLoop.Reset();
         typeof(PlayerDataManager).GetField("m_PlayerDatamanager", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        typeof(GlobalLevelData).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         GlobalLevelData.Instance.SetModeType(EN_MODETYPE.E_BossChallenge);
         Scenes.Battle();
         EngineLoop.RunFrames(2);
