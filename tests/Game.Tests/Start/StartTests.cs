@@ -32,6 +32,8 @@ public class StartTests
             Assert.Equal("MenuScene", EngineLoop.LoadedScene);
             Assert.NotNull(MainSceneControl.Instance);
             Assert.NotNull(MainFunc.m_equipMenu);
+            // the first loading's preload: the effects of PREFEB_CONFIG1 (a sniper's alert) are in the spawn pool
+            Assert.True(PathologicalGames.PoolManager.Pools["MyGame"].prefabPools.ContainsKey(ResoucesLoading.DIREN_YUJING_HONG));
             Assert.Equal(logins + 1, SaveManager.Instance.loadDailyDataByType(GameDefine.DailyDataType.e_login));
             Assert.Equal(logins + 1, MissionDataManager.Instance.GetMissionConditionNumById(MissionDataManager.EN_missionConditionId.e_dailyLogin));
         }
