@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// The endless mode's power stages (the saved stage waves) drawn again (RankManager.ResetPowerStage): each stage is
+// The endless mode's power stages (endless_level_reward's rows) drawn again (RankManager.ResetPowerStage): each stage is
 // unreached and its reward one of the reward rows its endless_reward row names (stage 1: 1-2, 2: 5-6, 3: 6-7).
 public class EndlessStageRewardTests
 {
@@ -9,13 +9,9 @@ public class EndlessStageRewardTests
     public void StagesDrawTheirRewardsFromTheirRows()
     {
         EngineLoop.Reset();
-        SaveManager.Instance.SavePowerStage(new[]
-        {
-            new ST_POWERSTAGE { m_wave = 5, m_state = (int)PowerStageState.Geted, m_rewardID = 1 },
-            new ST_POWERSTAGE { m_wave = 10, m_state = (int)PowerStageState.CanGet, m_rewardID = 5 },
-            new ST_POWERSTAGE { m_wave = 20, m_rewardID = 6 },
-        });
+        SaveManager.Instance.SaveMaxScrollLevel("maxInfinite", 2);
         RankManager.Instance.Load();
+        RankManager.Instance.GetPowerStage(1);
 
         RankManager.Instance.ResetPowerStage();
         ST_POWERSTAGE[] stages = RankManager.Instance.PowerStages;

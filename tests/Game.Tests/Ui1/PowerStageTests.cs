@@ -28,8 +28,7 @@ public class PowerStageTests
     public void ReachedStageShowsItsAwardAndIsClaimedIntoTheSave()
     {
         EngineLoop.Reset();
-        SaveManager.Instance.SavePowerStage(new[] { new ST_POWERSTAGE { m_wave = 5, m_rewardID = 1 }, new ST_POWERSTAGE { m_wave = 10, m_rewardID = 2 } });
-        SaveManager.Instance.SaveMaxScrollLevel("maxInfinite", 7);
+        SaveManager.Instance.SaveMaxScrollLevel("maxInfinite", 1);
         RankManager.Instance.Load();
         GameDefine.ObjectInfo[] awards = { GameDefine.ObjectInfo.ObjectInfos(GameDefine.EN_ObjectType.ObjectGold, 9999, 100) };
 

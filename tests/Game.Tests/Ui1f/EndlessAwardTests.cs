@@ -19,29 +19,19 @@ public class EndlessAwardTests
     public void PreviewsTheNextUnreachedStageAndHidesAfterTheLast()
     {
         EngineLoop.Reset();
-        SaveManager.Instance.SavePowerStage(new[]
-        {
-            new ST_POWERSTAGE { m_wave = 5, m_rewardID = 1 }, new ST_POWERSTAGE { m_wave = 10, m_rewardID = 3 }, new ST_POWERSTAGE { m_wave = 20, m_rewardID = 2 },
-        });
-        SaveManager.Instance.SaveMaxScrollLevel("maxInfinite", 7);
-        RankManager.Instance.Load();
+        RankManager.Instance.Load();   // a new player's stages: endless_level_reward's rows (waves 1-3), unreached
 
-        GlobalLevelData.Instance.SetScrollLevelCount(7);
+        GlobalLevelData.Instance.SetScrollLevelCount(0);
         EndlessAward award = Open();
         award.UpdateUI();
         Transform grid = award.transform.Find("grid");
         Assert.True(award.gameObject.activeSelf);
-        Assert.Equal(3, grid.childCount);
-        Assert.Equal("*50", grid.GetChild(1).Find("numText").GetComponent<Text>().text);
-        Assert.Equal("*1000", grid.GetChild(2).Find("numText").GetComponent<Text>().text);
+        Assert.Equal(2, grid.childCount);
+        Assert.Equal("*10", grid.GetChild(1).Find("numText").GetComponent<Text>().text);   // stage 1's reward 1
         Assert.False(UiKit.Shown(award, "weapon"));
+        Assert.Equal("Pass wave 1", UiKit.Text(award, "Describe"));
 
         GlobalLevelData.Instance.SetScrollLevelCount(3);
-        award = Open();
-        award.UpdateUI();
-        Assert.False(award.gameObject.activeSelf);
-
-        GlobalLevelData.Instance.SetScrollLevelCount(25);
         award = Open();
         award.UpdateUI();
         Assert.False(award.gameObject.activeSelf);

@@ -63,7 +63,6 @@ public class RankScreenTests
         MarchManager.Instance.m_isMarchunlock = false;
         MarchManager.Instance.m_isMarchProcess = false;
         MarchManager.Instance.m_marchIsNet = false;
-        SaveManager.Instance.SavePowerStage(new[] { new ST_POWERSTAGE { m_wave = 5, m_rewardID = 1 }, new ST_POWERSTAGE { m_wave = 20, m_rewardID = 2 } });
         SaveManager.Instance.SaveMaxScrollLevel("maxInfinite", 12);
         SaveManager.Instance.SetMaxScrollLevelScore("maxInfinite", 4321);
         SaveManager.Instance.SavePlayerNetName("老兵");
@@ -84,7 +83,7 @@ public class RankScreenTests
 
         UiKit.Press(ui, "root/powerStageButton");
         Assert.True(UiKit.Shown(ui, "root/powerStage"));
-        Assert.Equal(3, ui.transform.Find("root/powerStage/scrollrect/grid").childCount);
+        Assert.Equal(4, ui.transform.Find("root/powerStage/scrollrect/grid").childCount);   // endless_level_reward's three stages
         UiKit.Press(ui, "root/powerStage/closeButton");
         Assert.False(UiKit.Shown(ui, "root/powerStage"));
 
@@ -101,9 +100,12 @@ public class RankScreenTests
         EngineLoop.Reset();
         MarchManager.Instance.m_isMarchunlock = false;
         MarchManager.Instance.m_marchIsNet = false;
-        SaveManager.Instance.SavePowerStage(new[] { new ST_POWERSTAGE { m_wave = 5, m_rewardID = 1, m_state = (int)PowerStageState.Geted } });
         SaveManager.Instance.SaveMaxScrollLevel("maxInfinite", 3);
         RankManager.Instance.Load();
+        for (int wave = 1; wave <= 3; wave++)
+        {
+            RankManager.Instance.GetPowerStage(wave);
+        }
         GlobalLevelData.Instance.SetScrollLevelCount(9);
 
         RankUI ui = Open();

@@ -19,16 +19,23 @@ public partial class SaveManager
         SetString("RankData", data.ToString());
     }
 
+    // The endless mode's power stages are endless_level_reward's rows (id, wave, describe); the save keeps each
+    // stage's state and reward, and a stage not saved yet is unreached with the first reward of its endless_reward range.
     public ST_POWERSTAGE[] LoadPowerStage()
     {
         int[] v = GetInts("PowerStage");
-        ST_POWERSTAGE[] stages = new ST_POWERSTAGE[v.Length / 3];
+        CSVReader table = endless_level_reward.Instance();
+        ST_POWERSTAGE[] stages = new ST_POWERSTAGE[table.num()];
         for (int i = 0; i < stages.Length; i++)
         {
+            string id = (i + 1).ToString();
             ST_POWERSTAGE stage = new ST_POWERSTAGE();
-            stage.m_wave = v[i * 3];
-            stage.m_state = v[i * 3 + 1];
-            stage.m_rewardID = v[i * 3 + 2];
+            stage.m_id = i + 1;
+            stage.m_wave = table.getIntById(id, "wave");
+            stage.m_describe = table.getById(id, "describe");
+            bool saved = v.Length >= i * 2 + 2;
+            stage.m_state = saved ? v[i * 2] : (int)PowerStageState.NotReach;
+            stage.m_rewardID = saved ? v[i * 2 + 1] : endless_reward.Instance().getIntById(id, "reward_ID1");
             stages[i] = stage;
         }
         return stages;
@@ -39,7 +46,7 @@ public partial class SaveManager
         List<int> v = new List<int>();
         foreach (ST_POWERSTAGE stage in stages)
         {
-            v.AddRange(new int[] { stage.m_wave, stage.m_state, stage.m_rewardID });
+            v.AddRange(new int[] { stage.m_state, stage.m_rewardID });
         }
         SetInts("PowerStage", v);
     }
