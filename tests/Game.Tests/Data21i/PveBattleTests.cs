@@ -5,11 +5,13 @@ using UnityEngine;
 using Xunit;
 
 // The PVE (co-op) battle from the shipped tables, started as the PVE screen's enter starts it: mode 101 (the city,
-// easy) loads pve_level_mode's scene PlayScene_pve1, and level 1 (pve_level row "1") places its wave 1 from
-// pve_level_mode's data table pve_level_all_1: its rows 1 and 2, enemy 1 at spawnPoint_1 and at spawnPoint_2.
+// easy) loads pve_level_mode's scene PlayScene_pve1, whose six levels (pve_level) place their rows of the data table
+// pve_level_all_1: enemy 1 at spawnPoint_1 and spawnPoint_2 on levels 1, 3 and 5, the boss 13 (the shield king) on
+// levels 2, 4 and 6; level 1's rows bring the two teammates (robot 80001, type 29) at spawnPoint_3 and spawnPoint_4.
 public class PveBattleTests
 {
-    // The battle as the PVE screen's enter leaves it once its scene has loaded, with the scene's two spawn points.
+    // The battle as the PVE screen's enter leaves it once its scene has loaded, with the scene's spawn points, its boss
+    // bar and mask under the battle UI, and the player's places (player_obj0..2) where its GameController moves him.
     static EnemyBornManager Battle()
     {
         EngineLoop.Reset();
@@ -20,7 +22,10 @@ public class PveBattleTests
         TitleMain.m_isInit = true;
         Scenes.Start();
         EngineLoop.RunFrames(2);
-        BattleKit.EnemyPrefab("actor/enemy/enemy1");
+        foreach (string prefab in new[] { "enemy/enemy1", "enemy/enemy13", "robot/robot1", "robot/robot2", "robot/robot3" })
+        {
+            BattleKit.EnemyPrefab("actor/" + prefab);
+        }
         // PVECanvas.EnterPVE, once the match is made.
         Assert.True(PveManager.Instance.SetCurNumberChallenges());
         GlobalLevelData.Instance.SetModeType(EN_MODETYPE.E_Pve);
@@ -33,21 +38,71 @@ public class PveBattleTests
         }
         GlobalVariables.Instance.SetVariable("m_allNextTarget", new SharedVec3List { Value = new List<Vector3>() });
         GameObject bornPoint = GameObject.Find("bornPoint");
-        for (int i = 1; i <= 2; i++)
+        for (int i = 1; i <= 4; i++)
         {
             Scenes.Child(bornPoint, "spawnPoint_" + i).transform.position = new Vector3(i, 0f, 10f);
         }
+        GameObject ui = new GameObject("BattleUI");
+        GameObject.Find("joyStickControl").transform.SetParent(ui.transform);
+        const string bar = "joyStickControl/BossUI/BossBlood/";
+        UiKit.Build(ui, bar + "Back", bar + "Red:Slider", bar + "Org:Slider", bar + "Yel:Slider", bar + "Green:Slider", bar + "SliderCount:Text",
+            bar + "BossName:Text", "Mask/MaskPanel:Image");
+        ui.transform.Find("joyStickControl/BossUI").gameObject.AddComponent<BossUIMgr>();
+        ui.transform.Find("Mask/MaskPanel").gameObject.AddComponent<CanvasGroup>();
+        ui.transform.Find("Mask").gameObject.AddComponent<BattleUIMask>();
+        for (int i = 0; i < 3; i++)
+        {
+            new GameObject("player_obj" + i).transform.position = new Vector3(0f, 0f, -10f * i);
+        }
+        GameController controller = new GameObject("GameController").AddComponent<GameController>();
+        controller.m_playerPrefab = Scenes.Child(new GameObject("PlayerRole"), "CameraRoot").transform.parent.gameObject;
         BattleKit.Player();
         EngineLoop.RunFrames(3);
+        // The teammates' tree (PveAi) holds the state their PvePartner reads.
+        foreach (EnemyModel robot in EnemyBornManager.Instance.GetPveRobots())
+        {
+            AiKit.Declare(robot, "m_aiState", new SharedInt());
+        }
         return EnemyBornManager.Instance;
     }
 
+    // Kills the level's rows; a boss makes its entrance first, as its tree's SetBossInit does, and its death is followed
+    // by the player's run to the next level's place (ActionSceneRun shows the mask, after which the next level loads).
+    static void ClearLevel(EnemyBornManager born)
+    {
+        CSVReader rows = born.LevelData;
+        bool boss = false;
+        for (int i = 0; i < rows.num(); i++)
+        {
+            EnemyModel enemy = born.GetEnemy(rows.get(i, "ID"));
+            if (enemy.IsBoss())
+            {
+                boss = true;
+                BehaviorTree entrance = enemy.gameObject.AddComponent<BehaviorTree>();
+                AiKit.Run(entrance, AiKit.New("SetBossInit"));
+                Object.DestroyImmediate(entrance);
+            }
+            enemy.SelfDead();
+        }
+        EngineLoop.RunFrames(Mathf.CeilToInt(2f / Time.deltaTime) + 5);
+        if (boss && rows.get(0, "level") != GlobalLevelData.Instance.GetLevelConfigData().num().ToString())
+        {
+            vp_GlobalEvent<GameDefine.MessageType, object>.Send("GlobalMessageType", GameDefine.MessageType.MSG_SHOWUIMASK, "SHOW MASK");
+            EngineLoop.RunFrames(Mathf.CeilToInt(1f / Time.deltaTime) + 5);
+        }
+    }
+
     [Fact]
-    public void TheCityEasyBattlePlacesLevelOnesFirstWaveFromItsDataTable()
+    public void TheCityEasyBattlePlacesLevelOnesFirstWaveAndTheTwoTeammates()
     {
         EnemyBornManager born = Battle();
         Assert.Equal("pve_level_all_1", GlobalLevelData.Instance.GetCurrentLevelData().LEVEL_DATA_NAME);
         Assert.Equal(2, born.GetAvtiveEnemyCount());
+        List<EnemyModel> robots = born.GetPveRobots();
+        Assert.Equal(2, robots.Count);
+        List<RobotData> team = PveManager.Instance.PlayerTeam;
+        Assert.Equal(3, team.Count);
+        Assert.Equal(SaveManager.Instance.GetPlayerNetName(), (string)team[0].m_name);
         for (int i = 0; i < 2; i++)
         {
             EnemyModel enemy = born.GetEnemy((i + 1).ToString());
@@ -55,13 +110,47 @@ public class PveBattleTests
             Assert.Equal(1, (int)enemy.Wave);
             Assert.Equal(new Vector3(i + 1, 0f, 10f), enemy.transform.position);
             Assert.True(enemy.Loaded);
+            EnemyModel robot = robots[i];
+            Assert.Equal("80001", (string)robot.enemy_ID);
+            Assert.Equal(new Vector3(i + 3, 0f, 10f), robot.transform.position);
+            Assert.Same(robot.RobotData, team[i + 1]);
+            Assert.Equal(2, robot.RobotData.m_items.Count);
+            Assert.Equal(300f, (float)robot.RobotData.m_items[0].Item_damage_upper);
         }
     }
 
-    // A level without a boss ends into the next level where the player stands (PveInit, no scene change): its rows
-    // enter at their spawn points; the last level's end (pve_level's row count, 3) wins the battle.
+    // A teammate's gun: "611<nn><mode>" (nn 01..14) names its wpn_up row, whose gun 11<nn> (wpnConfig) it fires; the
+    // victory board shows the same gun (the id's digits 1-4). Every draw of every mode of pve_level_mode loads one.
     [Fact]
-    public void EachLevelsEndLetsTheNextLevelInUntilTheThirdWins()
+    public void EveryGunATeammateDrawsInEachModeLoadsItsWeapon()
+    {
+        EnemyModel robot = Battle().GetPveRobots()[0];
+        PveManager pve = PveManager.Instance;
+        HashSet<string> drawn = new HashSet<string>();
+        for (int mode = 0; mode < pve_level_mode.Instance().num(); mode++)
+        {
+            string modeId = pve_level_mode.Instance().get(mode, "ID");
+            pve.m_CurCheckpoint = (PveManager.Checkpoint)(modeId[0] - '1');
+            pve.m_CurDifficulty = (PveManager.Difficulty)(modeId[2] - '1');
+            for (int seed = 0; seed < 500 && drawn.Count < 14 * (mode + 1); seed++)
+            {
+                Random.InitState(seed);
+                robot.SetData(robot.enemy_ID);
+                string gun = robot.RobotData.m_weaponID;
+                drawn.Add(gun);
+                Assert.EndsWith(modeId, gun);
+                Assert.Equal(int.Parse(gun.Substring(1, 4)), (int)robot.WeaponData.wpn_ID);
+                Assert.NotEqual("-1", wpnConfig.Instance().getById(gun.Substring(1, 4), "wpn_config"));
+                Assert.True(robot.WeaponData.Weapon_magazine_size > 0f && robot.WeaponData.Weapon_fire_rate > 0f, gun);
+            }
+        }
+        Assert.Equal(84, drawn.Count);
+    }
+
+    // A level without a boss ends into the next level where the player stands (PveInit); a boss's entrance and the run
+    // to the next place after its death count two waves (PveWaveIndex), the last boss's death the sixth: the battle is won.
+    [Fact]
+    public void EachLevelLetsTheNextInAndTheThreeBossesCountSixWaves()
     {
         EnemyBornManager born = Battle();
         bool won = false;
@@ -69,17 +158,16 @@ public class PveBattleTests
         vp_GlobalEvent.Register(EventName.GAMESUCESS, win);
         try
         {
-            for (int level = 1; level <= 3; level++)
+            int[] waves = { 0, 2, 2, 4, 4, 6 };
+            for (int level = 1; level <= 6; level++)
             {
                 Assert.Equal(level.ToString(), born.LevelData.get(0, "level"));
                 Assert.False(won);
-                for (int row = 2 * level - 1; row <= 2 * level; row++)
-                {
-                    EnemyModel enemy = born.GetEnemy(row.ToString());
-                    Assert.Equal(new Vector3(row - 2 * level + 2, 0f, 10f), enemy.transform.position);
-                    enemy.SelfDead();
-                }
-                EngineLoop.RunFrames(Mathf.CeilToInt(2f / Time.deltaTime) + 5);
+                EnemyModel first = born.GetEnemy(born.LevelData.get(0, "ID"));
+                Assert.Equal(new Vector3(1f, 0f, 10f), first.transform.position);
+                Assert.Equal(level % 2 == 0, first.IsBoss());
+                ClearLevel(born);
+                Assert.Equal(waves[level - 1], (int)PveManager.PveWaveIndex);
             }
         }
         finally
@@ -87,6 +175,45 @@ public class PveBattleTests
             vp_GlobalEvent.Unregister(EventName.GAMESUCESS, win);
         }
         Assert.True(won);
-        Assert.Equal(1, (int)PveManager.PveWaveIndex);
+    }
+
+    // The cleared battle's board (common/PveVictoryBoard, opened by PopUiManager) lists the team of three and gives the
+    // mode's debris (reward 101) for each boss beaten: boss_1_drop + boss_2_drop + boss_3_drop of mode 101.
+    [Fact]
+    public void TheClearedBattlesBoardListsTheTeamAndGivesTheThreeBossDrops()
+    {
+        EnemyBornManager born = Battle();
+        for (int level = 1; level <= 6; level++)
+        {
+            ClearLevel(born);
+        }
+        PveManager pve = PveManager.Instance;
+        pve.WpnDebrisInfo.InitCurInfo();
+        int debris = pve.GetPVEDebris(101);
+        GameObject prefab = Resources.Load("common/PveVictoryBoard") as GameObject;
+        UiKit.Build(prefab, "VictoryBoard/QuitButton:Button", "VictoryBoard/difficulty:Image", "VictoryBoard/checkpoint:Image",
+            "VictoryBoard/playerGrid:Grid", "EndBoard/Success", "EndBoard/Fail");
+        for (int i = 0; i < 3; i++)
+        {
+            string item = "VictoryBoard/playerGrid/playerItme" + i + "/";
+            UiKit.Build(prefab, item + "gu/ico:Image", item + "MVP:Image", item + "playerIntegral:Text", item + "playerName:Text", item + "rewardGrid:Grid");
+            for (int j = 0; j < 3; j++)
+            {
+                UiKit.Build(prefab, item + "rewardGrid/rewardItme" + j + ":Image", item + "rewardGrid/rewardItme" + j + "/neme:Text")
+                    .transform.Find(item + "rewardGrid/rewardItme" + j).gameObject.AddComponent<PveVictoryRewardItme>();
+            }
+            prefab.transform.Find(item.TrimEnd('/')).gameObject.AddComponent<PveVictoryPlayerItme>();
+        }
+        prefab.AddComponent<Pve_victoryBoard>();
+        PopUiManager.GetInstance().ShowPopUI(PopUiManager.EN_PopType.e_PveOver, true);
+        Pve_victoryBoard board = System.Array.Find(Object.FindObjectsOfType<Pve_victoryBoard>(), b => b.gameObject != prefab);
+        for (int i = 0; i < 3; i++)
+        {
+            string item = "VictoryBoard/playerGrid/playerItme" + i + "/";
+            Assert.Equal((string)pve.PlayerTeam[i].m_name, UiKit.Text(board, item + "playerName"));
+            Assert.True(UiKit.Shown(board, item + "rewardGrid/rewardItme2"));
+        }
+        Assert.Equal(debris + 1 + 2 + 3, (int)pve.GetPVEDebris(101));
+        Assert.Equal(6, (int)pve.GetProgress());
     }
 }

@@ -5,7 +5,7 @@ using Xunit;
 using static WeaponDataManager;
 
 // The weapon screen's arrows (WeaponChange): the left arrow is dimmed on the first gun of the type and the right one on
-// the last (wpnConfig has nine rifles: 1101 to 1109); a press moves the shown gun one way, at most to the last
+// the last (wpnConfig has fourteen rifles: 1101 to 1114); a press moves the shown gun one way, at most to the last
 // (the shown gun is looked up by 1101 + its index, as the saved rifle list is keyed).
 public class WeaponArrowTests
 {
@@ -17,7 +17,7 @@ public class WeaponArrowTests
         SortedDictionary<int, CL_WEAPONINFO> kept = guns.m_dicWeaponTuji;
         int keptNum = WEAPONNUM;
         guns.m_dicWeaponTuji = new SortedDictionary<int, CL_WEAPONINFO>();
-        for (int id = 1101; id <= 1109; id++)
+        for (int id = 1101; id <= 1114; id++)
         {
             guns.m_dicWeaponTuji[id] = new CL_WEAPONINFO { m_id = id };
         }
@@ -39,15 +39,15 @@ public class WeaponArrowTests
             Assert.Equal(1, guns.m_currentUiWeapon);
             Assert.Equal(1102, guns.m_curUiWeapon.m_id);
             Assert.Equal(active, left.color);
-            for (int i = 0; i < 8; i++)
+            for (int i = 0; i < 13; i++)
             {
                 UiKit.Press(board.transform, "ButtonWpRight");
             }
-            Assert.Equal(8, guns.m_currentUiWeapon);
-            Assert.Equal(8, guns.m_currentDataIndex);
+            Assert.Equal(13, guns.m_currentUiWeapon);
+            Assert.Equal(13, guns.m_currentDataIndex);
             Assert.Equal(dim, right.color);
             UiKit.Press(board.transform, "ButtonWpLeft");
-            Assert.Equal(1108, guns.m_curUiWeapon.m_id);
+            Assert.Equal(1113, guns.m_curUiWeapon.m_id);
             Assert.Equal(active, right.color);
         }
         finally
