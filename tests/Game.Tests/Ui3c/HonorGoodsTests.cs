@@ -33,6 +33,7 @@ public class HonorGoodsTests
     public void HonorGoodsShowsPriceAndBuyEndsUnpaidOrAtLimit()
     {
         EngineLoop.Reset();
+        ItemManager.instance.initItems();   // the player's items, as the title's set-up loads them
         GameObject dialog = Resources.Load("common/DialogBoard") as GameObject;
         Scenes.Child(dialog, "CurUi/PanelBg/shopSuccess/buySuccessText").AddComponent<Text>();
 
