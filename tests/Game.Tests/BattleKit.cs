@@ -32,12 +32,8 @@ public static class BattleKit
         GlobalLevelData.Instance.levelNum = level;
         GlobalLevelData.Instance.SetModeType(EN_MODETYPE.E_Adventure);
         GlobalLevelData.Instance.setNextLevelScene(level);
-        string scene = GlobalLevelData.Instance.m_nextScene;
         Application.LoadLevel("loading");
-        for (int i = 0; i < 600 && EngineLoop.LoadedScene != scene; i++)
-        {
-            EngineLoop.Step();
-        }
+        WaitForScene(GlobalLevelData.Instance.m_nextScene);
         EngineLoop.Step();
         // The game's global tree variables (an asset): the points taken by moving enemies.
         GlobalVariables.Instance.SetVariable("m_allNextTarget", new SharedVec3List { Value = new List<Vector3>() });
@@ -47,6 +43,29 @@ public static class BattleKit
             Scenes.Child(born, "spawnPoint_" + i).transform.position = new Vector3(i, 0f, 10f + i);
         }
         return EnemyBornManager.Instance;
+    }
+
+    // A new run's title (fresh level and player data), with blank enemy prefabs at the given paths.
+    public static void Title(params string[] prefabs)
+    {
+        EngineLoop.Reset();
+        typeof(GlobalLevelData).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        typeof(PlayerDataManager).GetField("m_PlayerDatamanager", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        Scenes.Start();
+        EngineLoop.RunFrames(2);
+        foreach (string path in prefabs)
+        {
+            EnemyPrefab(path);
+        }
+    }
+
+    // Frames run until the loading has opened the scene (at most 600).
+    public static void WaitForScene(string scene)
+    {
+        for (int i = 0; i < 600 && EngineLoop.LoadedScene != scene; i++)
+        {
+            EngineLoop.Step();
+        }
     }
 
     // The battle once the player has first arrived and the whole first wave has entered.

@@ -85,10 +85,7 @@ public class LevelStartTests
         root.AddComponent<StartBattle>().NextLevelBattle();
         EngineLoop.Step();
         System.Array.Find(Object.FindObjectsOfType<Button>(), b => b.name == "CloseButton").onClick.Invoke();
-        for (int i = 0; i < 600 && EngineLoop.LoadedScene != "PlayScene_2"; i++)
-        {
-            EngineLoop.Step();
-        }
+        BattleKit.WaitForScene("PlayScene_2");
         EngineLoop.Step();
         Assert.Equal(2, (int)GlobalLevelData.Instance.levelNum);
         Assert.Equal("PlayScene_2", EngineLoop.LoadedScene);

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Reflection;
 using BehaviorDesigner.Runtime;
 using UnityEngine;
 using Xunit;
@@ -13,15 +12,7 @@ public class SurvivalBattleTests
     // four spawn points and the player.
     internal static EnemyBornManager Battle()
     {
-        EngineLoop.Reset();
-        typeof(GlobalLevelData).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-        typeof(PlayerDataManager).GetField("m_PlayerDatamanager", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-        Scenes.Start();
-        EngineLoop.RunFrames(2);
-        for (int i = 1; i <= 3; i++)
-        {
-            BattleKit.EnemyPrefab("actor/robot/robot" + i);
-        }
+        BattleKit.Title("actor/robot/robot1", "actor/robot/robot2", "actor/robot/robot3");
         // The server's match reply: one robot of the player's strength.
         PUBGDataMag.PUBGAiList.Clear();
         PUBGDataMag.PUBGAiList.Add(new PUBGDataMag.PubgAiData { hp = 1, hurt = 1 });
@@ -29,10 +20,7 @@ public class SurvivalBattleTests
         GlobalLevelData.Instance.SetScrollLevelCount(0);
         PUBGManager.Instance.InitializeData();
         Application.LoadLevel("loading");
-        for (int i = 0; i < 600 && EngineLoop.LoadedScene != "PlayScene_chiji1"; i++)
-        {
-            EngineLoop.Step();
-        }
+        BattleKit.WaitForScene("PlayScene_chiji1");
         GlobalVariables.Instance.SetVariable("m_allNextTarget", new SharedVec3List { Value = new List<Vector3>() });
         GameObject bornPoint = GameObject.Find("bornPoint");
         for (int i = 1; i <= 4; i++)

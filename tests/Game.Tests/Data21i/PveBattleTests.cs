@@ -32,10 +32,7 @@ public class PveBattleTests
         GlobalLevelData.Instance.SetScrollLevelCount(0);
         PveManager.Instance.InitializeData();
         Application.LoadLevel("loading");
-        for (int i = 0; i < 600 && EngineLoop.LoadedScene != "PlayScene_pve1"; i++)
-        {
-            EngineLoop.Step();
-        }
+        BattleKit.WaitForScene("PlayScene_pve1");
         GlobalVariables.Instance.SetVariable("m_allNextTarget", new SharedVec3List { Value = new List<Vector3>() });
         GameObject bornPoint = GameObject.Find("bornPoint");
         for (int i = 1; i <= 4; i++)

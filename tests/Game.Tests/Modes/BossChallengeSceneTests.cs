@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Reflection;
 using BehaviorDesigner.Runtime;
 using UnityEngine;
 using Xunit;
@@ -12,22 +11,11 @@ public class BossChallengeSceneTests
     [Fact]
     public void TheChallengesActorStandsAtItsPointAsAKinematicBodyTakingDebuffDamage()
     {
-        EngineLoop.Reset();
-        typeof(GlobalLevelData).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-        typeof(PlayerDataManager).GetField("m_PlayerDatamanager", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-        Scenes.Start();
-        EngineLoop.RunFrames(2);
-        for (int i = 1; i <= 3; i++)
-        {
-            BattleKit.EnemyPrefab("actor/robot/robot" + i);
-        }
+        BattleKit.Title("actor/robot/robot1", "actor/robot/robot2", "actor/robot/robot3");
         GlobalLevelData.Instance.SetModeType(EN_MODETYPE.E_BossChallenge);
         GlobalLevelData.Instance.m_nextScene = "PlayScene_boss";
         Application.LoadLevel("loading");
-        for (int i = 0; i < 600 && EngineLoop.LoadedScene != "PlayScene_boss"; i++)
-        {
-            EngineLoop.Step();
-        }
+        BattleKit.WaitForScene("PlayScene_boss");
         Scenes.Child(GameObject.Find("bornPoint"), "spawnPoint_1").transform.position = new Vector3(1f, 0f, 11f);
         BattleKit.Player();
         GlobalVariables.Instance.SetVariable("m_allNextTarget", new SharedVec3List { Value = new List<Vector3>() });

@@ -53,10 +53,7 @@ public class StartTests
         GlobalLevelData.Instance.SetModeType(EN_MODETYPE.E_Adventure);
         GlobalLevelData.Instance.setNextLevelScene(1);
         Application.LoadLevel("loading");
-        for (int i = 0; i < 600 && EngineLoop.LoadedScene != "PlayScene_1"; i++)
-        {
-            EngineLoop.Step();
-        }
+        BattleKit.WaitForScene("PlayScene_1");
 
         Assert.Equal("PlayScene_1", EngineLoop.LoadedScene);
         Assert.True(PathologicalGames.PoolManager.Pools["MyGame"].prefabPools.ContainsKey("enemy1"));
