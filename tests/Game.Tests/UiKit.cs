@@ -225,6 +225,26 @@ static class UiKit
         return root.AddComponent<SuccessDredgeMonth>();
     }
 
+    // The PVE result board's objects under root: the three players' items (PveVictoryPlayerItme), each with three
+    // reward cells (PveVictoryRewardItme), and the end boards.
+    public static GameObject PveVictoryBoard(GameObject root)
+    {
+        Build(root, "VictoryBoard/QuitButton:Button", "VictoryBoard/difficulty:Image", "VictoryBoard/checkpoint:Image",
+            "VictoryBoard/playerGrid:Grid", "EndBoard/Success", "EndBoard/Fail");
+        for (int i = 0; i < 3; i++)
+        {
+            string item = "VictoryBoard/playerGrid/playerItme" + i + "/";
+            Build(root, item + "gu/ico:Image", item + "MVP:Image", item + "playerIntegral:Text", item + "playerName:Text", item + "rewardGrid:Grid");
+            for (int j = 0; j < 3; j++)
+            {
+                Build(root, item + "rewardGrid/rewardItme" + j + ":Image", item + "rewardGrid/rewardItme" + j + "/neme:Text")
+                    .transform.Find(item + "rewardGrid/rewardItme" + j).gameObject.AddComponent<PveVictoryRewardItme>();
+            }
+            root.transform.Find(item.TrimEnd('/')).gameObject.AddComponent<PveVictoryPlayerItme>();
+        }
+        return root;
+    }
+
     // A notice prefab (common/FailDredgeMonthBoard, common/MidAutumnTipBoard) with the FailDredgeMonth board it carries.
     public static GameObject FailDredgeMonthBoard(string path)
     {

@@ -187,20 +187,7 @@ public class PveBattleTests
         PveManager pve = PveManager.Instance;
         pve.WpnDebrisInfo.InitCurInfo();
         int debris = pve.GetPVEDebris(101);
-        GameObject prefab = Resources.Load("common/PveVictoryBoard") as GameObject;
-        UiKit.Build(prefab, "VictoryBoard/QuitButton:Button", "VictoryBoard/difficulty:Image", "VictoryBoard/checkpoint:Image",
-            "VictoryBoard/playerGrid:Grid", "EndBoard/Success", "EndBoard/Fail");
-        for (int i = 0; i < 3; i++)
-        {
-            string item = "VictoryBoard/playerGrid/playerItme" + i + "/";
-            UiKit.Build(prefab, item + "gu/ico:Image", item + "MVP:Image", item + "playerIntegral:Text", item + "playerName:Text", item + "rewardGrid:Grid");
-            for (int j = 0; j < 3; j++)
-            {
-                UiKit.Build(prefab, item + "rewardGrid/rewardItme" + j + ":Image", item + "rewardGrid/rewardItme" + j + "/neme:Text")
-                    .transform.Find(item + "rewardGrid/rewardItme" + j).gameObject.AddComponent<PveVictoryRewardItme>();
-            }
-            prefab.transform.Find(item.TrimEnd('/')).gameObject.AddComponent<PveVictoryPlayerItme>();
-        }
+        GameObject prefab = UiKit.PveVictoryBoard(Resources.Load("common/PveVictoryBoard") as GameObject);
         prefab.AddComponent<Pve_victoryBoard>();
         PopUiManager.GetInstance().ShowPopUI(PopUiManager.EN_PopType.e_PveOver, true);
         Pve_victoryBoard board = System.Array.Find(Object.FindObjectsOfType<Pve_victoryBoard>(), b => b.gameObject != prefab);

@@ -64,19 +64,7 @@ public class BattleBoardsMenuTests
         {
             pve.PlayerTeam.Add(new RobotData { m_name = "p" + score, m_score = score, m_weaponID = "1" });
         }
-        GameObject root = UiKit.Build(new GameObject("PveVictoryBoard"), "VictoryBoard/QuitButton:Button", "VictoryBoard/difficulty:Image",
-            "VictoryBoard/checkpoint:Image", "VictoryBoard/playerGrid:Grid", "EndBoard/Success", "EndBoard/Fail");
-        for (int i = 0; i < 3; i++)
-        {
-            string item = "VictoryBoard/playerGrid/playerItme" + i + "/";
-            UiKit.Build(root, item + "gu/ico:Image", item + "MVP:Image", item + "playerIntegral:Text", item + "playerName:Text", item + "rewardGrid:Grid");
-            for (int j = 0; j < 3; j++)
-            {
-                UiKit.Build(root, item + "rewardGrid/rewardItme" + j + ":Image", item + "rewardGrid/rewardItme" + j + "/neme:Text")
-                    .transform.Find(item + "rewardGrid/rewardItme" + j).gameObject.AddComponent<PveVictoryRewardItme>();
-            }
-            root.transform.Find(item.TrimEnd('/')).gameObject.AddComponent<PveVictoryPlayerItme>();
-        }
+        GameObject root = UiKit.PveVictoryBoard(new GameObject("PveVictoryBoard"));
         root.transform.Find("VictoryBoard").gameObject.SetActive(false);
         var board = root.AddComponent<Pve_victoryBoard>();
         const string best = "VictoryBoard/playerGrid/playerItme1/";
