@@ -1,5 +1,7 @@
 // The start: does Unity's part. Starts the game's server stand-in, builds the title scene and runs the engine loop.
 using System;
+using System.Diagnostics;
+using System.Threading;
 using UnityEngine;
 
 public static class Program
@@ -12,6 +14,7 @@ public static class Program
         int frames = args.Length > 0 ? int.Parse(args[0]) : 600;
         GameServerSetting.Url = GameServer.Start();
         Scenes.Start();
+        Stopwatch clock = Stopwatch.StartNew();
         int n = 0;
         while (n < frames && !EngineLoop.QuitRequested)
         {
@@ -21,6 +24,12 @@ public static class Program
             }
             EngineLoop.Step();
             n++;
+            // Unity paces its frames by the clock: wait out this frame's time step.
+            int wait = (int)(n * Time.FrameStep * 1000 - clock.ElapsedMilliseconds);
+            if (wait > 0)
+            {
+                Thread.Sleep(wait);
+            }
         }
         Console.WriteLine("host: " + n + " frames, scene " + EngineLoop.LoadedScene);
         GameServer.Stop();

@@ -113,9 +113,13 @@ namespace UnityEngine
             }
         }
 
-        // No Android runtime: other answers are plain.
+        // No Android runtime: the game's version is the installed one, as a device answers; other answers are plain.
         public T Call<T>(string methodName, params object[] args)
         {
+            if (methodName == "request" && args.Length > 0 && (args[0] as string) == "getgameversion")
+            {
+                return (T)(object)Application.version;
+            }
             return Plain<T>();
         }
 

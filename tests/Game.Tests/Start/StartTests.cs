@@ -14,10 +14,13 @@ public class StartTests
         GameServerSetting.Url = GameServer.Start();
         try
         {
-            NewRun();
+            SaveKit.NewRun();
+            TitleMain.m_isInit = true;
             Scenes.Start();
             EngineLoop.RunFrames(3);
             Assert.NotNull(TitleMain.Instance);
+            // the title shows the game's version as the SDK answers it: the installed app's
+            Assert.Equal(Application.version, TitleMain.Instance.transform.Find("TitleCanvas/MainPanel/versionsText").GetComponent<Text>().text);
             int logins = SaveManager.Instance.loadDailyDataByType(GameDefine.DailyDataType.e_login);
 
             MainFunc.m_equipMenu = null;

@@ -4,8 +4,8 @@ using static UiKit;
 
 // The main menu's panel set (MainUIPanel): it opens with every panel hidden and pops the first queued notice board;
 // the settings panel leads to help and back, and closing it tells the menu (GOTOSETTINGPANEL 1); the announcement
-// shows this version's notes from announcement.txt (one line per '&'; the version is set here, on Android the
-// game reads it from the app) and, when confirmed, pops the next queued board.
+// shows this version's notes from announcement.txt (one line per '&'; the game reads the version from the app
+// through GlobalData, as the title does) and, when confirmed, pops the next queued board.
 public class MainMenuPanelTests
 {
     [Fact]
@@ -14,8 +14,7 @@ public class MainMenuPanelTests
         EngineLoop.Reset();
         (Resources.Load("common/PveVictoryBoard") as GameObject).name = "FirstPop";
         (Resources.Load("common/CardBoard") as GameObject).name = "SecondPop";
-        string version = FunctionSwitch.VERSION;
-        FunctionSwitch.VERSION = "1.0.0";
+        Assert.NotNull(GlobalData.Instance);
         EnterPopMgr.PopDic.Clear();
         EnterPopMgr.PopDic[0] = PopUiManager.EN_PopType.e_PveOver;
         EnterPopMgr.PopDic[1] = PopUiManager.EN_PopType.e_CardBoard;
@@ -63,7 +62,6 @@ public class MainMenuPanelTests
             EnterPopMgr.PopDic.Clear();
             EnterPopMgr.PopIndex = 0;
             EnterPopMgr.ShowIndex = 0;
-            FunctionSwitch.VERSION = version;
         }
     }
 }
