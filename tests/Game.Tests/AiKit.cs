@@ -67,15 +67,8 @@ public static class AiKit
     // The game's spawn pool "MyGame" under ResoucesLoading, with a pool for each prefab name (blank prefabs).
     public static void Pools(params string[] prefabs)
     {
-        PathologicalGames.PoolManager.Pools.Create("MyGame");
+        PathologicalGames.SpawnPool pool = PathologicalGames.PoolManager.Pools.Create("MyGame");
         new GameObject("ResoucesLoading").AddComponent<ResoucesLoading>();
-        PoolPrefabs(prefabs);
-    }
-
-    // Blank prefabs put in the game's spawn pool, as the loading's preload would.
-    public static void PoolPrefabs(params string[] prefabs)
-    {
-        PathologicalGames.SpawnPool pool = PathologicalGames.PoolManager.Pools["MyGame"];
         foreach (string name in prefabs)
         {
             GameObject prefab = new GameObject(name);

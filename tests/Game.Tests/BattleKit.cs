@@ -2,8 +2,10 @@ using System.Collections.Generic;
 using System.Reflection;
 using BehaviorDesigner.Runtime;
 using UnityEngine;
+using UnityEngine.UI;
 
-// The battle of a level (by default level 2, a hostage level, level_mode 3) after its loading, with the enemy prefabs
+// The battle of a level (by default level 2, a hostage level, level_mode 3) after the title's start (its first loading
+// preloads the effects, the damage number's prefab given its text) and the level's loading, with the enemy prefabs
 // as the art has them (model with Animator, head and body points, the body's collider and mesh on the enemy layer,
 // agent, tree, damage handler, EnemyModel), and the player's data, which the player's controller answers in a battle,
 // made from the save as the player's role does. Wave 1 = rows 2 (enemy 2, the kidnapper, with hostage pm 8) and 6
@@ -17,6 +19,7 @@ public static class BattleKit
         // A new battle: no game over left from an earlier test's battle.
         typeof(PlayerDataManager).GetField("m_PlayerDatamanager", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         typeof(GunDataManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        TitleMain.m_isInit = false;   // the title done with its set-up (its data given below), so its start takes the tap
         Scenes.Start();
         EngineLoop.RunFrames(2);
         // A new player's weapons and guns, as the title gives them on the first start: the guns' saved levels read
@@ -29,6 +32,10 @@ public static class BattleKit
         EnemyPrefab("actor/enemy/enemy1");
         EnemyPrefab("actor/enemy/enemy2");
         EnemyPrefab("actor/enemy/enemy8");
+        Scenes.Child(Resources.Load(ResoucesLoading.ENEMY_BLOOD) as GameObject, "Blood").AddComponent<Text>();
+        // The title's start: its first loading preloads (ResoucesLoading.LoadPre) on the way to the menu.
+        TitleMain.Instance.StartGame();
+        WaitForScene("MenuScene");
         GlobalLevelData.Instance.levelNum = level;
         GlobalLevelData.Instance.SetModeType(EN_MODETYPE.E_Adventure);
         GlobalLevelData.Instance.setNextLevelScene(level);

@@ -1,5 +1,5 @@
+using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 // The player's hit-scan shot (a pooled bullet told CREATE_BULLET by the player's gun, as Shoot does) at the enemies
@@ -22,17 +22,12 @@ public class PlayerShotTests
         Assert.True(target.EnemyDead);
     }
 
-    // The battle with the player 5-6 m before the first wave, and the hit effects and damage number in the pool.
+    // The battle with the player 5-6 m before the first wave.
     static EnemyBornManager Battle(out PlayerData player)
     {
         EnemyBornManager born = BattleKit.Entered(out player);
         AiKit.Run(born.GetEnemy("2"), AiKit.New("BehaviorDesigner.Runtime.Tasks.Enemy.kidnapInit"), 2);   // the kidnapper's tree holds its hostage
         player.transform.position = new Vector3(2f, 0f, 6f);
-        AiKit.PoolPrefabs(ResoucesLoading.EF_DIREN, ResoucesLoading.EF_DIMIAN, player.WeaponData.wpn_Mesh_effect);
-        GameObject number = new GameObject(ResoucesLoading.ENEMY_BLOOD);
-        number.SetActive(false);
-        Scenes.Child(number, "Blood").AddComponent<Text>();
-        PathologicalGames.PoolManager.Pools["MyGame"].CreatePrefabPool(new PathologicalGames.PrefabPool(number));
         return born;
     }
 
@@ -55,6 +50,31 @@ public class PlayerShotTests
         vp_GlobalEvent<EnemyModel>.Register(EventName.GAMESUCESS_MODE, e => winner = e);
         ShootDown(player, last);
         Assert.Same(last, winner);
+    }
+
+    // The shot that takes an entered enemy's last HP kills it: its death is sent, the kill counted, its drop made.
+    [Fact]
+    public void TheShotTakingAnEnemysLastHpKillsItCountsTheKillAndDropsItsItems()
+    {
+        EnemyBornManager born = Battle(out PlayerData player);
+        EnemyModel first = born.GetEnemy("2");
+        int kills = GameStatistics.GetKillEnemyCount();
+        EnemyModel dead = null;
+        vp_GlobalEvent<EnemyModel>.Register(EventName.ENEMYDEAD, e => dead = e);
+        List<int> drops = new List<int>();
+        vp_GlobalEvent<DropItem>.Register(EventName.DROPITEM, item => drops.Add(item.itemId));
+
+        for (int i = 0; i < 20 && first.Enemy_CurrentHp > 0f; i++)
+        {
+            Assert.Null(dead);
+            Shoot(player, first);
+        }
+        Assert.True(first.EnemyDead);
+        Assert.Same(first, dead);
+        Assert.Equal(kills + 1, GameStatistics.GetKillEnemyCount());
+        // the row's drop (drop 1: item 8888 or none, 9999) and the kill's item
+        Assert.Contains(drops[0], new[] { 8888, 9999 });
+        Assert.Equal(new[] { drops[0], 5001 }, drops);
     }
 
     // The nearest collider on the ray takes the shot, unless its layer is one the player's shots pass (debris) or

@@ -40,10 +40,6 @@ public class PlayerDetailTests
         EnemyModel rifleman = EnemyBornManager.Instance.GetEnemy("6");
         Transform head = rifleman.transform.Find("head");
         player.transform.position = new Vector3(2f, 0f, 6f);
-        AiKit.PoolPrefabs(ResoucesLoading.EF_DIREN, ResoucesLoading.EF_DIMIAN, player.WeaponData.wpn_Mesh_effect);
-        GameObject number = Build(new GameObject(ResoucesLoading.ENEMY_BLOOD), "Blood:Text");
-        number.SetActive(false);
-        PathologicalGames.PoolManager.Pools["MyGame"].CreatePrefabPool(new PathologicalGames.PrefabPool(number));
         EngineLoop.Step();
         for (int i = 0; i < 20 && !rifleman.EnemyDead; i++)
         {
