@@ -1,4 +1,6 @@
-// Stand-in for PoolManager (PathologicalGames): pools spawn through Object.Instantiate and despawn by deactivating, reusing despawned instances.
+// Stand-in for PoolManager (PathologicalGames): pools spawn through Object.Instantiate and despawn by deactivating, reusing despawned instances;
+// a culling pool destroys the despawned instances above its cullAbove cullDelay seconds after a despawn takes it above.
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -64,6 +66,7 @@ namespace PathologicalGames
         public bool cullDespawned;
         public int cullAbove = 50;
         public int cullDelay = 60;
+        internal bool cullingActive;
         internal readonly List<Transform> spawned = new List<Transform>();
         internal readonly List<Transform> despawned = new List<Transform>();
 
@@ -155,12 +158,23 @@ namespace PathologicalGames
             pool.spawned.Remove(instance);
             instance.SetParent(parent);
             instance.gameObject.SetActive(false);
-            if (pool.cullDespawned && pool.TotalCount >= pool.cullAbove)
-            {
-                Destroy(instance.gameObject);
-                return;
-            }
             pool.despawned.Add(instance);
+            if (pool.cullDespawned && !pool.cullingActive && pool.TotalCount > pool.cullAbove)
+            {
+                pool.cullingActive = true;
+                StartCoroutine(CullDespawned(pool));
+            }
+        }
+
+        IEnumerator CullDespawned(PrefabPool pool)
+        {
+            yield return new WaitForSeconds(pool.cullDelay);
+            while (pool.TotalCount > pool.cullAbove && pool.despawned.Count > 0)
+            {
+                DestroyInstance(pool.despawned[0]);
+                pool.despawned.RemoveAt(0);
+            }
+            pool.cullingActive = false;
         }
 
         public int Count

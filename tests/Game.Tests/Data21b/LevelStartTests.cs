@@ -74,11 +74,19 @@ public class LevelStartTests
         GuideSystem.Instance().closeGuide();
     }
 
+    // Level 1 played to its win, its next level's battle places each of its rows: rows 6 and 7 take back level 1's two
+    // riflemen, despawned when level 1 ended into a pool that keeps one (cullAbove 1) and culls the other only later.
     [Fact]
-    public void LevelOnesNextLevelLoadsAsTheNextBattle()
+    public void LevelOnesNextLevelLoadsAsTheNextBattleWithAllItsRows()
     {
         NewPlayer();
-        BattleKit.Battle(1);
+        EnemyBornManager born = BattleKit.Battle(1);
+        BattleKit.Player();
+        vp_GlobalEvent.Send(EventName.PLAYER_FIRST_ARRIVED);
+        EngineLoop.RunFrames(2);
+        born.GetEnemy("4").SelfDead();
+        EngineLoop.RunFrames(2);
+        born.GetEnemy("5").SelfDead();
         StartBattleTests.StoryPrefab();
         GameObject root = new GameObject("BattleStart");
         Scenes.Child(root, "Energy/Text").AddComponent<Text>();
@@ -89,6 +97,7 @@ public class LevelStartTests
         EngineLoop.Step();
         Assert.Equal(2, (int)GlobalLevelData.Instance.levelNum);
         Assert.Equal("PlayScene_2", EngineLoop.LoadedScene);
-        Assert.NotNull(EnemyBornManager.Instance.GetEnemy("2"));
+        EngineLoop.RunFrames(10);
+        Assert.All(new[] { "2", "6", "7" }, row => Assert.True(EnemyBornManager.Instance.GetEnemy(row).gameObject));
     }
 }
