@@ -1,50 +1,33 @@
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// An enemy's hit-scan shot at the player (a bullet told CREATE_BULLET by the enemy's gun): the ray reaches the
-// player's collider, whose damage target (ColliderCache) is the player's PlayerDamage; it lowers the hero's HP
-// (PlayerData) by the enemy's attack less the player's defence, the hit that empties it sends the HP bar the empty
-// HP it ends the battle on (HPProgressUpdate), and later hits are not taken.
+// An entered enemy's hit-scan shot at the player in a level's battle (a bullet told CREATE_BULLET by the enemy's gun):
+// the ray reaches the player's collider, whose damage target (ColliderCache) is the player's PlayerDamage; it lowers the
+// hero's HP (PlayerData) by the enemy's attack less the player's defence, the hit that empties it leaves it at 0 and
+// sends the HP bar the 0 it ends the battle on (HPProgressUpdate), and later hits are not taken.
 public class PlayerDamageTests
 {
     [Fact]
-    public void EnemyHitsLowerThePlayersHpUntilHeDies()
+    public void EnemyHitsLowerThePlayersHpToZeroWhereItStops()
     {
-        EngineLoop.Reset();
-        typeof(PlayerDataManager).GetField("m_PlayerDatamanager", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-        SaveKit.Restart();
-        GlobalLevelData.Instance.SetModeType(EN_MODETYPE.E_Adventure);
-        PlayerDataManager players = PlayerDataManager.GetInstance();
-        players.GameBegin();
-        new GameObject("SkillManager").AddComponent<SkillManager>();
-        AiKit.Pools();
-
+        EnemyBornManager born = BattleKit.Entered(out PlayerData data);
         // the player's prefab: head and body points with their colliders on the player's layer
-        GameObject police = new GameObject("Police");
-        police.SetActive(false);
+        GameObject police = data.gameObject;
         police.layer = Layers.Police;
         police.AddComponent<AudioSource>();
-        GameObject head = Scenes.Child(police, "head");
-        head.AddComponent<HitPoint>();
-        GameObject body = Scenes.Child(police, "body");
-        body.AddComponent<BodyPoint>();
-        foreach (GameObject part in new[] { head, body })
+        Scenes.Child(police, "head").AddComponent<HitPoint>();
+        Scenes.Child(police, "body").AddComponent<BodyPoint>();
+        foreach (Transform part in police.transform)
         {
-            part.layer = Layers.Police;
-            part.AddComponent<BoxCollider>();
+            part.gameObject.layer = Layers.Police;
+            part.gameObject.AddComponent<BoxCollider>();
         }
-        PlayerData data = police.AddComponent<PlayerData>();
         police.AddComponent<PlayerDamage>();
-        vp_GlobalEventReturn<PlayerData>.Register(EventName.GETPLAYERDATA, () => data);
-        data.initAll(players.P_playerData, players.P_weaponData, players.P_itemData);
         police.SetActive(true);
         EngineLoop.RunFrames(1);
-        EnemyModel enemy = AiKit.Enemy();
-        enemy.SetData("1");
-        enemy.transform.position = new Vector3(0f, 0f, 10f);
-        var bar = new List<float>();
+        EnemyModel enemy = born.GetEnemy("6");
+        List<float> bar = new List<float>();
         vp_GlobalEvent<float>.Register(EventName.UPDATEPROGRESS, bar.Add);
 
         int hp = data.Hero_CurHP;
@@ -56,12 +39,12 @@ public class PlayerDamageTests
             Assert.True(data.Hero_CurHP < before);
             Assert.Equal((float)data.Hero_CurHP, bar[bar.Count - 1]);
         }
-        Assert.True(bar[bar.Count - 1] <= 0f);
+        Assert.Equal(0, (int)data.Hero_CurHP);
+        Assert.Equal(0f, bar[bar.Count - 1]);
 
-        int updates = bar.Count, left = data.Hero_CurHP;
+        int updates = bar.Count;
         BattleKit.HitScan(ResoucesLoading.ENEMY_BULLET, enemy, enemy.transform.position, data.transform);
-        Assert.Equal(left, (int)data.Hero_CurHP);
+        Assert.Equal(0, (int)data.Hero_CurHP);
         Assert.Equal(updates, bar.Count);
-        vp_GlobalEvent<float>.Unregister(EventName.UPDATEPROGRESS, bar.Add);
     }
 }

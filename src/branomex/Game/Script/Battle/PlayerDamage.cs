@@ -27,7 +27,7 @@ public class PlayerDamage : MonoBehaviour
         BattleUtil.AttackStu stu = new BattleUtil.AttackStu();
         BattleUtil.Instance.GetAttackStu(damage, stu);
         damage.DamageF = Mathf.Max(stu.attack - GetDef(damage), 1f) * stu.attackWeight * stu.critDamage;
-        m_playerData.ChangeHp(-(int)damage.DamageF);
+        m_playerData.ChangeHp(-Mathf.Min((int)damage.DamageF, m_playerData.Hero_CurHP));
     }
 
     //只有敌人的子弹按命中部位计算防御
