@@ -149,21 +149,27 @@ namespace PathologicalGames
 
         public void Despawn(Transform instance, Transform parent)
         {
+            PrefabPool pool = Keep(instance, parent);
+            if (pool != null && pool.cullDespawned && !pool.cullingActive && pool.TotalCount > pool.cullAbove)
+            {
+                pool.cullingActive = true;
+                StartCoroutine(CullDespawned(pool));
+            }
+        }
+
+        PrefabPool Keep(Transform instance, Transform parent)
+        {
             PrefabPool pool = FindPool(instance);
             if (pool == null)
             {
                 Debug.LogError("SpawnPool " + poolName + ": " + instance.name + " was not spawned here");
-                return;
+                return null;
             }
             pool.spawned.Remove(instance);
             instance.SetParent(parent);
             instance.gameObject.SetActive(false);
             pool.despawned.Add(instance);
-            if (pool.cullDespawned && !pool.cullingActive && pool.TotalCount > pool.cullAbove)
-            {
-                pool.cullingActive = true;
-                StartCoroutine(CullDespawned(pool));
-            }
+            return pool;
         }
 
         IEnumerator CullDespawned(PrefabPool pool)
@@ -201,6 +207,8 @@ namespace PathologicalGames
             }
         }
 
+        // The battle's clean-up: every spawned instance despawned and kept, uncut, for the next battle, whose enemies
+        // ResoucesLoading's model cache takes back without a spawn; the game bounds the pool itself (ClearCacheInPool).
         public void DespawnAll2()
         {
             foreach (PrefabPool pool in prefabPools.Values)
@@ -209,7 +217,7 @@ namespace PathologicalGames
                 {
                     if (inst != null)
                     {
-                        Despawn(inst, transform);
+                        Keep(inst, transform);
                     }
                 }
                 pool.spawned.Clear();

@@ -74,8 +74,9 @@ public class LevelStartTests
         GuideSystem.Instance().closeGuide();
     }
 
-    // Level 1 played to its win, its next level's battle places each of its rows: rows 6 and 7 take back level 1's two
-    // riflemen, despawned when level 1 ended into a pool that keeps one (cullAbove 1) and culls the other only later.
+    // Level 1 played to its win, its next level's battle places each of its rows and keeps them past the pool's cull
+    // delay (2 s): rows 6 and 7 take back level 1's two riflemen, despawned by the battle's clean-up into a pool of one
+    // (cullAbove 1).
     [Fact]
     public void LevelOnesNextLevelLoadsAsTheNextBattleWithAllItsRows()
     {
@@ -97,7 +98,7 @@ public class LevelStartTests
         EngineLoop.Step();
         Assert.Equal(2, (int)GlobalLevelData.Instance.levelNum);
         Assert.Equal("PlayScene_2", EngineLoop.LoadedScene);
-        EngineLoop.RunFrames(10);
+        EngineLoop.RunFrames(90);
         Assert.All(new[] { "2", "6", "7" }, row => Assert.True(EnemyBornManager.Instance.GetEnemy(row).gameObject));
     }
 }
