@@ -1,4 +1,6 @@
-// Stand-in for PoolManager (PathologicalGames): pools spawn through Object.Instantiate and despawn by deactivating, reusing despawned instances.
+// Stand-in for PoolManager (PathologicalGames): pools spawn through Object.Instantiate and despawn by deactivating, reusing despawned instances;
+// a culling pool destroys the despawned instances above its cullAbove cullDelay seconds after a despawn takes it above.
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -64,6 +66,7 @@ namespace PathologicalGames
         public bool cullDespawned;
         public int cullAbove = 50;
         public int cullDelay = 60;
+        internal bool cullingActive;
         internal readonly List<Transform> spawned = new List<Transform>();
         internal readonly List<Transform> despawned = new List<Transform>();
 
@@ -146,21 +149,38 @@ namespace PathologicalGames
 
         public void Despawn(Transform instance, Transform parent)
         {
+            PrefabPool pool = Keep(instance, parent);
+            if (pool != null && pool.cullDespawned && !pool.cullingActive && pool.TotalCount > pool.cullAbove)
+            {
+                pool.cullingActive = true;
+                StartCoroutine(CullDespawned(pool));
+            }
+        }
+
+        PrefabPool Keep(Transform instance, Transform parent)
+        {
             PrefabPool pool = FindPool(instance);
             if (pool == null)
             {
                 Debug.LogError("SpawnPool " + poolName + ": " + instance.name + " was not spawned here");
-                return;
+                return null;
             }
             pool.spawned.Remove(instance);
             instance.SetParent(parent);
             instance.gameObject.SetActive(false);
-            if (pool.cullDespawned && pool.TotalCount >= pool.cullAbove)
-            {
-                Destroy(instance.gameObject);
-                return;
-            }
             pool.despawned.Add(instance);
+            return pool;
+        }
+
+        IEnumerator CullDespawned(PrefabPool pool)
+        {
+            yield return new WaitForSeconds(pool.cullDelay);
+            while (pool.TotalCount > pool.cullAbove && pool.despawned.Count > 0)
+            {
+                DestroyInstance(pool.despawned[0]);
+                pool.despawned.RemoveAt(0);
+            }
+            pool.cullingActive = false;
         }
 
         public int Count
@@ -187,6 +207,8 @@ namespace PathologicalGames
             }
         }
 
+        // The battle's clean-up: every spawned instance despawned and kept, uncut, for the next battle, whose enemies
+        // ResoucesLoading's model cache takes back without a spawn; the game bounds the pool itself (ClearCacheInPool).
         public void DespawnAll2()
         {
             foreach (PrefabPool pool in prefabPools.Values)
@@ -195,7 +217,7 @@ namespace PathologicalGames
                 {
                     if (inst != null)
                     {
-                        Despawn(inst, transform);
+                        Keep(inst, transform);
                     }
                 }
                 pool.spawned.Clear();

@@ -74,11 +74,20 @@ public class LevelStartTests
         GuideSystem.Instance().closeGuide();
     }
 
+    // Level 1 played to its win, its next level's battle places each of its rows and keeps them past the pool's cull
+    // delay (2 s): rows 6 and 7 take back level 1's two riflemen, despawned by the battle's clean-up into a pool of one
+    // (cullAbove 1).
     [Fact]
-    public void LevelOnesNextLevelLoadsAsTheNextBattle()
+    public void LevelOnesNextLevelLoadsAsTheNextBattleWithAllItsRows()
     {
         NewPlayer();
-        BattleKit.Battle(1);
+        EnemyBornManager born = BattleKit.Battle(1);
+        BattleKit.Player();
+        vp_GlobalEvent.Send(EventName.PLAYER_FIRST_ARRIVED);
+        EngineLoop.RunFrames(2);
+        born.GetEnemy("4").SelfDead();
+        EngineLoop.RunFrames(2);
+        born.GetEnemy("5").SelfDead();
         StartBattleTests.StoryPrefab();
         GameObject root = new GameObject("BattleStart");
         Scenes.Child(root, "Energy/Text").AddComponent<Text>();
@@ -89,6 +98,7 @@ public class LevelStartTests
         EngineLoop.Step();
         Assert.Equal(2, (int)GlobalLevelData.Instance.levelNum);
         Assert.Equal("PlayScene_2", EngineLoop.LoadedScene);
-        Assert.NotNull(EnemyBornManager.Instance.GetEnemy("2"));
+        EngineLoop.RunFrames(90);
+        Assert.All(new[] { "2", "6", "7" }, row => Assert.True(EnemyBornManager.Instance.GetEnemy(row).gameObject));
     }
 }
