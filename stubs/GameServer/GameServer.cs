@@ -1,6 +1,7 @@
 // Stand-in for the game's server: answers on 127.0.0.1 with each command's reply message, as a server with nothing
-// running fills it (see Protocol), in the client's wire format.
+// running fills it (see Protocol), and the server's own work on the few replies that need it, in the client's wire format.
 using System;
+using System.Collections.Generic;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -120,22 +121,23 @@ public static class GameServer
         return Wire.ReplyJson("{}", name.EndsWith("rank_list"));
     }
 
-    static (uint, byte[]) Respond(uint cmd)
+    static (uint, byte[]) Respond(uint cmd, byte[] request)
     {
         LastCommand = cmd;
         object message;
         uint reply = Protocol.Reply(cmd, out message);
-        Work(message);
+        Action<object, object> work;
+        if (message != null && s_work.TryGetValue(message.GetType(), out work))
+        {
+            work(Protocol.Request(cmd, request), message);
+        }
         return (reply, Protocol.Pack(message));
     }
 
-    // The server's own work: a new player id for each id request.
-    static void Work(object message)
+    // The server's own work on a reply, from its request: a new player id for each id request; a match's opponents.
+    static readonly Dictionary<Type, Action<object, object>> s_work = new Dictionary<Type, Action<object, object>>
     {
-        pvp.GetUidRes uid = message as pvp.GetUidRes;
-        if (uid != null)
-        {
-            uid.uid = Interlocked.Increment(ref s_lastUid);
-        }
-    }
+        { typeof(pvp.GetUidRes), (request, reply) => ((pvp.GetUidRes)reply).uid = Interlocked.Increment(ref s_lastUid) },
+        { typeof(pvp.CSMatchRes), (request, reply) => Match.Fill((pvp.CSMatchReq)request, (pvp.CSMatchRes)reply) },
+    };
 }

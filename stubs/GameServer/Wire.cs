@@ -10,8 +10,8 @@ static class Wire
     static readonly byte[] Key = Encoding.UTF8.GetBytes("sr.pvp.key");
 
     // Request: [zlib([cmd:4 BE][protobuf]) encrypted if flag][flag]. Reply: [encrypted zlib([cmd:4 BE][protobuf])][1],
-    // the reply's command and message given by answer for the request's command.
-    public static byte[] ReplyFrame(byte[] body, Func<uint, (uint, byte[])> answer)
+    // the reply's command and message given by answer for the request's command and message.
+    public static byte[] ReplyFrame(byte[] body, Func<uint, byte[], (uint, byte[])> answer)
     {
         if (body.Length < 2)
         {
@@ -29,7 +29,9 @@ static class Wire
         {
             return null;
         }
-        (uint cmd, byte[] message) = answer((uint)(frame[0] << 24 | frame[1] << 16 | frame[2] << 8 | frame[3]));
+        byte[] request = new byte[frame.Length - HeadSize];
+        Array.Copy(frame, HeadSize, request, 0, request.Length);
+        (uint cmd, byte[] message) = answer((uint)(frame[0] << 24 | frame[1] << 16 | frame[2] << 8 | frame[3]), request);
         byte[] reply = new byte[HeadSize + message.Length];
         reply[0] = (byte)(cmd >> 24);
         reply[1] = (byte)(cmd >> 16);

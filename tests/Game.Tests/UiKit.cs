@@ -136,6 +136,53 @@ static class UiKit
         return root;
     }
 
+    // Frames run, a little apart, until done (the server's replies arrive between frames), at most frames of them.
+    public static void StepUntil(System.Func<bool> done, int frames = 500)
+    {
+        for (int i = 0; i < frames && !done(); i++)
+        {
+            Thread.Sleep(10);
+            EngineLoop.Step();
+        }
+    }
+
+    // The PVP screen (PVP_UI) with its mode selection, its base panel (PVP_BaseUI) and its PVP panel (PVP_PvpUI) with the
+    // children they find, both panels closed.
+    public static PVP_UI PvpScreen()
+    {
+        GameObject root = Build(new GameObject("PVPCanvas"), "ModeSelectionPanel/BaseButton:Button", "ModeSelectionPanel/BaseButton/Mask",
+            "ModeSelectionPanel/PvpButton:Button", "ModeSelectionPanel/PvpButton/Mask", "BasePanel");
+        GameObject pvp = Build(Scenes.Child(root, "PvpPanel"), "ButtonPanel/AiButton:Button", "ButtonPanel/1V1Button:Button",
+            "ButtonPanel/2V2Button:Button", "ButtonPanel/4V4Button:Button", "InfoPanel/ShopButton:Button", "InfoPanel/RewardButton:Button",
+            "InfoPanel/RuleButton:Button", "InfoPanel/DebrisButton:Button", "RankPanel/RankPanelExit:Button",
+            "RuleInfoPanel/Background/RuleInfoPanelClose:Button", "Matching/CancelMatch:Button", "InfoPanel/DivisionPanel/DivisionLogo:Image",
+            "InfoPanel/DivisionPanel/DivisionType:Image", "InfoPanel/DivisionPanel/DivisionLv:Image", "InfoPanel/DivisionPanel/ScoreText:Text",
+            "InfoPanel/NamePanel/NameText:Text", "RuleInfoPanel/ruleDesc/scrollrect/RuleInfo:Text", "RankPanel/Info/Ranking:Text",
+            "RankPanel/Info/Integral:Text", "Matching/ExpectTime:Text", "Matching/WaitingTime:Text", "RankPanel/RankScroll/grid/rankingItem");
+        Scenes.Child(pvp, "pvpAdvanced").SetActive(false);
+        pvp.transform.Find("pvpAdvanced").gameObject.AddComponent<pvpAdvancedBoard>();
+        pvp.SetActive(false);
+        pvp.AddComponent<PVP_PvpUI>();
+        root.transform.Find("BasePanel").gameObject.SetActive(false);
+        root.transform.Find("BasePanel").gameObject.AddComponent<PVP_BaseUI>();
+        return root.AddComponent<PVP_UI>();
+    }
+
+    // The survival mode screen (PungUI) with the children it finds, its advance board inactive.
+    public static PungUI PungUI()
+    {
+        GameObject go = new GameObject("PungUI");
+        Build(go, "root/notice/firstBattleButton:Button", "root/powerStageButton:Button", "root/notice/connectButton:Button",
+            "root/name/refreshbutton:Button", "root/RuleBut:Button", "root/RuleInfoPanel/Background/closeButton:Button",
+            "root/DivisionPanel/DivisionLogo:Image", "root/DivisionPanel/DivisionType:Image", "root/DivisionPanel/DivisionLv:Image",
+            "root/name/nameText:Text", "root/DivisionPanel/Rank:Text", "root/DivisionPanel/ScoreText:Text",
+            "root/RuleInfoPanel/ruleDesc/scrollrect/Text:Text", "root/notice/scrollrect/grid/rankItem", "root/notice/rankNeterror");
+        GameObject advanced = Scenes.Child(go, "root/PUBGAdvanced");
+        advanced.SetActive(false);
+        advanced.AddComponent<PubgAdvancedBoard>();
+        return go.AddComponent<PungUI>();
+    }
+
     // The game asks the server time one request at a time (PopGiftManager.m_isGetTime); a test that ended with
     // such a request open leaves the flag set, so a test that needs the server time clears it first.
     public static void TimeRequestIdle()

@@ -5,22 +5,28 @@ using Xunit;
 
 // The survival (battle royale) battle from the shipped tables, started as the survival screen starts it: its first
 // scene (chiji_level row 1) places level 1's robots of chiji_level_all (enemy 80003, type 33) at their spawn points,
-// each named from a chiji_name row (a single or double surname and a woman's or man's name of one row).
+// each named from a chiji_name row (a single or double surname and a woman's or man's name of one row), with the HP
+// of the server's match reply (25000 x the survival coefficient x the first opponent's hp coefficient).
 public class SurvivalBattleTests
 {
-    // The battle as the survival screen's start leaves it once its first scene has loaded, with the scene's first
-    // four spawn points and the player.
+    // The battle as the survival screen leaves it once its fight button's first scene has loaded (the screen has taken
+    // the server's match first), with the scene's first four spawn points and the player.
     internal static EnemyBornManager Battle()
     {
         BattleKit.Title("actor/robot/robot1", "actor/robot/robot2", "actor/robot/robot3");
-        // The server's match reply: one robot of the player's strength.
         PUBGDataMag.PUBGAiList.Clear();
-        PUBGDataMag.PUBGAiList.Add(new PUBGDataMag.PubgAiData { hp = 1, hurt = 1 });
-        GlobalLevelData.Instance.SetModeType(EN_MODETYPE.E_Pung);
-        GlobalLevelData.Instance.SetScrollLevelCount(0);
-        PUBGManager.Instance.InitializeData();
-        Application.LoadLevel("loading");
-        BattleKit.WaitForScene("PlayScene_chiji1");
+        GameServerSetting.Url = GameServer.Start();
+        try
+        {
+            PungUI screen = UiKit.PungUI();
+            UiKit.StepUntil(() => PUBGDataMag.PUBGAiList.Count > 0);
+            UiKit.Press(screen, "root/notice/firstBattleButton");
+            UiKit.StepUntil(() => EngineLoop.LoadedScene == "PlayScene_chiji1");
+        }
+        finally
+        {
+            GameServer.Stop();
+        }
         GlobalVariables.Instance.SetVariable("m_allNextTarget", new SharedVec3List { Value = new List<Vector3>() });
         GameObject bornPoint = GameObject.Find("bornPoint");
         for (int i = 1; i <= 4; i++)
@@ -44,6 +50,7 @@ public class SurvivalBattleTests
             Assert.Equal(new Vector3(i + 1, 0f, 10f), robots[i].transform.position);
             Assert.True(robots[i].Loaded);
             Assert.Contains(robots[i].RobotData.m_name, names);
+            Assert.Equal(25000f * PUBGManager.Instance.PUBGCoe * (float)PUBGDataMag.PUBGAiList[0].hp, (float)robots[i].enemy_HP);
         }
     }
 

@@ -5,7 +5,7 @@ using static GameDefine;
 
 // PVP teams (PvpManager): a match of N against N is the player (saved net name, blood = hero max HP + 10 x the main
 // gun's attack, main weapon, grenades and rockets in the bag, wins as score) and 2N - 1 matched robots (name, weapon,
-// AI and score from the match data); the first N - 1 robots join the player's team, the others the enemy team.
+// AI and score from the server's match reply); the first N - 1 robots join the player's team, the others the enemy team.
 public class PvpManagerTests
 {
     [Fact]
@@ -27,13 +27,18 @@ public class PvpManagerTests
         PvpManager.CurPvpType = PvpManager.PVP_TYPE.P_2V2;
         PvpManager.PlayerWins = 7;
         PvpManager.Instance.ClearMatchAIData();
-        for (int i = 0; i < 3; i++)
+        PvpManager.PvpTeamDic.Clear();
+        GameServerSetting.Url = GameServer.Start();
+        try
         {
-            PvpManager.PvpAiList.Add(new PvpAiData { name = "robot" + i, weapon_id = 6001 + i, ai_ID = 10 + i, score = 100 * i });
+            // The match time over, the PVP panel asks the server for the match, then enters the fight, which forms the teams.
+            PvpManager.Instance.GetMatchData();
+            UiKit.StepUntil(() => PvpManager.PvpTeamDic.Count > 0);
         }
-
-        PvpManager.Instance.ClearData();
-        PvpManager.Instance.AddInitialData();
+        finally
+        {
+            GameServer.Stop();
+        }
         List<RobotData> all = PvpManager.PvpTeamDic[PvpManager.PVP_Team.AllTeam];
         List<RobotData> mates = PvpManager.PvpTeamDic[PvpManager.PVP_Team.PlayerTeam];
         List<RobotData> enemies = PvpManager.PvpTeamDic[PvpManager.PVP_Team.EnemyTeam];
@@ -50,14 +55,15 @@ public class PvpManagerTests
         Assert.Equal(7, (int)player.m_score);
         Assert.Equal(2, mates.Count);
         Assert.Same(player, mates[0]);
-        Assert.Equal("robot0", (string)mates[1].m_name);
+        Assert.Equal(PvpManager.PvpAiList[0].name, (string)mates[1].m_name);
         Assert.Equal(EnemyModel.E_TEAM.Player, mates[1].m_team);
         Assert.Equal(2, enemies.Count);
-        Assert.Equal("robot2", (string)enemies[1].m_name);
+        PvpAiData last = PvpManager.PvpAiList[2];
+        Assert.Equal(last.name, (string)enemies[1].m_name);
         Assert.Equal(EnemyModel.E_TEAM.Enemy, enemies[1].m_team);
-        Assert.Equal("6003", (string)enemies[1].m_weaponID);
-        Assert.Equal(12, (int)enemies[1].m_aiID);
-        Assert.Equal(200, (int)enemies[1].m_score);
+        Assert.Equal(last.weapon_id.ToString(), (string)enemies[1].m_weaponID);
+        Assert.Equal((int)last.ai_ID, (int)enemies[1].m_aiID);
+        Assert.Equal((int)last.score, (int)enemies[1].m_score);
         players.P_weaponData = saved;
         PvpManager.Instance.ClearMatchAIData();
     }

@@ -1,5 +1,4 @@
 using System;
-using System.Threading;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -9,41 +8,6 @@ using Xunit;
 // the last one; the rule panel opens and closes.
 public class PungUITests
 {
-    static PungUI Open()
-    {
-        GameObject go = new GameObject("PungUI");
-        foreach (string b in new[] { "notice/firstBattleButton", "powerStageButton", "notice/connectButton",
-            "name/refreshbutton", "RuleBut", "RuleInfoPanel/Background/closeButton" })
-        {
-            Scenes.Child(go, "root/" + b).AddComponent<Image>();
-            Scenes.Child(go, "root/" + b).AddComponent<Button>();
-        }
-        foreach (string i in new[] { "DivisionLogo", "DivisionType", "DivisionLv" })
-        {
-            Scenes.Child(go, "root/DivisionPanel/" + i).AddComponent<Image>();
-        }
-        foreach (string t in new[] { "name/nameText", "DivisionPanel/Rank", "DivisionPanel/ScoreText",
-            "RuleInfoPanel/ruleDesc/scrollrect/Text" })
-        {
-            Scenes.Child(go, "root/" + t).AddComponent<Text>();
-        }
-        GameObject advanced = Scenes.Child(go, "root/PUBGAdvanced");
-        advanced.SetActive(false);
-        advanced.AddComponent<PubgAdvancedBoard>();
-        Scenes.Child(go, "root/notice/scrollrect/grid/rankItem");
-        Scenes.Child(go, "root/notice/rankNeterror");
-        return go.AddComponent<PungUI>();
-    }
-
-    static void StepUntil(Func<bool> done)
-    {
-        for (int i = 0; i < 300 && !done(); i++)
-        {
-            Thread.Sleep(10);
-            EngineLoop.Step();
-        }
-    }
-
     [Fact]
     public void ShowsGradeRuleAndDailyRewardAfterADay()
     {
@@ -58,7 +22,7 @@ public class PungUITests
             SaveManager.Instance.SetPUBGScore(chiji_points.Instance().getIntById("2", "total_points"));
             SaveManager.Instance.SaveForTheLastTime(EN_MODETYPE.E_Pung, DateTime.Now.AddDays(-2).ToString());
             PopGiftManager.Internals.ActiveControls.Active_info_Dic.Remove(PopGiftManager.ActiveType.EnmActiveTypeSurvivalMode);
-            PungUI ui = Open();
+            PungUI ui = UiKit.PungUI();
             Transform root = ui.transform.Find("root");
             GameObject daily = root.Find("powerStageButton").gameObject;
             daily.SetActive(false);
@@ -69,7 +33,7 @@ public class PungUITests
             Assert.True(root.Find("notice/connectButton").gameObject.activeSelf);
             Assert.True(root.Find("notice/rankNeterror").gameObject.activeSelf);
 
-            StepUntil(() => daily.activeSelf);
+            UiKit.StepUntil(() => daily.activeSelf, 300);
             Assert.True(daily.activeSelf);
             vp_GlobalEvent.Send(EventName.PUBG_HIDEDAILY);
             Assert.False(daily.activeSelf);
