@@ -134,10 +134,13 @@ public static class GameServer
         return (reply, Protocol.Pack(message));
     }
 
-    // The server's own work on a reply, from its request: a new player id for each id request; a match's opponents.
+    // The server's own work on a reply, from its request: a new player id for each id request; a match's opponents; a
+    // new player's base and its finance.
     static readonly Dictionary<Type, Action<object, object>> s_work = new Dictionary<Type, Action<object, object>>
     {
         { typeof(pvp.GetUidRes), (request, reply) => ((pvp.GetUidRes)reply).uid = Interlocked.Increment(ref s_lastUid) },
         { typeof(pvp.CSMatchRes), (request, reply) => Match.Fill((pvp.CSMatchReq)request, (pvp.CSMatchRes)reply) },
+        { typeof(pvp.QueryBaseInfoRes), (request, reply) => Base.Info((pvp.QueryBaseInfoRes)reply) },
+        { typeof(pvp.QueryFinancialRes), (request, reply) => Base.Finance((pvp.QueryFinancialRes)reply) },
     };
 }

@@ -168,6 +168,39 @@ static class UiKit
         return root.AddComponent<PVP_UI>();
     }
 
+    // The base screen prefab (BaseUI, inactive until shown) with the children it finds, its upgrade effect, its log panel
+    // (BaseRob) and its finance panel (BaseFinance, closed) with the three sectors.
+    public static BaseUI BaseScreen()
+    {
+        const string b = "Panel/BasePanel/", n = b + "InfoPanel/NamePanel/", d = b + "InfoPanel/DataPanel/", r = "Panel/LogPanel/ReportPanel/";
+        GameObject root = Build(new GameObject("BaseCanvas"), "Panel/BasePanel:Image", n + "Name:Text", n + "BaseLevel:Text", n + "BaseExp:Image",
+            d + "CombatPower:Text", d + "BaseAttackBonus:Text", d + "BaseDefenseBonus:Text", d + "EnergyAttackBonus:Text", d + "EnergyDefenseBonus:Text",
+            "Panel/AttackEnergyButton:Button", "Panel/AttackEnergyButton/Level:Text", "Panel/AttackEnergyButton/AttackCanUpgrade",
+            "Panel/DefenseEnergyButton:Button", "Panel/DefenseEnergyButton/Level:Text", "Panel/DefenseEnergyButton/DefenseCanUpgrade",
+            b + "DivisionPanel/Rank:Text", b + "DivisionPanel/ScoreText:Text", b + "DivisionPanel/DivisionLogo:Image", b + "DivisionPanel/DivisionType:Image",
+            b + "DivisionPanel/DivisionLv:Image", r + "AttackWin:Text", r + "AttackWinRatio:Text", r + "DefenseWin:Text", r + "DefenseWinRatio:Text",
+            "Panel/FinanceButton:Button", "Panel/FinanceButton/LvText:Text", "Panel/FinanceButton/FinanceNotice", "Panel/LogPanel/PVP_Button:Button",
+            "Panel/LogPanel/NetError", "Panel/HonorShopButton:Button", "Panel/WeaponCompositionButton:Button", "Panel/UpgradePanel");
+        const string log = "Panel/LogPanel/";
+        Build(root, log + "FreeRob/FreeRobCount:Text", log + "AttackButton:Button", log + "AttackButton/Text:Text", log + "DefenseButton:Button",
+            log + "DefenseButton/Text:Text", log + "RefreshButton:Button", log + "AttackScroll/grid:Grid", log + "DefenseScroll/grid:Grid");
+        root.transform.Find("Panel/LogPanel").gameObject.AddComponent<BaseRob>();
+        const string f = "Panel/FinancePanel/";
+        Build(root, f + "Image/Level:Text", f + "UpgradeButton:Button", f + "UpgradeButton/UpgradeCost:Text", f + "CollectButton:Button",
+            f + "MaxCollectButton:Button", f + "CloseButton:Button");
+        foreach (string sector in new[] { "CoinSector", "DiamondSector", "HonorSector" })
+        {
+            Build(root, f + sector + "/CurLevel:Text", f + sector + "/NextLevel:Text", f + sector + "/BaseExpBoard/Exp:Text",
+                f + sector + "/BaseExpBoard/BaseExp:Image").transform.Find(f + sector).gameObject.AddComponent<BaseFinanceItem>();
+        }
+        root.transform.Find("Panel/FinancePanel").gameObject.SetActive(false);
+        root.transform.Find("Panel/FinancePanel").gameObject.AddComponent<BaseFinance>();
+        root.SetActive(false);
+        BaseUI ui = root.AddComponent<BaseUI>();
+        ui.EffectPrefab = new GameObject("UpgradeEffect");
+        return ui;
+    }
+
     // The survival mode screen (PungUI) with the children it finds, its advance board inactive.
     public static PungUI PungUI()
     {

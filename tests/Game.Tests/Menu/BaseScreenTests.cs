@@ -33,31 +33,9 @@ public class BaseScreenTests
         MainFunc.m_currentMenu = menu;
 
         const string b = "Panel/BasePanel/", n = b + "InfoPanel/NamePanel/", d = b + "InfoPanel/DataPanel/", r = "Panel/LogPanel/ReportPanel/";
-        GameObject root = UiKit.Build(new GameObject("BaseCanvas"), "Panel/BasePanel:Image", n + "Name:Text", n + "BaseLevel:Text", n + "BaseExp:Image",
-            d + "CombatPower:Text", d + "BaseAttackBonus:Text", d + "BaseDefenseBonus:Text", d + "EnergyAttackBonus:Text", d + "EnergyDefenseBonus:Text",
-            "Panel/AttackEnergyButton:Button", "Panel/AttackEnergyButton/Level:Text", "Panel/AttackEnergyButton/AttackCanUpgrade",
-            "Panel/DefenseEnergyButton:Button", "Panel/DefenseEnergyButton/Level:Text", "Panel/DefenseEnergyButton/DefenseCanUpgrade",
-            b + "DivisionPanel/Rank:Text", b + "DivisionPanel/ScoreText:Text", b + "DivisionPanel/DivisionLogo:Image", b + "DivisionPanel/DivisionType:Image",
-            b + "DivisionPanel/DivisionLv:Image", r + "AttackWin:Text", r + "AttackWinRatio:Text", r + "DefenseWin:Text", r + "DefenseWinRatio:Text",
-            "Panel/FinanceButton:Button", "Panel/FinanceButton/LvText:Text", "Panel/FinanceButton/FinanceNotice", "Panel/LogPanel/PVP_Button:Button",
-            "Panel/LogPanel/NetError", "Panel/HonorShopButton:Button", "Panel/WeaponCompositionButton:Button", "Panel/UpgradePanel");
-        const string log = "Panel/LogPanel/";
-        UiKit.Build(root, log + "FreeRob/FreeRobCount:Text", log + "AttackButton:Button", log + "AttackButton/Text:Text", log + "DefenseButton:Button",
-            log + "DefenseButton/Text:Text", log + "RefreshButton:Button", log + "AttackScroll/grid:Grid", log + "DefenseScroll/grid:Grid");
-        root.transform.Find("Panel/LogPanel").gameObject.AddComponent<BaseRob>();
         const string f = "Panel/FinancePanel/";
-        UiKit.Build(root, f + "Image/Level:Text", f + "UpgradeButton:Button", f + "UpgradeButton/UpgradeCost:Text", f + "CollectButton:Button",
-            f + "MaxCollectButton:Button", f + "CloseButton:Button");
-        foreach (string sector in new[] { "CoinSector", "DiamondSector", "HonorSector" })
-        {
-            UiKit.Build(root, f + sector + "/CurLevel:Text", f + sector + "/NextLevel:Text", f + sector + "/BaseExpBoard/Exp:Text",
-                f + sector + "/BaseExpBoard/BaseExp:Image").transform.Find(f + sector).gameObject.AddComponent<BaseFinanceItem>();
-        }
-        root.transform.Find("Panel/FinancePanel").gameObject.SetActive(false);
-        root.transform.Find("Panel/FinancePanel").gameObject.AddComponent<BaseFinance>();
-        root.SetActive(false);
-        var ui = root.AddComponent<BaseUI>();
-        ui.EffectPrefab = new GameObject("UpgradeEffect");
+        BaseUI ui = UiKit.BaseScreen();
+        GameObject root = ui.gameObject;
         root.SetActive(true);
 
         Assert.Same(root, MainFunc.m_currentMenu);
