@@ -128,6 +128,8 @@ public static class Scenes
     {
         Camera camera = MainCamera();
         camera.gameObject.AddComponent<FPSCameraController>();
+        Child(camera.gameObject, "muzzle").AddComponent<MuzzleFlashOwer>();
+        camera.gameObject.AddComponent<Shoot>();
         new GameObject("bornPoint");
         new GameObject("blindage");
         new GameObject("joyStickControl").AddComponent<BattleUIManager>();

@@ -1,5 +1,6 @@
 // Stand-in for Unity's engine (UnityEngine): plain replacement so the game's scripts compile and run.
 // Animator and Animation keep the state set on them; with no clips written, every state lasts StateLength seconds.
+// A controller's clip named as the playing state sends its events to the animator's object as their time passes.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -45,6 +46,7 @@ namespace UnityEngine
 
     public class RuntimeAnimatorController : Object
     {
+        public AnimationClip[] animationClips { get; set; } = new AnimationClip[0];
     }
 
     public class AnimatorOverrideController : RuntimeAnimatorController
@@ -60,8 +62,25 @@ namespace UnityEngine
         }
     }
 
+    public class AnimationEvent
+    {
+        public string functionName;
+        public float time;
+    }
+
     public class AnimationClip : Object
     {
+        readonly List<AnimationEvent> m_events = new List<AnimationEvent>();
+
+        public AnimationEvent[] events
+        {
+            get { return m_events.ToArray(); }
+        }
+
+        public void AddEvent(AnimationEvent evt)
+        {
+            m_events.Add(evt);
+        }
     }
 
     public class Animator : Behaviour
@@ -72,6 +91,7 @@ namespace UnityEngine
         readonly Dictionary<int, string> m_states = new Dictionary<int, string>();
         readonly Dictionary<int, float> m_stateStart = new Dictionary<int, float>();
         readonly Dictionary<int, float> m_layerWeights = new Dictionary<int, float>();
+        readonly Dictionary<int, float> m_eventsSent = new Dictionary<int, float>();
 
         public RuntimeAnimatorController runtimeAnimatorController { get; set; }
 
@@ -81,6 +101,31 @@ namespace UnityEngine
         {
             m_states.Clear();
             m_stateStart.Clear();
+            m_eventsSent.Clear();
+        }
+
+        void Update()
+        {
+            foreach (KeyValuePair<int, string> state in new List<KeyValuePair<int, string>>(m_states))
+            {
+                AnimationClip clip = Clip(state.Value);
+                float from = m_eventsSent.TryGetValue(state.Key, out float sent) ? sent : -1f;
+                float to = Time.time - m_stateStart[state.Key];
+                m_eventsSent[state.Key] = to;
+                foreach (AnimationEvent evt in clip != null ? clip.events : new AnimationEvent[0])
+                {
+                    if (evt.time > from && evt.time <= to)
+                    {
+                        gameObject.SendMessage(evt.functionName, SendMessageOptions.RequireReceiver);
+                    }
+                }
+            }
+        }
+
+        AnimationClip Clip(string state)
+        {
+            AnimationClip[] clips = runtimeAnimatorController != null ? runtimeAnimatorController.animationClips : new AnimationClip[0];
+            return System.Array.Find(clips, c => c != null && c.name == state);
         }
 
         public static int StringToHash(string name)
@@ -101,6 +146,7 @@ namespace UnityEngine
             int index = layer < 0 ? 0 : layer;
             m_states[index] = stateName;
             m_stateStart[index] = Time.time;
+            m_eventsSent.Remove(index);
         }
 
         public void CrossFade(string stateName, float transitionDuration, int layer = -1)
