@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Reflection;
 using BehaviorDesigner.Runtime;
 using UnityEngine;
+using UnityEngine.UI;
 
 // The battle of a level (by default level 2, a hostage level, level_mode 3) after its loading, with the enemy prefabs
 // as the art has them (model with Animator, head and body points, the body's collider and mesh on the enemy layer,
@@ -12,19 +13,9 @@ public static class BattleKit
 {
     public static EnemyBornManager Battle(int level = 2, System.Action atTitle = null)
     {
-        EngineLoop.Reset();
-        typeof(GlobalLevelData).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-        // A new battle: no game over left from an earlier test's battle.
-        typeof(PlayerDataManager).GetField("m_PlayerDatamanager", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         typeof(GunDataManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-        Scenes.Start();
-        EngineLoop.RunFrames(2);
-        // A new player's weapons and guns, as the title gives them on the first start: the guns' saved levels read
-        // first (the title reads them only on a run's first start, which an earlier test may have skipped).
-        WeaponDataManager.instance.weaponDataInitLocal();
-        PlayerDataManager.GetInstance().initDefaultData();
-        SaveManager.Instance.SaveRole(301);
-        GunDataManager.Instance.Compatible();
+        Title();
+        NewPlayersWeapons();
         atTitle?.Invoke();
         EnemyPrefab("actor/enemy/enemy1");
         EnemyPrefab("actor/enemy/enemy2");
@@ -34,6 +25,22 @@ public static class BattleKit
         GlobalLevelData.Instance.setNextLevelScene(level);
         Application.LoadLevel("loading");
         WaitForScene(GlobalLevelData.Instance.m_nextScene);
+        return Placed();
+    }
+
+    // A new player's weapons and guns, as the title gives them on the first start: the guns' saved levels read
+    // first (the title reads them only on a run's first start, which an earlier test may have skipped).
+    static void NewPlayersWeapons()
+    {
+        WeaponDataManager.instance.weaponDataInitLocal();
+        PlayerDataManager.GetInstance().initDefaultData();
+        SaveManager.Instance.SaveRole(301);
+        GunDataManager.Instance.Compatible();
+    }
+
+    // The loaded battle once its objects have started, with its spawn points placed.
+    static EnemyBornManager Placed()
+    {
         EngineLoop.Step();
         // The game's global tree variables (an asset): the points taken by moving enemies.
         GlobalVariables.Instance.SetVariable("m_allNextTarget", new SharedVec3List { Value = new List<Vector3>() });
@@ -43,6 +50,137 @@ public static class BattleKit
             Scenes.Child(born, "spawnPoint_" + i).transform.position = new Vector3(i, 0f, 10f + i);
         }
         return EnemyBornManager.Instance;
+    }
+
+    // A new player's adventure map (the menu's AdventureMenu) after the title, with the player's role, the enemy prefab
+    // of level 1 and the level story's board.
+    public static AdventureUI NewPlayersMap()
+    {
+        typeof(SaveManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        typeof(GunDataManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        // A new run: the title sets up the game's data (hero, guns, items) and no battle has counted anything yet.
+        TitleMain.m_isInit = true;
+        GameStatistics.ResetData();
+        Title();
+        NewPlayersWeapons();
+        EnemyHead("actor/enemy/enemy1");
+        RolePrefab();
+        StartBattleTests.StoryPrefab();
+        return Map();
+    }
+
+    // The adventure map as the menu opens it, its start button running the StartBattle it carries.
+    public static AdventureUI Map()
+    {
+        GameObject map = UiKit.AdventureMenu();
+        GameObject start = UiKit.Build(map.transform.Find("background/infoBoard/battleStart").gameObject, ":Button", "Energy/Text:Text");
+        start.GetComponent<Button>().onClick.AddListener(start.AddComponent<StartBattle>().StartLoading);
+        return map.AddComponent<AdventureUI>();
+    }
+
+    // The map's start pressed and the level's story closed when told, once the level's battle has loaded with the
+    // scene's covers (where the player's role runs, 4 m apart) and the parts of its player root that the role looks up
+    // (the host's root carries the spawn manager only); answers the role's data.
+    public static PlayerData StartFromMap(AdventureUI map)
+    {
+        UiKit.Press(map, "background/infoBoard/battleStart");
+        EngineLoop.Step();
+        System.Array.Find(Object.FindObjectsOfType<Button>(), b => b.name == "CloseButton")?.onClick.Invoke();
+        WaitForScene(GlobalLevelData.Instance.m_nextScene);
+        GameObject root = GameObject.Find("Player");
+        UiKit.Build(root, "PUBGBOX", "PUBGCamera");
+        root.AddComponent<NavMeshAgent>();
+        root.AddComponent<PlayerRootController>();
+        GameObject barrier = new GameObject("barrier");
+        for (int i = 1; i <= 4; i++)
+        {
+            GameObject cover = Scenes.Child(barrier, "cover" + i);
+            cover.transform.position = new Vector3(0f, 0f, 4f * i);
+            cover.AddComponent<SceneCover>().m_tag = i;
+        }
+        Placed();
+        return vp_GlobalEventReturn<PlayerData>.Send(EventName.GETPLAYERDATA);
+    }
+
+    // The player's role (actor/player/Police_<hero>, which the battle puts on its player) as the prefab has it, with
+    // the model of his gun; his victory clip's last frame tells the role the victory has ended.
+    public static void RolePrefab()
+    {
+        GameObject police = Resources.Load("actor/player/Police_" + HeroData.GetHeroResourceId(SaveManager.Instance.LoadRole())) as GameObject;
+        Animator animator = police.AddComponent<Animator>();
+        AnimationClip victory = new AnimationClip { name = GameDefine.m_ActionDir[GameDefine.RoleActionType.E_Vectory] };
+        victory.AddEvent(new AnimationEvent { functionName = "AniEventSucessEnd", time = Animator.StateLength });
+        animator.runtimeAnimatorController = new RuntimeAnimatorController { animationClips = new[] { victory } };
+        Role(police);
+        string gun = wpnConfig.Instance().getById(((int)PlayerDataManager.GetInstance().P_weaponData[0].m_weaponID).ToString(), "wpn_model");
+        (Resources.Load("items/" + gun) as GameObject).AddComponent<MeshRenderer>();
+    }
+
+    // The parts of the player's role (Police) after its animator: data, model, hands and gun, covers, controller and
+    // the ActionManager of role 11.
+    public static ActionManager Role(GameObject police)
+    {
+        police.AddComponent<AudioSource>();
+        police.AddComponent<PlayerData>();
+        Scenes.Child(police, "ZJ001").AddComponent<SkinnedMeshRenderer>();
+        Scenes.Child(police, "LeftHand").AddComponent<LeftHand>();
+        Scenes.Child(police, "RightHand").AddComponent<RightHand>();
+        GameObject gun = Scenes.Child(police, "RightHand/gun");
+        gun.AddComponent<MeshRenderer>();
+        gun.AddComponent<PlayerGun>();
+        Scenes.Child(gun, "fire").AddComponent<MuzzleFireOwer>();
+        police.AddComponent<CoversManager>();
+        police.AddComponent<RoleController>();
+        ActionManager manager = police.AddComponent<ActionManager>();
+        manager.m_RoleID = 11;
+        return manager;
+    }
+
+    // An enemy prefab's head as the art has it: a collider on the enemy layer, 1.7 m up.
+    public static void EnemyHead(string path)
+    {
+        EnemyPrefab(path);
+        GameObject head = (Resources.Load(path) as GameObject).transform.Find("head").gameObject;
+        head.transform.localPosition = new Vector3(0f, 1.7f, 0f);
+        head.layer = Layers.Enemy;
+        head.AddComponent<SphereCollider>().radius = 0.2f;
+        head.AddComponent<MeshRenderer>();
+    }
+
+    // The battle HUD's combo and headshot badge (CommboStatus, HitHeadEffect), which count the kills and head kills.
+    public static void KillBadges()
+    {
+        GameObject combo = UiKit.Build(new GameObject("combo"), "comboText:Text", "commboProgress:Image");
+        combo.AddComponent<Image>();
+        combo.AddComponent<Animator>();
+        combo.AddComponent<AudioSource>();
+        Scenes.Child(combo, "commboProgress/ef_kill_guangxiao").AddComponent<ParticleSystem>();
+        combo.AddComponent<CommboStatus>();
+        UiKit.Build(new GameObject("hitHead"), "hitHeadImg:Image", "hitHeadBg:Image").AddComponent<HitHeadEffect>();
+    }
+
+    // The player's shots at an enemy's head until it dies; they spawn the hit effects and the damage number the enemy
+    // shows (ENEMY_BLOOD), pooled here from their blank prefabs (the loading's preload does not pool them yet).
+    public static void ShootDown(PlayerData player, EnemyModel enemy)
+    {
+        PathologicalGames.SpawnPool pool = PathologicalGames.PoolManager.Pools["MyGame"];
+        foreach (string effect in new[] { ResoucesLoading.EF_DIREN, ResoucesLoading.EF_DIMIAN, player.WeaponData.wpn_Mesh_effect, ResoucesLoading.ENEMY_BLOOD })
+        {
+            if (!pool.prefabPools.ContainsKey(effect))
+            {
+                GameObject prefab = Resources.Load(effect) as GameObject;
+                if (effect == ResoucesLoading.ENEMY_BLOOD)
+                {
+                    UiKit.Build(prefab, "Blood:Text");
+                }
+                pool.CreatePrefabPool(new PathologicalGames.PrefabPool(prefab));
+            }
+        }
+        for (int i = 0; i < 20 && !enemy.EnemyDead; i++)
+        {
+            enemy.BehaviorTree.SetVariableValue("m_aiState", 0); // a variable of the enemy's tree asset
+            HitScan(ResoucesLoading.PLAYER_BULLET, player, player.transform.position, enemy.transform.Find("head"));
+        }
     }
 
     // A new run's title (fresh level and player data), with blank enemy prefabs at the given paths.

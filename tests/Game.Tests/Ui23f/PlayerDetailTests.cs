@@ -17,39 +17,16 @@ public class PlayerDetailTests
         // prefab has it) down the rifleman of row 6; the battle HUD's combo and headshot badge count the kill as the game
         // counts it, and the game saves the counts.
         typeof(SaveManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-        BattleKit.Battle(atTitle: () =>
-        {
-            BattleKit.EnemyPrefab("actor/enemy/enemy1");
-            GameObject prefabHead = (Resources.Load("actor/enemy/enemy1") as GameObject).transform.Find("head").gameObject;
-            prefabHead.transform.localPosition = new Vector3(0f, 1.7f, 0f);
-            prefabHead.layer = Layers.Enemy;
-            prefabHead.AddComponent<SphereCollider>().radius = 0.2f;
-            prefabHead.AddComponent<MeshRenderer>();
-        });
+        BattleKit.Battle(atTitle: () => BattleKit.EnemyHead("actor/enemy/enemy1"));
         PlayerData player = BattleKit.Player();
         vp_GlobalEvent.Send(EventName.PLAYER_FIRST_ARRIVED);
         EngineLoop.RunFrames(62);
         GameStatistics.ResetData(); // the battle's counts (best combo) fresh, as a replayed battle resets them
-        GameObject combo = Build(new GameObject("combo"), "comboText:Text", "commboProgress:Image");
-        combo.AddComponent<Image>();
-        combo.AddComponent<Animator>();
-        combo.AddComponent<AudioSource>();
-        Scenes.Child(combo, "commboProgress/ef_kill_guangxiao").AddComponent<ParticleSystem>();
-        combo.AddComponent<CommboStatus>();
-        Build(new GameObject("hitHead"), "hitHeadImg:Image", "hitHeadBg:Image").AddComponent<HitHeadEffect>();
+        BattleKit.KillBadges();
         EnemyModel rifleman = EnemyBornManager.Instance.GetEnemy("6");
-        Transform head = rifleman.transform.Find("head");
         player.transform.position = new Vector3(2f, 0f, 6f);
-        AiKit.PoolPrefabs(ResoucesLoading.EF_DIREN, ResoucesLoading.EF_DIMIAN, player.WeaponData.wpn_Mesh_effect);
-        GameObject number = Build(new GameObject(ResoucesLoading.ENEMY_BLOOD), "Blood:Text");
-        number.SetActive(false);
-        PathologicalGames.PoolManager.Pools["MyGame"].CreatePrefabPool(new PathologicalGames.PrefabPool(number));
         EngineLoop.Step();
-        for (int i = 0; i < 20 && !rifleman.EnemyDead; i++)
-        {
-            rifleman.BehaviorTree.SetVariableValue("m_aiState", 0); // a variable of the enemy's tree asset
-            BattleKit.HitScan(ResoucesLoading.PLAYER_BULLET, player, player.transform.position, head);
-        }
+        BattleKit.ShootDown(player, rifleman);
         Assert.True(rifleman.EnemyDead);
         Assert.Equal(1, (int)SaveManager.Instance.LoadGameData().m_HeadShootNum);
         PlayerDataManager pd = PlayerDataManager.GetInstance();
@@ -77,7 +54,7 @@ public class PlayerDetailTests
         Assert.Equal("1", Text(detail, ps + "TextKill/killInfoPanel/greenInfo"));
         Assert.Equal("1", Text(detail, ps + "TextHeadShoot/headShootInfoPanel/greenInfo"));
         Assert.Equal("1", Text(detail, ps + "TextMaxKill/maxKillPanel/greenInfo"));
-        // No code of the game saves the passed and failed level counts the board reads.
+        // The battle is neither won nor lost: no passed or failed level is counted.
         Assert.Equal("0", Text(detail, ps + "TextPassLevel/passLeveltPanel/greenInfo"));
         Assert.Equal("0", Text(detail, ps + "TextLevelFail/levelFailPanel/greenInfo"));
         Assert.True(Shown(detail, r + "PanelPropertyInfo"));

@@ -182,6 +182,11 @@ public partial class SaveManager
         return GetInt("SuccessNum");
     }
 
+    public static void addSuccessNum()
+    {
+        AddInt("SuccessNum", 1);
+    }
+
     public static int loadCommboNum()
     {
         return GetInt("CommboNum");

@@ -116,6 +116,10 @@ public class SceneUI : MonoBehaviour
 
     string SucessBoardPath()
     {
+        if (GlobalLevelData.Instance.IsStory())
+        {
+            return "battleui/SucessBoardManager";
+        }
         if (GlobalLevelData.Instance.IsInfinite())
         {
             return "battleui/SucessBoardManager2";
