@@ -172,13 +172,13 @@ public static class BattleKit
         UiKit.Build(new GameObject("hitHead"), "hitHeadImg:Image", "hitHeadBg:Image").AddComponent<HitHeadEffect>();
     }
 
-    // The player's shots at an enemy's head until it dies.
-    public static void ShootDown(PlayerData player, EnemyModel enemy)
+    // The player's shots at an enemy's head (or the given part) until it dies.
+    public static void ShootDown(PlayerData player, EnemyModel enemy, string part = "head")
     {
         for (int i = 0; i < 20 && !enemy.EnemyDead; i++)
         {
             enemy.BehaviorTree.SetVariableValue("m_aiState", 0); // a variable of the enemy's tree asset
-            HitScan(ResoucesLoading.PLAYER_BULLET, player, player.transform.position, enemy.transform.Find("head"));
+            HitScan(ResoucesLoading.PLAYER_BULLET, player, player.transform.position, enemy.transform.Find(part));
         }
     }
 

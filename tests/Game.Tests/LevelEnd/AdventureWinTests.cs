@@ -8,13 +8,14 @@ using static UiKit;
 // experience award, saves the level passed with its stars, opens the next level and counts the win. A new player's
 // level 1, started from the map's start button and won with head shots, meets two of its objectives (all enemies
 // killed, one head shot; not the HP one); the board's exit goes back to the menu, whose map shows level 1 passed with
-// two stars and level 2 open, and "Win 3 battles" counts one win.
+// two stars and level 2 open, and "Win 3 battles" counts one win. Chosen on the map and won again with body shots only
+// (a passed level 1 brings a rifleman and a sniper), it lights one star, and the map keeps level 1's two.
 public class AdventureWinTests
 {
     const string Map1 = "background/scollNode/MapPanel1/level/";
 
     [Fact]
-    public void ANewPlayersWonLevelOneShowsItsStarsPaysItsAwardAndOpensLevelTwo()
+    public void ANewPlayersWonLevelOneShowsItsStarsPaysItsAwardAndOpensLevelTwoAndKeepsItsStarsOnAWorseReplay()
     {
         AdventureUI map = BattleKit.NewPlayersMap();
         try
@@ -37,12 +38,7 @@ public class AdventureWinTests
             Assert.Equal(gold + coin, (int)player.GoldMoney);
             Assert.Equal(exp + (int)MissionInfo.GetMissonAward(1, 2), (int)player.P_playerData.m_curExp);
 
-            // The exit runs the board's RsetScene, as the prefab wires it.
-            Button exit = board.transform.Find("exitButtonFirst").GetComponent<Button>();
-            exit.onClick.AddListener(board.GetComponent<RsetScene>().SucessReturnChoose);
-            exit.onClick.Invoke();
-            BattleKit.WaitForScene("MenuScene");
-            map = BattleKit.Map();
+            map = Exit(board);
             Assert.True(Shown(map, Map1 + "level_1/StarBG/starUnderboard_2/star_2"));
             Assert.False(Shown(map, Map1 + "level_1/StarBG/starUnderboard_3/star_3"));
             Assert.True(map.transform.Find(Map1 + "level_2").GetComponent<Button>().interactable);
@@ -50,6 +46,14 @@ public class AdventureWinTests
             missions.RefreshCurrentMission();
             Assert.Equal(1, missions.m_mainMissionList.Find(m =>
                 m.condition.conditionId == MissionDataManager.EN_missionConditionId.e_fightSuccess).condition.conditionCurrentNum);
+
+            SniperPrefab();
+            Press(map, Map1 + "level_1");
+            board = Win(map, "body");
+            Assert.True(Shown(board, "starBoard/star_1"));
+            Assert.False(Shown(board, "starBoard/star_2"));
+            map = Exit(board);
+            Assert.True(Shown(map, Map1 + "level_1/StarBG/starUnderboard_2/star_2"));
         }
         finally
         {
@@ -57,8 +61,30 @@ public class AdventureWinTests
         }
     }
 
-    // The level's enemies shot in the head as they come in, until the board opens.
-    static SucessBoardManager Win(AdventureUI map)
+    // The sniper (enemy 3) as the art has it: a right hand, whose gun fire effect carries the shooter, its muzzle flash
+    // and its laser scope.
+    static void SniperPrefab()
+    {
+        BattleKit.EnemyPrefab("actor/enemy/enemy3");
+        Scenes.Child(Resources.Load<GameObject>("actor/enemy/enemy3"), "model/rhand").AddComponent<RightHand>();
+        GameObject fire = Resources.Load<GameObject>("effect/ef_gunfire");
+        fire.AddComponent<Shooter>();
+        Scenes.Child(fire, "muzzle").AddComponent<MuzzleFlashOwer>();
+        Scenes.Child(fire, "laser").AddComponent<LaserOwer>();
+    }
+
+    // The board's exit, which runs its RsetScene as the prefab wires it, back to the menu's map.
+    static AdventureUI Exit(SucessBoardManager board)
+    {
+        Button exit = board.transform.Find("exitButtonFirst").GetComponent<Button>();
+        exit.onClick.AddListener(board.GetComponent<RsetScene>().SucessReturnChoose);
+        exit.onClick.Invoke();
+        BattleKit.WaitForScene("MenuScene");
+        return BattleKit.Map();
+    }
+
+    // The level's enemies shot in the head (or the given part) as they come in, until the board opens.
+    static SucessBoardManager Win(AdventureUI map, string part = "head")
     {
         PlayerData player = BattleKit.StartFromMap(map);
         BattleKit.KillBadges();
@@ -70,7 +96,7 @@ public class AdventureWinTests
             {
                 EngineLoop.Step();
             }
-            BattleKit.ShootDown(player, enemy);
+            BattleKit.ShootDown(player, enemy, part);
         }
         Transform boards = born.m_sceneUI.transform.Find("Canvas/resultSucess");
         for (int f = 0; f < 300 && boards.childCount == 0; f++)

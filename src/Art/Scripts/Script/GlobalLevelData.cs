@@ -585,7 +585,7 @@ public class GlobalLevelData
         CSVReader reader;
         if (IsStory())
         {
-            string index = "E_Adventure_enemyPrefeb_" + Instance.levelNum;
+            string index = "E_Adventure_enemyPrefeb_" + GetAdvenLevelNum();
             bool flag = ConfigManager.CsvCache.TryGetValue(index, out reader);
             if (flag)
             {
