@@ -28,6 +28,10 @@ public static class Scenes
         {
             Menu();
         }
+        else if (name == "PlayScene_golden1")
+        {
+            Bounty();
+        }
         else if (name.StartsWith("PlayScene_"))
         {
             Battle();
@@ -124,7 +128,7 @@ public static class Scenes
 
     // A battle scene: its spawn manager on the player's root, with the points it finds by name, the HUD manager on the
     // stick, and the scene UI prefab with its SceneUI and the canvas its end boards open in.
-    public static EnemyBornManager Battle()
+    public static EnemyBornManager Battle(string name = "Player")
     {
         Camera camera = MainCamera();
         camera.gameObject.AddComponent<FPSCameraController>();
@@ -139,11 +143,25 @@ public static class Scenes
             Child(sceneUI, "Canvas/resultSucess");
             sceneUI.AddComponent<SceneUI>();
         }
-        GameObject root = Root("Player");
+        GameObject root = Root(name);
         Child(root, "CameraRoot");
         EnemyBornManager born = root.AddComponent<EnemyBornManager>();
         root.SetActive(true);
         return born;
+    }
+
+    // The gold bounty's battle scene: its GameController makes the player's root "Player" from the scene's player
+    // prefab (blank as the art is, with the CameraRoot the role is put at) on the point player_obj0, so the spawn
+    // manager has a root of its own.
+    public static EnemyBornManager Bounty()
+    {
+        new GameObject("player_obj0");
+        GameObject prefab = Resources.Load("actor/player/Player") as GameObject;
+        Child(prefab, "CameraRoot");
+        GameObject scene = Root("GameController");
+        scene.AddComponent<GameController>().m_playerPrefab = prefab;
+        scene.SetActive(true);
+        return Battle("EnemyBornManager");
     }
 
     // A scene's root object, inactive until its serialized fields are set, as a loaded scene is.

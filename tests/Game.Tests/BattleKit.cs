@@ -68,6 +68,14 @@ public static class BattleKit
     // of level 1 and the level story's board.
     public static AdventureUI NewPlayersMap()
     {
+        NewPlayer(() => EnemyHead("actor/enemy/enemy1"));
+        return Map();
+    }
+
+    // A new player in the menu after the title's start, with the player's role, the level story's board and the art
+    // that atTitle gives before the first loading preloads it (the battle's enemy prefabs).
+    public static void NewPlayer(System.Action atTitle)
+    {
         SaveKit.NewRun();
         typeof(GunDataManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         // A new run: the title sets up the game's data (hero, guns, items) and no battle has counted anything yet.
@@ -75,11 +83,10 @@ public static class BattleKit
         GameStatistics.ResetData();
         Title();
         NewPlayersWeapons();
-        EnemyHead("actor/enemy/enemy1");
+        atTitle();
         RolePrefab();
         StartBattleTests.StoryPrefab();
         FirstLoading();
-        return Map();
     }
 
     // The adventure map as the menu opens it, its start button running the StartBattle it carries.
@@ -100,7 +107,12 @@ public static class BattleKit
         EngineLoop.Step();
         System.Array.Find(Object.FindObjectsOfType<Button>(), b => b.name == "CloseButton")?.onClick.Invoke();
         WaitForScene(GlobalLevelData.Instance.m_nextScene);
-        GameObject root = GameObject.Find("Player");
+        return Covered(GameObject.Find("Player"));
+    }
+
+    // The loaded battle given its covers and the parts of the player root, once its objects have started.
+    public static PlayerData Covered(GameObject root)
+    {
         UiKit.Build(root, "PUBGBOX", "PUBGCamera");
         root.AddComponent<NavMeshAgent>();
         root.AddComponent<PlayerRootController>();

@@ -436,6 +436,24 @@ static class UiKit
         return root;
     }
 
+    // The bounty hall (GoldenCanvas) with the children it finds: its start, name, rules, ranking and the four modes'
+    // buttons; the caller adds GoldenCanvas.
+    public static GameObject BountyHall()
+    {
+        const string M = "model/model/";
+        GameObject go = Build(new GameObject("GoldenCanvas"), "StartGame:Button", "name/NameButton:Button",
+            "name/nameText:Text", "name/refreshbutton:Button", "Rules/AwardsShow/mask/Content:Text",
+            "Rules/Tules/TulesText:Text", "Rules/integral:Text", "Rules/Upload:Button", "Rules/receiveAward:Button",
+            "RankingList/Network:Button", "RankingList/tag/RankingListTag:Text", "RankingList/tag/IntegralTag:Text",
+            "RankingList/selfRankItem/nameText:Text", "RankingList/list/GridCont/rankingItem", "RankingList/Nohuodong",
+            "marchInfo/ruleDesc/scrollrect/Content:Text", M + "GoldButton/effectGold", M + "CrackButton/effectCrack");
+        foreach (string b in new[] { "Gold", "Crack", "Zombie", "Blast" })
+        {
+            Build(go, M + b + "Button:Button", M + b + "Button/Text:Text", M + b + "Button/Lock");
+        }
+        return go;
+    }
+
     // The seven-day sign-in board (signIn/signInSystem) opened in the menu, with the seven award cells and the award
     // buttons SignInManager finds, once the server's time reply has been taken.
     public static SignInManager OpenSignIn()

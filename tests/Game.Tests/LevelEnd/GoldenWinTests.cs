@@ -1,38 +1,74 @@
 using UnityEngine;
 using Xunit;
+using static UiKit;
 
-// A bounty (golden) level won: the spawn manager's win (GAMESUCESS_MODE) makes the level's mode send the game's
-// success, and the end of the player's victory (POPSUCESSBOARD) opens the bounty board in the scene UI, which pays
-// the gold dropped with the finishing card pack and spends one of the day's bounty fights.
+// A bounty (golden) level won: a new player's gold bounty, started from the bounty hall's start, its waves of enemies
+// shot down through the damage path, each dropping the gold of its wave row's drop; the end of the player's victory
+// opens the bounty board in the scene UI, which pays the gold dropped with the finishing card pack and spends one of
+// the day's bounty fights.
 public class GoldenWinTests
 {
     [Fact]
-    public void AWonBountyLevelOpensItsBoardWhichSavesTheLevelsResult()
+    public void AWonBountyLevelOpensItsBoardWhichPaysTheDroppedGold()
     {
-        Transform boards = LevelEndKit.Battle(EN_MODETYPE.E_Golden1);
-        GoldenStatic.m_curModeType = EN_MODETYPE.E_Golden1;
-        ItemManager.instance.initItems();
-        DropItemDataManger.Instance.ClearItemNum();
-        DropItemDataManger.Instance.AddDropRealItemNumByType(99999, 40);
-        const string g = "GoldenSuccessImage/Grid/";
-        LevelEndKit.Prefab<SucessBoardManager3>("battleui/SucessBoardManager3", g + "GoldGroup/GoldText:Text",
-            g + "DiamondGroup/DiamondText:Text", g + "LuckyGroup/LuckyText:Text", "GoldenSuccessImage/exit:Button");
-        int fights = SaveManager.Instance.LoadGoldenTimes(EN_MODETYPE.E_Golden1);
-        int gold = (int)PlayerDataManager.GetInstance().GoldMoney;
-        int packs = ItemManager.instance.getItemNumById(7001);
-        int wins = 0;
-        vp_GlobalCallback onWin = () => wins++;
-        vp_GlobalEvent.Register(EventName.GAMESUCESS, onWin);
+        GameServerSetting.Url = GameServer.Start();
+        try
+        {
+            BattleKit.NewPlayer(Art);
+            const string g = "GoldenSuccessImage/Grid/";
+            LevelEndKit.Prefab<SucessBoardManager3>("battleui/SucessBoardManager3", g + "GoldGroup/GoldText:Text",
+                g + "DiamondGroup/DiamondText:Text", g + "LuckyGroup/LuckyText:Text", "GoldenSuccessImage/exit:Button");
+            GoldenCanvas hall = BountyHall().AddComponent<GoldenCanvas>();
+            int fights = SaveManager.Instance.LoadGoldenTimes(EN_MODETYPE.E_Golden1);
+            int gold = (int)PlayerDataManager.GetInstance().GoldMoney;
+            int packs = ItemManager.instance.getItemNumById(7001);
 
-        vp_GlobalEvent<EnemyModel>.Send(EventName.GAMESUCESS_MODE, null);
-        Assert.Equal(1, wins);
-        vp_GlobalEvent.Send(EventName.POPSUCESSBOARD);
+            Press(hall, "StartGame");
+            BattleKit.WaitForScene(GlobalLevelData.Instance.m_nextScene);
+            PlayerData player = BattleKit.Covered(Object.FindObjectOfType<GameController>().m_playerPrefab);
+            int dropped = Win(player, out SucessBoardManager3 board);
+
+            Assert.NotEqual(0, dropped);
+            Assert.Equal(dropped.ToString(), Text(board, g + "GoldGroup/GoldText"));
+            Assert.Equal(gold + dropped, (int)PlayerDataManager.GetInstance().GoldMoney);
+            Assert.Equal(packs + 1, ItemManager.instance.getItemNumById(7001));
+            Assert.Equal(fights - 1, SaveManager.Instance.LoadGoldenTimes(EN_MODETYPE.E_Golden1));
+        }
+        finally
+        {
+            GameServer.Stop();
+        }
+    }
+
+    // The bounty's soldiers (golden_level_all) and the coin a killed one drops.
+    static void Art()
+    {
+        BattleKit.EnemyHead("actor/enemy/enemy1");
+        (Resources.Load("effect/" + ResoucesLoading.GoldEffect3D) as GameObject).AddComponent<GoldEffedtIn3D>();
+    }
+
+    // The waves' enemies shot in the head as they come in, until the board opens; answers the gold they dropped.
+    static int Win(PlayerData player, out SucessBoardManager3 board)
+    {
+        EnemyBornManager born = EnemyBornManager.Instance;
+        Transform boards = born.m_sceneUI.transform.Find("Canvas/resultSucess");
+        int dropped = 0;
+        for (int f = 0; f < 3000 && boards.childCount == 0; f++)
+        {
+            for (int i = 0; i < born.LevelData.num(); i++)
+            {
+                EnemyModel enemy = born.GetEnemy(born.LevelData.get(i, "ID"));
+                if (enemy != null && enemy.Loaded && !enemy.EnemyDead)
+                {
+                    BattleKit.ShootDown(player, enemy);
+                    DropItem drop = enemy.GetComponent<DropHand>().EDropItem;
+                    dropped += drop.itemId == (int)DropItemType.KillSoldiersTarget ? (int)drop.itemCount : 0;
+                }
+            }
+            EngineLoop.Step();
+        }
         EngineLoop.Step();
-
-        SucessBoardManager3 board = Assert.Single(boards.GetComponentsInChildren<SucessBoardManager3>());
-        Assert.Equal("40", UiKit.Text(board, g + "GoldGroup/GoldText"));
-        Assert.Equal(gold + 40, (int)PlayerDataManager.GetInstance().GoldMoney);
-        Assert.Equal(packs + 1, ItemManager.instance.getItemNumById(7001));
-        Assert.Equal(fights - 1, SaveManager.Instance.LoadGoldenTimes(EN_MODETYPE.E_Golden1));
+        board = Assert.Single(boards.GetComponentsInChildren<SucessBoardManager3>());
+        return dropped;
     }
 }

@@ -26,17 +26,7 @@ public class BountyHallTests
             SaveManager.Instance.SaveGoldenTimesEnterTime(EN_MODETYPE.E_Golden2, DateTime.Now.AddDays(-1).ToString());
             SaveManager.Instance.SavePlayerNetName("hero");
             const string M = "model/model/";
-            GameObject go = Build(new GameObject("GoldenCanvas"), "StartGame:Button", "name/NameButton:Button",
-                "name/nameText:Text", "name/refreshbutton:Button", "Rules/AwardsShow/mask/Content:Text",
-                "Rules/Tules/TulesText:Text", "Rules/integral:Text", "Rules/Upload:Button", "Rules/receiveAward:Button",
-                "RankingList/Network:Button", "RankingList/tag/RankingListTag:Text", "RankingList/tag/IntegralTag:Text",
-                "RankingList/selfRankItem/nameText:Text", "RankingList/list/GridCont/rankingItem", "RankingList/Nohuodong",
-                "marchInfo/ruleDesc/scrollrect/Content:Text", M + "GoldButton/effectGold", M + "CrackButton/effectCrack");
-            foreach (string b in new[] { "Gold", "Crack", "Zombie", "Blast" })
-            {
-                Build(go, M + b + "Button:Button", M + b + "Button/Text:Text", M + b + "Button/Lock");
-            }
-            GoldenCanvas hall = go.AddComponent<GoldenCanvas>();
+            GoldenCanvas hall = BountyHall().AddComponent<GoldenCanvas>();
 
             Assert.Equal(EN_MODETYPE.E_Golden1, hall._CurModeType);
             Assert.False(Shown(hall, M + "GoldButton/Lock"));
