@@ -1,5 +1,6 @@
 // The scenes the game loads by name, built as their root objects and the children their components look up.
 // Scenes and prefabs are engine content that is not written; the art under them is blank.
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -27,6 +28,11 @@ public static class Scenes
         else if (name == "MenuScene")
         {
             Menu();
+        }
+        else if (name == "PlayScene_worldboss")
+        {
+            Battle();
+            BossChallenge();
         }
         else if (name.StartsWith("PlayScene_"))
         {
@@ -144,6 +150,64 @@ public static class Scenes
         EnemyBornManager born = root.AddComponent<EnemyBornManager>();
         root.SetActive(true);
         return born;
+    }
+
+    // The boss challenge's scene: the spawn points its table names (the actor at 1, the boss at 2), placed before its
+    // first frame, when the spawner places its robots, the HUD's boss bar under the stick (back, four colour bars, bar
+    // count and name), and its manager (BossCLGSceneMgr): the three zones the boss's frenzy burns (their kill, fire,
+    // crazy and break points and floor), their towers, the two walkways between them, the fire and burst effects, and
+    // the covers of the player's and the actors' side, two a zone.
+    static void BossChallenge()
+    {
+        for (int i = 1; i <= 2; i++)
+        {
+            Child(GameObject.Find("bornPoint"), "spawnPoint_" + i).transform.position = new Vector3(i, 0f, 10f + i);
+        }
+        GameObject blood = Child(GameObject.Find("joyStickControl"), "BossUI/BossBlood");
+        Child(blood, "Back");
+        foreach (string bar in new[] { "Red", "Org", "Yel", "Green" })
+        {
+            Child(blood, bar).AddComponent<Slider>();
+        }
+        Child(blood, "SliderCount").AddComponent<Text>();
+        Child(blood, "BossName").AddComponent<Text>();
+        blood.transform.parent.gameObject.AddComponent<BossUIMgr>();
+        GameObject root = Root("BossCLGScene");
+        BossCLGSceneMgr scene = root.AddComponent<BossCLGSceneMgr>();
+        scene.m_Zone = new List<GameObject>();
+        scene.m_Tower = new List<GameObject>();
+        for (int i = 0; i < 3; i++)
+        {
+            GameObject zone = Child(root, "zone" + i);
+            zone.transform.position = new Vector3(10f * (i - 1), 0f, 20f);
+            foreach (string part in new[] { "kill", "fire", "crazy", "break", "Mesh" })
+            {
+                Child(zone, part);
+            }
+            scene.m_Zone.Add(zone);
+            scene.m_Tower.Add(Child(root, "tower" + i));
+        }
+        scene.m_GuoDao = new List<GameObject> { Child(root, "walkway0"), Child(root, "walkway1") };
+        scene.m_FirePrefab = new GameObject("fire");
+        scene.m_PoSuiEffect = new GameObject("posui");
+        scene.m_PlayCover = Covers("barrier", 4f);
+        scene.m_SecondCover = Covers("barrierActor", 8f);
+        root.SetActive(true);
+    }
+
+    // Six covers under a scene object, two before each zone.
+    static List<SceneCover> Covers(string name, float z)
+    {
+        List<SceneCover> covers = new List<SceneCover>();
+        GameObject parent = new GameObject(name);
+        for (int i = 0; i < 6; i++)
+        {
+            SceneCover cover = Child(parent, "cover" + i).AddComponent<SceneCover>();
+            cover.m_tag = i + 1;
+            cover.transform.position = new Vector3(5f * i - 12.5f, 0f, z);
+            covers.Add(cover);
+        }
+        return covers;
     }
 
     // A scene's root object, inactive until its serialized fields are set, as a loaded scene is.

@@ -42,7 +42,7 @@ public static class BattleKit
 
     // A new player's weapons and guns, as the title gives them on the first start: the guns' saved levels read
     // first (the title reads them only on a run's first start, which an earlier test may have skipped).
-    static void NewPlayersWeapons()
+    public static void NewPlayersWeapons()
     {
         WeaponDataManager.instance.weaponDataInitLocal();
         PlayerDataManager.GetInstance().initDefaultData();
@@ -100,10 +100,7 @@ public static class BattleKit
         EngineLoop.Step();
         System.Array.Find(Object.FindObjectsOfType<Button>(), b => b.name == "CloseButton")?.onClick.Invoke();
         WaitForScene(GlobalLevelData.Instance.m_nextScene);
-        GameObject root = GameObject.Find("Player");
-        UiKit.Build(root, "PUBGBOX", "PUBGCamera");
-        root.AddComponent<NavMeshAgent>();
-        root.AddComponent<PlayerRootController>();
+        PlayerRoot();
         GameObject barrier = new GameObject("barrier");
         for (int i = 1; i <= 4; i++)
         {
@@ -113,6 +110,16 @@ public static class BattleKit
         }
         Placed();
         return vp_GlobalEventReturn<PlayerData>.Send(EventName.GETPLAYERDATA);
+    }
+
+    // The parts of a loaded battle's player root that the player's role looks up (the host's root carries the spawn
+    // manager only).
+    public static void PlayerRoot()
+    {
+        GameObject root = GameObject.Find("Player");
+        UiKit.Build(root, "PUBGBOX", "PUBGCamera");
+        root.AddComponent<NavMeshAgent>();
+        root.AddComponent<PlayerRootController>();
     }
 
     // The player's role (actor/player/Police_<hero>, which the battle puts on its player) as the prefab has it, with

@@ -52,7 +52,7 @@ public class BossChallengeTests
         BossCLGGameMgr.Instance.Dispose();
     }
 
-    static GameObject Hall()
+    internal static GameObject Hall()
     {
         GameObject root = new GameObject("BossCLGUI");
         root.SetActive(false);

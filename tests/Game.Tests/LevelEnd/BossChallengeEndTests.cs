@@ -1,14 +1,27 @@
+using System.Collections.Generic;
+using BehaviorDesigner.Runtime;
+using BehaviorDesigner.Runtime.Tasks.Enemy;
 using UnityEngine;
 using Xunit;
 
-// The boss challenge's end: the spawn manager's last kill (BossCLGGameMgr.GAMEWIN) opens the challenge's result
-// board in the scene UI, which records a won challenge; the boss's frenzy taking the last of the defence ruins it,
-// and the board records a lost one.
+// The boss challenge's end, from the hall's single start: the boss (boss_level_all_1's enemy 13) shot down by the
+// player through the damage path is the spawner's last kill, whose win (BossCLGGameMgr.GAMEWIN) opens the challenge's
+// result board in the scene UI, which records a won challenge; the boss's frenzy (AcBossFrenzy in its tree, each
+// costing the level's frenzy_lose) taking the last of the defence ruins it, and the board records a lost one.
 public class BossChallengeEndTests
 {
-    static Transform Battle()
+    static Transform Challenge(out EnemyModel boss, out PlayerData player)
     {
-        Transform boards = LevelEndKit.Battle(EN_MODETYPE.E_BossChallenge);
+        // No timers left by an earlier test's battle (the game's timers outlive a scene, as in a run).
+        TimerUtil.DestroyAll();
+        TitleMain.m_isInit = false;
+        BattleKit.Title("actor/robot/robot1", "actor/robot/robot2", "actor/robot/robot3");
+        BattleKit.NewPlayersWeapons();
+        BattleKit.EnemyHead("actor/enemy/enemy13");
+        BattleKit.RolePrefab();
+        // The role's cannons, which it looks up in the boss challenge.
+        (Resources.Load("actor/player/Police_" + HeroData.GetHeroResourceId(SaveManager.Instance.LoadRole())) as GameObject).AddComponent<CannonsManager>();
+        BattleKit.FirstLoading();
         string[] grid = new string[10];
         for (int i = 0; i < grid.Length; i++)
         {
@@ -20,17 +33,40 @@ public class BossChallengeEndTests
             UiKit.Build(prefab, "Amin/resultSuccess:Image", "Amin/resultFail:Image", "DefenceIcon/Value:Text", "ExitBtn:Button", "AgainBtn:Button");
             Scenes.Child(prefab, "blackground3/itemslot").AddComponent<ItemSlot>();
         }
-        return boards;
+        UiKit.Press(BossChallengeTests.Hall().transform, "Root/RankPanel/SingleStartBTN");
+        BattleKit.WaitForScene("loading");
+        BattleKit.WaitForScene(GlobalLevelData.Instance.m_nextScene);
+        // The game's global tree variables (an asset): the points taken by moving robots.
+        GlobalVariables.Instance.SetVariable("m_allNextTarget", new SharedVec3List { Value = new List<Vector3>() });
+        BattleKit.PlayerRoot();
+        player = vp_GlobalEventReturn<PlayerData>.Send(EventName.GETPLAYERDATA);
+        // The boss the spawner names the challenge's target, once it has come in.
+        EngineLoop.Step();
+        boss = BossCLGGameMgr.Instance.GetTarget();
+        for (int f = 0; f < 300 && !boss.Loaded; f++)
+        {
+            EngineLoop.Step();
+        }
+        // The player's role at the cover it runs to.
+        for (int f = 0; f < 300 && Vector3.Distance(player.transform.position, player.m_TargetPos) > 1f; f++)
+        {
+            EngineLoop.Step();
+        }
+        return EnemyBornManager.Instance.m_sceneUI.transform.Find("Canvas/resultSucess");
     }
 
     [Fact]
-    public void TheChallengesWinRecordsAWonChallenge()
+    public void TheBossShotDownRecordsAWonChallenge()
     {
-        Transform boards = Battle();
+        Transform boards = Challenge(out EnemyModel boss, out PlayerData player);
         int won = PlayerPrefs.GetInt("BCLGWin", 0);
         int total = PlayerPrefs.GetInt("BCLGTotal", 0);
 
-        vp_GlobalEvent.Send(BossCLGGameMgr.GAMEWIN);
+        BattleKit.ShootDown(player, boss);
+        for (int f = 0; f < 300 && boards.childCount == 0; f++)
+        {
+            EngineLoop.Step();
+        }
 
         BossCLGSuccessMgr board = Assert.Single(boards.GetComponentsInChildren<BossCLGSuccessMgr>());
         Assert.True(UiKit.Shown(board, "Amin/resultSuccess"));
@@ -41,13 +77,19 @@ public class BossChallengeEndTests
     [Fact]
     public void TheFrenzyTakingTheLastDefenceRecordsALostChallenge()
     {
-        Transform boards = Battle();
+        Transform boards = Challenge(out EnemyModel boss, out _);
         int won = PlayerPrefs.GetInt("BCLGWin", 0);
         int total = PlayerPrefs.GetInt("BCLGTotal", 0);
+        int defence = BossCLGGameMgr.Instance.Current_DefenceValue;
 
-        BossCLGGameMgr.Instance.Current_DefenceValue -= 3;
+        boss.BehaviorTree.AddTask(new AcBossFrenzy());
+        EngineLoop.Step();
+        Assert.Equal(defence - boss_level.Instance().getIntById("1", "frenzy_lose"), (int)BossCLGGameMgr.Instance.Current_DefenceValue);
         Assert.Empty(boards.GetComponentsInChildren<BossCLGSuccessMgr>());
-        BossCLGGameMgr.Instance.Current_DefenceValue -= BossCLGGameMgr.Instance.Current_DefenceValue;
+        for (int f = 0; f < 30 && boards.childCount == 0; f++)
+        {
+            EngineLoop.Step();
+        }
 
         BossCLGSuccessMgr board = Assert.Single(boards.GetComponentsInChildren<BossCLGSuccessMgr>());
         Assert.True(UiKit.Shown(board, "Amin/resultFail"));

@@ -11,12 +11,10 @@ public class BossChallengeSceneTests
     [Fact]
     public void TheChallengesActorStandsAtItsPointAsAKinematicBodyTakingDebuffDamage()
     {
-        BattleKit.Title("actor/robot/robot1", "actor/robot/robot2", "actor/robot/robot3");
+        BattleKit.Title("actor/robot/robot1", "actor/robot/robot2", "actor/robot/robot3", "actor/enemy/enemy13");
         GlobalLevelData.Instance.SetModeType(EN_MODETYPE.E_BossChallenge);
-        GlobalLevelData.Instance.m_nextScene = "PlayScene_boss";
         Application.LoadLevel("loading");
-        BattleKit.WaitForScene("PlayScene_boss");
-        Scenes.Child(GameObject.Find("bornPoint"), "spawnPoint_1").transform.position = new Vector3(1f, 0f, 11f);
+        BattleKit.WaitForScene(GlobalLevelData.Instance.m_nextScene);
         BattleKit.Player();
         GlobalVariables.Instance.SetVariable("m_allNextTarget", new SharedVec3List { Value = new List<Vector3>() });
         EngineLoop.RunFrames(3);
@@ -24,7 +22,7 @@ public class BossChallengeSceneTests
         List<EnemyModel> robots = EnemyBornManager.Instance.GetBossCLGRobots();
         EnemyModel actor = Assert.Single(robots);
         Assert.Equal(35, actor.enemy_type);
-        Assert.Equal(new Vector3(1f, 0f, 11f), actor.transform.position);
+        Assert.Equal(GameObject.Find("bornPoint/spawnPoint_1").transform.position, actor.transform.position);
         Rigidbody body = actor.GetComponent<Rigidbody>();
         Assert.True(body.isKinematic);
         Assert.False(body.useGravity);
