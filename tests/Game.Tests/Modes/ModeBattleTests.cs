@@ -7,7 +7,7 @@ using static GameDefine;
 // The battle scene's mode components: in the battle royale the attack aircraft (BattleRandomEnemyComp) flies
 // between the scene's patrol points over a focal point, shoots two bombs there at the player or an enemy and
 // explodes after 20 hits (its burst removed 0.5 s later); in the boss challenge the player's arrival at his cover
-// (Arrived) starts play 0.1 s later. (Its robots, for BossClgGameSceneSetting, need the absent boss_level_all table.)
+// (Arrived) starts play 0.1 s later. (Its robots, from boss_level_all, are placed in BossChallengeSceneTests.)
 public class ModeBattleTests
 {
     static ParaDrop RoyaleBattle()
