@@ -61,8 +61,10 @@ public class SucessBoardManager : MonoBehaviour
 
     int CountStar(int levelNum)
     {
-        //胜利即消灭了所有敌人
+        //胜利即消灭了所有敌人; 游戏结束, 血条记下剩余血量, 计时记下用时
         GameStatistics.SetKillAllEnemy();
+        vp_GlobalEvent.Send(EventName.GAME_END);
+        vp_GlobalEvent.Send(EventName.SETPLAYERHP);
         int star = 0;
         for (int i = 0; i < m_stars.Length; i++)
         {

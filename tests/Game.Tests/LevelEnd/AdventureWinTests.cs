@@ -6,10 +6,11 @@ using static UiKit;
 // A won adventure level: once the player's victory has played, the scene UI opens the adventure's board
 // (SucessBoardManager), which lights a star for each of the level's three objectives met, pays the level's coin and
 // experience award, saves the level passed with its stars, opens the next level and counts the win. A new player's
-// level 1, started from the map's start button and won with head shots, meets two of its objectives (all enemies
-// killed, one head shot; not the HP one); the board's exit goes back to the menu, whose map shows level 1 passed with
-// two stars and level 2 open, and "Win 3 battles" counts one win. Chosen on the map and won again with body shots only
-// (a passed level 1 brings a rifleman and a sniper), it lights one star, and the map keeps level 1's two.
+// level 1, started from the map's start button and won with head shots, meets its three objectives (all enemies
+// killed, one head shot, half the HP left, which the HUD's HP bar gives at the end); the board's exit goes back to the
+// menu, whose map shows level 1 passed with three stars and level 2 open, and "Win 3 battles" counts one win. Chosen
+// on the map and won again with body shots only (a passed level 1 brings a rifleman and a sniper), it lights two
+// stars, not the head shot's, and the map keeps level 1's three.
 public class AdventureWinTests
 {
     const string Map1 = "background/scollNode/MapPanel1/level/";
@@ -32,15 +33,14 @@ public class AdventureWinTests
             SucessBoardManager board = Win(map);
             Assert.True(Shown(board, "starBoard/star_1"));
             Assert.True(Shown(board, "starBoard/star_2"));
-            Assert.False(Shown(board, "starBoard/star_3"));
+            Assert.True(Shown(board, "starBoard/star_3"));
             int coin = (int)MissionInfo.GetMissonAward(1, 1);
             Assert.Equal(coin.ToString(), Text(board, "passImg/goldImg/coin_value"));
             Assert.Equal(gold + coin, (int)player.GoldMoney);
             Assert.Equal(exp + (int)MissionInfo.GetMissonAward(1, 2), (int)player.P_playerData.m_curExp);
 
             map = Exit(board);
-            Assert.True(Shown(map, Map1 + "level_1/StarBG/starUnderboard_2/star_2"));
-            Assert.False(Shown(map, Map1 + "level_1/StarBG/starUnderboard_3/star_3"));
+            Assert.True(Shown(map, Map1 + "level_1/StarBG/starUnderboard_3/star_3"));
             Assert.True(map.transform.Find(Map1 + "level_2").GetComponent<Button>().interactable);
             MissionManager missions = FreshMissions();
             missions.RefreshCurrentMission();
@@ -52,8 +52,9 @@ public class AdventureWinTests
             board = Win(map, "body");
             Assert.True(Shown(board, "starBoard/star_1"));
             Assert.False(Shown(board, "starBoard/star_2"));
+            Assert.True(Shown(board, "starBoard/star_3"));
             map = Exit(board);
-            Assert.True(Shown(map, Map1 + "level_1/StarBG/starUnderboard_2/star_2"));
+            Assert.True(Shown(map, Map1 + "level_1/StarBG/starUnderboard_3/star_3"));
         }
         finally
         {
@@ -73,6 +74,16 @@ public class AdventureWinTests
         Scenes.Child(fire, "laser").AddComponent<LaserOwer>();
     }
 
+    // The battle HUD's HP bar (HPProgressUpdate) with the texts and button it finds.
+    static void HpBar()
+    {
+        new GameObject("fireButton");
+        new GameObject("hpProgressText").AddComponent<Text>();
+        GameObject bar = new GameObject("hpProgress");
+        bar.AddComponent<Image>();
+        bar.AddComponent<HPProgressUpdate>();
+    }
+
     // The board's exit, which runs its RsetScene as the prefab wires it, back to the menu's map.
     static AdventureUI Exit(SucessBoardManager board)
     {
@@ -88,6 +99,7 @@ public class AdventureWinTests
     {
         PlayerData player = BattleKit.StartFromMap(map);
         BattleKit.KillBadges();
+        HpBar();
         EnemyBornManager born = EnemyBornManager.Instance;
         for (int i = 0; i < born.LevelData.num(); i++)
         {
