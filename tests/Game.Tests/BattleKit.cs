@@ -201,10 +201,12 @@ public static class BattleKit
         }
     }
 
-    // A new run's title (fresh level and player data), with blank enemy prefabs at the given paths.
+    // A new run's title (fresh level and player data, no timers left by an earlier test's battle: the game's timers
+    // outlive a scene, as in a run), with blank enemy prefabs at the given paths.
     public static void Title(params string[] prefabs)
     {
         EngineLoop.Reset();
+        TimerUtil.DestroyAll();
         typeof(GlobalLevelData).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         typeof(PlayerDataManager).GetField("m_PlayerDatamanager", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         Scenes.Start();

@@ -12,8 +12,6 @@ public class BossChallengeEndTests
 {
     static Transform Challenge(out EnemyModel boss, out PlayerData player)
     {
-        // No timers left by an earlier test's battle (the game's timers outlive a scene, as in a run).
-        TimerUtil.DestroyAll();
         TitleMain.m_isInit = false;
         BattleKit.Title("actor/robot/robot1", "actor/robot/robot2", "actor/robot/robot3");
         BattleKit.NewPlayersWeapons();
