@@ -104,11 +104,17 @@ namespace UnityEngine
             m_eventsSent.Clear();
         }
 
+        // Only a controller with clips has events to send: the others cost nothing a frame.
         void Update()
         {
+            AnimationClip[] clips = runtimeAnimatorController != null ? runtimeAnimatorController.animationClips : null;
+            if (clips == null || clips.Length == 0)
+            {
+                return;
+            }
             foreach (KeyValuePair<int, string> state in new List<KeyValuePair<int, string>>(m_states))
             {
-                AnimationClip clip = Clip(state.Value);
+                AnimationClip clip = System.Array.Find(clips, c => c != null && c.name == state.Value);
                 float from = m_eventsSent.TryGetValue(state.Key, out float sent) ? sent : -1f;
                 float to = Time.time - m_stateStart[state.Key];
                 m_eventsSent[state.Key] = to;
@@ -120,12 +126,6 @@ namespace UnityEngine
                     }
                 }
             }
-        }
-
-        AnimationClip Clip(string state)
-        {
-            AnimationClip[] clips = runtimeAnimatorController != null ? runtimeAnimatorController.animationClips : new AnimationClip[0];
-            return System.Array.Find(clips, c => c != null && c.name == state);
         }
 
         public static int StringToHash(string name)
