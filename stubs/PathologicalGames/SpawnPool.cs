@@ -207,8 +207,9 @@ namespace PathologicalGames
             }
         }
 
-        // The battle's clean-up: every spawned instance despawned and kept, uncut, for the next battle, whose enemies
-        // ResoucesLoading's model cache takes back without a spawn; the game bounds the pool itself (ClearCacheInPool).
+        // The battle's clean-up (ResoucesLoading.RemoveAllDespawn): every spawned instance despawned and removed from the
+        // pool, neither cut nor handed out by a spawn again, since ResoucesLoading's model cache keeps the battle's enemies
+        // and gives them back without a spawn in the next battle.
         public void DespawnAll2()
         {
             foreach (PrefabPool pool in prefabPools.Values)
@@ -217,7 +218,8 @@ namespace PathologicalGames
                 {
                     if (inst != null)
                     {
-                        Keep(inst, transform);
+                        inst.SetParent(transform);
+                        inst.gameObject.SetActive(false);
                     }
                 }
                 pool.spawned.Clear();

@@ -75,8 +75,8 @@ public class LevelStartTests
     }
 
     // Level 1 played to its win, its next level's battle places each of its rows and keeps them past the pool's cull
-    // delay (2 s): rows 6 and 7 take back level 1's two riflemen, despawned by the battle's clean-up into a pool of one
-    // (cullAbove 1).
+    // delay (2 s): rows 6 and 7 take back level 1's two riflemen from the model cache, which the battle's clean-up
+    // removes from their pool of one (cullAbove 1).
     [Fact]
     public void LevelOnesNextLevelLoadsAsTheNextBattleWithAllItsRows()
     {

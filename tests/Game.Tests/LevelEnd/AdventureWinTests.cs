@@ -21,10 +21,7 @@ public class AdventureWinTests
         AdventureUI map = BattleKit.NewPlayersMap();
         try
         {
-            GameObject prefab = LevelEndKit.Prefab<SucessBoardManager>("battleui/SucessBoardManager", "passImg/goldImg/coin_value:Text",
-                "passImg/expImg/exp_value:Text", "starBoard/star_1", "starBoard/star_2", "starBoard/star_3", "exitButtonFirst:Button");
-            prefab.AddComponent<AudioSource>();
-            prefab.AddComponent<RsetScene>();
+            Board();
             PlayerDataManager player = PlayerDataManager.GetInstance();
             int gold = (int)player.GoldMoney;
             int exp = (int)player.P_playerData.m_curExp;
@@ -62,6 +59,15 @@ public class AdventureWinTests
         }
     }
 
+    // The adventure's board prefab, with its exit's RsetScene.
+    internal static void Board()
+    {
+        GameObject prefab = LevelEndKit.Prefab<SucessBoardManager>("battleui/SucessBoardManager", "passImg/goldImg/coin_value:Text",
+            "passImg/expImg/exp_value:Text", "starBoard/star_1", "starBoard/star_2", "starBoard/star_3", "exitButtonFirst:Button");
+        prefab.AddComponent<AudioSource>();
+        prefab.AddComponent<RsetScene>();
+    }
+
     // The sniper (enemy 3) as the art has it: a right hand, whose gun fire effect carries the shooter, its muzzle flash
     // and its laser scope.
     static void SniperPrefab()
@@ -85,7 +91,7 @@ public class AdventureWinTests
     }
 
     // The board's exit, which runs its RsetScene as the prefab wires it, back to the menu's map.
-    static AdventureUI Exit(SucessBoardManager board)
+    internal static AdventureUI Exit(SucessBoardManager board)
     {
         Button exit = board.transform.Find("exitButtonFirst").GetComponent<Button>();
         exit.onClick.AddListener(board.GetComponent<RsetScene>().SucessReturnChoose);
@@ -95,7 +101,7 @@ public class AdventureWinTests
     }
 
     // The level's enemies shot in the head (or the given part) as they come in, until the board opens.
-    static SucessBoardManager Win(AdventureUI map, string part = "head")
+    internal static SucessBoardManager Win(AdventureUI map, string part = "head")
     {
         PlayerData player = BattleKit.StartFromMap(map);
         BattleKit.KillBadges();

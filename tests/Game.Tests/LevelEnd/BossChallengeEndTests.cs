@@ -13,13 +13,28 @@ public class BossChallengeEndTests
     static Transform Challenge(out EnemyModel boss, out PlayerData player)
     {
         TitleMain.m_isInit = false;
-        BattleKit.Title("actor/robot/robot1", "actor/robot/robot2", "actor/robot/robot3");
+        BattleKit.Title();
         BattleKit.NewPlayersWeapons();
-        BattleKit.EnemyHead("actor/enemy/enemy13");
+        Art();
         BattleKit.RolePrefab();
-        // The role's cannons, which it looks up in the boss challenge.
-        (Resources.Load("actor/player/Police_" + HeroData.GetHeroResourceId(SaveManager.Instance.LoadRole())) as GameObject).AddComponent<CannonsManager>();
         BattleKit.FirstLoading();
+        return Started(out boss, out player);
+    }
+
+    // The challenge's robots and boss, and the role's cannons, which it looks up in the boss challenge.
+    internal static void Art()
+    {
+        for (int i = 1; i <= 3; i++)
+        {
+            BattleKit.EnemyPrefab("actor/robot/robot" + i);
+        }
+        BattleKit.EnemyHead("actor/enemy/enemy13");
+        (Resources.Load("actor/player/Police_" + HeroData.GetHeroResourceId(SaveManager.Instance.LoadRole())) as GameObject).AddComponent<CannonsManager>();
+    }
+
+    // The challenge started from the hall's single start, once the boss has come in and the role is at its cover.
+    internal static Transform Started(out EnemyModel boss, out PlayerData player)
+    {
         string[] grid = new string[10];
         for (int i = 0; i < grid.Length; i++)
         {

@@ -16,16 +16,11 @@ public class GoldenWinTests
         {
             BattleKit.NewPlayer(Art);
             const string g = "GoldenSuccessImage/Grid/";
-            LevelEndKit.Prefab<SucessBoardManager3>("battleui/SucessBoardManager3", g + "GoldGroup/GoldText:Text",
-                g + "DiamondGroup/DiamondText:Text", g + "LuckyGroup/LuckyText:Text", "GoldenSuccessImage/exit:Button");
-            GoldenCanvas hall = BountyHall().AddComponent<GoldenCanvas>();
             int fights = SaveManager.Instance.LoadGoldenTimes(EN_MODETYPE.E_Golden1);
             int gold = (int)PlayerDataManager.GetInstance().GoldMoney;
             int packs = ItemManager.instance.getItemNumById(7001);
 
-            Press(hall, "StartGame");
-            BattleKit.WaitForScene(GlobalLevelData.Instance.m_nextScene);
-            PlayerData player = BattleKit.Covered(Object.FindObjectOfType<GameController>().m_playerPrefab);
+            PlayerData player = Start();
             int dropped = Win(player, out SucessBoardManager3 board);
 
             Assert.NotEqual(0, dropped);
@@ -40,15 +35,26 @@ public class GoldenWinTests
         }
     }
 
+    // The gold bounty started from the bounty hall's start (the bounty board's prefab given), once its battle has loaded.
+    internal static PlayerData Start()
+    {
+        const string g = "GoldenSuccessImage/Grid/";
+        LevelEndKit.Prefab<SucessBoardManager3>("battleui/SucessBoardManager3", g + "GoldGroup/GoldText:Text",
+            g + "DiamondGroup/DiamondText:Text", g + "LuckyGroup/LuckyText:Text", "GoldenSuccessImage/exit:Button");
+        Press(BountyHall().AddComponent<GoldenCanvas>(), "StartGame");
+        BattleKit.WaitForScene(GlobalLevelData.Instance.m_nextScene);
+        return BattleKit.Covered(Object.FindObjectOfType<GameController>().m_playerPrefab);
+    }
+
     // The bounty's soldiers (golden_level_all) and the coin a killed one drops.
-    static void Art()
+    internal static void Art()
     {
         BattleKit.EnemyHead("actor/enemy/enemy1");
         (Resources.Load("effect/" + ResoucesLoading.GoldEffect3D) as GameObject).AddComponent<GoldEffedtIn3D>();
     }
 
     // The waves' enemies shot in the head as they come in, until the board opens; answers the gold they dropped.
-    static int Win(PlayerData player, out SucessBoardManager3 board)
+    internal static int Win(PlayerData player, out SucessBoardManager3 board)
     {
         EnemyBornManager born = EnemyBornManager.Instance;
         Transform boards = born.m_sceneUI.transform.Find("Canvas/resultSucess");
