@@ -132,8 +132,8 @@ public static class Scenes
         return menu;
     }
 
-    // A battle scene: its spawn manager on the player's root, with the points it finds by name, the HUD manager on the
-    // stick, and the scene UI prefab with its SceneUI and the canvas its end boards open in.
+    // A battle scene: its spawn manager on the player's root, with the points it finds by name, its battleground centre,
+    // the HUD manager on the stick, and the scene UI prefab with its SceneUI and the canvas its end boards open in.
     public static EnemyBornManager Battle(string name = "Player")
     {
         Camera camera = MainCamera();
@@ -142,6 +142,10 @@ public static class Scenes
         camera.gameObject.AddComponent<Shoot>();
         new GameObject("bornPoint");
         new GameObject("blindage");
+        // The battleground's centre, which the level config's BattleGroundCenter names (CenterPoint_<N>), ahead of the
+        // player; the scene's BattleGroundCenter finds it as it wakes.
+        new GameObject("CenterPoint_1").transform.position = new Vector3(0f, 0f, 10f);
+        new GameObject("BattleGroundCenter").AddComponent<BattleGroundCenter>();
         new GameObject("joyStickControl").AddComponent<BattleUIManager>();
         GameObject sceneUI = Resources.Load("battleui/sceneUI") as GameObject;
         if (sceneUI.GetComponent<SceneUI>() == null)
