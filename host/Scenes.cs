@@ -29,7 +29,7 @@ public static class Scenes
         {
             Menu();
         }
-        else if (name == "PlayScene_golden1")
+        else if (name == "PlayScene_golden1" || name.StartsWith("PlayScene_pve"))
         {
             Bounty();
         }
@@ -156,9 +156,9 @@ public static class Scenes
         return born;
     }
 
-    // The gold bounty's battle scene: its GameController makes the player's root "Player" from the scene's player
-    // prefab (blank as the art is, with the CameraRoot the role is put at) on the point player_obj0, so the spawn
-    // manager has a root of its own.
+    // The gold bounty's (and the co-op PVE's) battle scene: its GameController makes the player's root "Player" from
+    // the scene's player prefab (blank as the art is, with the CameraRoot the role is put at) on the point player_obj0,
+    // so the spawn manager has a root of its own.
     public static EnemyBornManager Bounty()
     {
         new GameObject("player_obj0");

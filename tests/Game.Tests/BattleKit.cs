@@ -114,6 +114,14 @@ public static class BattleKit
     public static PlayerData Covered(GameObject root)
     {
         PlayerRoot(root);
+        Covers();
+        Placed();
+        return vp_GlobalEventReturn<PlayerData>.Send(EventName.GETPLAYERDATA);
+    }
+
+    // The scene's covers where the player's role runs, 4 m apart.
+    public static void Covers()
+    {
         GameObject barrier = new GameObject("barrier");
         for (int i = 1; i <= 4; i++)
         {
@@ -121,8 +129,6 @@ public static class BattleKit
             cover.transform.position = new Vector3(0f, 0f, 4f * i);
             cover.AddComponent<SceneCover>().m_tag = i;
         }
-        Placed();
-        return vp_GlobalEventReturn<PlayerData>.Send(EventName.GETPLAYERDATA);
     }
 
     // The parts of a loaded battle's player root that the player's role looks up (the host's root carries the spawn

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Reflection;
 using BehaviorDesigner.Runtime;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 // The PVE (co-op) battle from the shipped tables, started as the PVE screen's enter starts it: mode 101 (the city,
@@ -11,7 +12,8 @@ using Xunit;
 public class PveBattleTests
 {
     // The battle as the PVE screen's enter leaves it once its scene has loaded, with the scene's spawn points, its boss
-    // bar and mask under the battle UI, and the player's places (player_obj0..2) where its GameController moves him.
+    // bar and mask under the battle UI, the player's places (player_obj1..2 beside the scene's player_obj0) where its
+    // GameController moves him, the parts of his root, his role (from its prefab) and the covers he runs to.
     static EnemyBornManager Battle()
     {
         EngineLoop.Reset();
@@ -26,6 +28,7 @@ public class PveBattleTests
         {
             BattleKit.EnemyPrefab("actor/" + prefab);
         }
+        BattleKit.RolePrefab();
         // PVECanvas.EnterPVE, once the match is made.
         Assert.True(PveManager.Instance.SetCurNumberChallenges());
         GlobalLevelData.Instance.SetModeType(EN_MODETYPE.E_Pve);
@@ -47,13 +50,12 @@ public class PveBattleTests
         ui.transform.Find("joyStickControl/BossUI").gameObject.AddComponent<BossUIMgr>();
         ui.transform.Find("Mask/MaskPanel").gameObject.AddComponent<CanvasGroup>();
         ui.transform.Find("Mask").gameObject.AddComponent<BattleUIMask>();
-        for (int i = 0; i < 3; i++)
+        for (int i = 1; i < 3; i++)
         {
             new GameObject("player_obj" + i).transform.position = new Vector3(0f, 0f, -10f * i);
         }
-        GameController controller = new GameObject("GameController").AddComponent<GameController>();
-        controller.m_playerPrefab = Scenes.Child(new GameObject("PlayerRole"), "CameraRoot").transform.parent.gameObject;
-        BattleKit.Player();
+        BattleKit.PlayerRoot(Object.FindObjectOfType<GameController>().m_playerPrefab);
+        BattleKit.Covers();
         EngineLoop.RunFrames(3);
         // The teammates' tree (PveAi) holds the state their PvePartner reads.
         foreach (EnemyModel robot in EnemyBornManager.Instance.GetPveRobots())
@@ -84,7 +86,6 @@ public class PveBattleTests
         EngineLoop.RunFrames(Mathf.CeilToInt(2f / Time.deltaTime) + 5);
         if (boss && rows.get(0, "level") != GlobalLevelData.Instance.GetLevelConfigData().num().ToString())
         {
-            vp_GlobalEvent<GameDefine.MessageType, object>.Send("GlobalMessageType", GameDefine.MessageType.MSG_SHOWUIMASK, "SHOW MASK");
             EngineLoop.RunFrames(Mathf.CeilToInt(1f / Time.deltaTime) + 5);
         }
     }
@@ -174,22 +175,72 @@ public class PveBattleTests
         Assert.True(won);
     }
 
-    // The cleared battle's board (common/PveVictoryBoard, opened by PopUiManager) lists the team of three and gives the
-    // mode's debris (reward 101) for each boss beaten: boss_1_drop + boss_2_drop + boss_3_drop of mode 101.
+    // The boss of level 2 killed, the player's run to the next place shows the mask, behind which level 3's rows
+    // enter and the player is put at that level's place (pve_level player_pt 1: player_obj1, 10 m behind player_obj0),
+    // from where he runs to his cover.
     [Fact]
-    public void TheClearedBattlesBoardListsTheTeamAndGivesTheThreeBossDrops()
+    public void AfterTheBossThePlayersRunTakesHimToLevelThreesPlaceWhereItsRowsEnter()
     {
         EnemyBornManager born = Battle();
+        ClearLevel(born);
+        ClearLevel(born);
+
+        Assert.Equal("3", born.LevelData.get(0, "level"));
+        EnemyModel first = born.GetEnemy(born.LevelData.get(0, "ID"));
+        Assert.True(first.Loaded);
+        Assert.Equal(new Vector3(1f, 0f, 10f), first.transform.position);
+        Vector3 place = GameObject.Find("player_obj1").transform.position;
+        Assert.True(Vector3.Distance(place, GameObject.Find("Player").transform.position) < 2f);
+    }
+
+    // The battle clock (the HUD's PlayTimeCount) run out after the mode's 300 s opens the PVE end board
+    // (PVE/PveEndBoard) in the scene UI on its lost side.
+    [Fact]
+    public void TheClockRunningOutOpensTheEndBoardsFailSide()
+    {
+        EnemyBornManager born = Battle();
+        LevelEndKit.Prefab<PveEndBoard>("PVE/PveEndBoard", "Success", "Fail");
+        GameObject clock = Scenes.Child(GameObject.Find("BattleUI"), "TimePanel/time");
+        clock.AddComponent<Text>();
+        clock.AddComponent<PlayTimeCount>();
+        Transform boards = born.m_sceneUI.transform.Find("Canvas/resultSucess");
+        for (int f = 0; f <= 300 * 30 && boards.childCount == 0; f++)
+        {
+            EngineLoop.Step();
+        }
+        PveEndBoard end = Assert.Single(boards.GetComponentsInChildren<PveEndBoard>());
+        Assert.False(UiKit.Shown(end, "Success"));
+        Assert.True(UiKit.Shown(end, "Fail"));
+    }
+
+    // The last level won: the player's victory opens the PVE end board on its won side, which two seconds later
+    // gives way to the cleared battle's board (common/PveVictoryBoard, opened by PopUiManager); it lists the team of
+    // three and gives the mode's debris (reward 101) for each boss beaten: boss_1_drop + boss_2_drop + boss_3_drop.
+    [Fact]
+    public void TheWonBattleShowsTheEndBoardsWonSideThenTheVictoryBoardListingTheTeamAndTheThreeBossDrops()
+    {
+        EnemyBornManager born = Battle();
+        LevelEndKit.Prefab<PveEndBoard>("PVE/PveEndBoard", "Success", "Fail");
+        GameObject prefab = UiKit.PveVictoryBoard(Resources.Load("common/PveVictoryBoard") as GameObject);
+        prefab.AddComponent<Pve_victoryBoard>();
+        PveManager pve = PveManager.Instance;
+        pve.WpnDebrisInfo.InitCurInfo();
+        int debris = pve.GetPVEDebris(101);
+        Transform boards = born.m_sceneUI.transform.Find("Canvas/resultSucess");
         for (int level = 1; level <= 6; level++)
         {
             ClearLevel(born);
         }
-        PveManager pve = PveManager.Instance;
-        pve.WpnDebrisInfo.InitCurInfo();
-        int debris = pve.GetPVEDebris(101);
-        GameObject prefab = UiKit.PveVictoryBoard(Resources.Load("common/PveVictoryBoard") as GameObject);
-        prefab.AddComponent<Pve_victoryBoard>();
-        PopUiManager.GetInstance().ShowPopUI(PopUiManager.EN_PopType.e_PveOver, true);
+        for (int f = 0; f < 300 && boards.childCount == 0; f++)
+        {
+            EngineLoop.Step();
+        }
+        PveEndBoard end = Assert.Single(boards.GetComponentsInChildren<PveEndBoard>());
+        Assert.True(UiKit.Shown(end, "Success"));
+        Assert.False(UiKit.Shown(end, "Fail"));
+
+        EngineLoop.RunFrames(Mathf.CeilToInt(2f / Time.deltaTime) + 2);
+        Assert.False(end.gameObject.activeSelf);
         Pve_victoryBoard board = System.Array.Find(Object.FindObjectsOfType<Pve_victoryBoard>(), b => b.gameObject != prefab);
         for (int i = 0; i < 3; i++)
         {

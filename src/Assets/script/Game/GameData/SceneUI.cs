@@ -22,6 +22,7 @@ public class SceneUI : MonoBehaviour
         vp_GlobalEvent.Register(EventName.POPSUCESSBOARD, EventShowSucessBoard);
         vp_GlobalEvent<bool>.Register(EventName.BOSSCHANLLENGE_BOARD, EventShowBossCLGBoard);
         vp_GlobalEvent<ObscuredBool, ObscuredInt>.Register(EventName.PVP_OVER, EventPvpOver);
+        vp_GlobalEvent<ObscuredBool>.Register(EventName.END_PVE_BOARD, EventPveEnd);
         m_go = null;
 
         outpath = Application.persistentDataPath + "/outLog.txt";
@@ -100,6 +101,7 @@ public class SceneUI : MonoBehaviour
         vp_GlobalEvent.Unregister(EventName.POPSUCESSBOARD, EventShowSucessBoard);
         vp_GlobalEvent<bool>.Unregister(EventName.BOSSCHANLLENGE_BOARD, EventShowBossCLGBoard);
         vp_GlobalEvent<ObscuredBool, ObscuredInt>.Unregister(EventName.PVP_OVER, EventPvpOver);
+        vp_GlobalEvent<ObscuredBool>.Unregister(EventName.END_PVE_BOARD, EventPveEnd);
     }
 
     /// <summary>
@@ -107,6 +109,11 @@ public class SceneUI : MonoBehaviour
     /// </summary>
     void EventShowSucessBoard()
     {
+        if (GlobalLevelData.Instance.IsPve())
+        {
+            EventPveEnd(true);
+            return;
+        }
         string board = SucessBoardPath();
         if (board != null)
         {
@@ -151,6 +158,11 @@ public class SceneUI : MonoBehaviour
     void EventPvpOver(ObscuredBool _isVictory, ObscuredInt _why)
     {
         ShowBoard("PVP/PvpEndBoard").GetComponent<PvpEndBoard>().Init(_isVictory, _why);
+    }
+
+    void EventPveEnd(ObscuredBool _isVictory)
+    {
+        ShowBoard("PVE/PveEndBoard").GetComponent<PveEndBoard>().Init(_isVictory);
     }
 
     GameObject ShowBoard(string _path)

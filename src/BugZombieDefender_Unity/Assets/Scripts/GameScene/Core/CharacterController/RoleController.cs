@@ -277,6 +277,10 @@ public class RoleController : MonoBehaviour {
         }
         if (GlobalLevelData.Instance.IsRobotMode())
         {
+            if (GlobalLevelData.Instance.IsPve())
+            {
+                vp_GlobalEvent<GameDefine.ActionEvent, int>.Send(EventName.ACTIONEVENT, GameDefine.ActionEvent.Event_SceneRun, m_RoleID);
+            }
             RunToRandomCover();
         }
         else if(GlobalLevelData.Instance.IsBossCLG())
