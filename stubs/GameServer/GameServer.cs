@@ -1,5 +1,6 @@
 // Stand-in for the game's server: answers on 127.0.0.1 with each command's reply message, as a server with nothing
-// running fills it (see Protocol), and the server's own work on the few replies that need it, in the client's wire format.
+// running fills it (see Protocol), and the server's own work on the few replies that need it (and a test's own answers
+// where it holds no data), in the client's wire format.
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -13,6 +14,7 @@ public static class GameServer
     static HttpListener s_listener;
     static int s_requestCount;
     static int s_lastUid;
+    static readonly Dictionary<Type, Action<object>> s_answers = new Dictionary<Type, Action<object>>();
 
     public static string Url { get; private set; }
     public static int RequestCount { get { return s_requestCount; } }
@@ -32,8 +34,16 @@ public static class GameServer
         return Url;
     }
 
+    // A test's own answer to a request whose reply holds what the stand-in has none of (another player's base: a rob list,
+    // the fort of a robbery), filled in the reply before the server's own work, until the server stops.
+    public static void Answer<T>(Action<T> fill)
+    {
+        s_answers[typeof(T)] = reply => fill((T)reply);
+    }
+
     public static void Stop()
     {
+        s_answers.Clear();
         HttpListener listener = s_listener;
         s_listener = null;
         Url = null;
@@ -126,6 +136,11 @@ public static class GameServer
         LastCommand = cmd;
         object message;
         uint reply = Protocol.Reply(cmd, out message);
+        Action<object> answer;
+        if (message != null && s_answers.TryGetValue(message.GetType(), out answer))
+        {
+            answer(message);
+        }
         Action<object, object> work;
         if (message != null && s_work.TryGetValue(message.GetType(), out work))
         {
@@ -135,12 +150,15 @@ public static class GameServer
     }
 
     // The server's own work on a reply, from its request: a new player id for each id request; a match's opponents; a
-    // new player's base and its finance.
+    // new player's base and its finance; the robbery it listed and opened, and its settlement.
     static readonly Dictionary<Type, Action<object, object>> s_work = new Dictionary<Type, Action<object, object>>
     {
         { typeof(pvp.GetUidRes), (request, reply) => ((pvp.GetUidRes)reply).uid = Interlocked.Increment(ref s_lastUid) },
         { typeof(pvp.CSMatchRes), (request, reply) => Match.Fill((pvp.CSMatchReq)request, (pvp.CSMatchRes)reply) },
         { typeof(pvp.QueryBaseInfoRes), (request, reply) => Base.Info((pvp.QueryBaseInfoRes)reply) },
         { typeof(pvp.QueryFinancialRes), (request, reply) => Base.Finance((pvp.QueryFinancialRes)reply) },
+        { typeof(pvp.GetRobListRes), (request, reply) => Robbery.Listed((pvp.GetRobListRes)reply) },
+        { typeof(pvp.EnterLevelRes), (request, reply) => Robbery.Opened((pvp.EnterLevelReq)request, (pvp.EnterLevelRes)reply) },
+        { typeof(pvp.LevelSettlementRes), (request, reply) => Robbery.Settle((pvp.LevelSettlementReq)request, (pvp.LevelSettlementRes)reply) },
     };
 }

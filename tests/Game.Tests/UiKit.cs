@@ -169,7 +169,7 @@ static class UiKit
     }
 
     // The base screen prefab (BaseUI, inactive until shown) with the children it finds, its upgrade effect, its log panel
-    // (BaseRob) and its finance panel (BaseFinance, closed) with the three sectors.
+    // (BaseRob, with its row prefab) and its finance panel (BaseFinance, closed) with the three sectors.
     public static BaseUI BaseScreen()
     {
         const string b = "Panel/BasePanel/", n = b + "InfoPanel/NamePanel/", d = b + "InfoPanel/DataPanel/", r = "Panel/LogPanel/ReportPanel/";
@@ -184,7 +184,8 @@ static class UiKit
         const string log = "Panel/LogPanel/";
         Build(root, log + "FreeRob/FreeRobCount:Text", log + "AttackButton:Button", log + "AttackButton/Text:Text", log + "DefenseButton:Button",
             log + "DefenseButton/Text:Text", log + "RefreshButton:Button", log + "AttackScroll/grid:Grid", log + "DefenseScroll/grid:Grid");
-        root.transform.Find("Panel/LogPanel").gameObject.AddComponent<BaseRob>();
+        root.transform.Find("Panel/LogPanel").gameObject.SetActive(false); // opened by BaseUI
+        root.transform.Find("Panel/LogPanel").gameObject.AddComponent<BaseRob>().RankItem = BaseRankItem();
         const string f = "Panel/FinancePanel/";
         Build(root, f + "Image/Level:Text", f + "UpgradeButton:Button", f + "UpgradeButton/UpgradeCost:Text", f + "CollectButton:Button",
             f + "MaxCollectButton:Button", f + "CloseButton:Button");
@@ -199,6 +200,42 @@ static class UiKit
         BaseUI ui = root.AddComponent<BaseUI>();
         ui.EffectPrefab = new GameObject("UpgradeEffect");
         return ui;
+    }
+
+    // The row prefab of the base screen's rob lists (BaseRankItem), its rob and revenge buttons and result marks.
+    public static GameObject BaseRankItem()
+    {
+        GameObject item = new GameObject("RankItem");
+        foreach (string text in new[] { "Name", "CombatPower", "HonorNum", "GoldNum", "DiamondNum" })
+        {
+            Scenes.Child(item, text).AddComponent<Text>();
+        }
+        Scenes.Child(item, "RevengeButton").AddComponent<Button>();
+        Scenes.Child(item, "RobButton").AddComponent<Button>();
+        Scenes.Child(item, "DefenseSuccess");
+        Scenes.Child(item, "Revenged");
+        item.AddComponent<BaseRankItem>();
+        return item;
+    }
+
+    // The PVP card-flop board (CardBoard, on parent's child, with its five CardItem cards), parent hidden while it is built.
+    public static CardBoard CardBoard(GameObject parent)
+    {
+        GameObject go = Build(Scenes.Child(parent, "CardBoard"), "AllOpenButton:Button", "AllOpenButton/AllCostText:Text",
+            "DirectQuitButton:Button", "QuitButton:Button", "Image/RatingImage:Image");
+        parent.SetActive(false);
+        for (int i = 1; i <= 5; i++)
+        {
+            GameObject card = Build(Scenes.Child(go, "CardPanel/CardItem" + i), "InfoText:Text", "SaveText:Text",
+                "ef_CardItem/Bg/InfoPanel/Cost/CostText:Text", "ef_CardItem/Bg/InfoPanel/Free", "ef_CardItem/Bg/Card_Unfli",
+                "Bg:Image", "ItemImage:Image", "TouchButton:Button");
+            card.AddComponent<Animator>();
+            card.transform.Find("ef_CardItem").gameObject.AddComponent<Animator>();
+            card.AddComponent<CardItem>();
+        }
+        CardBoard board = go.AddComponent<CardBoard>();
+        parent.SetActive(true);
+        return board;
     }
 
     // The survival mode screen (PungUI) with the children it finds, its advance board inactive.

@@ -45,10 +45,13 @@ public class SucessBoardPvpManager : MonoBehaviour
         AudioMusicManager.PlayEffectByID("BG_sucess", this.audio);
 
         SaveManager.Instance.SavePlayCounts("maxPvp1");
+        if (GlobalLevelData.Instance.IsBase())
+            PvpNetManager.Instance.PvpAccount(1);
     }
     private void initEvent()
     {
         vp_GlobalEvent<BuyManager.EN_KindType, EN_PAYSTATE>.Register(EventName.SDKPAYHANDLE, OnSdkCallBack);
+        vp_GlobalEvent<BaseBoardData, int>.Register(EventName.UPDATE_PVP_SUECCESS_HONOR, UpdatePvpResult);
     }
     void OnSdkCallBack(BuyManager.EN_KindType arg1, EN_PAYSTATE arg2)
     {
@@ -106,6 +109,7 @@ public class SucessBoardPvpManager : MonoBehaviour
     public void OnDestroy()
     {
         vp_GlobalEvent<BuyManager.EN_KindType, EN_PAYSTATE>.Unregister(EventName.SDKPAYHANDLE, OnSdkCallBack);
+        vp_GlobalEvent<BaseBoardData, int>.Unregister(EventName.UPDATE_PVP_SUECCESS_HONOR, UpdatePvpResult);
     }
 
     internal void UpdatePvpResult(BaseBoardData data, int _deduct)

@@ -16,21 +16,6 @@ public class BaseRobTests
         return new RobBaseInfo { name = name, gold = gold, diamond = gold / 10, honor = gold / 100, battle_state = state, battle_result = result };
     }
 
-    static GameObject RankItem()
-    {
-        GameObject item = new GameObject("RankItem");
-        foreach (string text in new[] { "Name", "CombatPower", "HonorNum", "GoldNum", "DiamondNum" })
-        {
-            Scenes.Child(item, text).AddComponent<Text>();
-        }
-        Scenes.Child(item, "RevengeButton").AddComponent<Button>();
-        Scenes.Child(item, "RobButton").AddComponent<Button>();
-        Scenes.Child(item, "DefenseSuccess");
-        Scenes.Child(item, "Revenged");
-        item.AddComponent<BaseRankItem>();
-        return item;
-    }
-
     [Fact]
     public void RobScreenListsFiveOfEachListAndSwitchesBetweenThem()
     {
@@ -55,7 +40,7 @@ public class BaseRobTests
         }
         Transform attackGrid = Scenes.Child(go, "AttackScroll/grid").AddComponent<GridLayoutGroup>().transform;
         Transform defenseGrid = Scenes.Child(go, "DefenseScroll/grid").AddComponent<GridLayoutGroup>().transform;
-        go.AddComponent<BaseRob>().RankItem = RankItem();
+        go.AddComponent<BaseRob>().RankItem = UiKit.BaseRankItem();
         go.SetActive(true);
 
         Assert.Equal(5, attackGrid.childCount);

@@ -25,20 +25,8 @@ public class FlopCardBoardTests
         try
         {
             GameObject parent = new GameObject("CardCanvas");
-            GameObject go = Build(Scenes.Child(parent, "CardBoard"), "AllOpenButton:Button", "AllOpenButton/AllCostText:Text",
-                "DirectQuitButton:Button", "QuitButton:Button", "Image/RatingImage:Image");
-            parent.SetActive(false);
-            for (int i = 1; i <= 5; i++)
-            {
-                GameObject card = Build(Scenes.Child(go, "CardPanel/CardItem" + i), "InfoText:Text", "SaveText:Text",
-                    "ef_CardItem/Bg/InfoPanel/Cost/CostText:Text", "ef_CardItem/Bg/InfoPanel/Free", "ef_CardItem/Bg/Card_Unfli",
-                    "Bg:Image", "ItemImage:Image", "TouchButton:Button");
-                card.AddComponent<Animator>();
-                card.transform.Find("ef_CardItem").gameObject.AddComponent<Animator>();
-                card.AddComponent<CardItem>();
-            }
-            CardBoard board = go.AddComponent<CardBoard>();
-            parent.SetActive(true);
+            CardBoard board = UiKit.CardBoard(parent);
+            GameObject go = board.gameObject;
 
             var flops = new List<pvp.Flop>();
             for (int i = 0; i < 5; i++)
