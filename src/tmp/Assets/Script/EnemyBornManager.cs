@@ -436,7 +436,7 @@ public class EnemyBornManager : MonoBehaviour
     private void FirtstArrived()
     {
 		
-        if (GlobalLevelData.Instance.IsStory() || GlobalLevelData.Instance.IsNoNextWave() || GlobalLevelData.Instance.CurModeType == EN_MODETYPE.E_Golden1)
+        if (GlobalLevelData.Instance.IsStory() || GlobalLevelData.Instance.IsNoNextWave() || GlobalLevelData.Instance.IsInfinite() || GlobalLevelData.Instance.CurModeType == EN_MODETYPE.E_Golden1)
         {
             vp_GlobalEvent.Send(EventName.START_BORN);
         }

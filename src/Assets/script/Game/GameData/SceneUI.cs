@@ -20,6 +20,9 @@ public class SceneUI : MonoBehaviour
 
         vp_GlobalEvent.Register(EventName.POPFAILBOARD, new vp_GlobalCallback(EventShowFailBoard));
         vp_GlobalEvent.Register(EventName.POPSUCESSBOARD, EventShowSucessBoard);
+        vp_GlobalEvent.Register(EventName.ENDLESS_BOARD, EventShowSucessBoard);
+        vp_GlobalEvent.Register(EventName.GOLDEN_BOARD, EventShowSucessBoard);
+        vp_GlobalEvent.Register(EventName.END_PVP_BOARD, EventShowSucessBoard);
         vp_GlobalEvent<bool>.Register(EventName.BOSSCHANLLENGE_BOARD, EventShowBossCLGBoard);
         vp_GlobalEvent<ObscuredBool, ObscuredInt>.Register(EventName.PVP_OVER, EventPvpOver);
         m_go = null;
@@ -98,6 +101,9 @@ public class SceneUI : MonoBehaviour
     {
         vp_GlobalEvent.Unregister(EventName.POPFAILBOARD, new vp_GlobalCallback(EventShowFailBoard));
         vp_GlobalEvent.Unregister(EventName.POPSUCESSBOARD, EventShowSucessBoard);
+        vp_GlobalEvent.Unregister(EventName.ENDLESS_BOARD, EventShowSucessBoard);
+        vp_GlobalEvent.Unregister(EventName.GOLDEN_BOARD, EventShowSucessBoard);
+        vp_GlobalEvent.Unregister(EventName.END_PVP_BOARD, EventShowSucessBoard);
         vp_GlobalEvent<bool>.Unregister(EventName.BOSSCHANLLENGE_BOARD, EventShowBossCLGBoard);
         vp_GlobalEvent<ObscuredBool, ObscuredInt>.Unregister(EventName.PVP_OVER, EventPvpOver);
     }

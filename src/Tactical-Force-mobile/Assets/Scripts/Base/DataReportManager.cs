@@ -1772,7 +1772,9 @@ public class DataReportManager
                                     "版本更新自动出售",
                                     "声望商店购买",
                                     "Boss挑战掉落",
-                                    "未知展示"
+                                    "未知展示",
+                                    "PVP胜利结算",
+                                    "测试"
                                   };
 
     private EN_ITEMSOURCE curSource = EN_ITEMSOURCE.ITEM_WHERE;
