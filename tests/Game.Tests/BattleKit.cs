@@ -76,6 +76,18 @@ public static class BattleKit
     // that atTitle gives before the first loading preloads it (the battle's enemy prefabs).
     public static void NewPlayer(System.Action atTitle)
     {
+        NewPlayerInMenu(() =>
+        {
+            atTitle();
+            RolePrefab();
+            StartBattleTests.StoryPrefab();
+        });
+    }
+
+    // A new player in the menu after the title's start, with the art that atTitle gives before the first loading (no role:
+    // a fight whose player is the test's own PlayerData).
+    public static void NewPlayerInMenu(System.Action atTitle)
+    {
         SaveKit.NewRun();
         typeof(GunDataManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         // A new run: the title sets up the game's data (hero, guns, items) and no battle has counted anything yet.
@@ -84,8 +96,6 @@ public static class BattleKit
         Title();
         NewPlayersWeapons();
         atTitle();
-        RolePrefab();
-        StartBattleTests.StoryPrefab();
         FirstLoading();
     }
 
@@ -179,6 +189,21 @@ public static class BattleKit
         head.AddComponent<MeshRenderer>();
     }
 
+    // An enemy prefab with a gun in hand (the sniper, enemy 3; the rocket man, enemy 4; a robot) as the art has it: a
+    // right hand, whose gun fire effect carries the shooter, its muzzle flash and its laser scope.
+    public static void GunnerPrefab(string path, System.Type damage = null)
+    {
+        EnemyPrefab(path, damage);
+        Scenes.Child(Resources.Load<GameObject>(path), "model/rhand").AddComponent<RightHand>();
+        GameObject fire = Resources.Load<GameObject>("effect/ef_gunfire");
+        if (fire.GetComponent<Shooter>() == null)
+        {
+            fire.AddComponent<Shooter>();
+            Scenes.Child(fire, "muzzle").AddComponent<MuzzleFlashOwer>();
+            Scenes.Child(fire, "laser").AddComponent<LaserOwer>();
+        }
+    }
+
     // The battle HUD's combo and headshot badge (CommboStatus, HitHeadEffect), which count the kills and head kills.
     public static void KillBadges()
     {
@@ -236,8 +261,8 @@ public static class BattleKit
         return born;
     }
 
-    // A blank enemy prefab given what the art's one carries.
-    public static void EnemyPrefab(string path)
+    // A blank enemy prefab given what the art's one carries (a robot's takes its damage with RobotDamage).
+    public static void EnemyPrefab(string path, System.Type damage = null)
     {
         GameObject prefab = Resources.Load(path) as GameObject;
         if (prefab.GetComponent<EnemyModel>() == null)
@@ -249,7 +274,7 @@ public static class BattleKit
             body.AddComponent<CapsuleCollider>();
             body.AddComponent<MeshRenderer>();
             body.layer = prefab.layer = Layers.Enemy;
-            prefab.AddComponent<DamageHandler>();
+            prefab.AddComponent(damage ?? typeof(DamageHandler));
             prefab.AddComponent<AudioSource>();
             prefab.AddComponent<NavMeshAgent>();
             prefab.AddComponent<BehaviorTree>();

@@ -39,27 +39,34 @@ sealed class HudKit : IDisposable
         camera.AddComponent<FPSCameraController>();
         Joy = new GameObject("joyStickControl");
         Joy.AddComponent<BattleUIManager>();
-        Scenes.Child(Joy, "Crosshair/CrouchCrosshair/grenadesProgress").AddComponent<Image>();
-        Scenes.Child(Joy, "Crosshair/CrouchCrosshair/crossHairImage");
-        GameObject fire = Scenes.Child(Joy, "Crosshair/FireCrosshair");
+        Controls(Joy, scripts);
+    }
+
+    // The controls on a battle HUD's object (joyStickControl): crosshairs, reload effect, buttons, grenade items and
+    // weapon panel, with their scripts unless told not.
+    public static void Controls(GameObject joy, bool scripts = true)
+    {
+        Scenes.Child(joy, "Crosshair/CrouchCrosshair/grenadesProgress").AddComponent<Image>();
+        Scenes.Child(joy, "Crosshair/CrouchCrosshair/crossHairImage");
+        GameObject fire = Scenes.Child(joy, "Crosshair/FireCrosshair");
         foreach (string arm in new[] { "Left", "Right", "Up", "Down" }) Scenes.Child(fire, "CrosshairImage/crossFire" + arm);
         Scenes.Child(fire, "CrossFireHit").AddComponent<Image>();
-        Scenes.Child(Joy, "Crosshair/snipeCrossHair/snipeCrossHairImage").SetActive(false);
-        Scenes.Child(Joy, "addBulletEffect/addBulletEffectImage/addbullet_progress").AddComponent<Image>();
-        Scenes.Child(Joy, "addBulletEffect/addBulletEffectImage/addbullet_text").AddComponent<Text>();
-        Find("addBulletEffect/addBulletEffectImage").SetActive(false);
-        foreach (string b in new[] { "addBulletButton", "crouchButton", "fireButton", "leftDirection", "rightDirection" }) Button(b);
-        Scenes.Child(Joy, "addBulletButton/SelectImage").AddComponent<Image>();
+        Scenes.Child(joy, "Crosshair/snipeCrossHair/snipeCrossHairImage").SetActive(false);
+        Scenes.Child(joy, "addBulletEffect/addBulletEffectImage/addbullet_progress").AddComponent<Image>();
+        Scenes.Child(joy, "addBulletEffect/addBulletEffectImage/addbullet_text").AddComponent<Text>();
+        joy.transform.Find("addBulletEffect/addBulletEffectImage").gameObject.SetActive(false);
+        foreach (string b in new[] { "addBulletButton", "crouchButton", "fireButton", "leftDirection", "rightDirection" }) Button(joy, b);
+        Scenes.Child(joy, "addBulletButton/SelectImage").AddComponent<Image>();
         foreach (string item in new[] { "item_1", "item_2" })
         {
-            GameObject go = Button("itemManager/" + item);
+            GameObject go = Button(joy, "itemManager/" + item);
             Scenes.Child(go, "ef_daojushiqu");
             Scenes.Child(go, "TempText").AddComponent<Text>();
             Scenes.Child(go, "Text").AddComponent<Text>();
             Scenes.Child(go, "Image").AddComponent<Image>();
             Scenes.Child(go, "item_progress").AddComponent<Image>();
         }
-        GameObject wp = Scenes.Child(Joy, "wp_change");
+        GameObject wp = Scenes.Child(joy, "wp_change");
         Scenes.Child(wp, "reloadbulletNum").AddComponent<Text>();
         Scenes.Child(wp, "reloadTimeCount").AddComponent<Image>();
         for (int i = 1; i <= 3; i++)
@@ -69,11 +76,11 @@ sealed class HudKit : IDisposable
         }
         if (!scripts) return;
         fire.AddComponent<FireCrosshairEffect>();
-        Find("addBulletButton").AddComponent<AddBulletButtonPress>();
-        Find("crouchButton").AddComponent<CrouchButtonPress>();
-        Find("fireButton").AddComponent<FireButtonPress>();
-        Find("itemManager/item_1").AddComponent<ThrowGrenades>();
-        Find("itemManager/item_2").AddComponent<ThrowGrenades>();
+        joy.transform.Find("addBulletButton").gameObject.AddComponent<AddBulletButtonPress>();
+        joy.transform.Find("crouchButton").gameObject.AddComponent<CrouchButtonPress>();
+        joy.transform.Find("fireButton").gameObject.AddComponent<FireButtonPress>();
+        joy.transform.Find("itemManager/item_1").gameObject.AddComponent<ThrowGrenades>();
+        joy.transform.Find("itemManager/item_2").gameObject.AddComponent<ThrowGrenades>();
         wp.AddComponent<ChangeWeapon>();
     }
 
@@ -84,9 +91,11 @@ sealed class HudKit : IDisposable
         return w;
     }
 
-    public GameObject Button(string path)
+    public GameObject Button(string path) => Button(Joy, path);
+
+    static GameObject Button(GameObject joy, string path)
     {
-        GameObject go = Scenes.Child(Joy, path);
+        GameObject go = Scenes.Child(joy, path);
         go.AddComponent<Image>();
         go.AddComponent<Button>();
         return go;

@@ -47,7 +47,7 @@ public class AdventureWinTests
             Assert.Equal(1, missions.m_mainMissionList.Find(m =>
                 m.condition.conditionId == MissionDataManager.EN_missionConditionId.e_fightSuccess).condition.conditionCurrentNum);
 
-            SniperPrefab();
+            BattleKit.GunnerPrefab("actor/enemy/enemy3");
             Press(map, Map1 + "level_1");
             board = Win(map, "body");
             Assert.True(Shown(board, "starBoard/star_1"));
@@ -60,18 +60,6 @@ public class AdventureWinTests
         {
             MainFunc.m_adventureMenu = null;
         }
-    }
-
-    // The sniper (enemy 3) as the art has it: a right hand, whose gun fire effect carries the shooter, its muzzle flash
-    // and its laser scope.
-    static void SniperPrefab()
-    {
-        BattleKit.EnemyPrefab("actor/enemy/enemy3");
-        Scenes.Child(Resources.Load<GameObject>("actor/enemy/enemy3"), "model/rhand").AddComponent<RightHand>();
-        GameObject fire = Resources.Load<GameObject>("effect/ef_gunfire");
-        fire.AddComponent<Shooter>();
-        Scenes.Child(fire, "muzzle").AddComponent<MuzzleFlashOwer>();
-        Scenes.Child(fire, "laser").AddComponent<LaserOwer>();
     }
 
     // The battle HUD's HP bar (HPProgressUpdate) with the texts and button it finds.

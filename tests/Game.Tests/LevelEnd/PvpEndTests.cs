@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Threading;
+using BehaviorDesigner.Runtime;
 using UnityEngine;
 using Xunit;
 
@@ -24,14 +25,7 @@ public class PvpEndTests
             PvpManager.PvpTeamDic[PvpManager.PVP_Team.EnemyTeam] = new List<RobotData> { foe };
             PvpGameStatistics.ClearData();
             Transform boards = LevelEndKit.Battle(EN_MODETYPE.E_Pvp);
-            LevelEndKit.Prefab<PvpEndBoard>("PVP/PvpEndBoard", "Success", "Fail");
-            GameObject result = Resources.Load("PVP/pvp_victoryUi") as GameObject;
-            if (result.GetComponent<pvp_victory>() == null)
-            {
-                UiKit.PvpVictoryBoard(result).AddComponent<pvp_victory>();
-            }
-            GameObject counter = UiKit.Build(new GameObject("PvpCount"), "EnemyCount:Text", "PlayerCount:Text", "countTimeText:Text", "victoryNum:Text");
-            counter.AddComponent<PvpCountPanel>();
+            Boards();
             int played = PlayerPrefs.GetInt("PVPParticipationNum", 0);
             int wins = SaveManager.Instance.GetTodayVictoryNum();
 
@@ -57,5 +51,87 @@ public class PvpEndTests
         {
             GameServer.Stop();
         }
+    }
+
+    // A new player's 1v1 match from the PVP screen (as PvpMatchTests enters it) won by shooting the server's opponent
+    // down as often as the mode's kills ask (he comes back after each death): the fight's end board, then the PVP result
+    // board, which on the server's answer to the upload shows the won board and its three award rows, gold, honour and
+    // the drop drawn from the division's drop row, and pays the gold and honour it shows.
+    [Fact]
+    public void AWonOneOnOneMatchPaysItsGoldAndHonourAndShowsItsDropOnTheWonBoard()
+    {
+        GameServerSetting.Url = GameServer.Start();
+        try
+        {
+            // The robots (the AI opponents the server makes) as the art has them: a gun in hand, hit through RobotDamage.
+            BattleKit.NewPlayerInMenu(() =>
+            {
+                for (int i = 1; i <= 3; i++)
+                {
+                    BattleKit.GunnerPrefab("actor/robot/robot" + i, typeof(Robot.RobotDamage));
+                }
+            });
+            SaveManager.Instance.SavePlayerNetName("hero");
+            PvpManager.Instance.ClearMatchAIData();
+            int gold = (int)PlayerDataManager.GetInstance().GoldMoney;
+            float honour = CurrencyManager.Instance.Honor;
+            PVP_UI screen = UiKit.PvpScreen();
+            UiKit.Press(screen, "ModeSelectionPanel/PvpButton");
+            UiKit.StepUntil(() => UiKit.Shown(screen, "PvpPanel"));
+            UiKit.Press(screen, "PvpPanel/ButtonPanel/1V1Button");
+            UiKit.StepUntil(() => EngineLoop.LoadedScene?.StartsWith("PlayScene_pvp") == true, 1000);
+            for (int i = 1; i <= 2; i++)
+            {
+                Scenes.Child(GameObject.Find("bornPoint"), "spawnPoint_" + i).transform.position = new Vector3(i, 0f, 10f);
+            }
+            // The game's global tree variables (an asset): the points taken by moving enemies.
+            GlobalVariables.Instance.SetVariable("m_allNextTarget", new SharedVec3List { Value = new List<Vector3>() });
+            PlayerData player = BattleKit.Player();
+            player.transform.position = GameObject.Find("bornPoint/spawnPoint_1").transform.position;   // where his side starts
+            Boards();
+            EngineLoop.RunFrames(3);
+            Transform boards = EnemyBornManager.Instance.m_sceneUI.transform.Find("Canvas/resultSucess");
+            EnemyModel robot = EnemyBornManager.Instance.GetPvpRobots("1");
+            for (int f = 0; f < 3000 && boards.childCount == 0; f++)
+            {
+                if (robot.Enemy_CurrentHp > 0f && robot.State == EnemyModel.E_ENEMY_STATE.Normal)
+                {
+                    BattleKit.ShootDown(player, robot, "body");
+                }
+                EngineLoop.Step();
+            }
+            Assert.True(Assert.Single(boards.GetComponentsInChildren<PvpEndBoard>()).transform.Find("Success").gameObject.activeSelf);
+            pvp_victory result = null;
+            UiKit.StepUntil(() => (result = boards.GetComponentInChildren<pvp_victory>()) != null && UiKit.Shown(result, "victoryBoard/successful"), 1000);
+
+            const string a = "victoryBoard/AwardPanel/grid/pvpAward";
+            Assert.True(UiKit.Shown(result, "victoryBoard/AwardPanel"));
+            Assert.Equal("金币", UiKit.Text(result, a + "1/Name"));
+            Assert.Equal("荣誉币", UiKit.Text(result, a + "2/Name"));
+            int won = int.Parse(UiKit.Text(result, a + "1/Num"));
+            int honoured = int.Parse(UiKit.Text(result, a + "2/Num"));
+            Assert.True(won > 0 && honoured > 0);
+            Assert.Equal(gold + won, (int)PlayerDataManager.GetInstance().GoldMoney);
+            Assert.Equal(honour + honoured, (float)CurrencyManager.Instance.Honor);
+            Assert.NotEmpty(UiKit.Text(result, a + "3/Name"));
+            Assert.NotEmpty(UiKit.Text(result, a + "3/Num"));
+        }
+        finally
+        {
+            GameServer.Stop();
+        }
+    }
+
+    // The fight's end board, the PVP result board and the HUD's kill counter, which ends the fight at the mode's kills.
+    static void Boards()
+    {
+        LevelEndKit.Prefab<PvpEndBoard>("PVP/PvpEndBoard", "Success", "Fail");
+        GameObject result = Resources.Load("PVP/pvp_victoryUi") as GameObject;
+        if (result.GetComponent<pvp_victory>() == null)
+        {
+            UiKit.PvpVictoryBoard(result).AddComponent<pvp_victory>();
+        }
+        GameObject counter = UiKit.Build(new GameObject("PvpCount"), "EnemyCount:Text", "PlayerCount:Text", "countTimeText:Text", "victoryNum:Text");
+        counter.AddComponent<PvpCountPanel>();
     }
 }

@@ -22,7 +22,7 @@ public class RankScreenTests
         root.transform.Find(path).gameObject.AddComponent<AwardItem>();
     }
 
-    static RankUI Open()
+    internal static RankUI Open()
     {
         GameObject go = new GameObject("RankUI");
         UiKit.Build(go, "root/notice/titleImage/titleText:Text", "root/highestScore/scoreText:Text", "root/name/nameText:Text",
