@@ -56,9 +56,9 @@ public class PvpEndTests
     // A new player's 1v1 match from the PVP screen (as PvpMatchTests enters it) won by shooting the server's opponent
     // down as often as the mode's kills ask (he comes back after each death): the fight's end board, then the PVP result
     // board, which on the server's answer to the upload shows the won board and its three award rows, gold, honour and
-    // the drop drawn from the division's drop row, and pays the gold and honour it shows.
+    // the drop drawn from the division's drop row (a gun part), and pays the gold, honour and part it shows.
     [Fact]
-    public void AWonOneOnOneMatchPaysItsGoldAndHonourAndShowsItsDropOnTheWonBoard()
+    public void AWonOneOnOneMatchPaysItsGoldHonourAndDropOnTheWonBoard()
     {
         GameServerSetting.Url = GameServer.Start();
         try
@@ -75,6 +75,7 @@ public class PvpEndTests
             PvpManager.Instance.ClearMatchAIData();
             int gold = (int)PlayerDataManager.GetInstance().GoldMoney;
             float honour = CurrencyManager.Instance.Honor;
+            int debris = WeapoCompositionData.Instance.GetDebris(101);
             PVP_UI screen = UiKit.PvpScreen();
             UiKit.Press(screen, "ModeSelectionPanel/PvpButton");
             UiKit.StepUntil(() => UiKit.Shown(screen, "PvpPanel"));
@@ -113,8 +114,8 @@ public class PvpEndTests
             Assert.True(won > 0 && honoured > 0);
             Assert.Equal(gold + won, (int)PlayerDataManager.GetInstance().GoldMoney);
             Assert.Equal(honour + honoured, (float)CurrencyManager.Instance.Honor);
-            Assert.NotEmpty(UiKit.Text(result, a + "3/Name"));
-            Assert.NotEmpty(UiKit.Text(result, a + "3/Num"));
+            Assert.Equal(items.Instance().getById("101", "items_name"), UiKit.Text(result, a + "3/Name"));
+            Assert.Equal(debris + int.Parse(UiKit.Text(result, a + "3/Num")), (int)WeapoCompositionData.Instance.GetDebris(101));
         }
         finally
         {
