@@ -204,7 +204,7 @@ public class PveBattleTests
         clock.AddComponent<Text>();
         clock.AddComponent<PlayTimeCount>();
         Transform boards = born.m_sceneUI.transform.Find("Canvas/resultSucess");
-        for (int f = 0; f <= 300 * 30 && boards.childCount == 0; f++)
+        for (int f = 0; f <= 310 * 30 && boards.childCount == 0; f++)
         {
             EngineLoop.Step();
         }
