@@ -214,7 +214,7 @@ namespace PathologicalGames
         {
             foreach (PrefabPool pool in prefabPools.Values)
             {
-                foreach (Transform inst in pool.spawned.ToArray())
+                foreach (Transform inst in pool.spawned)
                 {
                     if (inst != null)
                     {
