@@ -18,23 +18,11 @@ public class PvpMatchTests
         GameServerSetting.Url = GameServer.Start();
         try
         {
-            PVP_UI screen = UiKit.PvpScreen();
-            UiKit.Press(screen, "ModeSelectionPanel/PvpButton");
-            UiKit.StepUntil(() => UiKit.Shown(screen, "PvpPanel"));
-            UiKit.Press(screen, "PvpPanel/ButtonPanel/1V1Button");
-            for (int i = 0; i < 600 && UiKit.Shown(screen, "PvpPanel/Matching"); i++)
-            {
-                EngineLoop.Step();
-            }
-            UiKit.StepUntil(() => EngineLoop.LoadedScene?.StartsWith("PlayScene_pvp") == true);
+            EnterFight();
         }
         finally
         {
             GameServer.Stop();
-        }
-        for (int i = 1; i <= 2; i++)
-        {
-            Scenes.Child(GameObject.Find("bornPoint"), "spawnPoint_" + i).transform.position = new Vector3(i, 0f, 10f);
         }
         BattleKit.Player();
         EngineLoop.RunFrames(3);
@@ -47,5 +35,23 @@ public class PvpMatchTests
         Assert.Equal(opponent.name, robot.enemy_name);
         Assert.Equal(opponent.name, (string)robot.RobotData.m_name);
         Assert.False(string.IsNullOrEmpty(opponent.name));
+    }
+
+    // The PVP screen's 1v1 match entered: the fight's scene loaded once the match is made, its two spawn points placed.
+    internal static void EnterFight()
+    {
+        PVP_UI screen = UiKit.PvpScreen();
+        UiKit.Press(screen, "ModeSelectionPanel/PvpButton");
+        UiKit.StepUntil(() => UiKit.Shown(screen, "PvpPanel"));
+        UiKit.Press(screen, "PvpPanel/ButtonPanel/1V1Button");
+        for (int i = 0; i < 600 && UiKit.Shown(screen, "PvpPanel/Matching"); i++)
+        {
+            EngineLoop.Step();
+        }
+        UiKit.StepUntil(() => EngineLoop.LoadedScene?.StartsWith("PlayScene_pvp") == true, 1000);
+        for (int i = 1; i <= 2; i++)
+        {
+            Scenes.Child(GameObject.Find("bornPoint"), "spawnPoint_" + i).transform.position = new Vector3(i, 0f, 10f);
+        }
     }
 }

@@ -53,7 +53,7 @@ public class PvpEndTests
         }
     }
 
-    // A new player's 1v1 match from the PVP screen (as PvpMatchTests enters it) won by shooting the server's opponent
+    // A new player's 1v1 match from the PVP screen (entered as PvpMatchTests enters it) won by shooting the server's opponent
     // down as often as the mode's kills ask (he comes back after each death): the fight's end board, then the PVP result
     // board, which on the server's answer to the upload shows the won board and its three award rows, gold, honour and
     // the drop drawn from the division's drop row (a gun part), and pays the gold, honour and part it shows.
@@ -76,15 +76,7 @@ public class PvpEndTests
             int gold = (int)PlayerDataManager.GetInstance().GoldMoney;
             float honour = CurrencyManager.Instance.Honor;
             int debris = WeapoCompositionData.Instance.GetDebris(101);
-            PVP_UI screen = UiKit.PvpScreen();
-            UiKit.Press(screen, "ModeSelectionPanel/PvpButton");
-            UiKit.StepUntil(() => UiKit.Shown(screen, "PvpPanel"));
-            UiKit.Press(screen, "PvpPanel/ButtonPanel/1V1Button");
-            UiKit.StepUntil(() => EngineLoop.LoadedScene?.StartsWith("PlayScene_pvp") == true, 1000);
-            for (int i = 1; i <= 2; i++)
-            {
-                Scenes.Child(GameObject.Find("bornPoint"), "spawnPoint_" + i).transform.position = new Vector3(i, 0f, 10f);
-            }
+            PvpMatchTests.EnterFight();
             // The game's global tree variables (an asset): the points taken by moving enemies.
             GlobalVariables.Instance.SetVariable("m_allNextTarget", new SharedVec3List { Value = new List<Vector3>() });
             PlayerData player = BattleKit.Player();
