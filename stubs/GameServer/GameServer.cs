@@ -2,6 +2,7 @@
 // running fills it (see Protocol), and the server's own work on the few replies that need it (and a test's own answers
 // where it holds no data), in the client's wire format.
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Net;
 using System.Net.Sockets;
@@ -15,6 +16,7 @@ public static class GameServer
     static int s_requestCount;
     static int s_lastUid;
     static readonly Dictionary<Type, Action<object>> s_answers = new Dictionary<Type, Action<object>>();
+    static readonly ConcurrentDictionary<Type, object> s_received = new ConcurrentDictionary<Type, object>();
 
     public static string Url { get; private set; }
     public static int RequestCount { get { return s_requestCount; } }
@@ -41,9 +43,17 @@ public static class GameServer
         s_answers[typeof(T)] = reply => fill((T)reply);
     }
 
+    // The last request of a kind the server got since it started (null for none).
+    public static T Received<T>() where T : class
+    {
+        object request;
+        return s_received.TryGetValue(typeof(T), out request) ? (T)request : null;
+    }
+
     public static void Stop()
     {
         s_answers.Clear();
+        s_received.Clear();
         HttpListener listener = s_listener;
         s_listener = null;
         Url = null;
@@ -134,6 +144,11 @@ public static class GameServer
     static (uint, byte[]) Respond(uint cmd, byte[] request)
     {
         LastCommand = cmd;
+        object decoded = Protocol.Request(cmd, request);
+        if (decoded != null)
+        {
+            s_received[decoded.GetType()] = decoded;
+        }
         object message;
         uint reply = Protocol.Reply(cmd, out message);
         Action<object> answer;
@@ -144,7 +159,7 @@ public static class GameServer
         Action<object, object> work;
         if (message != null && s_work.TryGetValue(message.GetType(), out work))
         {
-            work(Protocol.Request(cmd, request), message);
+            work(decoded, message);
         }
         return (reply, Protocol.Pack(message));
     }

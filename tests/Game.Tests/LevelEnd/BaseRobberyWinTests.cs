@@ -5,19 +5,74 @@ using UnityEngine;
 using Xunit;
 using static UiKit;
 
-// A won base robbery, played as a new player would: the PVP screen's base, whose rob list (the test's own server reply,
+// A base robbery, played as a new player would: the PVP screen's base, whose rob list (the test's own server reply,
 // one other player's base, where the stand-in lists none) shows the rival on the base screen; its rob button opens the
 // robbery on the fort the server sends for it (two levels of one rifleman each, the fort scene laid out as the bounty's,
 // its GameController making the player's root, with its two bases and the HUD's mask); both levels shot down from cover
 // open the base's win board, which sends the settlement (100020) with the won result; the server's reply pays the
 // rival's loot as the list showed it: the rob board shows it and pays its gold and diamonds, the player gets its honour,
-// and the card board's quit hands the result to the win board (honour beyond the loot, score, experience).
+// and the card board's quit hands the result to the win board (honour beyond the loot, score, experience). Home from
+// the pause instead gives the fight up: the fail board sends the lost result, and nothing is paid.
 public class BaseRobberyWinTests
 {
     const string Fort = "PlayScene_fort";
 
     [Fact]
     public void AWonRobberySendsItsResultAndPaysTheLootToThePlayerAndTheBoards()
+    {
+        Robbery((player, gold, diamonds, honor) =>
+        {
+            SucessBoardPvpManager won = Win(player);
+            StepUntil(() => Object.FindObjectOfType<BaseRobSuccessBoard>() != null);
+
+            Assert.Equal(100020u, GameServer.LastCommand);
+            Assert.Equal(1, PvpNetManager.Instance.PvpResult);
+            BaseRobSuccessBoard robbed = Object.FindObjectOfType<BaseRobSuccessBoard>();
+            Assert.Equal("300", Text(robbed, "BaseRobSuccess/GoldNum"));
+            Assert.Equal("5", Text(robbed, "BaseRobSuccess/DiamondNum"));
+            Assert.Equal("20", Text(robbed, "BaseRobSuccess/HonorNum"));
+            Assert.Equal(gold + 300, (int)PlayerDataManager.GetInstance().GoldMoney);
+            Assert.Equal(diamonds + 5, (int)PlayerDataManager.GetInstance().Diamonds);
+            Assert.Equal(honor + 20, (int)CurrencyManager.Instance.Honor);
+            Assert.Equal("", Text(won, "endCounts/honorImg/honor_value"));
+            Press(robbed, "BaseRobSuccess/CloseButton");
+            Press(Object.FindObjectOfType<CardBoard>(), "DirectQuitButton");
+            Assert.Equal("0", Text(won, "endCounts/honorImg/honor_value"));
+            Assert.Equal("0", Text(won, "endCounts/Integral/IntegralNum"));
+            Assert.Equal("0", Text(won, "endCounts/exp/ExpNum"));
+        });
+    }
+
+    // Home from the pause board with no enemy shot down gives the fight up: the fail board opens and sends the lost
+    // result, the one settlement the server gets, which pays nothing; no win board opens.
+    [Fact]
+    public void HomeFromThePauseOpensTheFailBoardAndSendsALostResult()
+    {
+        Robbery((player, gold, diamonds, honor) =>
+        {
+            int settlements = 0;
+            GameServer.Answer<LevelSettlementRes>(reply => System.Threading.Interlocked.Increment(ref settlements));
+            RsetScene pause = PauseBoard();
+            pause.GetComponent<ActiveStateToggler>().ToggleActive();
+            pause.PauseReturnChoose();
+            StepUntil(() => settlements == 1);
+            EngineLoop.RunFrames(30);
+
+            Transform canvas = EnemyBornManager.Instance.m_sceneUI.transform.Find("Canvas");
+            Assert.Single(canvas.GetComponentsInChildren<FailBoardManager>());
+            Assert.Null(Object.FindObjectOfType<SucessBoardPvpManager>());
+            Assert.Equal(1, settlements);
+            Assert.Equal(0, GameServer.Received<LevelSettlementReq>().battle_result);
+            Assert.Null(Object.FindObjectOfType<BaseRobSuccessBoard>());
+            Assert.Equal(gold, (int)PlayerDataManager.GetInstance().GoldMoney);
+            Assert.Equal(diamonds, (int)PlayerDataManager.GetInstance().Diamonds);
+            Assert.Equal(honor, (int)CurrencyManager.Instance.Honor);
+        });
+    }
+
+    // A new player robs the rival from the base screen's rob log (the test's own server replies: the rob list and the
+    // fort) and fights from cover in the fort: the fight is given the player and his gold, diamonds and honour before.
+    static void Robbery(System.Action<PlayerData, int, int, int> fight)
     {
         GameServerSetting.Url = GameServer.Start();
         RobBaseInfo rival = new RobBaseInfo { uid = 9, name = "rival", power = 800, index = 1, gold = 300, diamond = 5, honor = 20 };
@@ -47,32 +102,17 @@ public class BaseRobberyWinTests
             Press(row, "RobButton");
             StepUntil(() => EngineLoop.LoadedScene == "loading_PVP");
             BattleKit.WaitForScene(Fort);
-            SucessBoardPvpManager won = Win(BattleKit.Covered(Object.FindObjectOfType<GameController>().m_playerPrefab));
-            StepUntil(() => Object.FindObjectOfType<BaseRobSuccessBoard>() != null);
-
-            Assert.Equal(100020u, GameServer.LastCommand);
-            Assert.Equal(1, PvpNetManager.Instance.PvpResult);
-            BaseRobSuccessBoard robbed = Object.FindObjectOfType<BaseRobSuccessBoard>();
-            Assert.Equal("300", Text(robbed, "BaseRobSuccess/GoldNum"));
-            Assert.Equal("5", Text(robbed, "BaseRobSuccess/DiamondNum"));
-            Assert.Equal("20", Text(robbed, "BaseRobSuccess/HonorNum"));
-            Assert.Equal(gold + 300, (int)player.GoldMoney);
-            Assert.Equal(diamonds + 5, (int)player.Diamonds);
-            Assert.Equal(honor + 20, (int)CurrencyManager.Instance.Honor);
-            Assert.Equal("", Text(won, "endCounts/honorImg/honor_value"));
-            Press(robbed, "BaseRobSuccess/CloseButton");
-            Press(Object.FindObjectOfType<CardBoard>(), "DirectQuitButton");
-            Assert.Equal("0", Text(won, "endCounts/honorImg/honor_value"));
-            Assert.Equal("0", Text(won, "endCounts/Integral/IntegralNum"));
-            Assert.Equal("0", Text(won, "endCounts/exp/ExpNum"));
+            fight(BattleKit.Covered(Object.FindObjectOfType<GameController>().m_playerPrefab), gold, diamonds, honor);
         }
         finally
         {
             EngineLoop.SceneLoadRequested -= Load;
             EngineLoop.SceneLoadRequested += Scenes.Load;
             GameServer.Stop();
-            // No robbery's mode left for a later test's boards outside a battle.
+            // No robbery's mode left for a later test's boards outside a battle, no pause or mute for a later test.
             typeof(GlobalLevelData).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            PauseGameManager.Instance().ResumeGame();
+            AudioMusicManager.Mute(false);
         }
     }
 
@@ -86,11 +126,25 @@ public class BaseRobberyWinTests
         LevelEndKit.Prefab<AudioSource>("battleui/SucessBoardPvpManager");
         LevelEndKit.Prefab<BaseRobSuccessBoard>("common/BaseRobSuccessBoard", "BaseRobSuccess/GoldNum:Text", "BaseRobSuccess/DiamondNum:Text",
             "BaseRobSuccess/HonorNum:Text", "BaseRobSuccess/CloseButton:Button");
+        LevelEndKit.Prefab<FailBoardManager>("actor/common/resultFail", "gotoEquipButton:Button", "gotoWeaponButton:Button",
+            "gotoShopButton:Button", "Effect", "shop", "exit");
         GameObject cards = Resources.Load("common/CardBoard") as GameObject;
         if (cards.GetComponentInChildren<CardBoard>() == null)
         {
             CardBoard(cards);
         }
+    }
+
+    // The battle's pause board as the art has it: its exit and note, the HUD's UI camera, and the home of RsetScene.
+    static RsetScene PauseBoard()
+    {
+        GameObject canvas = Build(new GameObject("BattleCanvas"), "Panel/pause/exitGame:Button", "Panel/pause/Pausetext:Text");
+        Scenes.Child(canvas, "UICamera").AddComponent<Camera>();
+        GameObject pause = canvas.transform.Find("Panel/pause").gameObject;
+        pause.AddComponent<ActiveStateToggler>();
+        RsetScene home = pause.AddComponent<RsetScene>();
+        pause.SetActive(false);
+        return home;
     }
 
     // The rival's fort as the server sends it: its mode (the scene) and its two levels' config and rows, each table

@@ -22,7 +22,7 @@ public class SceneUI : MonoBehaviour
         vp_GlobalEvent.Register(EventName.POPSUCESSBOARD, EventShowSucessBoard);
         vp_GlobalEvent.Register(EventName.ENDLESS_BOARD, EventShowSucessBoard);
         vp_GlobalEvent.Register(EventName.GOLDEN_BOARD, EventShowSucessBoard);
-        vp_GlobalEvent.Register(EventName.END_PVP_BOARD, EventShowSucessBoard);
+        vp_GlobalEvent.Register(EventName.END_PVP_BOARD, EventShowFailBoard);
         vp_GlobalEvent<bool>.Register(EventName.BOSSCHANLLENGE_BOARD, EventShowBossCLGBoard);
         vp_GlobalEvent<ObscuredBool, ObscuredInt>.Register(EventName.PVP_OVER, EventPvpOver);
         vp_GlobalEvent<ObscuredBool>.Register(EventName.END_PVE_BOARD, EventPveEnd);
@@ -104,7 +104,7 @@ public class SceneUI : MonoBehaviour
         vp_GlobalEvent.Unregister(EventName.POPSUCESSBOARD, EventShowSucessBoard);
         vp_GlobalEvent.Unregister(EventName.ENDLESS_BOARD, EventShowSucessBoard);
         vp_GlobalEvent.Unregister(EventName.GOLDEN_BOARD, EventShowSucessBoard);
-        vp_GlobalEvent.Unregister(EventName.END_PVP_BOARD, EventShowSucessBoard);
+        vp_GlobalEvent.Unregister(EventName.END_PVP_BOARD, EventShowFailBoard);
         vp_GlobalEvent<bool>.Unregister(EventName.BOSSCHANLLENGE_BOARD, EventShowBossCLGBoard);
         vp_GlobalEvent<ObscuredBool, ObscuredInt>.Unregister(EventName.PVP_OVER, EventPvpOver);
         vp_GlobalEvent<ObscuredBool>.Unregister(EventName.END_PVE_BOARD, EventPveEnd);
