@@ -42,6 +42,18 @@ sealed class HudKit : IDisposable
         Controls(Joy, scripts);
     }
 
+    // The battle's pause board as the art has it (ActiveStateToggler on BattleCanvas/Panel/pause, closed): its exit, its
+    // bounty note, and the HUD's UI camera it raises.
+    public static ActiveStateToggler PauseBoard()
+    {
+        GameObject canvas = new GameObject("BattleCanvas");
+        Scenes.Child(canvas, "UICamera").AddComponent<Camera>();
+        GameObject board = UiKit.Build(Scenes.Child(canvas, "Panel/pause"), "exitGame:Button", "Pausetext:Text");
+        ActiveStateToggler toggler = board.AddComponent<ActiveStateToggler>();
+        board.SetActive(false);
+        return toggler;
+    }
+
     // The controls on a battle HUD's object (joyStickControl): crosshairs, reload effect, buttons, grenade items and
     // weapon panel, with their scripts unless told not.
     public static void Controls(GameObject joy, bool scripts = true)

@@ -17,14 +17,11 @@ public class HudPauseBoardTests
         Scenes.Child(joy, "EventMask");
         BattleUIManager hud = joy.AddComponent<BattleUIManager>();
         hud.HideEventMask(false, BattleUIManager.HideMaskType.E_commom);
-        GameObject canvas = new GameObject("BattleCanvas");
-        Camera ui = Scenes.Child(canvas, "UICamera").AddComponent<Camera>();
-        GameObject board = Scenes.Child(canvas, "Panel/pause");
-        Button exit = Scenes.Child(board, "exitGame").AddComponent<Button>();
-        GameObject note = Scenes.Child(board, "Pausetext");
-        note.AddComponent<Text>();
-        ActiveStateToggler toggler = board.AddComponent<ActiveStateToggler>();
-        board.SetActive(false);
+        ActiveStateToggler toggler = HudKit.PauseBoard();
+        GameObject board = toggler.gameObject;
+        Camera ui = board.transform.parent.parent.Find("UICamera").GetComponent<Camera>();
+        Button exit = board.transform.Find("exitGame").GetComponent<Button>();
+        GameObject note = board.transform.Find("Pausetext").gameObject;
 
         toggler.ToggleActive();
         Assert.True(board.activeSelf);

@@ -52,9 +52,10 @@ public class BaseRobberyWinTests
         {
             int settlements = 0;
             GameServer.Answer<LevelSettlementRes>(reply => System.Threading.Interlocked.Increment(ref settlements));
-            RsetScene pause = PauseBoard();
-            pause.GetComponent<ActiveStateToggler>().ToggleActive();
-            pause.PauseReturnChoose();
+            ActiveStateToggler pause = HudKit.PauseBoard();
+            RsetScene home = pause.gameObject.AddComponent<RsetScene>();
+            pause.ToggleActive();
+            home.PauseReturnChoose();
             StepUntil(() => settlements == 1);
             EngineLoop.RunFrames(30);
 
@@ -133,18 +134,6 @@ public class BaseRobberyWinTests
         {
             CardBoard(cards);
         }
-    }
-
-    // The battle's pause board as the art has it: its exit and note, the HUD's UI camera, and the home of RsetScene.
-    static RsetScene PauseBoard()
-    {
-        GameObject canvas = Build(new GameObject("BattleCanvas"), "Panel/pause/exitGame:Button", "Panel/pause/Pausetext:Text");
-        Scenes.Child(canvas, "UICamera").AddComponent<Camera>();
-        GameObject pause = canvas.transform.Find("Panel/pause").gameObject;
-        pause.AddComponent<ActiveStateToggler>();
-        RsetScene home = pause.AddComponent<RsetScene>();
-        pause.SetActive(false);
-        return home;
     }
 
     // The rival's fort as the server sends it: its mode (the scene) and its two levels' config and rows, each table
