@@ -191,7 +191,7 @@ public class UDActMgr
                             //读取上次完成任务时间
                             DateTime finishtime = Convert.ToDateTime(PlayerPrefs.GetString(act.m_id + "taskFinishTime" + j.ToString(), DateTime.Now.ToString()));
                             //本次读取游戏发现了当天的活动则置活动为可完成情况
-                            if (CheckToday(act.m_mission.m_tasks[j].m_cdtCondition, DateTime.Now) == 0 && act.m_mission.TasksStates[j] != 3)
+                            if (CheckToday(act.m_mission.m_tasks[j].m_cdtCondition, DateTime.Now) == 1 && act.m_mission.TasksStates[j] != 3)
                             {
                                 act.m_mission.TasksStates[j] = 1;
                             }
