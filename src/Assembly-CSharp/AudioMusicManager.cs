@@ -184,7 +184,8 @@ public class AudioMusicManager
     private static void Start(Effect effect)
     {
         effect.m_started = true;
-        effect.m_remain = DEFAULT_LENGTH;
+        AudioClip clip = Clip(effect.m_id);
+        effect.m_remain = clip != null ? clip.length : DEFAULT_LENGTH;
         if (!isPause)
         {
             PlaySource(effect);

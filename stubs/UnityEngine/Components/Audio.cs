@@ -4,6 +4,11 @@ namespace UnityEngine
 {
     public class AudioClip : Object
     {
+        // A blank placeholder holds no samples.
+        public float length
+        {
+            get { return 0f; }
+        }
     }
 
     public class AudioSource : Behaviour

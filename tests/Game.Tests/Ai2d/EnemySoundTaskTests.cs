@@ -28,9 +28,11 @@ public class EnemySoundTaskTests
             .With("m_playTimes", (SharedInt)2).With("m_IsPlay", (SharedBool)true).With("m_DelayTime", (SharedFloat)0f);
         Assert.Equal(TaskStatus.Success, AiKit.Run(voiceTree, voice));
         voiceTree.DisableBehavior();
-        EngineLoop.RunFrames(50);
+        // the blank clip is 0 s long: each play lasts one frame
         Assert.True(AudioMusicManager.CheckIsPlayingEffect("AI_male_01"));
-        EngineLoop.RunFrames(15);
+        EngineLoop.Step();
+        Assert.True(AudioMusicManager.CheckIsPlayingEffect("AI_male_01"));
+        EngineLoop.Step();
         Assert.False(AudioMusicManager.CheckIsPlayingEffect("AI_male_01"));
 
         voice.With("m_playTimes", (SharedInt)1);
