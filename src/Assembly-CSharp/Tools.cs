@@ -21,12 +21,12 @@ public static class Tools
 
 	public static string getPercentToFloat(float value)
 	{
-		return (System.Convert.ToDecimal(value) * 100).ToString().TrimEnd('0').TrimEnd('.') + "%";
+		return (System.Convert.ToDecimal(value) * 100).ToString("0.############################") + "%";
 	}
 	
 	public static string GetTwoValueAdd(float arg0, float arg1)
 	{
-		return (System.Convert.ToDecimal(arg0) + System.Convert.ToDecimal(arg1)).ToString().TrimEnd('0').TrimEnd('.');
+		return (System.Convert.ToDecimal(arg0) + System.Convert.ToDecimal(arg1)).ToString("0.############################");
 	}	
 	
 	public static void setFitBGScale(Transform bg)
