@@ -237,6 +237,7 @@ public class RankUI : MonoBehaviour
         m_connectButton.onClick.AddListener(ConnectionFailure);
         m_uploadScoreButton.onClick.AddListener(UploadScore);
 
+        m_SureBut.onClick.RemoveAllListeners();
         m_SureBut.onClick.AddListener(GotoBattle);
         m_closePowerAward.onClick.AddListener(GetPowerAward);
         m_changeNameButton.onClick.AddListener(ChangeNickName);
@@ -659,6 +660,7 @@ public class RankUI : MonoBehaviour
         }
         else
         {
+            m_playerNickNameText.transform.parent.gameObject.SetActive(true);
             m_playerNickNameText.text = SaveManager.Instance.GetPlayerNetName();
         }
      
@@ -738,11 +740,11 @@ public class RankUI : MonoBehaviour
                 items.RemoveAt(i);
             }
         }
+        m_weaponShowGo.SetActive(false);
         for (int i = 0; i < items.Count; i++)
         {
             if (m_curPopAwards[i].objectType != EN_ObjectType.ObjectWeapen)
             {
-                m_weaponShowGo.SetActive(false);
                 items[i].gameObject.SetActive(true);
                 items[i].UpdateUI(m_curPopAwards[i]);
             }
@@ -878,7 +880,6 @@ public class RankUI : MonoBehaviour
         {
             if (m_curPowerAwards[i].objectType != EN_ObjectType.ObjectWeapen)
             {
-                m_powerWeaponGo.SetActive(false);
                 items[i].gameObject.SetActive(true);
                 items[i].UpdateUI(m_curPowerAwards[i]);
             }
