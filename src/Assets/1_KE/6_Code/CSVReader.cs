@@ -247,7 +247,7 @@ public class CSVReader
     public Vector2 GetVect2ById(string id, string typeName)
     {
         string[] arr = getArrayById(id, typeName);
-        if (arr.Length == 3)
+        if (arr.Length >= 2)
         {
             Vector2 p = new Vector2(float.Parse(arr[0]), float.Parse(arr[1]));
             return p;
