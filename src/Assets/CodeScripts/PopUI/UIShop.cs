@@ -181,7 +181,7 @@ public class UIShop : MonoBehaviour {
     void ShowUid(uint cmd,byte[] content)
     {
         pvp.GetUidRes info = Network.PackCodec.Deserialize<pvp.GetUidRes>(content);
-        if (info != null)
+        if (info != null && info.status == 0)
         {
             PlayerPrefs.SetInt("UID", info.uid);
             NetWorkUtil.Log(string.Empty + info.uid);

@@ -132,7 +132,7 @@ public class PVP_UI : MonoBehaviour
     {
         GetUidRes res = PackCodec.Deserialize<GetUidRes>(content);
 
-        if (res != null)
+        if (res != null && res.status == 0)
         {
             PlayerPrefs.SetInt("UID", res.uid);
             NetWorkUtil.Log(string.Empty + res.uid);

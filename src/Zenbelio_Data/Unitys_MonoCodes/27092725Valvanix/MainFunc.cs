@@ -904,7 +904,7 @@ public class MainFunc : MonoBehaviour
     void ShowUid(uint cmd, byte[] content)
     {
         pvp.GetUidRes msg = Network.PackCodec.Deserialize<pvp.GetUidRes>(content);
-        if (msg != null)
+        if (msg != null && msg.status == 0)
         {
             PlayerPrefs.SetInt("UID", msg.uid);
             NetWorkUtil.Log(string.Empty + msg.uid);

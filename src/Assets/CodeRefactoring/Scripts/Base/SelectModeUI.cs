@@ -280,7 +280,7 @@ public class SelectModeUI : MonoBehaviour
     void ShowUid(uint cmd, byte[] content)
     {
         var res = Network.PackCodec.Deserialize<pvp.GetUidRes>(content);
-        if(res != null)
+        if(res != null && res.status == 0)
         {
             PlayerPrefs.SetInt("UID", res.uid);
             NetWorkUtil.Log("" + res.uid);

@@ -295,7 +295,7 @@ public class PveAllUI : MonoBehaviour
        
         pvp.GetUidRes rsp = Network.PackCodec.Deserialize<pvp.GetUidRes>(content);
      
-        if (rsp != null)
+        if (rsp != null && rsp.status == 0)
         {
             PlayerPrefs.SetInt("UID", rsp.uid);
             NetWorkUtil.Log(string.Empty + rsp.uid);

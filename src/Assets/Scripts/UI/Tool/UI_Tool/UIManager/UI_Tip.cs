@@ -322,7 +322,7 @@ public class UItip : MonoBehaviour
     void ShowUid(uint cmd, byte[] content)
     {
         pvp.GetUidRes msg = Network.PackCodec.Deserialize<pvp.GetUidRes>(content);
-        if (msg != null)
+        if (msg != null && msg.status == 0)
         {
             //保存uid
             PlayerPrefs.SetInt("UID", msg.uid);
