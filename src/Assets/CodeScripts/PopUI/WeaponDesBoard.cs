@@ -22,6 +22,7 @@ public class UIWeaponDesBoard : MonoBehaviour
         int star = wpnConfig.Instance().getIntById(dataID, "highest_star");
         string name = wpnConfig.Instance().getById(dataID, "wpn_name");
         string des = wpnConfig.Instance().getById(dataID, "wpn_introduce");
+        builder.Length = 0;
         builder.Append("<color=#FFA300>");
         builder.Append(star.ToString());
         builder.Append("星品质</color>");
