@@ -42,7 +42,7 @@ namespace  BehaviorDesigner.Runtime.Tasks.Enemy{
                 m_target.Value = new Vector3(m_target.Value.x, 0, m_target.Value.z);
             }
 
-		    for (int i = 0; i < _sprayCount; i++)
+		    for (int i = 0; i < checkPosisions.Count; i++)
 			{
 				if (m_target != null)
 				{
