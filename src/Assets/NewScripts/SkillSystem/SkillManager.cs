@@ -85,7 +85,7 @@ public class SkillManager : MonoBehaviour {
         {
             SkillData CurrentskillData = SkillDataManager.Instance.GetSkillDataByUniqueID((int)m_playerdata.P_weapondata[i].m_UniqueID);
 
-            if(CurrentskillData != null && (int)CurrentskillData.SkillID>0)
+            if(CurrentskillData != null && (int)CurrentskillData.SkillID>0 && GetSkillinfoByList((int)CurrentskillData.SkillID) == null)
             {
                 SkillInfo skillinfo = GetSkillInfoByID((int)CurrentskillData.SkillID, (int)CurrentskillData.SkillLevel,(int)CurrentskillData.UniqueID);
                 if (skillinfo != null)
