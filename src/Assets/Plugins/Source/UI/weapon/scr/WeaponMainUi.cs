@@ -108,6 +108,7 @@ public class WeaponMainUi : MonoBehaviour
         m_imgPowerUp.enabled = true;
         m_textPowerUp.enabled = true;
         m_buttonLevelUp.enabled = true;
+        m_buttonEquip.enabled = true;
         m_priceBoard.SetActive(true);
         m_effectBarMax.SetActive(false);
         m_effectButtonMax.SetActive(false);
