@@ -102,16 +102,16 @@ public class RedEnvelopUi : MonoBehaviour {
     void Awake()
     {
         init();
-        RegisterAllMessages();
         executeInit();
     }
 
     void OnEnable()
     {
+        RegisterAllMessages();
         m_netTime = GlobalData.CurrentTime;
         PopUiInternetMag.Internals.m_RedEnvelopReset = mReset;
-        SaveManager.Instance.SaveRedPocketTime(m_netTime.ToString());
         mReset();
+        SaveManager.Instance.SaveRedPocketTime(m_netTime.ToString());
     }
 	
 	// Update is called once per frame
@@ -207,7 +207,7 @@ public class RedEnvelopUi : MonoBehaviour {
             SaveManager.Instance.SetRedPocketIsOnce(1);
             RsetFreeRedPocketButton(true);
         }
-        if (IsResetRedNum(SaveManager.Instance.GetRedPocketTime()))//比较时间
+        if (IsResetRedNum(m_netTime))//比较时间
         {
             SaveManager.Instance.SetFreeRedPocket(m_FreeRedPocketTotal);
             SaveManager.Instance.SetDiamondRedPocket(m_DiamondPocketTotal);
