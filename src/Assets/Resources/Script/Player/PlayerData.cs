@@ -87,6 +87,7 @@ public class PlayerData : MonoBehaviour, RoleManager.IGetRoleData
 
     ObscuredFloat m_bloodBuff;
     ObscuredFloat m_defenseBuff;
+    HeroData m_battlebuffHeroData = null;
 
     public ObscuredInt hero_CurEXP;
 
@@ -331,7 +332,11 @@ public class PlayerData : MonoBehaviour, RoleManager.IGetRoleData
             m_skillinfo = SkillManager.GetInstance().GetSkillInfoByID(m_weaponData.skillID, m_weaponData.skillLevel);
         }
 
-        AddBattlebuff(PlayerDataManager.GetInstance().m_battlebuffID, PlayerDataManager.GetInstance().m_battlebuffValue);
+        if (m_battlebuffHeroData != m_heroData || PlayerDataManager.GetInstance().m_battlebuffID == 604)
+        {
+            m_battlebuffHeroData = m_heroData;
+            AddBattlebuff(PlayerDataManager.GetInstance().m_battlebuffID, PlayerDataManager.GetInstance().m_battlebuffValue);
+        }
     }
 
     public void ChangeHp(ObscuredInt _value)
