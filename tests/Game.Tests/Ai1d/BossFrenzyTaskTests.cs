@@ -78,7 +78,10 @@ public class BossFrenzyTaskTests
         boss.GetComponent<BehaviorTree>().DisableBehavior();
         int area = scene.m_AreaIndex;
         Assert.InRange(area, 1, 3);
-        List<EnemyModel> inZone = new List<EnemyModel> { AiKit.Enemy(1, "first"), mover };
+        EnemyModel first = AiKit.Enemy(1, "first");
+        first.ID = "first";
+        first.RobotData.m_team = EnemyModel.E_TEAM.Box;
+        List<EnemyModel> inZone = new List<EnemyModel> { first, mover };
         scene.m_AreaEnemy[area] = inZone;
         Vector3 kill = new Vector3(10f * (area - 1), 0f, 18f);
         Assert.Equal(kill, AiKit.Var(boss, "m_AimTargetV"));
@@ -97,6 +100,9 @@ public class BossFrenzyTaskTests
         Assert.Equal(1, moveOn);
         Assert.Empty(inZone);
         Assert.True(Vector3.Distance(refuge.transform.position, mover.transform.position) < 3f);
+        int firstCover = first.CoverindexPubg;
+        Assert.NotEqual(area - 1, firstCover / 2);
+        Assert.True(covers.GetCoverByIndex(EnemyModel.E_TEAM.Box, firstCover).HasOwner("first"));
         Assert.True(scene.m_Tower[area - 1].activeSelf);
 
         EngineLoop.RunFrames(450);

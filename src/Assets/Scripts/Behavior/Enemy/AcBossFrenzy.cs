@@ -197,7 +197,7 @@ namespace BehaviorDesigner.Runtime.Tasks.Enemy
             }
             List<EnemyModel> list = BossCLGSceneMgr.Ins.m_AreaEnemy[m_AreaIndex];
             int count = list.Count;
-            for (int i = 1; i < count; i++)
+            for (int i = 0; i < count; i++)
             {
                 if (list[i] != null)
                 {
