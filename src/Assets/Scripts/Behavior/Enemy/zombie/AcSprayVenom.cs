@@ -65,6 +65,7 @@ namespace BehaviorDesigner.Runtime.Tasks.Enemy
                         Vector3 targetPos = poss[i];
                         m_bombinfo.m_ID = m_enemyModel.enemyAI_ID;
                         m_bombinfo.m_target = m_target.Value;
+                        m_bombinfo.m_attackValue = m_enemyModel.RobotData.m_attack;
                         m_pathInfo.m_speed = m_speed.Value;
                         m_pathInfo.m_target = m_target.Value;
                         CreateZombieBomb _bomb = bomb.GetComponent<CreateZombieBomb>();
