@@ -73,8 +73,8 @@ public class AimTaskTests
         AiKit.SetVar(boss, "m_nextTarget", new Vector3(5f, 0f, 0f));
         AiKit.Run(boss, new ACBaojunLook());
         Assert.True(boss.Animator.transform.forward.z < -0.9f);
-        AiKit.Run(boss, new ACBaojunWalk { m_AnimName1 = "Base Layer.WalkSide", m_AnimName2 = "Base Layer.WalkFront" });
-        Assert.True(boss.Animator.GetCurrentAnimatorStateInfo(0).IsName("Base Layer.WalkSide"));
+        AiKit.Run(boss, new ACBaojunWalk { m_AnimName1 = "Base Layer.WalkRight", m_AnimName2 = "Base Layer.WalkLeft" });
+        Assert.True(boss.Animator.GetCurrentAnimatorStateInfo(0).IsName("Base Layer.WalkLeft"));
 
         EnemyModel other = AiKit.Enemy((int)EnemyModel.E_ENEMY_TYPE.BaoJun, "other");
         AiKit.Declare(other, "m_aimTarget", (SharedTransform)target);

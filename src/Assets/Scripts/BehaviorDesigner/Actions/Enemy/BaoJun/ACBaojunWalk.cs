@@ -37,7 +37,7 @@ namespace BehaviorDesigner.Runtime.Tasks.Enemy
             dir1 = m_aimTarget.Value.position - m_enemyModel.transform.position;
             dir2 = m_nextPoint.Value - m_enemyModel.transform.position;
 
-            angle = Vector3.Angle(dir1, dir2);
+            angle = Vector3.SignedAngle(dir1, dir2, Vector3.up);
 
             if (angle > 0)
             {
