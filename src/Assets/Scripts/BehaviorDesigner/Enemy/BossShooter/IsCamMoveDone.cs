@@ -12,6 +12,7 @@ namespace BehaviorDesigner.Runtime.Tasks.Enemy
                 {
                     return TaskStatus.Success;
                 }
+                return TaskStatus.Failure;
             }
             return TaskStatus.Success;
 
