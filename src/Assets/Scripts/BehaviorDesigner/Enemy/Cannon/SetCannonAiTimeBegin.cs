@@ -37,7 +37,11 @@ namespace BehaviorDesigner.Runtime.Tasks.Enemy
             {
                 if ((m_lowtime != null) && (!m_lowtime.Equals(string.Empty)))
                 {
-                    float aiTime = m_cannon.getValueByName(m_uppertime);
+                    float aiTime = m_cannon.getValueByName(m_lowtime);
+                    if (!string.IsNullOrEmpty(m_uppertime))
+                    {
+                        aiTime = Random.Range(aiTime, m_cannon.getValueByName(m_uppertime));
+                    }
                     Owner.SetVariableValue("m_aiTime", Time.time + aiTime);
                 }
                 else
