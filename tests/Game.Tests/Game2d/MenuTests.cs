@@ -83,6 +83,16 @@ public class MenuTests
     }
 
     [Fact]
+    public void HeroStatsComeFromTheHerosOwnRowWhateverRoleIsSaved()
+    {
+        EngineLoop.Reset();
+        HeroData wolf = new HeroData(301, 1);
+        // level 1 adds nothing (hero_up 301001): the hero's row and its equipment make the totals
+        Assert.Equal(hero.Instance().getIntById("301", "hero_HP"), (int)wolf.hero_total_HP - (int)(float)wolf.hero_Equip_HP);
+        Assert.Equal(hero.Instance().getFloatById("301", "hero_crit"), (float)wolf.hero_total_crit - (float)wolf.hero_Equip_crit, 4);
+    }
+
+    [Fact]
     public void LoadingClickLeavesAnEffectAtTheTouchPoint()
     {
         EngineLoop.Reset();

@@ -181,11 +181,11 @@ public class HeroData
 		hero_cur_level = _level;
 		hero_model = hero.Instance().getFloatById(_heroID.ToString(), "hero_model");
 		hero_name = hero.Instance().getById(_heroID.ToString(), "hero_name");
-		hero_BaseHP = hero.Instance().getIntById(SaveManager.Instance.LoadRole().ToString(), "hero_HP");
-		hero_Basespeed = hero.Instance().getFloatById(SaveManager.Instance.LoadRole().ToString(), "hero_speed");
-		hero_Basecrit = hero.Instance().getFloatById(SaveManager.Instance.LoadRole().ToString(), "hero_crit");
-		hero_Basewpn = hero.Instance().getFloatById(SaveManager.Instance.LoadRole().ToString(), "hero_wpn");
-		hero_Basedef = hero.Instance().getFloatById(SaveManager.Instance.LoadRole().ToString(), "hero_def");
+		hero_BaseHP = hero.Instance().getIntById(_heroID.ToString(), "hero_HP");
+		hero_Basespeed = hero.Instance().getFloatById(_heroID.ToString(), "hero_speed");
+		hero_Basecrit = hero.Instance().getFloatById(_heroID.ToString(), "hero_crit");
+		hero_Basewpn = hero.Instance().getFloatById(_heroID.ToString(), "hero_wpn");
+		hero_Basedef = hero.Instance().getFloatById(_heroID.ToString(), "hero_def");
 		hero_Type = hero.Instance().getIntById(_heroID.ToString(), "hero_type");
 		hero_all_ID = hero_ID * 1000 + hero_cur_level;
 		LoadHeroUpData((int)(float)hero_all_ID);
