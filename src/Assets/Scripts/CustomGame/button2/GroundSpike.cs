@@ -55,7 +55,7 @@ public class GroundSpike : MonoBehaviour {
 		gameObject.SetActive (false);
 		Debug.Log (gameObject);
 	}
-	void Destroy() {
+	void OnDestroy() {
 		vp_GlobalEvent.Unregister(EventName.RANDOM_SPIKE_DIP,DispearSpike);
 
 	}
