@@ -14,6 +14,9 @@ public class GroundToxic : MonoBehaviour {
 
 		gameObject.SetActive (false);
 	}
+	void OnDestroy() {
+		Destory();
+	}
 	void Destory() {
 		vp_GlobalEvent.Unregister(EventName.RANDOM_TOXIC_DIP,DispearToxic);
 		
