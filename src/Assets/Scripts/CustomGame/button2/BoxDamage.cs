@@ -45,7 +45,7 @@ public class BoxDamage : MonoBehaviour{
 	{
 		get
 		{
-			if (internals == null)
+			if (ReferenceEquals(internals, null))
 			{
 				internals = new BoxDamage();
 			}

@@ -8,7 +8,7 @@ public class RanDomBoxMag : MonoBehaviour {
 	{
 		get
 		{
-			if (internals == null)
+			if (ReferenceEquals(internals, null))
 			{
 				internals = new RanDomBoxMag();
 			}
