@@ -27,7 +27,11 @@ public class NextLevelManager : MonoBehaviour
 
 	public void showHand002()
 	{
-		this.setShowHand(MainUiControl.isShowHand());
+		this.m_isShowHand = MainUiControl.isShowHand();
+		if (this.m_handObj != null)
+		{
+			this.m_handObj.SetActive(this.m_isShowHand);
+		}
 	}
 
 	public void setShowHand(bool isShow)

@@ -40,7 +40,11 @@ public class ShowHand : MonoBehaviour
 
     public void showHand002()
     {
-        setShowHand(MainUiControl.isShowHand());
+        m_isShowHand = MainUiControl.isShowHand();
+        if (m_handObj != null)
+        {
+            m_handObj.SetActive(m_isShowHand);
+        }
     }
 
     public void setShowHand(bool isShow)

@@ -484,7 +484,7 @@ public partial class MainUiControl : MonoBehaviour
     //第一级菜单的手势引导
     public void showHand001()
     {
-        setShowHand(isShowHand());
+        m_handObj[0].SetActive(isShowHand());
     }
 
     public void setShowHand(bool isShow)

@@ -516,7 +516,12 @@ public class AdventureUI : MonoBehaviour
 
 	public void showHand002()
 	{
-		setShowHand(MainUiControl.isShowHand());
+		m_isShowHand = MainUiControl.isShowHand();
+		if (null != m_handObj)
+		{
+			m_handObj[0].SetActive(m_isShowHand);
+			m_handObj[1].SetActive(m_isShowHand);
+		}
 	}
 
 	public void setShowHand(bool isShow)
