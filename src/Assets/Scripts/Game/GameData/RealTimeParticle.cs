@@ -8,6 +8,7 @@ public class RealTimeParticle : MonoBehaviour
     private void Awake()
     {
         _particle = GetComponent<ParticleSystem>();
+        _timeAtLastFrame = Time.realtimeSinceStartup;
     }
 
     private void Update()
