@@ -127,6 +127,7 @@ public class NetUtil
             else
             {
                 tryAgainCount = 0;
+                CallBackTwo(cmd, content);
             }
         }
         else
