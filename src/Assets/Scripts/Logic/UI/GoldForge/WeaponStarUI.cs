@@ -284,6 +284,7 @@ public class WeaponStarUI : MonoBehaviour
             OpenBreakThroughPanel();
         }
         else {
+            CloseBreakThroughPanel();
             LoadMaters(sst.m_reqestCount, sst);          
         }
         int a = wpn_star.Instance().getIntById((curData.WeaponID + "_" + curData.WeaponStar).ToString(), "highest_star");
@@ -379,7 +380,10 @@ public class WeaponStarUI : MonoBehaviour
         m_gold.gameObject.SetActive(true);
         m_max.SetActive(false);
 
-
+        m_bottmBG.SetActive(true);
+        m_star.SetActive(true);
+        m_scrollProperty.SetActive(true);
+        m_scrollBG.SetActive(true);
         m_noMaters.SetActive(true);
         m_needMaters.SetActive(true);
         m_freeButton.gameObject.SetActive(false);
