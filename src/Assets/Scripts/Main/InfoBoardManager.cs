@@ -147,20 +147,20 @@ public class InfoBoardManager : MonoBehaviour
                 string tempInfo = items.Instance().getById(itemID.ToString(),"items_ID");
                 if (tempInfo == "-1")
                 {
-                    if (i < m_ItemSlot.Count)
+                    if (activeSlotCount < m_ItemSlot.Count)
                     {
-                        m_ItemSlot[i].gameObject.SetActive(false);
+                        m_ItemSlot[activeSlotCount].gameObject.SetActive(false);
                     }
                     
                     continue;
                 }
-                if (syncHeroNum > 0 && i < curSlotCount)
+                if (syncHeroNum > 0 && activeSlotCount < curSlotCount)
                 {
-                    if (!m_ItemSlot[i].gameObject.activeInHierarchy)
+                    if (!m_ItemSlot[activeSlotCount].gameObject.activeInHierarchy)
                     {
-                        m_ItemSlot[i].gameObject.SetActive(true);
+                        m_ItemSlot[activeSlotCount].gameObject.SetActive(true);
                     }
-                    m_ItemSlot[i].SetItem(itemID);  
+                    m_ItemSlot[activeSlotCount].SetItem(itemID);  
                 }
                 else
                 {
@@ -177,12 +177,12 @@ public class InfoBoardManager : MonoBehaviour
 
 
                 activeSlotCount++;
-                if ((i == dropArry.Length -1) && curSlotCount > activeSlotCount)
+            }
+            if (curSlotCount > activeSlotCount)
+            {
+                for (int j = activeSlotCount; j < curSlotCount; j++)
                 {
-                    for (int j = activeSlotCount; j < curSlotCount; j++)
-                    {
-                        m_ItemSlot[j].gameObject.SetActive(false);
-                    }
+                    m_ItemSlot[j].gameObject.SetActive(false);
                 }
             }
         }
