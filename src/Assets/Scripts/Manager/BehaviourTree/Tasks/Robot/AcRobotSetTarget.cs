@@ -153,15 +153,15 @@ namespace BehaviorDesigner.Runtime.Tasks.Enemy
 					, value, 1) && CoversManager.Instance.IsNotFull(this.m_enemyModel.RobotData.m_team, value, -1))
 				{
 					int num = (UnityEngine.Random.Range(0, 100) >= 50) ? 1 : (-1);
-					this.m_currentCoverIndex.Value += num;
+					this.m_NextCoverIndex += num;
 				}
 				else if (CoversManager.Instance.IsNotFull(this.m_enemyModel.RobotData.m_team, value, 1))
 				{
-					this.m_currentCoverIndex.Value += 1;
+					this.m_NextCoverIndex += 1;
 				}
 				else if (CoversManager.Instance.IsNotFull(this.m_enemyModel.RobotData.m_team, value, -1))
 				{
-					this.m_currentCoverIndex.Value -= 1;
+					this.m_NextCoverIndex -= 1;
 				}
 			}
 		}
