@@ -81,7 +81,7 @@ public class ModeData
 
 	public bool GetlevelIsUnlock(int level)
 	{
-		if(level>=LevelStates.Length)
+		if(level>LevelStates.Length)
 		{
 			return false;
 		}
