@@ -192,6 +192,10 @@ public class BaseUI : MonoBehaviour
 
 		if (MainFunc.m_PVPCanvas && !MainFunc.m_PVPCanvas.activeInHierarchy)
 		{
+			if(m_canShift == false)
+			{
+				ShiftPosition(false);
+			}
 			MainFunc.m_currentMenu.SetActive(false);
 			MainFunc.m_PVPCanvas.SetActive(true);
 			gameObject.SetActive(false);
