@@ -168,6 +168,7 @@ public class PlayerDataManager
 
     public void SetPlayerData(P_RoleData _data)
     {
+        P_playerData = _data;
         if (m_playerData != null)
         {
             m_playerData.initAllData(P_playerData.m_roleID, P_playerData.m_level, P_weaponData[0].m_weaponID, P_playerData.m_equipID);
@@ -342,12 +343,11 @@ public class PlayerDataManager
     /// </summary>
     public bool StrengthChange(ObscuredInt _value)
     {
-        m_Strength += _value;
-        if (m_Strength < 0)
+        if (m_Strength + _value < 0)
         {
-            m_Strength = 0;
             return false;
         }
+        m_Strength += _value;
 
         vp_GlobalEvent.Send(EventName.PLAYERDATACHANGE);
         return true;
