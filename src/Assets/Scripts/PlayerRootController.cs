@@ -197,7 +197,7 @@ public class PlayerRootController : MonoBehaviour
             m_tempTarget = agent.destination;
             agent.SetDestination(this.transform.position);
         }
-        else if (m_tempTarget != Vector3.zero)
+        else if (m_playerdata != null && m_playerdata.Hero_CurHP > 0 && m_tempTarget != Vector3.zero)
         {
             agent.SetDestination(m_tempTarget);
             m_tempTarget = Vector3.zero;
