@@ -34,12 +34,12 @@ public class FirstCommonCardPannel : MonoBehaviour
     {
 
         init();
-        RegisterAllMessages();
         executeInit();
 
     }
     void OnEnable()
     {
+        RegisterAllMessages();
         mReset();
     }
 

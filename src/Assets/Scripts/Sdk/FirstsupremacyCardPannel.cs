@@ -37,13 +37,13 @@ public class FirstsupremacyCardPannel : MonoBehaviour
     void Awake()
     {
         init();
-        RegisterAllMessages();
         executeInit();
 
 
     }
     void OnEnable()
     {
+        RegisterAllMessages();
         mReset();
     }
 

@@ -25,6 +25,7 @@ public class SecondAnniversaryUi : MonoBehaviour {
         executeInit();
     }
     void OnEnable() {
+        RegisterAllMessages();
         ResetHasReceive();
         mReset();
     }
@@ -102,6 +103,7 @@ public class SecondAnniversaryUi : MonoBehaviour {
         }
     }
     private void RegisterAllMessages() {
+        m_CloseB.onClick.RemoveListener(ResonseCloseB);
         m_CloseB.onClick.AddListener(ResonseCloseB);
     }
     private void UnregisterAllMessages() {
