@@ -268,7 +268,7 @@ public class PVP_PublicMethod
 		}
 		else
 		{
-			for (int i = 1; i < PVP_factor.Instance().num() - 1; i++)
+			for (int i = 1; i < PVP_factor.Instance().num(); i++)
 			{
 				int lower = PVP_factor.Instance().getInt(i - 1, "player_ce");
 				int upper = PVP_factor.Instance().getInt(i, "player_ce");
