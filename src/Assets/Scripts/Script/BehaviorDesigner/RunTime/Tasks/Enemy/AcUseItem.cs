@@ -58,7 +58,7 @@ namespace BehaviorDesigner.Runtime.Tasks.Enemy
             for (int i = 0; i < enemyCol.Length; i++)
             {
                 EnemyModel enemy = enemyCol[i].GetComponentInParent<EnemyModel>();
-                bHit = AddHp(enemy);
+                bHit |= AddHp(enemy);
             }
             return bHit;
         }
