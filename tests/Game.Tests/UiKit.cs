@@ -286,12 +286,14 @@ static class UiKit
         return screen;
     }
 
-    // A carrier month-card panel (FirstCommonCardPannel "FC", FirstsupremacyCardPannel "FS", ...) with its buttons and prize row.
+    // A carrier month-card panel (FirstCommonCardPannel "FC", FirstsupremacyCardPannel "FS", ...) with its buttons and prize row
+    // (the grid's prize item template with its FCPrizeItem / FSPrizeItem).
     public static GameObject MonthCardPanel(string p, System.Type type)
     {
         GameObject go = new GameObject(p + "Panel");
         UiKit.Build(go, p + "SubscibeB:Button", p + "GetAwardB:Button", p + "GetAward_grayB:Button", p + "Image:Image", p + "ImageText:Text",
             p + "Grid/" + p + "PrizeItem/Image:Image", p + "Grid/" + p + "PrizeItem/NumText:Text");
+        go.transform.Find(p + "Grid/" + p + "PrizeItem").gameObject.AddComponent(p == "FC" ? typeof(FCPrizeItem) : typeof(FSPrizeItem));
         go.AddComponent(type);
         return go;
     }

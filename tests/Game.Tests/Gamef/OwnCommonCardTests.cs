@@ -6,7 +6,8 @@ using Xunit;
 
 // The welfare (common) month card's daily award (OwnCommonCardPannel): the claim is offered when the last claim is a
 // day old; it asks the time server, saves the claim time, adds the card's two month_card.txt awards (diamonds and gold), tells
-// "成功领取奖励!" and greys the button; reopened the same day, only the grey button shows.
+// "成功领取奖励!" and greys the button; reopened the same day, only the grey button shows. The panel lists the card's awards,
+// one prize item each (made from the grid's template) with the award's name.
 public class OwnCommonCardTests
 {
     static GameObject Panel()
@@ -14,8 +15,24 @@ public class OwnCommonCardTests
         GameObject go = new GameObject("OwnCommonCard");
         UiKit.Build(go, "OCSubscibeB:Button", "OCGetAwardB:Button", "OCGetAward_grayB:Button", "OCGrid/OCPrizeItem/Image:Image",
             "OCGrid/OCPrizeItem/NumText:Text");
+        go.transform.Find("OCGrid/OCPrizeItem").gameObject.AddComponent<OCPrizeItem>();
         go.AddComponent<OwnCommonCardPannel>();
         return go;
+    }
+
+    [Fact]
+    public void PanelShowsTheCardsDailyAwards()
+    {
+        EngineLoop.Reset();
+        GlobalData.CurrentTime = DateTime.Now;
+        var award = MonthCardMag.Internals.GeteverydayAward(MonthCardMag.EN_MonthCardType.EN_COMMONCMCC);
+        GameObject go = Panel();
+        Transform grid = go.transform.Find("OCGrid");
+        Assert.Equal(award.Count + 1, grid.childCount);
+        for (int i = 0; i < award.Count; i++)
+        {
+            Assert.Equal((string)award[i].monthObjectName, grid.GetChild(i + 1).Find("NumText").GetComponent<Text>().text);
+        }
     }
 
     [Fact]

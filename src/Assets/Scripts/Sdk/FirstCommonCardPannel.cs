@@ -100,6 +100,7 @@ public class FirstCommonCardPannel : MonoBehaviour
     {
         MonthCardMag.Internals.IsHaveGunFirstAward(BuyManager.EN_KindType.e_WelfareMonthCard);
         m_monthCardEveryDayAwardList = MonthCardMag.Internals.GeteverydayAward(EN_MonthCardType.EN_COMMONCMCC);
+        mEveryDayAward();
 
         m_monthCardFirststruct = Internals.GetFirstAward(BuyManager.EN_KindType.e_WelfareMonthCard, EN_MonthCardType.EN_COMMONCMCC);
         if (m_monthCardFirststruct.monthObjectInfo.objectType == EN_ObjectType.ObjectWeapen)

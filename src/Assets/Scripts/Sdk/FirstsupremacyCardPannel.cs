@@ -107,6 +107,7 @@ public class FirstsupremacyCardPannel : MonoBehaviour
 
         MonthCardMag.Internals.IsHaveGunFirstAward(BuyManager.EN_KindType.e_HonourMonthCard);
         m_monthCardEveryDayAwardList = MonthCardMag.Internals.GeteverydayAward(EN_MonthCardType.EN_SUPREMACYCMCC);
+        mEveryDayAward();
 
         m_monthCardFirststruct = Internals.GetFirstAward(BuyManager.EN_KindType.e_HonourMonthCard, EN_MonthCardType.EN_SUPREMACYCMCC);
         if (m_monthCardFirststruct.monthObjectInfo.objectType == EN_ObjectType.ObjectWeapen)

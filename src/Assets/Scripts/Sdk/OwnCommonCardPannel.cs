@@ -95,6 +95,7 @@ public class OwnCommonCardPannel : MonoBehaviour
     {
 
         m_monthCardEveryDayAwardList = Internals.GeteverydayAward(EN_MonthCardType.EN_COMMONCMCC);
+        mEveryDayAward();
         DateTime CurrentTime = GlobalData.CurrentTime;
         setGetAwardBtnState(Internals.IsCommonSetLastSign(CurrentTime));
     }
