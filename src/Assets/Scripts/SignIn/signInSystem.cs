@@ -140,7 +140,7 @@ public class signInSystem : MonoBehaviour
             }
         }
 
-        int itemCount = m_SummerItemList.Count;
+        int itemCount = Math.Min(m_SummerItemList.Count, m_actSummerHappy.Count);
         for (int i = 0; i < itemCount; i++)
         {
             m_SummerItemList[i].mReset(m_actSummerHappy[i]);
