@@ -76,7 +76,10 @@ public class AutumnShopBoard : MonoBehaviour {
 
         for(int i = 0;i<m_ShopItemList.Count;i++)
         {
-            m_ShopItemList[i].mReset(m_ShopList[i]);
+            bool show = i < m_ShopList.Count;
+            m_ShopItemList[i].gameObject.SetActive(show);
+            if(show)
+                m_ShopItemList[i].mReset(m_ShopList[i]);
         }
     }
 }
