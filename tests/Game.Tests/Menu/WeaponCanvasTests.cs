@@ -5,7 +5,8 @@ using Xunit;
 
 // The weapon screen: a gun the player owns but does not wear shows its name, stars, level and the dress button;
 // dressing wears it in its type's slot and shows "dressed". The main menu's weapon slot opens this screen (from
-// the menu scene's weapon prefab) on the gun worn in that slot; its level-up button opens the same screen.
+// the menu scene's weapon prefab) on the gun worn in that slot; its level-up button opens the same screen. On a gun
+// the player does not own, the exchange button does nothing.
 public class WeaponCanvasTests
 {
     static void FreshGuns()
@@ -41,6 +42,32 @@ public class WeaponCanvasTests
         Assert.Equal((int)gun.UniqueID, (int)PlayerDataManager.GetInstance().P_weaponData[0].m_UniqueID);
         Assert.False(UiKit.Shown(ui, p + "dress/dressButton"));
         Assert.True(UiKit.Shown(ui, p + "dress/dressedImage"));
+        root.SetActive(false);
+        Object.DestroyImmediate(root);
+    }
+
+    [Fact]
+    public void ExchangeOnAGunNotOwnedKeepsTheScreen()
+    {
+        EngineLoop.Reset();
+        FreshGuns();
+        new GameObject("gun");
+        GameObject root = UiKit.WeaponCanvas(new GameObject("WeaponCanvas"));
+        const string e = "ExchangePanel/";
+        GameObject exchange = UiKit.Build(root.transform.Find("weaponExchangePanel").gameObject, e + "OwnedWeapon/Name:Text",
+            e + "OwnedWeapon/FirePower:Text", e + "OwnedWeapon/Level:Text", e + "OwnedWeapon/WeaponImage:Image", e + "OwnedWeapon/Stars/s0",
+            e + "ExchangeableWeapon/Name:Text", e + "ExchangeableWeapon/FirePower:Text", e + "ExchangeableWeapon/Level:Text",
+            e + "ExchangeableWeapon/WeaponImage:Image", e + "ExchangeButton:Button", e + "ExchangeButton/ExchangeText:Text", "SuccessPanel/Name:Text",
+            "SuccessPanel/ExchangWeapon:Image", "SuccessPanel/EquipButton:Button", "SuccessPanel/CancelButton:Button");
+        exchange.AddComponent<WeaponExchangeUI>();
+        MainFunc.m_gunUi = new GameObject("GunCamera");
+        root.SetActive(true);
+        var ui = root.GetComponent<WeaponCanvasUI>();
+        ui.ShowGun(1, 1101);
+        const string p = "weaponInfoPanel/";
+        Assert.True(UiKit.Shown(ui, p + "nohave/nohaveImage"));
+        UiKit.Press(ui, p + "WeaponExchangeButton");
+        Assert.True(UiKit.Shown(ui, "weaponInfoPanel"));
         root.SetActive(false);
         Object.DestroyImmediate(root);
     }

@@ -244,6 +244,7 @@ public class WeaponCanvasUI : MonoBehaviour
         vp_GlobalEvent.Unregister(EventName.WEAPONUIREFRESH, RefreshUI);
         vp_GlobalEvent<int>.Unregister(EventName.ITEMSOURCEOFGETOPEN, ShowItemSourceOfGet);
 
+        vp_GlobalEvent.Unregister(EventName.MAINMENUBACK, backFromWeapon);
         vp_TargetEvent.Unregister(transform, EventName.MAINMENUBACK, backFromWeapon);
         vp_GlobalEvent.Unregister(EventName.PLAYERDATACHANGE, OnDataChange);
 
@@ -805,6 +806,10 @@ public class WeaponCanvasUI : MonoBehaviour
 
     void WeaponExchage()
     {
+        if (curData == null)
+        {
+            return;
+        }
         MainFunc.m_gunUi.SetActive(false);
         AudioMusicManager.PlayEffectByID("UI_button", m_audio);
         m_weaponExchange.SetActive(true);
