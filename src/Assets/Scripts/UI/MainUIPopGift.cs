@@ -266,6 +266,7 @@ public class MainUIPopGift : MonoBehaviour
         m_RosefinchB.onClick.RemoveAllListeners();
         m_LotteryButtonB.onClick.RemoveAllListeners();
         m_recruitB.onClick.RemoveAllListeners();
+        m_moneyActButton.onClick.RemoveAllListeners();
         m_accumulativeB.onClick.RemoveAllListeners();
         m_firearmsLotteryB.onClick.RemoveAllListeners();
         m_summerHappyB.onClick.RemoveAllListeners();
@@ -283,6 +284,7 @@ public class MainUIPopGift : MonoBehaviour
 
         m_SecondAnniversaryB.onClick.RemoveAllListeners();
         m_RedpocketB.onClick.RemoveAllListeners();
+        m_GuMiVideo.onClick.RemoveAllListeners();
 
         //事件监听反注册
         vp_GlobalEvent.Unregister(EventName.CLOSE_XUANWU, RefreshXuanWuButton);
@@ -487,7 +489,7 @@ public class MainUIPopGift : MonoBehaviour
         {
             m_PresentCenterB.gameObject.SetActive(_Status == PopGiftManager.ActiveNetStatus.Successful);
             m_PresentAttendanceB.gameObject.SetActive(_Status == PopGiftManager.ActiveNetStatus.Successful);
-            m_recruitB.gameObject.SetActive(_Status == PopGiftManager.ActiveNetStatus.Successful && !UDActMgr.CheckActTask(UDActMgr.Instance.m_openActList[0]));
+            m_recruitB.gameObject.SetActive(_Status == PopGiftManager.ActiveNetStatus.Successful && IsActTip());
         }
     }
 
