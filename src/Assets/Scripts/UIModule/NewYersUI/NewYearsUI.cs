@@ -55,6 +55,7 @@ public class NewYearsUI : MonoBehaviour
 	private ObscuredInt m_DailyFree = 3;
 	private ObscuredInt m_DailyDiamond = 7;
 	bool m_isGetOut = false;
+	bool m_FreeRoll = false;
 	NewYearsItem m_SingleItem;
 	int m_TemCurrentPos;
 	private Text m_RemindT;
@@ -232,6 +233,7 @@ public class NewYearsUI : MonoBehaviour
 		DataReportManager.instance.RecordButton ("2017年元旦-掷骰子-按钮");
 		if (SaveManager.Instance.GetDrawButtonTotal () < m_DailyFree) {
 			SaveManager.Instance.SaveDrawButtonTotal (1);
+			m_FreeRoll = true;
 			DrawPrize ();
 		} else if (PlayerDataManager.GetInstance ().Diamonds >= 1000) {
 			PopUiManager.GetInstance ().ShowNewYearPDUI ("您的投掷次数不足，是否消耗1000钻石购买一次？",1000,EventName.NEWYEARSDIAMONDDRAW,DataReportManager.EN_ITEMBUY.ITEM_NEWYEARS);
@@ -261,12 +263,13 @@ public class NewYearsUI : MonoBehaviour
 		} else {
 			m_CurrentPos = SaveManager.Instance.GetInDicPos ();
 			m_TemItemList = m_InItemList;
-			m_TotalCount = m_InNum;
+			m_TotalCount = m_InNum + 1;
 			//得到最终要走到的位置
-			if (m_CurrentPos + m_DiceNum > m_TotalCount) {
+			if (m_CurrentPos + m_DiceNum > m_InNum) {
 				m_isGetOut = true;
 				m_TruthPos = m_InNum;
 				StartCoroutine (DrawEffect ());
+				return;
 			} else {
 				m_TruthPos = m_CurrentPos + m_DiceNum;
 			}
@@ -295,12 +298,20 @@ public class NewYearsUI : MonoBehaviour
 				}
 				if (m_isOutBool == false) {	
 					m_TruthPos = m_CurrentPos + m_DiceNum;
+				} else if (m_CurrentPos + m_DiceNum > m_InNum) {
+					m_isGetOut = true;
+					m_TruthPos = m_InNum;
 				} else {
 					m_TruthPos = m_CurrentPos + m_DiceNum;
 				}
 			}
 			StartCoroutine (DrawEffect ());
 		} else {
+			m_DrawPrizeB.enabled = true;
+			if (m_FreeRoll) {
+				m_FreeRoll = false;
+				SaveManager.Instance.SaveDrawButtonTotal (-1);
+			}
 			PopUiManager.GetInstance ().ShowPopUI (PopUiManager.EN_PopType.e_NetError, () => {
 				CloseAttendance();
 			});
@@ -322,13 +333,14 @@ public class NewYearsUI : MonoBehaviour
 	/// </summary>
 	IEnumerator DrawEffect()
 	{
+		m_FreeRoll = false;
 		m_RemindT.text = string.Format ("剩余免费次数：{0}", (3 - SaveManager.Instance.GetDrawButtonTotal ()) < 0 ? 0 : (3 - SaveManager.Instance.GetDrawButtonTotal ()));
 		m_DicImg.SetActive (false);
 		m_DicTxt.gameObject.SetActive (true);
 		m_DicTxt.text = m_DiceNum.ToString();
 		m_TemCurrentPos = m_CurrentPos;
 		if (m_isGetOut == true) {
-			for (int i = m_TemCurrentPos; i <= m_TotalCount; i++) {
+			for (int i = m_TemCurrentPos; i <= m_InNum; i++) {
 				m_DraweffectImg.gameObject.SetActive (true);
 				m_DraweffectImg.transform.position = m_TemItemList [i].transform.position;
 				m_DrawffectImgRect.sizeDelta = m_TemItemList [i].GetComponent<RectTransform> ().sizeDelta;
