@@ -76,6 +76,7 @@ public class RewardBoard : MonoBehaviour
 	{
 		int count = m_NewyearsTurnRewardList.Count - m_TurnItemList.Count;
 		if (count > 0) {
+			int start = m_TurnItemList.Count;
 			for (int i = 0; i < count; i++)
 			{
 				var cell=Instantiate(m_prizeItem) as GameObject;
@@ -84,7 +85,7 @@ public class RewardBoard : MonoBehaviour
 				cell.transform.localPosition=Vector3.zero;
 				cell.transform.localScale=Vector3.one;
 				var module = cell.GetComponent(typeof(NewYearsTurnItem)) as NewYearsTurnItem;
-				module.zAwake(m_NewyearsTurnRewardList[i],i);
+				module.zAwake(m_NewyearsTurnRewardList[start + i],start + i);
 				m_TurnItemList.Add(module);
 			}
 		}
