@@ -101,9 +101,19 @@ public class pvpAdvancedBoard: MonoBehaviour
 			{
 				item = itemTrans.gameObject.AddComponent<AdvancedRewardItem> ();
 			}
+			itemTrans.gameObject.SetActive (true);
 			item.init (RewardsArray [i]);
 
 			AddObjectManager.Instance.AddObjectByObjectInfo(RewardsArray[i], (int)items);
+		}
+		for (int j = RewardsArray.Length; ; j++) 
+		{
+			Transform extraTrans = m_GridLayout.Find ("AdvancedRewardItems" + j);
+			if (!extraTrans) 
+			{
+				break;
+			}
+			extraTrans.gameObject.SetActive (false);
 		}
 	}
 
