@@ -6,7 +6,7 @@ using Xunit;
 
 // A PVP match fight won by kills: the kill counter's PVP_OVER (won, by kills) opens the fight's end board in the scene
 // UI with the win; two seconds later it gives way to the PVP result board, which uploads the fight (100088) and, on
-// the server's answer, counts the fight played and the day's win.
+// the server's answer, counts the fight played and the day's win; the player made every kill, so it names him MVP.
 public class PvpEndTests
 {
     [Fact]
@@ -17,8 +17,9 @@ public class PvpEndTests
         {
             PvpManager.CurPvpMode = PvpManager.PVP_MODE.Match;
             PvpManager.CurPvpType = PvpManager.PVP_TYPE.P_1V1;
-            RobotData me = new RobotData { m_name = "me", m_team = EnemyModel.E_TEAM.Player, m_weaponID = "1101" };
-            RobotData foe = new RobotData { m_name = "foe", m_team = EnemyModel.E_TEAM.Enemy, m_weaponID = "1101", m_aiID = 7 };
+            int kills = PVP_mode.Instance().getIntById("1", "PVP_kill");
+            RobotData me = new RobotData { m_name = "me", m_team = EnemyModel.E_TEAM.Player, m_weaponID = "1101", m_kill = kills };
+            RobotData foe = new RobotData { m_name = "foe", m_team = EnemyModel.E_TEAM.Enemy, m_weaponID = "1101", m_aiID = 7, m_dead = kills };
             PvpManager.PvpTeamDic.Clear();
             PvpManager.PvpTeamDic[PvpManager.PVP_Team.AllTeam] = new List<RobotData> { me, foe };
             PvpManager.PvpTeamDic[PvpManager.PVP_Team.PlayerTeam] = new List<RobotData> { me };
@@ -29,7 +30,7 @@ public class PvpEndTests
             int played = PlayerPrefs.GetInt("PVPParticipationNum", 0);
             int wins = SaveManager.Instance.GetTodayVictoryNum();
 
-            for (int i = PVP_mode.Instance().getIntById("1", "PVP_kill"); i > 0; i--)
+            for (int i = kills; i > 0; i--)
             {
                 PvpGameStatistics.addTeamKillNum(EnemyModel.E_TEAM.Enemy);
             }
@@ -46,6 +47,7 @@ public class PvpEndTests
             Assert.NotNull(boards.Find("pvp_victoryUi").GetComponent<pvp_victory>());
             Assert.Equal(played + 1, PlayerPrefs.GetInt("PVPParticipationNum", 0));
             Assert.Equal(wins + 1, SaveManager.Instance.GetTodayVictoryNum());
+            Assert.True(GameServer.Received<pvp.CSEndFightReq>().is_MVP);
         }
         finally
         {

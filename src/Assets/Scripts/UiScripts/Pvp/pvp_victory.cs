@@ -211,6 +211,7 @@ public class pvp_victory : MonoBehaviour
 		{
 			m_withoutT.gameObject.SetActive (false);
 			SaveManager.Instance.SavePVPParticipationNum ();
+			UpdateUserInfo ();
 
 			ObscuredInt vic = PvpGameStatistics.GetTeamKillNum (EnemyModel.E_TEAM.Player);
 			ObscuredInt ene = PvpGameStatistics.GetTeamKillNum (EnemyModel.E_TEAM.Enemy);
