@@ -107,6 +107,7 @@ public class WeaponSkillUI : MonoBehaviour {
 
 	void GoldUpgrade()
 	{
+		if(gunData == null || curData == null) return;
 		if(SkillDataManager.Instance.IsMaterEnough(curDataInfo.m_requestMaters))
 		{
 			if(SkillDataManager.Instance.IsGoldEnough(curDataInfo.m_needGold))
@@ -137,6 +138,7 @@ public class WeaponSkillUI : MonoBehaviour {
 
 	void DiamondUpgrade()
 	{
+		if(gunData == null || curData == null) return;
 		if(SkillDataManager.Instance.IsDiamondEnough(curDataInfo.m_needDiamond))
 		{
 			SkillDataManager.Instance.UpgradeSkill(curData);
@@ -204,6 +206,8 @@ public class WeaponSkillUI : MonoBehaviour {
 
 	public void SetUIData(int weaponID,int star)
 	{
+		gunData = null;
+		curData = null;
 		int skillID = wpnConfig.Instance().getIntById(weaponID.ToString(), "skill_ID");
 		m_weaponName.text = wpnConfig.Instance().getById(weaponID.ToString(), "type_name");
 		m_typeName.text = wpnConfig.Instance().getById(weaponID.ToString(), "wpn_name");
