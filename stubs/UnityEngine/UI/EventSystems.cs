@@ -10,7 +10,13 @@ namespace UnityEngine.EventSystems
     public interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData eventData); }
     public interface IDropHandler : IEventSystemHandler { void OnDrop(PointerEventData eventData); }
 
-    public abstract class UIBehaviour : MonoBehaviour { }
+    public abstract class UIBehaviour : MonoBehaviour
+    {
+        public virtual bool IsActive()
+        {
+            return isActiveAndEnabled;
+        }
+    }
 
     public class BaseEventData
     {

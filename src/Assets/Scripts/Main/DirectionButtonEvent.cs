@@ -71,7 +71,7 @@ public class DirectionButtonEvent : MonoBehaviour {
     /// </summary>
     public void rightMove(Vector3 originalPos)
     {
-        if (m_rightButtonimage.color.a == 1)
+        if (m_currentLevel < m_maxLevel)
         {
             vp_GlobalEvent<int>.Send("GUIDE_FINISH", 21);
             transform.parent.parent.GetComponent<LevelCanvasManager>().ItemChooseReturn();
@@ -86,7 +86,7 @@ public class DirectionButtonEvent : MonoBehaviour {
     /// </summary>
     public void leftMove(Vector3 originalPos)
     {
-        if (m_leftButtonimage.color.a == 1)
+        if (m_currentLevel > 0)
         {
             m_levelManager.MoveLeft();
             m_currentLevel--;

@@ -99,7 +99,7 @@ public class DragEvent : MonoBehaviour
     /// </summary>
     public void rightMove(Vector3 originalPos)
     {
-        if (m_rightButtonimage.color.a == 1f)
+        if (m_rightButton.IsActive() && m_rightButton.interactable)
         {
             GetCurrentContent().DOLocalMoveX(originalPos.x - 1280f, m_moveSpeed).OnComplete(updateButtonStatus);                   ///向右移动
             setButtonStatusFalse();     ///当移动结束时进行赋值按钮状态 
@@ -112,7 +112,7 @@ public class DragEvent : MonoBehaviour
     /// </summary>
     public void leftMove(Vector3 originalPos)
     {
-        if (m_leftButtonimage.color.a == 1f)
+        if (m_leftButton.IsActive() && m_leftButton.interactable)
         {
             GetCurrentContent().DOLocalMoveX(originalPos.x + 1280f, m_moveSpeed).OnComplete(updateButtonStatus);                   ///向右移动
             setButtonStatusFalse();      ///当移动结束时进行赋值按钮状态 
