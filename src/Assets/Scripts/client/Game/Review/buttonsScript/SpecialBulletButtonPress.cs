@@ -171,6 +171,7 @@ public class SpecialBulletButtonPress : BaseButton {
         DataReportManager.instance.useGold(DataReportManager.EN_WHERE_CONSUME.E_BULLETSHOP, Prize, int.Parse(PlayerDataManager.GetInstance().GoldMoney.ToString()));
 
 
+        m_curBulletArr[(int)m_curBulletType] = m_CurBulletnum;
         InitData();
         m_BulletClipnum = ItemManager.instance.getItemNumById((int)m_PlayerData.WeaponData.BulletItem.item_ID);
         UpdateUI();
