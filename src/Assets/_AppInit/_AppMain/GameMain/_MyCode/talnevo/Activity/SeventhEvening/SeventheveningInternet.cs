@@ -58,9 +58,7 @@ public class SeventheveningInternet : MonoBehaviour
 	private void OnGetActAccumulative (PopGiftManager.ActiveNetStatus NetStatus)
 	{
 		if (NetStatus == PopGiftManager.ActiveNetStatus.Successful) {
-			if (UnityEngine.Debug.isDebugBuild || Application.platform == RuntimePlatform.WindowsEditor) {
-				SeventheveningMag.Internals.NetOk = true;
-			}
+			SeventheveningMag.Internals.NetOk = true;
 		}
 	}
 	#endregion // Events Response
