@@ -113,6 +113,7 @@ public class SeventheveningItem : MonoBehaviour
 			if (m_collectHasNum >= m_collectReqNum)
 			{
 				m_receiveB.GetComponent<Image>().color = new Color(1, 1, 1);
+				m_receiveB.enabled = true;
 			}
 			else
 			{
