@@ -73,7 +73,7 @@ public class GameController : MonoBehaviour
     {
         m_playerObjNum = GetObjectByContainStr("player_obj");
 
-        if(m_playerinfoDIC.Count > _tag)
+        if(m_playerinfoDIC.ContainsKey(_tag))
         {
             if (m_playerinfoDIC[_tag] != null)
             {
