@@ -587,7 +587,7 @@ public class FPSCameraController : MonoBehaviour
             m_moveper_value.y = 0;
             m_moveper_value.z = 0;
 
-            if (m_TargetPosition.x > 0)
+            if (m_TargetPosition.x > m_transform.localPosition.x)
             {
 
                 m_transform.localPosition += m_moveper_value;
