@@ -22,7 +22,7 @@ class AxeControl : MonoBehaviour {
 		m_damage = damage;
 		lobTime = time;
 		m_target = target;
-		AudioMusicManager.Play3DEffectByID("BOSS_dw_axe_fly", audio, true);
+		AudioMusicManager.Play3DEffectByID("BOSS_dw_axe_fly", GetComponent<AudioSource>(), true);
 
 		//子物体运动
 		Sequence mySequence = DOTween.Sequence();
