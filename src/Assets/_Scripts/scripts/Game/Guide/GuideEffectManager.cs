@@ -87,7 +87,8 @@ public class GuideEffectManager : MonoBehaviour, IPointerClickHandler
     {
         if (guide.Instance().getIntById(m_currentID.ToString(), "button") != -1)
         {
-            m_Highlightbutton = ReturnHighLightButton();
+            try { m_Highlightbutton = ReturnHighLightButton(); }
+            catch (System.NullReferenceException) { m_Highlightbutton = null; }
             if (m_Highlightbutton == null)
             {
                 LogSystem.Logger.LogError("Get m_Highlightbutton Fialed!!!!");
