@@ -216,6 +216,7 @@ public class NewYearsShopPrizeItem : MonoBehaviour {
               if(DateTime.Now.Hour>= NewYearsMag.Internals.m_unLockTime)
               {
                  m_UnlockBtn.gameObject.SetActive(false);
+                 m_changeBtnB.gameObject.SetActive(true);
                   m_RemainExchangeTxt.text = $"{"剩余："}{0}";
                   SaveManager.Instance.SetNewYearsIphone();
                     NormalBtnReset();
