@@ -74,8 +74,8 @@ public class UIDayTaskItem : MonoBehaviour
 
 
         m_getButton.gameObject.SetActive((int)m_act.m_mission.TasksStates[m_index] == (int)TaskCanAwardStates.CanAward);
-        m_gotButton.gameObject.SetActive(false);
-        m_startButton.gameObject.SetActive((int)m_act.m_mission.TasksStates[m_index] == (int)TaskCanAwardStates.Awarded);
+        m_gotButton.gameObject.SetActive((int)m_act.m_mission.TasksStates[m_index] == (int)TaskCanAwardStates.Awarded);
+        m_startButton.gameObject.SetActive((int)m_act.m_mission.TasksStates[m_index] != (int)TaskCanAwardStates.CanAward && (int)m_act.m_mission.TasksStates[m_index] != (int)TaskCanAwardStates.Awarded);
 
         #region 奖励界面处理
 
