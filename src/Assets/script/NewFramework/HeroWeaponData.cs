@@ -727,7 +727,7 @@ public class HeroWeaponData
     public static Quaternion GetRandomRotation(HeroWeaponData wd, Quaternion _value)
     {
         float num = (float)wd.accuracy_angle;
-        float num2 = (float)wd.accuracy;
+        float num2 = (float)wd.Weapon_accuracy;
         float num3 = vp_GlobalEventReturn<float>.Send(EventName.GETCROSSHAIRDISTANCE);
         Quaternion a = _value;
         Vector3 eulerAngles = a.eulerAngles;
