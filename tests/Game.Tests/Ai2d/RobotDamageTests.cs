@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -50,5 +51,39 @@ public class RobotDamageTests
         Assert.Equal(0f, (float)robot.Enemy_CurrentHp);
         Assert.Equal(EnemyModel.E_ENEMY_STATE.Invincible, robot.State);
         Assert.Equal(1, (int)PvpGameStatistics.GetTeamKillNum(EnemyModel.E_TEAM.Player));
+    }
+
+    // A crate's ground spikes under the enemy team poison its robots (3% of their health a second); the tick that takes
+    // a nearly dead robot to zero kills it.
+    [Fact]
+    public void GroundSpikePoisonKillsARobotItTakesToZero()
+    {
+        EngineLoop.Reset();
+        GlobalLevelData.Instance.SetModeType(EN_MODETYPE.E_Adventure);
+        var saved = new Dictionary<PvpManager.PVP_Team, List<RobotData>>(PvpManager.PvpTeamDic);
+        PvpManager.PvpTeamDic.Clear();
+        PvpManager.PvpTeamDic[PvpManager.PVP_Team.EnemyTeam] = new List<RobotData> { new RobotData { m_id = 1 } };
+        EnemyModel robot = AiKit.Enemy((int)EnemyModel.E_ENEMY_TYPE.PVE_ROBOT, "robot");
+        robot.RobotData.m_team = EnemyModel.E_TEAM.Enemy;
+        robot.Loaded = true;
+        robot.m_Idrobot = "1";
+        robot.enemy_HP = 100f;
+        robot.Enemy_CurrentHp = 0.15f;
+        robot.gameObject.AddComponent<Robot.PvpEnemy>();
+        robot.gameObject.AddComponent<Robot.RobotDamage>();
+        GameObject bodyObject = robot.transform.Find("body").gameObject;
+        bodyObject.layer = Layers.Enemy;
+        bodyObject.AddComponent<BoxCollider>();
+        EngineLoop.Step();
+
+        new GameObject("spike").AddComponent<GroundSpike>();
+        EngineLoop.RunFrames(5);
+        Assert.Equal(0f, (float)robot.Enemy_CurrentHp);
+        Assert.Equal(EnemyModel.E_ENEMY_STATE.Invincible, robot.State);
+        PvpManager.PvpTeamDic.Clear();
+        foreach (var team in saved)
+        {
+            PvpManager.PvpTeamDic[team.Key] = team.Value;
+        }
     }
 }

@@ -467,6 +467,14 @@ namespace Robot
                 var oneHp = (m_enemyModel.enemy_HP) * 0.03f * Time.deltaTime / 1;
                 m_enemyModel.Enemy_CurrentHp -= oneHp;
                 m_ToxicBool = false;
+                if (m_enemyModel.Enemy_CurrentHp <= 0f)
+                {
+                    m_enemyModel.Enemy_CurrentHp = 0f;
+                    SaveManager.Instance.ReducePUBGAliveEnemy();
+                    Deadbool = true;
+                    var dieTrg = m_enemyModel.gameObject.GetComponents<Component>().OfType<IRobotData>().FirstOrDefault();
+                    dieTrg.Dead();
+                }
             }
             else
             {
