@@ -171,6 +171,7 @@ public class Shoot : MonoBehaviour
         {
             m_line = null;
         }
+        Destroy(m_Whiteline);
         m_Whiteline = (Instantiate(Resources.Load("effect/Laser_Player")) as GameObject);
         m_Whiteline.transform.parent = fire;
         m_Whiteline.SetActive(true);
