@@ -97,7 +97,7 @@ public class Shrapnel : MonoBehaviour
     void RotateToTargetStep()
     {
         Transform t_target = GameModeManager.Instance.GetEnemyTarget(2, 26, EnemyModel.E_TEAM.None);
-        Vector3 t_position = Vector3.zero;
+        Vector3 t_position = m_target;
         if (t_target)
         {
             t_position = t_target.position;
