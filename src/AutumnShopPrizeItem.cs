@@ -98,6 +98,7 @@ public class AutumnShopPrizeItem : MonoBehaviour
 		if (Internals.isHaveExchange(m_Id))
 		{
 			m_changeBtnB.GetComponent<UnityEngine.UI.Image>().color=new Color(1,1,1);
+			m_changeBtnB.enabled=true;
 		} 
 		else
 		{
