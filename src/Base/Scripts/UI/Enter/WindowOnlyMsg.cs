@@ -14,6 +14,7 @@ public class WindowOnlyMsg : MonoBehaviour {
     private Text m_dialog;
     private bool isUsedComfirm = false;
     private bool isUseX = false;
+    private UnityEngine.Events.UnityAction m_confirmAction;
     void Awake()
     {
 
@@ -65,11 +66,17 @@ public class WindowOnlyMsg : MonoBehaviour {
         {
             m_closebtn.gameObject.SetActive(true);
         }
+        if (m_confirmAction != null)
+        {
+            m_comfirmbtn.onClick.RemoveListener(m_confirmAction);
+            m_confirmAction = null;
+        }
         if (isuseC && ac != null)
         {
             m_comfirmbtn.gameObject.SetActive(true);
             m_cancelbtn.gameObject.SetActive(true);
-            ac();
+            m_confirmAction = ac;
+            m_comfirmbtn.onClick.AddListener(ac);
         }
         else if(isuseC)
         {
