@@ -303,9 +303,27 @@ public class ChangeWeapon : MonoBehaviour {
 		switch (m_WeaponNum)
 		{
 			case 2:
-		    temp = (int)m_BattleWeapons[m_changePos].m_pos;
-			m_BattleWeapons[m_changePos].m_pos = m_BattleWeapons[0].m_pos;
-			m_BattleWeapons[0].m_pos = temp;
+			int next = -1, other = -1;
+			for (int i = 0; i < m_BattleWeapons.Length; ++i)
+			{
+				if (m_BattleWeapons[i].m_pos > 0 && (next < 0 || m_BattleWeapons[i].m_pos == m_changePos))
+				{
+					next = i;
+				}
+			}
+			for (int i = 0; i < m_BattleWeapons.Length; ++i)
+			{
+				if (m_BattleWeapons[i].m_pos >= 0 && i != next)
+				{
+					other = i;
+				}
+			}
+			if (next >= 0 && other >= 0)
+			{
+				temp = m_BattleWeapons[next].m_pos;
+				m_BattleWeapons[next].m_pos = 0;
+				m_BattleWeapons[other].m_pos = temp;
+			}
 			break;
 
 			case 3:
