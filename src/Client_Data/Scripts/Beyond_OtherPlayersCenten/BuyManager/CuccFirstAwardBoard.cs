@@ -128,6 +128,7 @@ public class CuccFirstAwardBoard : MonoBehaviour
 			m_fistawardI.sprite = IconManager.Instance.GetSpriteOfItemByItemId(m_monthCardFisrtStruct.monthObjectInfo.objectId);
 		}
 		
+		m_objectinfoList.Clear();
 		m_objectinfoList.Add(m_monthCardFisrtStruct.monthObjectInfo);
 		m_textT.text = m_monthCardFisrtStruct.monthObjectName;
 		
