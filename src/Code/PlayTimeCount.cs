@@ -117,6 +117,7 @@ public class PlayTimeCount : MonoBehaviour
     void LateUpdate()
     {
         if (GlobalLevelData.Instance.IsPUBG() && PUBGDataMag.Instance.m_PUBGCountTimePauseBool) {
+            m_time = m_time + Time.deltaTime;
             return;
         }
         if (Time.time < m_time + 1)
@@ -127,6 +128,8 @@ public class PlayTimeCount : MonoBehaviour
 
     void timeCount()
     {
+        if (minute <= 0 && second == 0)
+            return;
         if (second == 0)
         {
             second = 59;

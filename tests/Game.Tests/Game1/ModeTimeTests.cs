@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// The battle clock of a mode (PlayTimeCount): it counts the mode's time down and ends the mode at zero.
+// The battle clock of a mode (PlayTimeCount): it counts the mode's time down, ends the mode at zero and stops there.
 public class ModeTimeTests
 {
     [Fact]
@@ -22,6 +22,11 @@ public class ModeTimeTests
         Assert.Equal(0, boards);
 
         EngineLoop.RunFrames(time * 30 + 1);
+        Assert.Equal("0 : 00", text.text);
+        Assert.Equal(1, boards);
+        Assert.Equal(time, count.GetCostTime());
+
+        EngineLoop.RunFrames(5 * 30);
         Assert.Equal("0 : 00", text.text);
         Assert.Equal(1, boards);
         Assert.Equal(time, count.GetCostTime());
