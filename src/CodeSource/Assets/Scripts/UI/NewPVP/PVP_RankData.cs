@@ -46,10 +46,7 @@ public class PVP_RankItem : MonoBehaviour
 		
 		m_rankIcon.gameObject.SetActive (data.m_rank >= 1 && data.m_rank <= 3);
 		m_rank.gameObject.SetActive (!m_rankIcon.gameObject.activeSelf);
-		if (data.m_rank == ((int)BaseData.Instance.PlayerRank)) 
-		{
-			m_playerBG.SetActive(true);
-		}
+		m_playerBG.SetActive(data.m_rank == ((int)BaseData.Instance.PlayerRank));
 		if( data.m_rank >= 1 && data.m_rank <= 3)
 		{
 			m_rankIcon.sprite = m_rankIcons[data.m_rank - 1 ];
