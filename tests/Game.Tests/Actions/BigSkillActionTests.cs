@@ -45,4 +45,24 @@ public class BigSkillActionTests
         Assert.Equal((int)RoleActionType.E_CrouchRight, animator.GetInteger("State"));
         Assert.Contains(MessageType.MSG_BREAKSKILL, messages);
     }
+
+    // A released skill with no other action after it ends by itself when its time is up: the forced crouch comes back
+    // and the skill is told to stop.
+    [Fact]
+    public void TheSkillReleaseEndsInTheCrouchWhenItsTimeIsUp()
+    {
+        EngineLoop.Reset();
+        ActionManager manager = ActionKit.Police(out Animator animator, out RoleController role);
+        EngineLoop.RunFrames(1);
+        ActionKit.Send(ActionEvent.Event_Crouch);
+        List<MessageType> messages = new List<MessageType>();
+        vp_GlobalCallback<MessageType, object> onMessage = (m, a) => messages.Add(m);
+        vp_GlobalEvent<MessageType, object>.Register("GlobalMessageType", onMessage);
+        ActionKit.Send(ActionEvent.Event_SkillRelease);
+        Assert.Equal((int)RoleActionType.E_SkillRelease, animator.GetInteger("State"));
+        EngineLoop.RunFrames(150);
+        vp_GlobalEvent<MessageType, object>.Unregister("GlobalMessageType", onMessage);
+        Assert.Equal((int)RoleActionType.E_CrouchRight, animator.GetInteger("State"));
+        Assert.Contains(MessageType.MSG_BREAKSKILL, messages);
+    }
 }

@@ -299,6 +299,10 @@ public class ActionManager : MonoBehaviour {
 
         if (m_EventID == GameDefine.ActionEvent.Event_Empty)
         {
+            for (int i = 0; i < m_ActionList.Count; i++)
+            {
+                m_ActionList[i].Update();
+            }
             return;
         }
 
