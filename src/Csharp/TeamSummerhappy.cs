@@ -106,6 +106,11 @@ public class LuckTurn : MonoBehaviour
         OnLuckTurnActive();//收到数据
         mResetChangeText();//转盘界面重置信息
         mResetShowPrize();//重置奖品页面
+        for (int i = 0; i < listButton.Length; i++)
+        {
+            listButton[i].gameObject.SetActive(true);
+        }
+        m_prizeSHow.gameObject.SetActive(true);
     }
     /// <summary>
     /// 接收转盘数据
@@ -227,6 +232,11 @@ public class LuckTurn : MonoBehaviour
                 m_showPrizeTextList[i].gameObject.SetActive(false);
                 m_showPrizeImgList[i].gameObject.SetActive(false);
             }
+        }
+        for (int i = 0; i < m_showPrizeTextList.Count; i++)
+        {
+            m_showPrizeTextList[i].gameObject.SetActive(i < Numb);
+            m_showPrizeImgList[i].gameObject.SetActive(i < Numb);
         }
         //服务器传过来的信息
         for (int index = 0; index < Numb; ++index)
