@@ -98,6 +98,7 @@ public class WeaponCompositionBoard : MonoBehaviour
         m_plunderNumText.text = "剩余进攻次数: " + (5 - BaseManager.Instance.PlunderNumber).ToString();
         vp_GlobalEvent<ObscuredInt, int>.Register(EventName.WEAPONCOMPOSITION_SELL, Sell);
         m_closeButton.onClick.AddListener(Close);
+        m_plunderButton.onClick.AddListener(Plunder);
         vp_GlobalEvent.Register(EventName.PLAYERDATACHANGE, OnDataChange);
 	}
 
@@ -111,6 +112,7 @@ public class WeaponCompositionBoard : MonoBehaviour
         RemoveData();
         m_sellButton.onClick.RemoveAllListeners();
         m_closeButton.onClick.RemoveAllListeners();
+        m_plunderButton.onClick.RemoveAllListeners();
         vp_GlobalEvent.Unregister(EventName.PLAYERDATACHANGE, OnDataChange);
         vp_GlobalEvent<ObscuredInt, int>.Unregister(EventName.WEAPONCOMPOSITION_SELL, Sell);
     }
