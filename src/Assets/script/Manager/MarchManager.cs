@@ -433,6 +433,8 @@ public class MarchManager
 
         if (response != null && response.IsSuccess && response.Data != null)
         {
+            try
+            {
             if (originalRequest.IsZlib)
             {
                 //数据解密
@@ -462,6 +464,11 @@ public class MarchManager
                 byte[] p = encry.Decrypt(bd);
                 string json = System.Text.Encoding.UTF8.GetString(p);
                 node = JSONNode.Parse(json);
+            }
+            }
+            catch (Exception)
+            {
+                node = null;
             }
             //执行委托
             originalRequest.Action.Invoke(node);

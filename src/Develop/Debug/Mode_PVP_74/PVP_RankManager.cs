@@ -185,6 +185,8 @@ public class PVP_RankManager
         JSONNode parsed = null;
         if (response != null && response.IsSuccess && response.Data != null)
         {
+            try
+            {
             if (originalRequest.IsZlib)
             {
                 byte[] tempByte = new byte[response.Data.Length - 1];
@@ -207,6 +209,11 @@ public class PVP_RankManager
                 byte[] dByteData = encry.Decrypt(tempByte);
                 string data = Encoding.UTF8.GetString(dByteData);
                 parsed = JSONNode.Parse(data);
+            }
+            }
+            catch (Exception)
+            {
+                parsed = null;
             }
             originalRequest.Action(parsed);
         }
