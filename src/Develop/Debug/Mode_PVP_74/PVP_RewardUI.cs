@@ -124,7 +124,7 @@ public class PVP_RewardUI : MonoBehaviour
         {
             if (res.status == 0)
             {
-                RefrshItem(2);
+                RefrshItem(1);
                 itemList[0].Refresh(curType, res);
             }
         }
