@@ -86,9 +86,9 @@ public class PVP_UI : MonoBehaviour
 
     private void OnBackMain()
     {
-        gameObject.SetActive(false);
-        if (MainFunc.m_PVPCanvas != null && MainFunc.m_PVPCanvas.activeInHierarchy)
+        if (MainFunc.m_PVPCanvas != null && MainFunc.m_PVPCanvas != gameObject && MainFunc.m_PVPCanvas.activeInHierarchy)
         {
+            gameObject.SetActive(false);
             m_basePanel.gameObject.SetActive(true);
             DataReportManager.instance.ReportEnterReset();
         }
@@ -104,19 +104,20 @@ public class PVP_UI : MonoBehaviour
         }
         else
         {
+            gameObject.SetActive(false);
             MainFunc.back();
         }
     }
 
     public void ChooseMode(ObscuredBool _base)
     {
+        m_gotoBase = _base;
         if (SaveManager.Instance.GetUID() == 0)
         {
             GetUid();
             SaveManager.Instance.SaveNotice(1);
             return;
         }
-        m_gotoBase = _base;
         GetPlayerState();
     }
 
