@@ -345,13 +345,13 @@ public class MissionUIManager : MonoBehaviour {
                     return;
                 }
                 DateTime dt = NetTimeManager.Instance.m_netTime;
-                if (dt >= DateTime.Parse("12:00") && dt <= DateTime.Parse("14:00")) {
+                if (dt >= DateTime.Parse("12:00") && dt <= DateTime.Parse("14:00") && EnergyMgr.Instance.m_timeOverArray[0] == 1) {
                     EnergyMgr.Instance.m_timeOverArray[0] = 2;
                     ReceiveAward();
-                } else if (dt >= DateTime.Parse("18:00") && dt <= DateTime.Parse("20:00")) {
+                } else if (dt >= DateTime.Parse("18:00") && dt <= DateTime.Parse("20:00") && EnergyMgr.Instance.m_timeOverArray[1] == 1) {
                     EnergyMgr.Instance.m_timeOverArray[1] = 2;
                     ReceiveAward();
-                } else if (dt >= DateTime.Parse("21:00") && dt <= DateTime.Parse("23:00")) {
+                } else if (dt >= DateTime.Parse("21:00") && dt <= DateTime.Parse("23:00") && EnergyMgr.Instance.m_timeOverArray[2] == 1) {
                     EnergyMgr.Instance.m_timeOverArray[2] = 2;
                     ReceiveAward();
                 } else {
