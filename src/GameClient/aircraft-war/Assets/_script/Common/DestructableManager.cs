@@ -30,6 +30,7 @@ public class DestructableManager : MonoBehaviour {
             item.scene = xDoc.get(i, "Scene");
             item.ObjID = xDoc.getInt(i, "ObjID");
             item.name = xDoc.get(i, "Name");
+            item.BuffID = xDoc.getInt(i, "BuffID");
             item.pos = new Vector3(xDoc.getFloat(i, "PosX"), xDoc.getFloat(i, "PosY"), xDoc.getFloat(i, "PosZ"));
             item.rotation = new Vector3(xDoc.getFloat(i, "RotaX"), xDoc.getFloat(i, "RotaY"), xDoc.getFloat(i, "RotaZ"));
             ObjectConfigManager.Instance.ObjConfigs.Add(item);
