@@ -60,7 +60,7 @@ public class TicketEffectIn3D : MonoBehaviour {
 		suceeAd.transform.localScale = new Vector3(1, 1, 1);
 
 		Vector3 nowPos = transform.position;
-		Vector3 woptobi = Camera.main.camera.WorldToScreenPoint(nowPos);
+		Vector3 woptobi = Camera.main.WorldToScreenPoint(nowPos);
 		Vector3 pos = BattleUIManager.Instance.GetJoystickCamera().ScreenToWorldPoint(woptobi);
 		pos.z = 0;
 		suceeAd.transform.position = pos;

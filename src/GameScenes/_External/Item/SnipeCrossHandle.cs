@@ -92,7 +92,7 @@ public class SnipeCrossHandle : MonoBehaviour
 
     Vector2 EnemyPosToScreen(Vector3 _pos)
     {
-        Vector3 screenpos = Camera.main.camera.WorldToScreenPoint(_pos);
+        Vector3 screenpos = Camera.main.WorldToScreenPoint(_pos);
         Vector3 position = BattleUIManager.Instance.GetJoystickCamera().ScreenToWorldPoint(screenpos);
         Vector2 vec = new Vector2(screenpos.x, screenpos.y);
         return vec;

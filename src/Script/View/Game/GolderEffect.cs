@@ -80,7 +80,7 @@ public class GoldEffedtIn3D : MonoBehaviour
 
         pp.y = tt.position.y;
 
-        Vector3 pos = Camera.main.camera.WorldToScreenPoint(pp);
+        Vector3 pos = Camera.main.WorldToScreenPoint(pp);
 
         Vector3 pos2 = BattleUIManager.Instance.GetJoystickCamera().ScreenToWorldPoint(pos);
 
