@@ -565,6 +565,10 @@ public class EquipManager : MonoBehaviour
             }
             else
             {
+                for (int i = 0; i < m_materItems.Count; i++)
+                {
+                    m_materItems[i].gameObject.SetActive(true);
+                }
                 for (int i = m_materItems.Count - 1; i < requestCount-1; i++)
                 {
                     GameObject go = (GameObject)Instantiate(m_materItemPrefab);  
