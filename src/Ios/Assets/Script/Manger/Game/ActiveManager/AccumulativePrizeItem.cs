@@ -95,7 +95,9 @@ public class AccumulativePrizeItem : MonoBehaviour {
 		}
 		for(int i=0; i<m_objItemlist.Count; i++)
 		{
-			m_objItemlist[i].mReset(list[i]);
+			bool show = i < list.Count;
+			m_objItemlist[i].gameObject.SetActive(show);
+			if(show) m_objItemlist[i].mReset(list[i]);
 		}
 	}
 
