@@ -88,6 +88,9 @@ public class GameCommomHandle {
 			
 			if(m_CallBack != null)
 				m_CallBack();
+
+			m_ArgCallBack = null;
+			m_CallBack = null;
 		}
 		
 		m_TimeCount -= m_PreTime;
@@ -139,10 +142,11 @@ public class GameCommomHandle {
 	}
 
 	public void CTLerpRotation(Transform _transform,Quaternion _target,float time,float _pretime,ArgCallback func) {
-		CTLerpRotation (_transform,_target,time, _pretime, null, null);
+		CTLerpRotation (_transform,_target,time, _pretime, func, null);
 	}
 
 	public void CTLerpRotation(Transform _transform,Quaternion _target,float time,float _pretime,ArgCallback func,object arguments) {
+		m_CallBack = null;
 		m_ArgCallBack = func;
 		m_Arguments = arguments;
 		m_TargetTransform = _transform;
@@ -155,13 +159,16 @@ public class GameCommomHandle {
 
 	private void RotationUpdate() {
 		m_TargetTransform.localRotation = Quaternion.Lerp(m_TargetTransform.localRotation,m_TargetRotation,m_TimeCount);
-		if(Vector3.Distance(m_TargetTransform.rotation.eulerAngles, m_TargetRotation.eulerAngles) < 1) {
-			if(m_Arguments != null && m_ArgCallBack != null) {
+		if(Vector3.Distance(m_TargetTransform.localRotation.eulerAngles, m_TargetRotation.eulerAngles) < 1) {
+			if(m_ArgCallBack != null) {
 				m_ArgCallBack(m_Arguments);
 			}
 
 			if(m_CallBack != null)
 				m_CallBack();
+
+			m_ArgCallBack = null;
+			m_CallBack = null;
 		}
 
 		m_TimeCount -= m_PreTime;
