@@ -176,6 +176,10 @@ public class BaseRob : MonoBehaviour
             m_freeRobCount.text = m_minCount.ToString();
             m_refreshButton.interactable = false;
         }
+        else
+        {
+            m_refreshButton.interactable = true;
+        }
     }
     private void GetRobListLog()
     {
