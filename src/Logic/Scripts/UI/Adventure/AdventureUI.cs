@@ -457,7 +457,7 @@ public class AdventureUI : MonoBehaviour
 
 		ShowMode(m_mode);
 		RefreshMap();
-		UnlockButton(true);
+		RefreshButton();
 	}
 
 	/// <summary>
