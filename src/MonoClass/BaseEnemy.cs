@@ -162,7 +162,7 @@ public class BaseEnemy : MonoBehaviour
     }
     public void RoleCrouch(bool _Crouch = true)
     {
-        if (m_RoleActionType == GameDefine.RoleActionType.E_CrouchLeft || m_RoleActionType == GameDefine.RoleActionType.E_CrouchRight)
+        if (_Crouch && (m_RoleActionType == GameDefine.RoleActionType.E_CrouchLeft || m_RoleActionType == GameDefine.RoleActionType.E_CrouchRight))
             return;
         if (_Crouch)
         {
@@ -180,6 +180,7 @@ public class BaseEnemy : MonoBehaviour
         else
         {
             ChangeStateRecover(GameDefine.RoleActionType.E_Idle);
+            m_RoleActionType = GameDefine.RoleActionType.E_Idle;
         }
 
     }
