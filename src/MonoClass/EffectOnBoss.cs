@@ -62,7 +62,7 @@ class EffectOnBoss : MonoBehaviour
         if (SetEff("warn", true))
         {
             var eff = GetEff("warn");
-            eff.transform.LookAt(direction);
+            eff.transform.LookAt(eff.transform.position + direction);
             TimerUtil.In(2f, DestroyWarn);
         }
     }
