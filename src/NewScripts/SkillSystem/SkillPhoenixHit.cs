@@ -62,7 +62,8 @@ public class SkillPhoenixHit : MonoBehaviour {
                     Debug.Log("m_skillInfo is null");
                 }
                 vp_TargetEvent<GameDefine.MessageType, System.Object>.Send(m_effect.gameObject, "TargetMessageType", GameDefine.MessageType.MSG_INITDAMAGEDATA, m_skillInfo, vp_TargetEventOptions.DontRequireReceiver);
-                transform.position = m_skillInfo.m_tarTransform.position;
+                if (m_skillInfo.m_tarTransform)
+                    transform.position = m_skillInfo.m_tarTransform.position;
                 PlayEffect();
                 break;
         }
