@@ -97,7 +97,7 @@ public class NewYearsOutGrid : MonoBehaviour
                     RectTransform rT = outArray[row, col] as RectTransform;
                     rT.sizeDelta = new Vector2(cellX, cellY);
                     rT.anchoredPosition3D = new Vector3(row * cellX, -col * cellY, 0f);
-                    rT.anchoredPosition +=new Vector2(row * spacingX,col*spacingY);
+                    rT.anchoredPosition +=new Vector2(row * spacingX,-col*spacingY);
                 }
             }
         }

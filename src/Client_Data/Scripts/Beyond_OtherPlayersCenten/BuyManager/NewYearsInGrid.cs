@@ -75,7 +75,7 @@ public class NewYearsInGrid : MonoBehaviour {
 					RectTransform rect = outArray[i, j] as RectTransform;
 					rect.sizeDelta = new Vector2(cellX, cellY);
 					rect.anchoredPosition3D = new Vector3(i * cellX, -j * cellY, 0);
-					rect.anchoredPosition += new Vector2(i * spacingX, j * spacingY);
+					rect.anchoredPosition += new Vector2(i * spacingX, -j * spacingY);
 				}
 			}
 		}
