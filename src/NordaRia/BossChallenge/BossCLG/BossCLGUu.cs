@@ -180,6 +180,7 @@ public class BossCLGUI : MonoBehaviour
 
         for (int i = 0; i < rankcount; i++)
         {
+            m_RankItem[rankcount-1-i].gameObject.SetActive(true);
             m_RankItem[rankcount-1-i].RefreshData(ranklist[i]);
         }
     }
