@@ -541,6 +541,10 @@ public class DroneUI : MonoBehaviour
         }
         else
         {
+            for (int i = 0; i < m_materItems.Count; i++)
+            {
+                m_materItems[i].gameObject.SetActive(true);
+            }
             for (int i = m_materItems.Count - 1; i < data.RequsetCount - 1; i++)
             {
                 GameObject goClone = Instantiate(m_materItemPrefab) as GameObject;
