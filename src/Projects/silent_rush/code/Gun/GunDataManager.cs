@@ -136,6 +136,11 @@ public class GunDataManager
                 break;
             }
         }
+        if (data == null)
+        {
+            Logger.Log("WeaponID:" + weaponID + " 找不到");
+            return;
+        }
         UseGun(data);
     }
 
