@@ -18,6 +18,10 @@ public class FightCapitalManager : MonoBehaviour {
     {
         m_valueNum = transform.Find("valueNum").GetComponent<Text>();
         m_fightStatus = transform.Find("fightStatus").gameObject;
+    }
+
+    void OnEnable()
+    {
         vp_GlobalEvent.Register(EventName.FIGHTNUMCHANGE, ChangeFightVisible);
     }
 
