@@ -293,6 +293,7 @@ public class TitleMain : MonoBehaviour
     void OnDestroy()
     {
         AudioMusicManager.StopEffectByID("BG_out_music");
+        OnDestory();
     }
 
     /// <summary>
