@@ -8,7 +8,7 @@ using Xunit;
 // The activity center: it opens on the activity page and its close button hides it; an activity entry shows the
 // activity's name, its mark (new/hot/limit/return) while it runs or "past" once ended, and a red dot while a task
 // of a running activity can be claimed, refreshed when the player data changes. The activity list shows an entry per
-// open activity in priority order (the first one excepted), then the waiting ones not open (the first excepted),
+// open activity in priority order, then the waiting ones not open,
 // and selects and describes the first entry.
 public class ActivityCenterTests
 {
@@ -115,9 +115,9 @@ public class ActivityCenterTests
             go.AddComponent<UIActView>();
 
             Transform grid = go.transform.Find("ScrollRect/Grid");
-            Assert.Equal(4, grid.childCount);
-            Assert.Equal(new[] { "A", "C", "W" }, new[] { 1, 2, 3 }.Select(i => grid.GetChild(i).GetComponent<UIActItem>().m_data.m_name));
-            Assert.Equal("A", go.transform.Find("DesNameText").GetComponent<Text>().text);
+            Assert.Equal(5, grid.childCount);
+            Assert.Equal(new[] { "B", "A", "C", "W" }, new[] { 1, 2, 3, 4 }.Select(i => grid.GetChild(i).GetComponent<UIActItem>().m_data.m_name));
+            Assert.Equal("B", go.transform.Find("DesNameText").GetComponent<Text>().text);
             Assert.True(grid.GetChild(1).Find("Select").gameObject.activeSelf);
             Assert.False(grid.GetChild(2).Find("Select").gameObject.activeSelf);
             go.SetActive(false);

@@ -79,15 +79,12 @@ public class UIActView : MonoBehaviour {
 
         for (int i = 0; i < temp.Count; i++)
         {
-            if (i != 0)
-            {
-                CreateActItem(temp[i]);
-            }
+            CreateActItem(temp[i]);
         }
 
         for (int i = 0; i < UDActMgr.Instance.m_waitActList.Count; i++)
         {
-            if (!UDActMgr.Instance.m_openActList.Contains(UDActMgr.Instance.m_waitActList[i]) && i != 0)
+            if (!UDActMgr.Instance.m_openActList.Contains(UDActMgr.Instance.m_waitActList[i]))
             {
                 CreateActItem(UDActMgr.Instance.m_waitActList[i]);
             }
@@ -95,7 +92,7 @@ public class UIActView : MonoBehaviour {
  
         for (int i = 0; i < UDActMgr.Instance.m_waitRebateList.Count; i++)
         {
-            if (!UDActMgr.Instance.m_openRebateList.Contains(UDActMgr.Instance.m_waitRebateList[i]) && i != 0)
+            if (!UDActMgr.Instance.m_openRebateList.Contains(UDActMgr.Instance.m_waitRebateList[i]))
             {
                 CreateActItem(UDActMgr.Instance.m_waitRebateList[i]);
             }
