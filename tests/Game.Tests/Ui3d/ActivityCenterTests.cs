@@ -75,6 +75,28 @@ public class ActivityCenterTests
     }
 
     [Fact]
+    public void TogglesAndShowNoticeSwitchThePanel()
+    {
+        EngineLoop.Reset();
+        GameObject go = new GameObject("UIActivity");
+        foreach (string t in new[] { "GiftToggle", "ActToggle", "NoticeToggle" }) Scenes.Child(go, "Root/Group/" + t).AddComponent<Toggle>();
+        foreach (string c in new[] { "GiftCenter", "ActCenter", "NoticeCenter" }) Scenes.Child(go, "Root/" + c);
+        Scenes.Child(go, "Root/CloseButton").AddComponent<Button>();
+        var ui = go.AddComponent<UIActivity>();
+
+        go.transform.Find("Root/Group/GiftToggle").GetComponent<Toggle>().isOn = true;
+        Assert.True(On(ui, "Root/GiftCenter"));
+        Assert.False(On(ui, "Root/ActCenter"));
+        Assert.False(On(ui, "Root/NoticeCenter"));
+        ui.ShowNotice();
+        Assert.True(On(ui, "Root/NoticeCenter"));
+        Assert.False(On(ui, "Root/GiftCenter"));
+        go.transform.Find("Root/Group/ActToggle").GetComponent<Toggle>().isOn = true;
+        Assert.True(On(ui, "Root/ActCenter"));
+        Assert.False(On(ui, "Root/NoticeCenter"));
+    }
+
+    [Fact]
     public void ActivityListShowsOpenThenWaitingActivitiesAndSelectsTheFirst()
     {
         EngineLoop.Reset();

@@ -42,6 +42,10 @@ public class UIActivity : MonoBehaviour {
         m_actGo = m_trans.Find("Root/ActCenter").gameObject;
         m_noticeGo = m_trans.Find("Root/NoticeCenter").gameObject;
 
+        m_giftTgl.onValueChanged.AddListener(OpenGift);
+        m_actTgl.onValueChanged.AddListener(OpenAct);
+        m_noticeTgl.onValueChanged.AddListener(OpenNotice);
+
         m_closeButton = m_trans.Find("Root/CloseButton").GetComponent<Button>();
         m_closeButton.onClick.AddListener(() => {
             gameObject.SetActive(false);
