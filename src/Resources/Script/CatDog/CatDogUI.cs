@@ -118,6 +118,8 @@ public class CatDogUI : MonoBehaviour
 		}
 
 		m_ShopList.Clear ();
+		for (int i = 0; i < m_ShopItemList.Count; i++) 
+			Destroy (m_ShopItemList [i].gameObject);
 		m_ShopItemList.Clear ();
 
 		m_ShopList = CatDagMag.Internals.GetShopList ();
