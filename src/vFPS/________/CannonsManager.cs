@@ -131,7 +131,6 @@ public class CannonsManager : MonoBehaviour
 
     public void AddEndItem(CoverPointEntry _value)
     {
-        m_endPosList.Insert(0, _value);
         m_endPosList.Add(_value);
     }
 

@@ -48,10 +48,8 @@ public class CoverTaskTests
     static CoversManager TwoCovers()
     {
         CoversManager covers = new GameObject("covers").AddComponent<CoversManager>();
-        covers.AddEndItem(new CoversManager.CoverPointEntry { targetTransform = At("cover_a", 0f), targetPosition = new Vector3(0f, 0f, 1f) });
-        covers.DeleteEndItem(1);
         covers.AddEndItem(new CoversManager.CoverPointEntry { targetTransform = At("cover_b", 10f), targetPosition = new Vector3(10f, 0f, 1f) });
-        covers.DeleteEndItem(2);
+        covers.AddEndItem(new CoversManager.CoverPointEntry { targetTransform = At("cover_a", 0f), targetPosition = new Vector3(0f, 0f, 1f) });
         return covers;
     }
 

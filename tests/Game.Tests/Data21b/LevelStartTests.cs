@@ -55,6 +55,31 @@ public class LevelStartTests
     }
 
     [Fact]
+    public void TheEnemiesCoversAreTheScenesAiBarriers()
+    {
+        NewPlayer();
+        BattleKit.Battle(1);
+        BattleKit.Player();
+        BattleKit.Covers();
+        GameObject barrierAI = new GameObject("barrierAI");
+        for (int i = 1; i <= 3; i++)
+        {
+            GameObject cover = Scenes.Child(barrierAI, "barrierAI_" + i);
+            cover.transform.position = new Vector3(2f * i, 0f, 30f);
+            cover.transform.rotation = Quaternion.Euler(0f, 180f, 0f);
+            cover.AddComponent<SceneCover>().m_tag = i;
+        }
+        GameObject police = new GameObject("Police");
+        police.AddComponent<Animator>();
+        CoversManager covers = police.AddComponent<CoversManager>();
+        covers.AddSceneCovers();
+
+        Assert.Equal(3, covers.GetCoverCount(EnemyModel.E_TEAM.Enemy));
+        Assert.Equal(barrierAI.transform.Find("barrierAI_2").GetComponent<SceneCover>().CenterSubPoint.pos, covers.GetCoverCenterPointByIndex(1, EnemyModel.E_TEAM.Enemy));
+        Assert.Equal(180f, covers.GetCoverCenterRotationByIndex(1, EnemyModel.E_TEAM.Enemy).eulerAngles.y, 3);
+    }
+
+    [Fact]
     public void TheGuidesFirstStepShowsWhenLevelOnesFirstEnemyDies()
     {
         NewPlayer();

@@ -92,6 +92,7 @@ public class CoversManager : MonoBehaviour
 		}
 
 		_endPosList_enemy.Clear();
+		_enemybarriers.Clear();
 		if (_enemybarriers.Count == 0)
 		{
 			GameObject barriersObj = GameObject.Find("barrierAI");
@@ -102,6 +103,7 @@ public class CoversManager : MonoBehaviour
 
 				foreach (SceneCover cover in sceneCovers)
 				{
+					_enemybarriers.Add(cover);
 					AddSceneCover(cover.m_tag, cover, EnemyModel.E_TEAM.Enemy);
 				}
 			}
@@ -210,7 +212,6 @@ public class CoversManager : MonoBehaviour
 
 	public void AddEndItem(CoverPointEntry _value)
 	{
-		m_endPosList.Insert(0, _value);
 		m_endPosList.Add(_value);
 	}
 
@@ -328,7 +329,7 @@ public class CoversManager : MonoBehaviour
 
 	public Quaternion GetCoverCenterRotationByIndex(int coverIndex, EnemyModel.E_TEAM team)
 	{
-		List<SceneCover> sceneCoversList = team == EnemyModel.E_TEAM.Enemy ? this._enemybarriers : this._selfBarries;
+		List<SceneCover> sceneCoversList = GetSceneCoverList (team);
 		Quaternion coveCenterRota = new Quaternion();
 		if(coverIndex < sceneCoversList.Count)
 			coveCenterRota = sceneCoversList[coverIndex].CenterSubPoint.rota;
