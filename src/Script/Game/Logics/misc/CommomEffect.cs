@@ -36,6 +36,7 @@ public class CommomEffect
 
         if (m_effectinfo.m_IsRelyOn)
         {
+            m_transform = _parent;
             m_effect.transform.parent = m_transform;
         }
         m_effect.transform.position = _parent.position;
@@ -63,7 +64,10 @@ public class CommomEffect
 
     void ShowEffectByDelay()
     {
-        AudioMusicManager.PlayEffectByID(m_effectinfo.m_effectVoice, m_Audio,0,false,false);
+        if (m_IsShow)
+        {
+            AudioMusicManager.PlayEffectByID(m_effectinfo.m_effectVoice, m_Audio,0,false,false);
+        }
         m_effect.SetActive(m_IsShow);
     }
 
