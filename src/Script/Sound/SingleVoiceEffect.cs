@@ -50,6 +50,9 @@ public class SingleVoiceEffect : MonoBehaviour
             m_audio.clip = m_audioClip;
         }
 
-        m_audio.Play();
+        if (!isVoiceClose)
+        {
+            m_audio.Play();
+        }
     }
 }
