@@ -156,7 +156,13 @@ public class AdventureInfoUI : MonoBehaviour
         for (int i = 0; i < dropitemlist.Length; i++)
         {
             if (string.IsNullOrEmpty(dropitemlist[i]))
+            {
+                if (i < m_ItemSlot.Count)
+                {
+                    m_ItemSlot[i].gameObject.SetActive(false);
+                }
                 continue;
+            }
             int itemid = int.Parse(dropitemlist[i]);
             string obType = items.Instance().getById(itemid.ToString(), "items_ID");
             if (obType == "-1")
@@ -185,13 +191,10 @@ public class AdventureInfoUI : MonoBehaviour
                 itemSlot.SetItem(itemid);
             }
             drawTime += 1;
-            if (i == dropitemlist.Length - 1 && sloterCount > drawTime)
-            {
-                for (int index = drawTime; index < sloterCount; index++)
-                {
-                    m_ItemSlot[index].gameObject.SetActive(false);
-                }
-            }
+        }
+        for (int index = dropitemlist.Length; index < sloterCount; index++)
+        {
+            m_ItemSlot[index].gameObject.SetActive(false);
         }
     }
 }
