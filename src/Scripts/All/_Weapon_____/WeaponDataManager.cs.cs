@@ -108,6 +108,7 @@ public class WeaponDataManager {
             if (m_showAllWeapon) {
                 if (m_currentWeaponType < 1) {
                     m_currentWeaponType++;
+                    id = 0;
                 }
                 else {
                     id = WEAPONNUM - 1;
