@@ -1,5 +1,6 @@
 using CodeStage.AntiCheat.ObscuredTypes;
 using System;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 using Random = UnityEngine.Random;
@@ -45,7 +46,7 @@ namespace Robot
                 string[] strPos = chiji_level.Instance().getById(level_id, "rebornPos").Split('|');
                 if (strPos[2]!=string.Empty)
                 {
-                    transform.localPosition = new Vector3(float.Parse(strPos[0]), float.Parse(strPos[1]), float.Parse(strPos[2]));
+                    transform.localPosition = new Vector3(float.Parse(strPos[0], CultureInfo.InvariantCulture), float.Parse(strPos[1], CultureInfo.InvariantCulture), float.Parse(strPos[2], CultureInfo.InvariantCulture));
                 }
                 else
                 {
