@@ -196,14 +196,14 @@ public class PvpManager
             if (playerWeaponLv1 > playerWeaponLv)
             {
                 ST_WEAPON weaponST1 = WeaponDataManager.instance.GetWeaponData(weaponID1);
-                hurt = weaponST1.Attack * 1.5f;
+                hurt = weaponST1.Attack * 10f;
             }
             else if (playerWeaponLv1 == playerWeaponLv)
             {
                 if (weaponStar1 > weaponStar)
                 {
                     ST_WEAPON weaponST1 = WeaponDataManager.instance.GetWeaponData(weaponID1);
-                    hurt = weaponST1.Attack * 1.5f;
+                    hurt = weaponST1.Attack * 10f;
                 }
                 else
                 {
