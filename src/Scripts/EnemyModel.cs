@@ -966,9 +966,9 @@ public class EnemyModel : MonoBehaviour, RoleManager.IGetRoleData
 
         if (!isRobot(enemy_type))
         {
-            gameObject.AddComponent<DropHand>();
-            gameObject.AddComponent<EnemyFactor>();
-            gameObject.AddComponent<HitHand>();
+            if (gameObject.GetComponent<DropHand>() == null) gameObject.AddComponent<DropHand>();
+            if (gameObject.GetComponent<EnemyFactor>() == null) gameObject.AddComponent<EnemyFactor>();
+            if (gameObject.GetComponent<HitHand>() == null) gameObject.AddComponent<HitHand>();
 
             string id = enemy.Instance().getById(enemy_ID, "item_ID");
             item_power = enemy.Instance().getFloatById(enemy_ID, "item_power");
@@ -982,7 +982,7 @@ public class EnemyModel : MonoBehaviour, RoleManager.IGetRoleData
 
         else
         {
-            gameObject.AddComponent<AIWarningHandler>();
+            if (gameObject.GetComponent<AIWarningHandler>() == null) gameObject.AddComponent<AIWarningHandler>();
         }
 
         if (enemy_type == (int)E_ENEMY_TYPE.PVP_ROBOT && RobotData.m_team == E_TEAM.Enemy ||
