@@ -305,12 +305,14 @@ public class AddBulletButtonPress : MonoBehaviour, IPointerClickHandler {
     public void changeWeaponBullet(int weaponType)
     {
         m_curBulletArr[(int)m_curBulletType] = m_currentBullet;
-        if (m_maxBulletArr[weaponType] <= 0)
+        m_maxBulletArr[(int)m_curBulletType] = m_maxBullet;
+        bool firstTake = m_maxBulletArr[weaponType] <= 0;
+        if (firstTake)
         {
             m_maxBulletArr[weaponType] = (int)m_playerData.WeaponData.Weapon_magazine_size;
         }
         m_maxBullet = m_maxBulletArr[weaponType];
-        if (m_curBulletArr[weaponType] <= 0)
+        if (firstTake)
         {
             m_curBulletArr[weaponType] = m_maxBulletArr[weaponType];
         }
