@@ -195,7 +195,8 @@ public class AttendanceAdd : MonoBehaviour
         
         
 
-        for (int i = 1;  i <= 3; ++i)
+        int itemTotal = sign_in_total.Instance().getIntById(m_awardID.ToString(), "items_nub");   //道具数目
+        for (int i = 1;  i <= itemTotal; ++i)
         {
             GameDefine.ObjectInfo obj;
             obj.objectId = sign_in_total.Instance().getIntById(m_awardID.ToString(), "items_ID" + i.ToString());
