@@ -264,11 +264,11 @@ public class Joystick : MonoBehaviour
 			if (Mathf.Abs(this.m_direction.x) > 0.0005f || Mathf.Abs(this.m_direction.y) > 0.001f)
 			{
 				this.m_camera.UpDateCameraRoot(this.m_direction);
-				if (this.m_direction.x > 0f)
+				if (this.m_CrossHairSight && this.m_direction.x > 0f)
 				{
 					this.m_CrossHairSight.aimAssist(false);
 				}
-				else if (this.m_direction.x < 0f)
+				else if (this.m_CrossHairSight && this.m_direction.x < 0f)
 				{
 					this.m_CrossHairSight.aimAssist(true);
 				}
