@@ -28,6 +28,8 @@ public class PUBGresultSuccess : MonoBehaviour
 
 	private int m_countUpdate;
 
+	private bool m_awardGained;
+
 	private PvpVictoryItem[] m_awardItem;
 
 	private void Awake()
@@ -138,6 +140,11 @@ public class PUBGresultSuccess : MonoBehaviour
 
 	private void GainAward()
 	{
+		if (this.m_awardGained)
+		{
+			return;
+		}
+		this.m_awardGained = true;
 		int score = (int)SaveManager.Instance.GetPUBGScore();
 		ObscuredInt division = PUBGManager.GetPUBGDivision(score);
 		ObscuredInt goldNum;
