@@ -30,6 +30,7 @@ public class MonthCardClaimTests
             }
             Scenes.Child(go, "OSGrid/OSPrizeItem/Image").AddComponent<Image>();
             Scenes.Child(go, "OSGrid/OSPrizeItem/NumText").AddComponent<Text>();
+            go.transform.Find("OSGrid/OSPrizeItem").gameObject.AddComponent<OSPrizeItem>();
             go.AddComponent<OwnsupremacyCardPannel>();
             GameObject getAward = go.transform.Find("OSGetAward").gameObject;
             Assert.True(getAward.activeSelf);

@@ -100,6 +100,7 @@ public class OwnsupremacyCardPannel : MonoBehaviour {
 	private void mReset()
 	{
 		m_monthCardEveryDayAwardList = Internals.GeteverydayAward( EN_MonthCardType.EN_SUPREMACYCMCC );
+		mEveryDayAward();
 		DateTime currentT = GlobalData.CurrentTime;
 		setGetAwardBtnState ( Internals.IsSupremacySetLastSign( currentT ) );
 	}
@@ -146,6 +147,7 @@ public class OwnsupremacyCardPannel : MonoBehaviour {
 			if (Internals.IsSupremacySetLastSign (currentT)) 
 			{
 				Internals.SaveSupremeCmccR (currentT.ToString ());
+				m_objectinfoList.Clear ();
 				for (int i = 0; i < m_monthCardEveryDayAwardList.Count; i++) {
 					m_objectinfoList.Add (m_monthCardEveryDayAwardList [i].monthObjectInfo);
 				}
