@@ -89,7 +89,7 @@ class BattleUtil
 
                         if (enemyModel != null && enemyModel.gameObject == RootObj)
                         {
-                            return;
+                            continue;
                         }
                         outlist.Add(RootObj);
                         Hit hit = new Hit();
