@@ -48,7 +48,7 @@ namespace BehaviorDesigner.Runtime.Tasks.Enemy
 			foreach (var c in cols)
 			{
 				EnemyModel model = c.GetComponentInParent<EnemyModel>();
-				sucess = AddHp(model);
+				sucess |= AddHp(model);
 			}
             return sucess;
 		}
