@@ -148,9 +148,12 @@ using CodeStage.AntiCheat.ObscuredTypes;
 		//通知道具数量改变
 		private void updateItemNum()
 		{
-			if(PlayerDataManager.GetInstance().m_battlebuffID != 607 && PlayerDataManager.GetInstance().m_battlebuffID != 608)
+			if(PlayerDataManager.GetInstance().m_battlebuffID != 608)
 			{
 				m_itemNum1 = ItemManager.instance.getItemNumById(402);
+			}
+			if(PlayerDataManager.GetInstance().m_battlebuffID != 607)
+			{
 				m_itemNum2 = ItemManager.instance.getItemNumById(401);
 			}
 
@@ -171,7 +174,7 @@ using CodeStage.AntiCheat.ObscuredTypes;
 		//通知道具减少
 		private void minItemNum(ObscuredInt itemID)
 		{
-			if(PlayerDataManager.GetInstance().m_battlebuffID == 607 || PlayerDataManager.GetInstance().m_battlebuffID == 608)
+			if((itemID == 401 && PlayerDataManager.GetInstance().m_battlebuffID == 607) || (itemID == 402 && PlayerDataManager.GetInstance().m_battlebuffID == 608))
 			{
 			}
 			else
