@@ -836,7 +836,7 @@ public class DataReportManager
 
     public void levelGunRecord(string levelId, int failReason)
     {
-        if (failReason == 2)
+        if (failReason == (int)EN_LEVELFAIL.SUCESS)
             TDGAMission.OnCompleted(levelId);
         else
             TDGAMission.OnFailed(levelId, m_failReason[failReason]);
@@ -2127,7 +2127,7 @@ public class DataReportManager
 
         if (failReason == 6)
             TDGAMission.OnBegin(levelId);
-        else if (failReason == 2)
+        else if (failReason == (int)EN_LEVELFAIL.SUCESS)
         {
             TDGAMission.OnCompleted(levelId);
             m_levelId = ids[0];
@@ -2168,7 +2168,7 @@ public class DataReportManager
     {
         if (failReason == (int)EN_LEVELFAIL.ENTER)
             TDGAMission.OnBegin(levelId);
-        else if (failReason == 2)
+        else if (failReason == (int)EN_LEVELFAIL.SUCESS)
             TDGAMission.OnCompleted(levelId);
         else
             TDGAMission.OnFailed(levelId, m_failReason[failReason]);
