@@ -251,4 +251,21 @@ public class PveBattleTests
         Assert.Equal(debris + 1 + 2 + 3, (int)pve.GetPVEDebris(101));
         Assert.Equal(6, (int)pve.GetProgress());
     }
+
+    // A teammate that died comes back at the boss's entrance; when it dies again it lies dead for its 10 s.
+    [Fact]
+    public void ATeammateBroughtBackAtTheBossEntranceWaitsItsTimeWhenItDiesAgain()
+    {
+        EnemyBornManager born = Battle();
+        ClearLevel(born);
+        EnemyModel robot = born.GetPveRobots()[0];
+        Robot.PvePartner partner = robot.GetComponent<Robot.PvePartner>();
+        partner.Dead();
+        ClearLevel(born);
+        Assert.False((bool)robot.EnemyDead);
+
+        partner.Dead();
+        EngineLoop.RunFrames(30);
+        Assert.True((bool)robot.EnemyDead);
+    }
 }

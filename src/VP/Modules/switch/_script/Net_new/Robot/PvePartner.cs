@@ -114,6 +114,11 @@ namespace Robot
 
         private void Reborn()
         {
+            if (!this.ModelData.EnemyDead)
+            {
+                return;
+            }
+            this.m_isReborn = false;
             if (!GlobalLevelData.Instance.IsBossCLG())
             {
                 PveManager.Instance.CountTotalDieNum(-1);
