@@ -225,6 +225,10 @@ public class MainFunc : MonoBehaviour
             break;
         }
 
+        if (temp == null)
+        {
+            temp = m_currentMenu;
+        }
         m_currentMenu.SetActive(false);
         m_currentMenu = temp;
         if (!m_currentMenu.activeInHierarchy) {
