@@ -233,6 +233,7 @@ public class LevelManager : MonoBehaviour
         for (int i = 0; i < 5; i++)
         {
             m_levelButton[i] = _presentMap.transform.Find("level/level_" + (i + 1)).GetComponent<Button>();
+            m_levelButton[i].onClick.RemoveAllListeners();
 
         }
 
