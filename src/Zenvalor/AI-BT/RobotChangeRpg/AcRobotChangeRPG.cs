@@ -42,7 +42,7 @@ namespace BehaviorDesigner.Runtime.Tasks.Enemy
             }
             else
             {
-                rpgGun.gameObject.SetActive(m_changeRPG);
+                if (rpgGun != null) rpgGun.gameObject.SetActive(m_changeRPG);
             }
             TaskStatus result = TaskStatus.Success;
             return result;
