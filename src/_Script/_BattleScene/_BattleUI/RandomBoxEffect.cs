@@ -11,6 +11,7 @@ public class RandomBoxEffect : MonoBehaviour {
 	private GameObject m_effectObj;
 	private Transform  m_parent;
 	private GameObject effectobj;
+	private GameObject m_effectPrefab;
 
 	private bool m_creatEffectBool=true;
 
@@ -30,10 +31,17 @@ public class RandomBoxEffect : MonoBehaviour {
 			break;
 		}
 		if (_show) {
+			if (!m_creatEffectBool && m_effectPrefab != effectobj) {
+				Destroy (m_effectObj);
+				m_creatEffectBool = true;
+			}
 			if (m_creatEffectBool) {
 				m_effectObj = Instantiate (effectobj, transform.position, transform.rotation) as GameObject;
 				m_effectObj.transform.parent = m_parent;		
+				m_effectPrefab = effectobj;
 				m_creatEffectBool = false;
+			} else {
+				m_effectObj.SetActive (true);
 			}
 		} else {
 			m_effectObj.SetActive (_show);
