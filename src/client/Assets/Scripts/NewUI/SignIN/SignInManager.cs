@@ -196,7 +196,7 @@ public class SignInManager : MonoBehaviour
             }
             else
             {
-                if (m_signDay < 6 || (m_signDay == 6 && m_isSignDay == 0))
+                if (m_signDay < 2 || (m_signDay == 2 && m_isSignDay == 0))
                 {
                     m_isDay7HaveWpn = 1;
                     SaveManager.Instance.saveSignInDate();
@@ -228,7 +228,7 @@ public class SignInManager : MonoBehaviour
             }
             else
             {
-                if (m_signDay < 1 || (m_signDay == 1 && m_isSignDay == 0))
+                if (m_signDay < 6 || (m_signDay == 6 && m_isSignDay == 0))
                 {
                     m_isDay3HaveModel = 1;
                     SaveManager.Instance.saveSignInDate();
