@@ -97,6 +97,7 @@ public class StoryManager : SingletonCS<StoryManager>
             contentText = uiStoryGo.transform.Find("Canvas/ContentText").GetComponent<Text>();
             CloseButton = uiStoryGo.transform.Find("Canvas/CloseButton").GetComponent<Button>();
         }
+        uiStoryGo.SetActive(true);
     }
 
     void RefreshUI(int id)
