@@ -244,7 +244,7 @@ public class CameraRootController : MonoBehaviour
             BattleUIManager.Instance.SetTouchEnable(false);
             m_transform.localRotation = Quaternion.Lerp(m_transform.localRotation, Quaternion.Euler(m_targetRotation), Time.deltaTime * 10f);
 
-            if (Vector3.Distance(m_transform.localRotation.eulerAngles, m_targetRotation) < 4.5f)
+            if (Quaternion.Angle(m_transform.localRotation, Quaternion.Euler(m_targetRotation)) < 4.5f)
             {
                 BattleUIManager.Instance.HideEventMask(true, BattleUIManager.HideMaskType.E_CameraRoot);
                 BattleUIManager.Instance.SetTouchEnable(true);
