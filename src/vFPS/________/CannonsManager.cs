@@ -169,7 +169,7 @@ public class CannonsManager : MonoBehaviour
             if (curIndex + 1 > m_endPosList.Count - 1)
             {
                 runDir *= -1;
-                curIndex--;
+                curIndex = Mathf.Max(curIndex - 1, 0);
                 return m_endPosList[curIndex];
             }
             curIndex++;
@@ -180,7 +180,7 @@ public class CannonsManager : MonoBehaviour
             if (curIndex - 1 < 0)
             {
                 runDir *= -1;
-                curIndex++;
+                curIndex = Mathf.Min(curIndex + 1, m_endPosList.Count - 1);
                 return m_endPosList[curIndex];
             }
             curIndex--;
