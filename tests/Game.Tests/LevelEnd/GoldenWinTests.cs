@@ -51,6 +51,7 @@ public class GoldenWinTests
             GoldenCanvas hall = Hall();
             int fights = SaveManager.Instance.LoadGoldenTimes(EN_MODETYPE.E_Golden2);
             int diamonds = (int)PlayerDataManager.GetInstance().Diamonds;
+            Random.InitState(1);   // the enemies' drop row gives a diamond one kill in five: a fixed roll, so some drop
 
             Press(hall, "model/model/CrackButton");
             Press(hall, "StartGame");
