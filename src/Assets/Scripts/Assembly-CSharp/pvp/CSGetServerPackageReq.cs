@@ -68,7 +68,7 @@ namespace pvp
             get
             {
                 int? nullable = this._package_type;
-                return (!((int?) nullable).HasValue ? 0 : nullable.Value);
+                return (!nullable.HasValue ? 0 : nullable.Value);
             }
             set
             {
@@ -108,7 +108,7 @@ namespace pvp
             get
             {
                 int? nullable = this._server_package_id;
-                return (!((int?) nullable).HasValue ? 0 : nullable.Value);
+                return (!nullable.HasValue ? 0 : nullable.Value);
             }
             set
             {
@@ -122,7 +122,7 @@ namespace pvp
             get
             {
                 int? nullable = this._package_id;
-                return (!((int?) nullable).HasValue ? 0 : nullable.Value);
+                return (!nullable.HasValue ? 0 : nullable.Value);
             }
             set
             {

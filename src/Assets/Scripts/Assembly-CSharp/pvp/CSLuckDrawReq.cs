@@ -43,7 +43,7 @@ namespace pvp
             get
             {
                 int? nullable = this._active_id;
-                return (!((int?) nullable).HasValue ? 0 : nullable.Value);
+                return (!nullable.HasValue ? 0 : nullable.Value);
             }
             set
             {

@@ -20,7 +20,7 @@ namespace pvp
             return Extensible.GetExtensionObject(ref this.extensionObject, createIfMissing);
         }
 
-        [ProtoMember(2, IsRequired=false, Name="jockpot", DataFormat=DataFormat.Default), DefaultValue((string) default(string))]
+        [ProtoMember(2, IsRequired=false, Name="jockpot", DataFormat=DataFormat.Default), DefaultValue(default(string))]
         public JackpotGoodsInfo jockpot
         {
             get

@@ -66,7 +66,7 @@ namespace pvp
             get
             {
                 int? nullable = this._Points;
-                return (!((int?) nullable).HasValue ? 0 : nullable.Value);
+                return (!nullable.HasValue ? 0 : nullable.Value);
             }
             set
             {

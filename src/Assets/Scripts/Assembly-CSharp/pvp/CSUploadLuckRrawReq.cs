@@ -50,7 +50,7 @@ namespace pvp
             }
         }
 
-        [DefaultValue((string) default(string)), ProtoMember(6, IsRequired=false, Name="turntable_Info", DataFormat=DataFormat.Default)]
+        [DefaultValue(default(string)), ProtoMember(6, IsRequired=false, Name="turntable_Info", DataFormat=DataFormat.Default)]
         public TurntableRewardInfo turntable_Info
         {
             get

@@ -31,7 +31,7 @@ namespace pvp
             get
             {
                 uint? nullable = this._start_time_stamp;
-                return (!((uint?) nullable).HasValue ? 0 : nullable.Value);
+                return (!nullable.HasValue ? 0 : nullable.Value);
             }
             set
             {
@@ -80,7 +80,7 @@ namespace pvp
             get
             {
                 int? nullable = this._active_id;
-                return (!((int?) nullable).HasValue ? 0 : nullable.Value);
+                return (!nullable.HasValue ? 0 : nullable.Value);
             }
             set
             {
@@ -120,7 +120,7 @@ namespace pvp
             get
             {
                 uint? nullable = this._end_time_stamp;
-                return (!((uint?) nullable).HasValue ? 0 : nullable.Value);
+                return (!nullable.HasValue ? 0 : nullable.Value);
             }
             set
             {
