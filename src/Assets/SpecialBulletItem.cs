@@ -39,7 +39,7 @@ public class SpecialBulletItem
     {
         if (_weaponID.ToString().Length > 4)
         {
-            _weaponID = (ObscuredInt)_weaponID / 1000;
+            _weaponID = _weaponID / 1000;
         }
 
         if (m_IDDictory.Count <= 0)

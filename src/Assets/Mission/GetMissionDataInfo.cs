@@ -277,7 +277,7 @@ public class MissionDataManager
                 break;
 
 		case EN_missionConditionId.e_fightSuccess:
-			result = (int)SaveManager.loadSuccessNum();
+			result = SaveManager.loadSuccessNum();
 			break;
 
 		case EN_missionConditionId.e_headShoot:

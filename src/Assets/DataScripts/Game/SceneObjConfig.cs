@@ -96,7 +96,7 @@ public class SceneObjConfig : MonoBehaviour {
 			GameObject effect = Instantiate(effectpre, transform.position, transform.rotation) as GameObject;
 			DamageInfo.DamageType type = DamageInfo.DamageType.OilExplosion;
 			ItemUseData data = new ItemUseData();
-			data.Item_type = (int)ItemType.QuanPingYinBao;
+			data.Item_type = ItemType.QuanPingYinBao;
 			data.Item_range = 100;
 			data.Item_damage_lower = 1000000f;
 			data.Item_damage_upper = 1000000f;

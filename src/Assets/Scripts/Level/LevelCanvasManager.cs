@@ -24,14 +24,14 @@ public class LevelCanvasManager : MonoBehaviour {
         m_startFight = transform.Find("background/infoBoard/itemBattleButton").gameObject;     // 出阵开战界面
 
         var mainParent = transform.FindChild("background");
-        var starAward = (GameObject)Instantiate(Resources.Load<GameObject>("mainUI/StarAward"), Vector3.zero, Quaternion.identity);
+        var starAward = Instantiate(Resources.Load<GameObject>("mainUI/StarAward"), Vector3.zero, Quaternion.identity);
         starAward.name = "StarAward";
         starAward.transform.SetParent(mainParent, false);
         starAward.transform.localScale = Vector3.one;
         var starAwardTran = (RectTransform)starAward.transform;
         starAwardTran.anchoredPosition3D = new Vector3(167, 72, 0);
 
-        var starAwardPg = (GameObject)Instantiate(Resources.Load<GameObject>("mainUI/StarAwardPg"), Vector3.zero, Quaternion.identity);
+        var starAwardPg = Instantiate(Resources.Load<GameObject>("mainUI/StarAwardPg"), Vector3.zero, Quaternion.identity);
         starAwardPg.name = "StarAwardPg";
         starAwardPg.transform.SetParent(mainParent, false);
         starAwardPg.transform.localScale = Vector3.one;

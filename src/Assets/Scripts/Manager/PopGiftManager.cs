@@ -543,7 +543,7 @@ public class PopGiftManager
                 {
                     SaveMobilephone(0);
                 }
-                if (serverInfo.active_id != (int)SaveManager.Instance.LoadActiveID((ActiveType)serverInfo.active_type))
+                if (serverInfo.active_id != SaveManager.Instance.LoadActiveID((ActiveType)serverInfo.active_type))
                 {
                     SaveManager.Instance.SaveActiveID((ActiveType)serverInfo.active_type, serverInfo.active_id);
                     SaveManager.Instance.SaveActiveScore((ActiveType)serverInfo.active_type, 0);

@@ -139,10 +139,10 @@ public class AutumnLuckDrawBoard : MonoBehaviour {
     }
     void ResetChangeDraw()
     {
-        m_drawNum =(int)SaveManager.Instance.GetPassThroughNum();
+        m_drawNum =SaveManager.Instance.GetPassThroughNum();
         init();
         m_drawNumT.text = m_drawNum.ToString();
-        if (m_drawNum >0 && (int)SaveManager.Instance.GetPassThroughTotal() <= m_NumOf_Turns - 1)
+        if (m_drawNum >0 && SaveManager.Instance.GetPassThroughTotal() <= m_NumOf_Turns - 1)
         {
             m_Draw.GetComponent<Image>().color = new Color(1, 1, 1);
             m_Draw.enabled = true;
@@ -253,7 +253,7 @@ public class AutumnLuckDrawBoard : MonoBehaviour {
                 else
                 {
                     m_InterAwardList.Clear();
-                    m_objectInfo.objectId = (int)m_AutumnDrawStruct.objectInfo.objectId;
+                    m_objectInfo.objectId = m_AutumnDrawStruct.objectInfo.objectId;
                     m_objectInfo.objectNum = (int)m_AutumnDrawStruct.objectInfo.objectNum;
                     m_objectInfo.objectType = m_AutumnDrawStruct.objectInfo.objectType;
                     m_InterAwardList.Add(m_objectInfo);

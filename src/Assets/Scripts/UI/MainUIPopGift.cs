@@ -336,7 +336,7 @@ public class MainUIPopGift : MonoBehaviour
         m_CatDogBigFightItmeB.gameObject.SetActive(ActOpen(PopGiftManager.ActiveType.EnmActiveBigBattle));   //2017圣诞大作战开关
         m_LotteryButtonB.gameObject.SetActive(ActOpen(PopGiftManager.ActiveType.EnmActivePhoneRateBox));
         m_ActivityManageB.gameObject.SetActive(ActOpen(PopGiftManager.ActiveType.EnmActiveTypeHuaFei));   //话费活动按钮开关
-        m_GuMiVideo.gameObject.SetActive(ActOpen(PopGiftManager.ActiveType.EnmActiveTypeMiGuVideo) && !(bool)SaveManager.Instance.GetIsGetReward());   //咪咕视频活动按钮开关
+        m_GuMiVideo.gameObject.SetActive(ActOpen(PopGiftManager.ActiveType.EnmActiveTypeMiGuVideo) && !SaveManager.Instance.GetIsGetReward());   //咪咕视频活动按钮开关
         m_buyDrawB.gameObject.SetActive(ActOpen(PopGiftManager.ActiveType.EnmActiveTypeFixLuckDraw));
         m_moneyActButton.gameObject.SetActive(ActOpen(PopGiftManager.ActiveType.EnmActiveTypeFinancial));
         m_accumulativeB.gameObject.SetActive(ActOpen(PopGiftManager.ActiveType.EnmActiveTypeRecharge));
@@ -538,7 +538,7 @@ public class MainUIPopGift : MonoBehaviour
                 if (UDActMgr.CheckActTask(UDActMgr.EN_TASKMODE.game_delay_task, UDActMgr.GetActByMode(UDActMgr.EN_TASKMODE.game_delay_task)))
                 {
                     ResponsePresentCenter();
-                    vp_GlobalEvent<int>.Send(EventName.CHOOSEACTITEM, (int)UDActMgr.EN_TASKMODE.game_delay_task);
+                    vp_GlobalEvent<int>.Send(EventName.CHOOSEACTITEM, UDActMgr.EN_TASKMODE.game_delay_task);
                 }
                 break;
             case 0:
@@ -547,7 +547,7 @@ public class MainUIPopGift : MonoBehaviour
                 if (UDActMgr.CheckActTask(UDActMgr.EN_TASKMODE.main_ui_task, UDActMgr.GetActByMode(UDActMgr.EN_TASKMODE.main_ui_task)))
                 {
                     ResponsePresentCenter();
-                    vp_GlobalEvent<int>.Send(EventName.CHOOSEACTITEM, (int)UDActMgr.EN_TASKMODE.main_ui_task);
+                    vp_GlobalEvent<int>.Send(EventName.CHOOSEACTITEM, UDActMgr.EN_TASKMODE.main_ui_task);
                 }
                 break;
             default:
@@ -753,7 +753,7 @@ public class MainUIPopGift : MonoBehaviour
     {
         m_presentAttendPoint.SetActive(false);
 
-        if (!(bool)SaveManager.Instance.GetSignInToday() || !SaveManager.Instance.IsAttToday())
+        if (!SaveManager.Instance.GetSignInToday() || !SaveManager.Instance.IsAttToday())
         {
             m_presentAttendPoint.SetActive(true);
             return;

@@ -77,7 +77,7 @@ public class WeaponSkillUI : MonoBehaviour {
 		m_limitGo = transform.Find ("info/limit").gameObject;
 		m_limitDesText = transform.Find ("info/limit/DesText").GetComponent<Text> ();
 
-		GameObject particle_go = (GameObject)Instantiate (UpgradeEffectPrefab);
+		GameObject particle_go = Instantiate (UpgradeEffectPrefab);
 
 		particle_go.transform.SetParent (transform);
 
@@ -358,7 +358,7 @@ public class WeaponSkillUI : MonoBehaviour {
 				}
 				for (int i = m_materItems.Count-1; i < data.m_reqestCount-1; i++) 
 				{
-					GameObject materItemGameObject = (GameObject)Instantiate(m_materItemPrefab);
+					GameObject materItemGameObject = Instantiate(m_materItemPrefab);
 					EquipMaterItem equipMateItem = materItemGameObject.GetComponent<EquipMaterItem>();
 					materItemGameObject.gameObject.SetActive(true);
 

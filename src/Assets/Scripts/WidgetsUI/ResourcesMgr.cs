@@ -38,7 +38,7 @@ namespace TUTU
 
 		private void LoadSucessed()
 		{
-			if (m_request != null && ((UnityEngine.Object)m_request.asset != (UnityEngine.Object)null))
+			if (m_request != null && (m_request.asset != (UnityEngine.Object)null))
 			{
 				m_Prefab = m_request.asset as GameObject;
 			}
@@ -54,7 +54,7 @@ namespace TUTU
 			{
 				yield return null;
 			}
-			if (_request != null && ((UnityEngine.Object)_request.asset != (UnityEngine.Object)null))
+			if (_request != null && (_request.asset != (UnityEngine.Object)null))
 			{
 				m_Prefab = _request.asset as GameObject;
 			}

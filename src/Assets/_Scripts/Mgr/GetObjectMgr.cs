@@ -17,7 +17,7 @@ public class AddObjectManager
                 {
                     PlayerDataManager.GetInstance().DiamondsChange(info.objectNum);
 
-                    if ((ObscuredInt)info.objectNum > 0)
+                    if (info.objectNum > 0)
                     {
                         DataReportManager.instance.getDiamondNew(reason, info.objectNum, PlayerDataManager.GetInstance().Diamonds);
                     }
@@ -27,7 +27,7 @@ public class AddObjectManager
                 {
                     PlayerDataManager.GetInstance().MoneyChange(info.objectNum);
 
-                    if ((ObscuredInt)info.objectNum > 0)
+                    if (info.objectNum > 0)
                     {
                         DataReportManager.instance.getGoldNew(reason, info.objectNum, PlayerDataManager.GetInstance().GoldMoney);
                     }
@@ -50,7 +50,7 @@ public class AddObjectManager
                     }
                     else if (itemType == (int)ItemConfig.item_type.EXP || itemType == (int)ItemConfig.item_type.HONOL)
                     {
-                        if ((ObscuredInt)info.objectNum > 0)
+                        if (info.objectNum > 0)
                         {
                             DataReportManager.instance.GetItemForUp(itemName, info.objectNum, reason);
                         }
@@ -107,7 +107,7 @@ public class AddObjectManager
                             }
                         }
                         
-                        if ((ObscuredInt)info.objectNum > 0)
+                        if (info.objectNum > 0)
                         {
                             string descp = items.Instance().getById(info.objectId.ToString(), "items_name");
                         }

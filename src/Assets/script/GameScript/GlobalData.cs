@@ -209,7 +209,7 @@ public class GlobalData
     }
     public static ObscuredFloat GetExpCount(ObscuredFloat exp)
     {
-        return (float)Mathf.Floor((float)exp * m_expRatio);
+        return Mathf.Floor((float)exp * m_expRatio);
     }
     /// <summary>
     /// 是否关闭音效

@@ -42,7 +42,7 @@ namespace BehaviorDesigner.Runtime.Tasks.Enemy{
             float radius = boss_skill.Instance().getFloatById(id, "param_5");
             
             //特效
-            if ((int)model.enemy_type == 36)
+            if (model.enemy_type == 36)
             {
                 PlayEffectView.PlayDirectly("baojun_dici", 2f, model.transform.position, target.Value);
                 AudioMusicManager.PlayEffectByID("dragon_fire_2");

@@ -469,7 +469,7 @@ public class RankManager
             //如果武器已经领取了  并且是枪械
             if ( this.PowerStages [ i ].m_state == ( Int32 )PowerStageState.Geted )
             {
-                GameDefine.ObjectInfo[] arrObjects = this.GetReward( ( Int32 )this.PowerStages [ i ].m_rewardID );
+                GameDefine.ObjectInfo[] arrObjects = this.GetReward( this.PowerStages [ i ].m_rewardID );
 
                 for ( Int32 j = 0 ; j < arrObjects.Length ; j ++ )
                 {
@@ -481,7 +481,7 @@ public class RankManager
             }
             else if ( this.PowerStages [ i ].m_state != ( Int32 )PowerStageState.Geted )
             {
-                GameDefine.ObjectInfo[] arrObjects = this.GetReward( ( Int32 )this.PowerStages [ i ].m_rewardID );
+                GameDefine.ObjectInfo[] arrObjects = this.GetReward( this.PowerStages [ i ].m_rewardID );
 
                 for ( Int32 j = 0 ; j < arrObjects.Length ; j ++ )
                 {

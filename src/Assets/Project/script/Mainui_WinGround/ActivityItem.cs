@@ -40,7 +40,7 @@ public class ActivityItem : MonoBehaviour
         for (int i = 0; i < m_awards.Length; i++)
         {
             m_item.gameObject.SetActive(false);
-            go = (GameObject)Instantiate(m_item.gameObject);
+            go = Instantiate(m_item.gameObject);
             go.SetActive(true);
             go.transform.SetParent(m_grid.transform);
             go.transform.localPosition = Vector3.zero;
@@ -110,7 +110,7 @@ public class ActivityItem : MonoBehaviour
             AddObjectManager.Instance.AddObjectByObjectInfo(m_awards[i], 11);
         }
         SaveManager.Instance.SetOnlineStates(m_id, 3);
-        UpdateUI((int)SaveManager.Instance.OnlineStates[m_id], m_id);
+        UpdateUI(SaveManager.Instance.OnlineStates[m_id], m_id);
         AudioMusicManager.PlayEffectByID("UI_button");
 
         int[] indexs = BuyManager.GetInstance().GoodIsHaveWeapon(m_awards);

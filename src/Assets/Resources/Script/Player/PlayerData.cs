@@ -491,7 +491,7 @@ public class PlayerData : MonoBehaviour, RoleManager.IGetRoleData
     {
         ObscuredInt Id = (ObscuredInt)SaveManager.Instance.CurDrone();
         ObscuredInt buffType = (ObscuredInt)uac.Instance().getIntById(Id.ToString(), "uac_skill_reactive");
-        ObscuredFloat buff = (ObscuredFloat)((float)uac.Instance().getFloatById(Id.ToString(), "uac_skill_reactive_step") * SaveManager.Instance.LoadDroneData(Id));
+        ObscuredFloat buff = (ObscuredFloat)(uac.Instance().getFloatById(Id.ToString(), "uac_skill_reactive_step") * SaveManager.Instance.LoadDroneData(Id));
 
         switch ((int)buffType)
         {

@@ -200,7 +200,7 @@ public class   MoonCakePrizeItem : MonoBehaviour
         for (int i = 0; i < m_MidAutumnInfoStrcut.Cost_list.Count; ++i)
         {
             m_owngoodStruct = new pvp.GoodsInfo();
-            m_owngoodStruct.id = (int)m_MidAutumnInfoStrcut.Cost_list[i].objectId;
+            m_owngoodStruct.id = m_MidAutumnInfoStrcut.Cost_list[i].objectId;
             m_owngoodStruct.type = (int)m_MidAutumnInfoStrcut.Cost_list[i].objectType;
             if (m_MidAutumnInfoStrcut.Cost_list[i].objectType == EN_ObjectType.ObjectDiamond)
             {
@@ -212,7 +212,7 @@ public class   MoonCakePrizeItem : MonoBehaviour
             }
             else
             {
-                m_owngoodStruct.num = ItemManager.instance.getItemNumById((int)m_MidAutumnInfoStrcut.Cost_list[i].objectId);
+                m_owngoodStruct.num = ItemManager.instance.getItemNumById(m_MidAutumnInfoStrcut.Cost_list[i].objectId);
             }
             m_owngoodsList.Add(m_owngoodStruct);
 

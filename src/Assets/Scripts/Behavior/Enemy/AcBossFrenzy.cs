@@ -158,13 +158,13 @@ namespace BehaviorDesigner.Runtime.Tasks.Enemy
             {
                 case Effect.Fire:
                     g = BossCLGSceneMgr.Ins.m_FirePrefab;
-                    g = (GameObject)GameObject.Instantiate(g);
+                    g = GameObject.Instantiate(g);
                     g.transform.localScale = Vector3.one;
                     g.transform.position = zone.transform.Find("fire").transform.position;
                     break;
                 case Effect.PoSui:
                     g = BossCLGSceneMgr.Ins.m_PoSuiEffect;
-                    g = (GameObject)GameObject.Instantiate(g);
+                    g = GameObject.Instantiate(g);
                     g.transform.localScale = Vector3.one;
                     AudioMusicManager.PlayEffectByID("fight_bomb", m_EnemyModel.gameObject.audio, 0);
                     g.transform.position = zone.transform.Find("break").transform.position;

@@ -622,7 +622,7 @@ public  class GuideManager
             if (m_send_diamond != -1)
             {
                 PlayerDataManager.GetInstance().DiamondsChange(m_send_diamond);
-                SaveManager.Instance.SaveSend500((int)1);
+                SaveManager.Instance.SaveSend500(1);
             }
             if (m_guideSystem != null)
             {
@@ -711,7 +711,7 @@ public  class GuideManager
         if (levelOrderSave != m_guideOrder)
         {
             setMaxSetp();
-            SaveManager.Instance.saveGuide((int)1, m_guideStep + 1);
+            SaveManager.Instance.saveGuide(1, m_guideStep + 1);
         }
     }
     public void SaveGuide3()
@@ -721,12 +721,12 @@ public  class GuideManager
         if (levelOrderSave != m_guideOrder)
         {
             setMaxSetp();
-            SaveManager.Instance.saveGuide((int)1, m_guideStep);
+            SaveManager.Instance.saveGuide(1, m_guideStep);
         }
     }
     private void returnGuide()
     {
-        m_guideStep = SaveManager.Instance.loadGuide((int)1);
+        m_guideStep = SaveManager.Instance.loadGuide(1);
         setMaxSetp();
     }
 
@@ -737,7 +737,7 @@ public  class GuideManager
             if (GetGuideModeStatus(2))
             {
                 GuideManager.Instance().SetCurrentID(GuideManager.Instance().GetNextOrderCurrentID());
-                SaveManager.Instance.saveGuide((int)1, m_guideStep);
+                SaveManager.Instance.saveGuide(1, m_guideStep);
             }
         }
         if (skip == 2)
@@ -745,7 +745,7 @@ public  class GuideManager
             if (GetGuideModeStatus(1))
             {
                 GuideManager.Instance().SetCurrentID(GuideManager.Instance().GetNextOrderCurrentID());
-                SaveManager.Instance.saveGuide((int)1, m_guideStep);
+                SaveManager.Instance.saveGuide(1, m_guideStep);
             }
         }
         if (skip == 3)
@@ -753,7 +753,7 @@ public  class GuideManager
             if (GetGuideModeStatus(3))
             {
                 GuideManager.Instance().SetCurrentID(GuideManager.Instance().GetNextOrderCurrentID());
-                SaveManager.Instance.saveGuide((int)1, m_guideStep);
+                SaveManager.Instance.saveGuide(1, m_guideStep);
             }
         }
         if (skip == 4)
@@ -764,7 +764,7 @@ public  class GuideManager
                 if (currentIDtogether == "-1")
                 {
                     GuideManager.Instance().SetCurrentID(GuideManager.Instance().GetNextOrderCurrentID());
-                    SaveManager.Instance.saveGuide((int)1, m_guideStep);
+                    SaveManager.Instance.saveGuide(1, m_guideStep);
                 }
             }
         }
@@ -773,7 +773,7 @@ public  class GuideManager
             if (GetGuideModeStatus(5))
             {
                 GuideManager.Instance().SetCurrentID(GuideManager.Instance().GetNextOrderCurrentID());
-                SaveManager.Instance.saveGuide((int)1, m_guideStep);
+                SaveManager.Instance.saveGuide(1, m_guideStep);
             }
         }
         if (skip == 7)
@@ -781,7 +781,7 @@ public  class GuideManager
             if (GetGuideModeStatus(7))
             {
                 GuideManager.Instance().SetCurrentID(GuideManager.Instance().GetNextOrderCurrentID());
-                SaveManager.Instance.saveGuide((int)1, m_guideStep);
+                SaveManager.Instance.saveGuide(1, m_guideStep);
             }
         }
         if (skip == 8)
@@ -789,7 +789,7 @@ public  class GuideManager
             if (GetGuideModeStatus(8))
             {
                 GuideManager.Instance().SetCurrentID(GuideManager.Instance().GetNextOrderCurrentID());
-                SaveManager.Instance.saveGuide((int)1, m_guideStep);
+                SaveManager.Instance.saveGuide(1, m_guideStep);
             }
         }
         if (skip == 9)
@@ -797,7 +797,7 @@ public  class GuideManager
             if (GetGuideModeStatus(9))
             {
                 GuideManager.Instance().SetCurrentID(GuideManager.Instance().GetNextOrderCurrentID());
-                SaveManager.Instance.saveGuide((int)1, m_guideStep);
+                SaveManager.Instance.saveGuide(1, m_guideStep);
             }
         }
         if (skip == 10) 
@@ -805,7 +805,7 @@ public  class GuideManager
             if (GetGuideModeStatus(10))
             {
                 GuideManager.Instance().SetCurrentID(GuideManager.Instance().GetNextOrderCurrentID());
-                SaveManager.Instance.saveGuide((int)1, m_guideStep);
+                SaveManager.Instance.saveGuide(1, m_guideStep);
             }
         }
         if (skip == 11)
@@ -813,7 +813,7 @@ public  class GuideManager
             if (GetGuideModeStatus(11))
             {
                 GuideManager.Instance().SetCurrentID(GuideManager.Instance().GetNextOrderCurrentID());
-                SaveManager.Instance.saveGuide((int)1, m_guideStep);
+                SaveManager.Instance.saveGuide(1, m_guideStep);
             }
         }
         if (skip == 12)
@@ -821,7 +821,7 @@ public  class GuideManager
             if (GetGuideModeStatus(12))
             {
                 GuideManager.Instance().SetCurrentID(GuideManager.Instance().GetNextOrderCurrentID());
-                SaveManager.Instance.saveGuide((int)1, m_guideStep);
+                SaveManager.Instance.saveGuide(1, m_guideStep);
             }
         }
     }

@@ -69,7 +69,7 @@ public class PungUI: MonoBehaviour
 	{
         m_RuleTxt.text = pvp_rule.Instance ().getById ("3","Description").Replace("&","\n");
 		m_nameText.text = SaveManager.Instance.GetPlayerNetName();
-		int division = PUBGManager.GetPUBGDivision((int)SaveManager.Instance.GetPUBGScore());
+		int division = PUBGManager.GetPUBGDivision(SaveManager.Instance.GetPUBGScore());
 		SceneGrade(division);
 		for(int i = 0; i < 3; i++)
 		{

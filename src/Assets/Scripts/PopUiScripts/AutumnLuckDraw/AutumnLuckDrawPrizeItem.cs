@@ -58,7 +58,7 @@ public class AutumnLuckDrawPrizeItem : MonoBehaviour
     {
         if (_DrawObjctInfo.objectInfo.objectType == GameDefine.EN_ObjectType.ObjectWeapen)
         {
-            m_imageI.sprite = IconManager.Instance.GetSpriteOfWeaponByWeaponID((int)_DrawObjctInfo.objectInfo.objectId);
+            m_imageI.sprite = IconManager.Instance.GetSpriteOfWeaponByWeaponID(_DrawObjctInfo.objectInfo.objectId);
             m_imageI.SetNativeSize();
             m_imageI.transform.localScale = Vector3.one * 0.4f;
             m_textT.text = string.Format("{0}", _DrawObjctInfo.goodsName);
@@ -79,14 +79,14 @@ public class AutumnLuckDrawPrizeItem : MonoBehaviour
         }
         else if (_DrawObjctInfo.objectInfo.objectType == GameDefine.EN_ObjectType.ObjectTrueThing)
         {
-            m_imageI.sprite = IconManager.Instance.GetSpriteOfTruthAwardName((int)_DrawObjctInfo.objectInfo.objectId);
+            m_imageI.sprite = IconManager.Instance.GetSpriteOfTruthAwardName(_DrawObjctInfo.objectInfo.objectId);
             m_imageI.SetNativeSize();
             m_imageI.transform.localScale = Vector3.one * 0.8f;
             m_textT.text = string.Format("{0}*{1}", _DrawObjctInfo.goodsName, _DrawObjctInfo.objectInfo.objectNum);
         }
         else
         {
-            m_imageI.sprite = IconManager.Instance.GetSpriteOfItemByItemId((int)_DrawObjctInfo.objectInfo.objectId);
+            m_imageI.sprite = IconManager.Instance.GetSpriteOfItemByItemId(_DrawObjctInfo.objectInfo.objectId);
             m_imageI.SetNativeSize();
             m_imageI.transform.localScale = Vector3.one * 0.7f;
             m_textT.text = string.Format("{0}", _DrawObjctInfo.goodsName);

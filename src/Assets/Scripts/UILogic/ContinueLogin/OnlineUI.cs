@@ -70,7 +70,7 @@ public class OnlineUI : MonoBehaviour {
 
         for (int i = 0; i < m_itemArray.Length; i++)
         {
-            m_itemArray[i].UpdateUI((int)SaveManager.Instance.OnlineStates[i], i);
+            m_itemArray[i].UpdateUI(SaveManager.Instance.OnlineStates[i], i);
         }
     }
 
@@ -97,7 +97,7 @@ public class OnlineUI : MonoBehaviour {
             {
                 m_itemArray[i].UpdateTime(SaveManager.Instance.m_onlineCondition[i] - SaveManager.Instance.OnlineTime);
 
-                m_itemArray[i].UpdateUI((int)SaveManager.Instance.OnlineStates[i], i);
+                m_itemArray[i].UpdateUI(SaveManager.Instance.OnlineStates[i], i);
             }
         }
     }

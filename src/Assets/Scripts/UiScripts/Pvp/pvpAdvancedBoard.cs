@@ -71,7 +71,7 @@ public class pvpAdvancedBoard: MonoBehaviour
 		}
 
 		m_score = _score;
-		int num = PVP_PublicMethod.GetPVPDivision((int)m_score);
+		int num = PVP_PublicMethod.GetPVPDivision(m_score);
 		if (num < 0) 
 		{
 			num = 1;

@@ -33,13 +33,13 @@ public class CreateZombieBomb : MonoBehaviour {
 		data.Shot_time = boss_skill.Instance().getFloatById(data.Item_ID, "param_5");
 		data.Item_range = boss_skill.Instance().getFloatById(data.Item_ID, "param_2");
 		if(_value.m_ID=="124"){
-			data.Item_damage_lower = (float)_value.m_attackValue;
-			data.Item_damage_upper = (float)_value.m_attackValue;
+			data.Item_damage_lower = _value.m_attackValue;
+			data.Item_damage_upper = _value.m_attackValue;
 		}else{
 			data.Item_damage_lower = boss_skill.Instance().getFloatById(data.Item_ID, "param_4");
 			data.Item_damage_upper = boss_skill.Instance().getFloatById(data.Item_ID, "param_4");
 		}
-        data.Item_type = (int)ItemType.ZombieExplosion;
+        data.Item_type = ItemType.ZombieExplosion;
 
         DestroyWarning();
 

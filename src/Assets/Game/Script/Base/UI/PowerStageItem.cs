@@ -83,7 +83,7 @@ public class PowerStageItem : MonoBehaviour {
 					break;
 				}
 
-				go = (GameObject)GameObject.Instantiate(m_item.gameObject);
+				go = GameObject.Instantiate(m_item.gameObject);
 				go.SetActive(true);
 				go.transform.SetParent(m_grid.transform);
 				go.transform.localPosition = Vector3.zero;
@@ -121,7 +121,7 @@ public class PowerStageItem : MonoBehaviour {
 				}
 				else
                 {
-					go = (GameObject)GameObject.Instantiate(m_item.gameObject);
+					go = GameObject.Instantiate(m_item.gameObject);
 					go.SetActive(true);
 					go.transform.SetParent(m_grid.transform);
 					go.transform.localPosition = Vector3.zero;
@@ -133,7 +133,7 @@ public class PowerStageItem : MonoBehaviour {
 				}
 			}
 		}
-        UpdateState((EN_AWARDSTATE)((int)RankManager.Instance.PowerStages[m_index].m_state));
+        UpdateState((EN_AWARDSTATE)RankManager.Instance.PowerStages[m_index].m_state);
 	}
 
 	public void UpdateState(EN_AWARDSTATE state)

@@ -213,8 +213,8 @@ public class RedEnvelopUi : MonoBehaviour {
             SaveManager.Instance.SetDiamondRedPocket(m_DiamondPocketTotal);
         }
         //拿取当前的值显示
-        m_CurrentFreeNum = (int)SaveManager.Instance.GetFreeRedPocket();
-        m_CurrentDiamonNum = (int)SaveManager.Instance.GetDiamondRedPocket();
+        m_CurrentFreeNum = SaveManager.Instance.GetFreeRedPocket();
+        m_CurrentDiamonNum = SaveManager.Instance.GetDiamondRedPocket();
         RefreshRedNumShow();
         mResetRedPocketNum();
         

@@ -20,7 +20,7 @@ public class GrowUpActivity : MonoBehaviour {
 		m_rt = this.transform.Find("growUpCanvas/moneyBoard/Scoll/Content").GetComponent<RectTransform>();
 		m_objGray1 = this.transform.Find("growUpCanvas/moneyBoard/btnImage/enter_gray/enterTextImg").gameObject;
 			m_objGray2 = this.transform.Find("growUpCanvas/moneyBoard/btnImage/enter_gray/enterTextImg_yes").gameObject;
-		m_size = (int)growUp.Instance().num();
+		m_size = growUp.Instance().num();
 		m_enter = this.transform.Find("growUpCanvas/moneyBoard/btnImage/enter").gameObject;
 		m_enterGray = this.transform.Find("growUpCanvas/moneyBoard/btnImage/enter_gray").gameObject;
 		m_enterGrayBtn = this.transform.Find("growUpCanvas/moneyBoard/btnImage/enter_gray").GetComponent<Button>();
@@ -122,7 +122,7 @@ public class GrowUpActivity : MonoBehaviour {
 			return;
 		}
 		PopUiManager.GetInstance().ShowPresentPopUI(PopUiManager.EN_PopType.e_CustomGet, "参加活动成功" , false, 0);
-		m_yet_join = (int)1;
+		m_yet_join = 1;
 		MoneyActivitySave.SaveAll();
 		vp_GlobalEvent.Send(EventName.MONEY_ACTIVITY_UPDATE_UI);
 		
@@ -145,7 +145,7 @@ public class GrowUpActivity : MonoBehaviour {
 			for(int i = 0; i < m_size; i++)
 			{
 				int level = growUp.Instance().getIntById((i+1).ToString(), "level");
-				if(i <= m_reward_id && (PlayerDataManager.GetInstance().GetPlayerLevel() >= (int)level) && (int)m_isGetReward[i] == 0)
+				if(i <= m_reward_id && (PlayerDataManager.GetInstance().GetPlayerLevel() >= level) && m_isGetReward[i] == 0)
 				{
 					return true;
 				}

@@ -51,9 +51,9 @@ public class GrowUpCell : MonoBehaviour {
 			return;
 		}
 
-		if(m_cellTag <= GrowUpActivity.m_reward_id && PlayerDataManager.GetInstance().GetPlayerLevel() >= (int)m_level)
+		if(m_cellTag <= GrowUpActivity.m_reward_id && PlayerDataManager.GetInstance().GetPlayerLevel() >= m_level)
 		{
-			if((int)GrowUpActivity.m_isGetReward[m_cellTag] == 0)
+			if(GrowUpActivity.m_isGetReward[m_cellTag] == 0)
 			{
 				m_enter.gameObject.SetActive(true);
 				m_enterGray.gameObject.SetActive(false);
@@ -83,7 +83,7 @@ public class GrowUpCell : MonoBehaviour {
 
 	public void GetReward()
 	{
-		GrowUpActivity.m_isGetReward[m_cellTag] = (int)1;
+		GrowUpActivity.m_isGetReward[m_cellTag] = 1;
 		GrowUpActivity.m_reward_id++;
 		DataReportManager.instance.Financial(DataReportManager.EN_FINANCIALTYPE.GROWTH, GrowUpActivity.m_reward_id, (int)m_diamond);
 		MoneyActivitySave.SaveAll();

@@ -32,7 +32,7 @@ namespace BehaviorDesigner.Runtime.Tasks.Enemy
             m_gren = go.GetComponent<Grenades>();
 
             ItemUseData damageInfo = new ItemUseData();
-            damageInfo.Item_type = (int)ItemUseData.ItemType.Magazine;
+            damageInfo.Item_type = ItemUseData.ItemType.Magazine;
             m_gren.initGrenades(m_smogPos.gameObject, DamageInfo.DamageType.EnemySmog, damageInfo, m_enemyModel);
 
             AudioMusicManager.PlayEffectByID("Boss_Tank_smoke", m_audio, 2.0f, false, false);

@@ -52,7 +52,7 @@ namespace BehaviorDesigner.Runtime.Tasks.Enemy
                 damageInfo.Item_damage_lower = m_enemyModel.GetSkillFloatValue(damageInfo.Item_ID, "param_2");
                 damageInfo.Item_damage_upper = m_enemyModel.GetSkillFloatValue(damageInfo.Item_ID, "param_2");
                 
-                damageInfo.Item_type = (int)ItemUseData.ItemType.ZombieExplosion;
+                damageInfo.Item_type = ItemUseData.ItemType.ZombieExplosion;
                 vp_TargetEvent<Vector3, DamageInfo.DamageType, ItemUseData>.Send(m_ZombieBomb.gameObject, EventName.ZOMBIEEXPLOSION_CREATE, m_ZombieBomb.transform.position, DamageInfo.DamageType.ZombieExplosion, damageInfo);
             }
 

@@ -172,7 +172,7 @@ public class WeaponStarUI : MonoBehaviour
         m_scrollProperty = transform.Find("info/scrollProperty").gameObject;
         m_scrollBG = transform.Find("info/scrollBG").gameObject;
 
-        GameObject particle = (GameObject)GameObject.Instantiate(UpgradeEffectPrefab);
+        GameObject particle = GameObject.Instantiate(UpgradeEffectPrefab);
         particle.transform.SetParent(transform);
         m_upgradeParticle = particle.GetComponent<ParticleSystem>();
         particle.transform.localPosition = new Vector3(-200f, 35f, -160f);
@@ -573,7 +573,7 @@ public class WeaponStarUI : MonoBehaviour
             m_materItemPrefab = m_horizontallGrid.transform.FindChild("materItem").gameObject;
             for (int i = 0; i < requestCount; i++)
             {
-                GameObject item = (GameObject)Instantiate(m_materItemPrefab);
+                GameObject item = Instantiate(m_materItemPrefab);
                 EquipMaterItem materItem = item.GetComponent<EquipMaterItem>();
                 item.gameObject.SetActive(true);
                 item.transform.SetParent(m_horizontallGrid.transform);
@@ -602,7 +602,7 @@ public class WeaponStarUI : MonoBehaviour
                 }
                 for (int i = m_materItems.Count - 1; i < requestCount-1; i++)
                 {
-                    GameObject item = (GameObject)Instantiate(m_materItemPrefab);
+                    GameObject item = Instantiate(m_materItemPrefab);
                     EquipMaterItem materItem = item.GetComponent<EquipMaterItem>();
                     item.gameObject.SetActive(true);
                     item.transform.parent = m_horizontallGrid.transform;

@@ -64,7 +64,7 @@ public class SecondAnniversaryUi : MonoBehaviour {
         System.DateTime tCurtime = DateTime.Now;
         TimeSpan tDiffDate = m_CountDownTime - tCurtime;
         if (tDiffDate.TotalMilliseconds < 0) {
-            switch ((int)SaveManager.Instance.GetSecondAReward()) {
+            switch (SaveManager.Instance.GetSecondAReward()) {
                     case 0:
                     m_CountDownT.text = "可领取开运宝箱奖励！";
                     break;

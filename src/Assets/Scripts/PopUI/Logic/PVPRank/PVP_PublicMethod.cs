@@ -317,8 +317,8 @@ public class PVP_PublicMethod
 		clientInfo.diamond = (int)PlayerDataManager.GetInstance().Diamonds;
 		clientInfo.health = (int)PlayerDataManager.GetInstance().m_playerData.hero_total_HP;
 		clientInfo.defend = (int)(float)PlayerDataManager.GetInstance().m_playerData.hero_total_def;
-		clientInfo.consume_gold = (int)(float)SaveManager.Instance.LoadCostGold();
-		clientInfo.consume_diamond = (int)(float)SaveManager.Instance.LoadCostDiamond();
+		clientInfo.consume_gold = (int)SaveManager.Instance.LoadCostGold();
+		clientInfo.consume_diamond = (int)SaveManager.Instance.LoadCostDiamond();
 		for (int i = 0; i < 3; i++)
 		{
 			if ((int)PlayerDataManager.GetInstance().m_weaponData[i].wpn_ID > 0)

@@ -32,7 +32,7 @@ namespace BehaviorDesigner.Runtime.Tasks.Enemy
 				m_kidnapModel = model;
 				vp_TargetEvent.Register(m_kidnapModel, EventName.ENEMYDEAD, this.OnEnemyDead);
 
-				Owner.SetVariableValue("m_aiState", (int)state);
+				Owner.SetVariableValue("m_aiState", state);
 
 				vp_TargetEvent<EnemyModel, int>.Unregister(m_enemyModel, EventName.WHOKIDNAP, this.OnKidNap); 
 			}
@@ -40,7 +40,7 @@ namespace BehaviorDesigner.Runtime.Tasks.Enemy
 
 		void OnEnemyDead()
 		{
-			Owner.SetVariableValue("m_aiState", (int)3); //항복끝
+			Owner.SetVariableValue("m_aiState", 3); //항복끝
 			CountDownCtrl.Instance.Close(m_kidnapModel.name);
 
 			

@@ -34,7 +34,7 @@ namespace BehaviorDesigner.Runtime.Tasks.Enemy
             m_bullet = ResoucesLoading.Instance.Instantiate(ResoucesLoading.ENEMY_BULLET);
             m_bullet.SetActive(false);
 
-            effect = (GameObject)ResoucesLoading.Instance.Instantiate(ResoucesLoading.EF_BAOJUN_ATK);
+            effect = ResoucesLoading.Instance.Instantiate(ResoucesLoading.EF_BAOJUN_ATK);
             effect.transform.SetParent(m_gunPoint.transform);
             effect.transform.position = m_gunPoint.transform.position;
             effect.transform.localRotation = Quaternion.Euler(Vector3.zero);

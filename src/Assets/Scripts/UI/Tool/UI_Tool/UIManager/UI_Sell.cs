@@ -151,7 +151,7 @@ public class UISell : MonoBehaviour
             if (msg.status == 0)
             {
                 //初始化玩家数据
-                BaseManager.Instance.PlunderNumber = (int)msg.player.rob_max;
+                BaseManager.Instance.PlunderNumber = msg.player.rob_max;
             }
         }
         else

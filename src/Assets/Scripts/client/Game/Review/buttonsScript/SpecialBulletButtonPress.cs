@@ -191,7 +191,7 @@ public class SpecialBulletButtonPress : BaseButton {
     {
         m_curBulletArr[(int)m_curBulletType] = m_CurBulletnum;
         InitData();
-        m_CurBulletnum = m_curBulletArr[(int)_type];
+        m_CurBulletnum = m_curBulletArr[_type];
         m_curBulletType = (ChangeWeapon.EN_WeaponTakeType)_type;
         UpdateUI();
         if (m_BattleUIManager != null)

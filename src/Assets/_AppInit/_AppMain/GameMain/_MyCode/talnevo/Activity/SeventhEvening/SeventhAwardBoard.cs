@@ -116,7 +116,7 @@ public class SeventhAwardBoard : MonoBehaviour
 		int delta = m_Seventheveningstruct.seventhinfoList.Count - m_DrawprizeItemList.Count;
 		if(delta > 0) {
 			for(int i = 0;i < delta;i++){
-				GameObject	item = (GameObject)GameObject.Instantiate(m_drawprizeItem);
+				GameObject	item = GameObject.Instantiate(m_drawprizeItem);
 				item.transform.SetParent(m_gridI.transform);
 				item.SetActive (true);
 				item.transform.localPosition = Vector3.zero;

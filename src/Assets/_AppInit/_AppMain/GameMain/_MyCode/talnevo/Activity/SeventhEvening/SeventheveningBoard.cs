@@ -121,7 +121,7 @@ public class SeventheveningBoard : MonoBehaviour
 		int delta = m_Seventheveninglist.Count - m_SeventheveningItemList.Count;
 		if(delta > 0) {
 			for(int i = 0;i < delta;i++){
-				GameObject	item = (GameObject)GameObject.Instantiate(m_prizeItem);
+				GameObject	item = GameObject.Instantiate(m_prizeItem);
 				item.transform.SetParent(m_Grid.transform);
 				item.SetActive (true);
 				item.transform.localPosition = Vector3.zero;
