@@ -952,7 +952,7 @@ public class EnemyModel : MonoBehaviour, RoleManager.IGetRoleData
 
             PlayerData m_playerData = vp_GlobalEventReturn<PlayerData>.Send(EventName.GETPLAYERDATA);
             float AIscaleAttack = (5923f - (float)m_playerData.WeaponData.Weapon_fire_power) * 0.25f / 5923f + 0.25f;
-            float AIscalewin = (float)AIscalewrong * 0.75f + 0.25f;
+            float AIscalewin = AIscalewrong * 0.75f + 0.25f;
             float AIscaleattcak = AIscaleAttack + AIscalewin;
             float atkResult = p2 * (float)m_playerData.WeaponData.Weapon_fire_power * AIscaleattcak * (float)b;
             this.RobotData.m_attack = hpResult;

@@ -145,7 +145,7 @@ public class PUBGresultSuccess : MonoBehaviour
 			return;
 		}
 		this.m_awardGained = true;
-		int score = (int)SaveManager.Instance.GetPUBGScore();
+		int score = SaveManager.Instance.GetPUBGScore();
 		ObscuredInt division = PUBGManager.GetPUBGDivision(score);
 		ObscuredInt goldNum;
 		if (PUBGDataMag.SuccessPUBG)

@@ -183,7 +183,7 @@ public class AdventureInfoUI : MonoBehaviour
             }
             else
             {
-                GameObject obj = (GameObject)Instantiate((GameObject)Resources.Load("common/itemslot"));
+                GameObject obj = Instantiate((GameObject)Resources.Load("common/itemslot"));
                 obj.transform.SetParent(m_ItemRectNode.transform);
                 obj.transform.localScale = Vector3.one;
                 ItemSlot itemSlot = (ItemSlot)obj.GetComponent(typeof(ItemSlot));

@@ -28,7 +28,7 @@ public class SceneUIManager : MonoBehaviour
         m_rightDirection = transform.Find("rightDirection");
         m_wpChange = transform.Find("wp_change/wp_change_button");
 
-        if ((int)SaveManager.Instance.loadLevelStatusForLevel(GlobalData.LEVEL_FINISH_OPEN_JOSTICK) < 2)
+        if (SaveManager.Instance.loadLevelStatusForLevel(GlobalData.LEVEL_FINISH_OPEN_JOSTICK) < 2)
         {
             m_joystick.GetComponent<Joystick>().SetButtonStatus(false);
             m_addBulletButton.GetComponent<AddBulletButtonPress>().SetButtonStatus(false);
@@ -36,28 +36,28 @@ public class SceneUIManager : MonoBehaviour
             m_crouchButton.gameObject.GetComponent<CrouchButtonPress>().SetButtonStatus(false);
         }
 
-        if ((int)SaveManager.Instance.loadLevelStatusForLevel(GlobalData.LEVEL_FINISH_OPEN_DIRECTORY) < 2)
+        if (SaveManager.Instance.loadLevelStatusForLevel(GlobalData.LEVEL_FINISH_OPEN_DIRECTORY) < 2)
         {
             m_leftDirection.GetComponent<LeftDirectionButtonPress>().SetButtonStatus(false);
             m_rightDirection.GetComponent<RightDirectionButtonPress>().SetButtonStatus(false);
         }
 
-        if ((int)SaveManager.Instance.loadLevelStatusForLevel(GlobalData.LEVEL_FINISH_OPEN_GRENADES) < 2)
+        if (SaveManager.Instance.loadLevelStatusForLevel(GlobalData.LEVEL_FINISH_OPEN_GRENADES) < 2)
         {
             m_itemGrenade.GetComponent<ThrowGrenades>().SetButtonStatus(false);
         }
 
-        if ((int)SaveManager.Instance.loadLevelStatusForLevel(GlobalData.LEVEL_FINISH_OPEN_CHANGEGUN) < 2)
+        if (SaveManager.Instance.loadLevelStatusForLevel(GlobalData.LEVEL_FINISH_OPEN_CHANGEGUN) < 2)
         {
             m_wpChange.GetComponent<ChangeWeapon>().SetButtonStatus(false);
         }
 
-        if ((int)SaveManager.Instance.loadLevelStatusForLevel(GlobalData.LEVEL_FINISH_OPEN_RPG) < 2)
+        if (SaveManager.Instance.loadLevelStatusForLevel(GlobalData.LEVEL_FINISH_OPEN_RPG) < 2)
         {
             m_itemRpg.GetComponent<ThrowGrenades>().SetButtonStatus(false);
         }
 
-        if ((int)SaveManager.Instance.loadLevelStatusForLevel(GlobalData.LEVEL_FINISH_OPEN_HP) < 2)
+        if (SaveManager.Instance.loadLevelStatusForLevel(GlobalData.LEVEL_FINISH_OPEN_HP) < 2)
         {
             m_itemAddHp.GetComponent<AddHpButton>().SetButtonStatus(false);
         }

@@ -83,7 +83,7 @@ public class BattleRandomEnemyComp : ModeCompBase {
 			m_bloodI.fillAmount = m_health / m_MaxHealth;
 			if (m_health <= 0) {
 				isOver = true;
-				GameObject bombEffect = (GameObject)ResoucesLoading.Instance.Instantiate (ResoucesLoading.OIL_BOMB);
+				GameObject bombEffect = ResoucesLoading.Instance.Instantiate (ResoucesLoading.OIL_BOMB);
 				bombEffect.transform.position = ParaDropAaircraft.transform.position;
 				bombEffect.transform.rotation = ParaDropAaircraft.transform.rotation;
 				bombEffect.transform.localRotation = ParaDropAaircraft.transform.rotation;
@@ -160,7 +160,7 @@ public class BattleRandomEnemyComp : ModeCompBase {
 		param.Item_damage_upper = Item_damage_upper;
 		param.AddFactor = 1;
 
-		GameObject shellBomb = (GameObject)ResoucesLoading.Instance.Instantiate (ResoucesLoading.AVATAR_BOMB);
+		GameObject shellBomb = ResoucesLoading.Instance.Instantiate (ResoucesLoading.AVATAR_BOMB);
 		shellBomb.transform.position = ParaDropAaircraft.m_firePoint1.transform.position;
 		shellBomb.SetActive (true);
 		targetPos = target.position + Vector3.up * 1.5f;
@@ -171,7 +171,7 @@ public class BattleRandomEnemyComp : ModeCompBase {
 			targetPos,
 			vp_TargetEventOptions.DontRequireReceiver);
 
-		shellBomb = (GameObject)ResoucesLoading.Instance.Instantiate (ResoucesLoading.AVATAR_BOMB);
+		shellBomb = ResoucesLoading.Instance.Instantiate (ResoucesLoading.AVATAR_BOMB);
 		shellBomb.transform.position = ParaDropAaircraft.m_firePoint2.transform.position;
 		shellBomb.SetActive (true);
 		vp_TargetEvent<DamageInfo.DamageType, ItemUseData,Vector3>.Send (shellBomb,

@@ -215,7 +215,7 @@ public class RoleBehave : MonoBehaviour
         {
             yield return null;
         }
-        m_animator.SetInteger(_name, (int)0);
+        m_animator.SetInteger(_name, 0);
     }
 
     public void ChangeClip()

@@ -1628,19 +1628,19 @@ public class DataReportManager
     {
         if (mtype == (int)EN_MONEYTYPE.MONEY_DIAMOND)
         {
-            GetItemByUseVirtu(m_itemBuy[(int)reason], 1, num);
+            GetItemByUseVirtu(m_itemBuy[reason], 1, num);
         }
         String mode = string.Empty;
         mode = "_" + GlobalLevelData.Instance.GetCurrentSelectLevelName();
 
-        DRCoin.lost(m_itemBuy[(int)reason], m_moneyType[mtype], (long)num, left);
+        DRCoin.lost(m_itemBuy[reason], m_moneyType[mtype], (long)num, left);
 
         m_dic.Clear();
         String eventId = "虚拟币消耗";
 
         m_dic.Add("data1", m_moneyType[mtype]);
         m_dic.Add("data2", num + "");
-        m_dic.Add("data3", m_itemBuy[(int)reason] + mode);
+        m_dic.Add("data3", m_itemBuy[reason] + mode);
 
         DREvent.onEvent(eventId, m_dic);
     }
@@ -1649,9 +1649,9 @@ public class DataReportManager
     {
         if (mtype == (int)EN_MONEYTYPE.MONEY_DIAMOND)
         {
-            TDGAVirtualCurrency.OnReward(num, m_itemSource[(int)reason]);
+            TDGAVirtualCurrency.OnReward(num, m_itemSource[reason]);
         }
-        DRCoin.gain(m_itemSource[(int)reason], m_moneyType[mtype], num, left);
+        DRCoin.gain(m_itemSource[reason], m_moneyType[mtype], num, left);
 
         m_dic.Clear();
         String eventId = "虚拟币获取";
@@ -1661,11 +1661,11 @@ public class DataReportManager
         m_dic.Add("data2", num + "");
         if (reason == (int)EN_ITEMSOURCE.ITEM_STARS)
         {
-            m_dic.Add("data3", m_itemSource[(int)reason] + "(第" + GlobalLevelData.Instance.GetLevelPage(STARS_TEMP) + "章)");
+            m_dic.Add("data3", m_itemSource[reason] + "(第" + GlobalLevelData.Instance.GetLevelPage(STARS_TEMP) + "章)");
         }
         else
         {
-            m_dic.Add("data3", m_itemSource[(int)reason]);
+            m_dic.Add("data3", m_itemSource[reason]);
         }
 
         DREvent.onEvent(eventId, m_dic);
@@ -1785,9 +1785,9 @@ public class DataReportManager
 
     public void GetItemForGame(string eventId, int itemId, int itemType, int num, string reason)
     {
-        DRItem.get(m_itemBuy[(int)itemId], m_itemType[(int)itemType], num, reason);
+        DRItem.get(m_itemBuy[itemId], m_itemType[itemType], num, reason);
         m_dic.Clear();
-        m_dic.Add("data1", m_itemBuy[(int)itemId]);
+        m_dic.Add("data1", m_itemBuy[itemId]);
         m_dic.Add("data2", num + "");
         m_dic.Add("data3", reason);
         DREvent.onEvent(eventId, m_dic);
@@ -1796,26 +1796,26 @@ public class DataReportManager
 
     public void GetItemForGame(int itemId, int itemType, int num, int reason)
     {
-        string reasonName = m_itemSource[(int)reason];
+        string reasonName = m_itemSource[reason];
         GetItemForGame("道具获得", itemId, itemType, num, reasonName);
     }
 
     public void ConsumeItemForGame(int itemId, int itemType, int num, string reason)
     {
-        DCItem.consume(m_itemBuy[(int)itemId], m_itemType[(int)itemType], num, reason);
+        DCItem.consume(m_itemBuy[itemId], m_itemType[itemType], num, reason);
         m_dic.Clear();
         String eventId = "道具使用";
-        m_dic.Add("data1", m_itemBuy[(int)itemId]);
+        m_dic.Add("data1", m_itemBuy[itemId]);
         m_dic.Add("data2", num + "");
         m_dic.Add("data3", reason);
         DREvent.onEvent(eventId, m_dic);
 
-        TDGAItem.OnUse(m_itemBuy[(int)itemId], num);
+        TDGAItem.OnUse(m_itemBuy[itemId], num);
     }
 
     public void ConsumeItemForGame(int itemId, int itemType, int num, int reason)
     {
-        string resonName = m_itemSource[(int)reason];
+        string resonName = m_itemSource[reason];
         ConsumeItemForGame(itemId, itemType, num, resonName);
     }
 
@@ -1856,7 +1856,7 @@ public class DataReportManager
 
     private void buyItem(int itemId, int itemType, int num, double money, int moneyType, int r)
     {
-        DRItem.buy(m_itemBuy[(int)itemId], m_itemType[(int)itemType], num, money, m_moneyType[moneyType], m_itemSource[r]);
+        DRItem.buy(m_itemBuy[itemId], m_itemType[itemType], num, money, m_moneyType[moneyType], m_itemSource[r]);
         if (moneyType == (int)EN_MONEYTYPE.MONEY_RMB)
         {
             m_dic.Clear();
@@ -1903,7 +1903,7 @@ public class DataReportManager
             m_dic.Clear();
             String eventId = "计费点转换";
             m_dic.Add("data1", m_itemBuy[itemId]);
-            m_dic.Add("data2", m_itemSource[(int)reason]);
+            m_dic.Add("data2", m_itemSource[reason]);
             m_dic.Add("data3", (pay == 1) ? "取消" : "展示");
             DREvent.onEvent(eventId, m_dic);
             if (pay == 2)//是展示
@@ -2314,7 +2314,7 @@ public class DataReportManager
             case (int)EN_ITEMSOURCE.ITEM_GOLDLUCKY:
             case (int)EN_ITEMSOURCE.ITEM_DIAMONDLUCKY:
             case (int)EN_ITEMSOURCE.ITEM_ENERYKEY:
-            string tempReason = m_itemSource[(int)reason];
+            string tempReason = m_itemSource[reason];
             m_dic.Clear();
             String eventId = "抽奖产出";
             m_dic.Add("data1", tempReason);

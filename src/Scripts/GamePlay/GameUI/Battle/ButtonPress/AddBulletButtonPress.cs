@@ -233,7 +233,7 @@ public class AddBulletButtonPress : MonoBehaviour, IPointerClickHandler {
 
         m_updateTime += Time.deltaTime;
 
-        float _Re_speed = Mathf.Lerp(0, 1, m_updateTime / (float)(_value));//设置进度条
+        float _Re_speed = Mathf.Lerp(0, 1, m_updateTime / _value);//设置进度条
 
         m_addBulletProgress.fillAmount = _Re_speed;
         m_addBulletText.text = (_value - m_updateTime).ToString("f1");
