@@ -185,7 +185,7 @@ public class AutumnShopPrizeItem : MonoBehaviour
             m_owngoodStruct.type = (Int32)m_ShopStruct.Cost_list[i].objectType;
 			m_owngoodsList.Add(m_owngoodStruct);
 		}
-		Internals.AutumunExchange(OnShopExchange, (Int32)2, m_Id,m_owngoodsList, PopGiftManager.ActiveType.EnmActiveTypeNewCollect);
+		Internals.AutumunExchange(OnShopExchange, 2, m_Id,m_owngoodsList, PopGiftManager.ActiveType.EnmActiveTypeNewCollect);
 		 
 	}
 	

@@ -403,7 +403,7 @@ public class MainFunc : MonoBehaviour
 
 			WeaponCanvasUI weaponui = m_weponMenu.GetComponent<WeaponCanvasUI>();
 			if(weaponui != null){
-				if((int)GuideSystem.Instance().getSpecialType() == 20){
+				if(GuideSystem.Instance().getSpecialType() == 20){
 					weaponui.ShowGun(1,1101);
 				}
 			}

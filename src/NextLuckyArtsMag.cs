@@ -110,7 +110,7 @@ public class NextLuckyMag
     /// </summary>
     public bool IsOpen()
     {
-        if ((int)SaveManager.Instance.LoadNextLuckyStart() == 1 &&
+        if (SaveManager.Instance.LoadNextLuckyStart() == 1 &&
             PopGiftManager.Internals.ActiveControls.m_IsActiveControl == true&&
             (int)PopGiftManager.Internals.ActiveControls.GetActiveInfo(PopGiftManager.ActiveType.EnmActivePhoneRateBox).m_state == 1 && m_IsInit)
             return true;

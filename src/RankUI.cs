@@ -546,7 +546,7 @@ public class RankUI : MonoBehaviour
 
         for (int i = 0; i < RankManager.Instance.EnemyRankDatas.Count; i++)
         {
-            go = (GameObject)GameObject.Instantiate(m_rankItem.gameObject);
+            go = GameObject.Instantiate(m_rankItem.gameObject);
             go.SetActive(true);
             RankItem ri = go.GetComponent<RankItem>();
             go.transform.SetParent(m_verticalGrid.transform);
@@ -722,7 +722,7 @@ public class RankUI : MonoBehaviour
             GameObject go = null;
             for (int i = m_curPopAwards.Count - temp; i > 0; i--)
             {
-                go = (GameObject)GameObject.Instantiate(m_awardItem.gameObject);
+                go = GameObject.Instantiate(m_awardItem.gameObject);
                 go.SetActive(true);
                 go.transform.SetParent(m_popAwardGrid.transform);
                 go.transform.localPosition = Vector3.zero;
@@ -792,7 +792,7 @@ public class RankUI : MonoBehaviour
 
         for (int i = 0; i < temp; i++)
         {
-            go = (GameObject)GameObject.Instantiate(m_powerStageItem.gameObject);
+            go = GameObject.Instantiate(m_powerStageItem.gameObject);
             go.SetActive(true);
             PowerStageItem powerItem = go.GetComponent<PowerStageItem>();
             go.transform.SetParent(m_powerStageGrid.transform);
@@ -803,7 +803,7 @@ public class RankUI : MonoBehaviour
 
             powerStageList.Add(powerItem);
 
-            ObjectInfo[] infos = RankManager.Instance.GetReward((int)RankManager.Instance.PowerStages[i].m_rewardID);
+            ObjectInfo[] infos = RankManager.Instance.GetReward(RankManager.Instance.PowerStages[i].m_rewardID);
             powerItem.UpdateUI(infos, i);
         }
 
@@ -817,7 +817,7 @@ public class RankUI : MonoBehaviour
         int temp = powerStageList.Count;
         for (int i = 0; i < temp; i++)
         {
-            ObjectInfo[] infos = RankManager.Instance.GetReward((int)RankManager.Instance.PowerStages[i].m_rewardID);
+            ObjectInfo[] infos = RankManager.Instance.GetReward(RankManager.Instance.PowerStages[i].m_rewardID);
             powerStageList[i].UpdateUI(infos, i);
         }
     }
@@ -829,7 +829,7 @@ public class RankUI : MonoBehaviour
         int temp = powerStageList.Count;
         for (int i = 0; i < temp; i++)
         {
-            powerStageList[i].UpdateState((EN_AWARDSTATE)(int)RankManager.Instance.PowerStages[i].m_state);
+            powerStageList[i].UpdateState((EN_AWARDSTATE)RankManager.Instance.PowerStages[i].m_state);
         }
 
         m_bar.value = 0.66f;
@@ -858,7 +858,7 @@ public class RankUI : MonoBehaviour
             GameObject go = null;
             for (int i = m_curPowerAwards.Length - temp; i > 0; i--)
             {
-                go = (GameObject)GameObject.Instantiate(m_powerAwardItem.gameObject);
+                go = GameObject.Instantiate(m_powerAwardItem.gameObject);
                 go.SetActive(true);
                 go.transform.SetParent(m_powerAwardGrid.transform);
                 go.transform.localPosition = Vector3.zero;
@@ -910,7 +910,7 @@ public class RankUI : MonoBehaviour
         int temp = powerStageList.Count;
         for (int i = 0; i < temp; i++)
         {
-            powerStageList[i].UpdateState((EN_AWARDSTATE)(int)RankManager.Instance.PowerStages[i].m_state);
+            powerStageList[i].UpdateState((EN_AWARDSTATE)RankManager.Instance.PowerStages[i].m_state);
         }
         vp_GlobalEvent.Send(EventName.PLAYERDATACHANGE);
     }
@@ -922,7 +922,7 @@ public class RankUI : MonoBehaviour
     {
         for (int i = 0; i < RankManager.Instance.PowerStages.Length; i++)
         {
-            if ((int)RankManager.Instance.PowerStages[i].m_state == (int)EN_AWARDSTATE.e_Complete)
+            if (RankManager.Instance.PowerStages[i].m_state == (int)EN_AWARDSTATE.e_Complete)
             {
                 return true;
             }
@@ -935,7 +935,7 @@ public class RankUI : MonoBehaviour
     {
         for (int i = 0; i < RankManager.Instance.PowerStages.Length; i++)
         {
-            if ((int)RankManager.Instance.PowerStages[i].m_state != (int)EN_AWARDSTATE.e_GetOver)
+            if (RankManager.Instance.PowerStages[i].m_state != (int)EN_AWARDSTATE.e_GetOver)
             {
                 return false;
             }
@@ -1054,7 +1054,7 @@ public class RankUI : MonoBehaviour
         GlobalLevelData.Instance.SetModeType(EN_MODETYPE.E_Infinite);
         int tempCurScroll = SaveManager.Instance.GetMaxScrollLevel("maxInfinite");
       
-        GlobalLevelData.Instance.SetScrollLevelCount((int)SaveManager.Instance.GetJumpInfinite(tempCurScroll));
+        GlobalLevelData.Instance.SetScrollLevelCount(SaveManager.Instance.GetJumpInfinite(tempCurScroll));
 
         DoBattle();
     }

@@ -85,7 +85,7 @@ public class SignInCenter : MonoBehaviour
         m_onlineNotice.SetActive(false);
         for (int i = 0; i < SaveManager.Instance.OnlineStates.Length; ++i)
         {
-            if ((int)SaveManager.Instance.OnlineStates[i] == 2)
+            if (SaveManager.Instance.OnlineStates[i] == 2)
             {
                 m_onlineNotice.SetActive(true);
                 break;

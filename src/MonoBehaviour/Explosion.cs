@@ -93,42 +93,42 @@ public class Explosion : MonoBehaviour
     {
 
         float delay = 5f;
-        if (m_itemData.Item_type == (int)ItemUseData.ItemType.Bomb)   //根据物体类型判断是否生成特效爆炸
+        if (m_itemData.Item_type == ItemUseData.ItemType.Bomb)   //根据物体类型判断是否生成特效爆炸
         {
             bombEffect = ResoucesLoading.Instance.Instantiate(ResoucesLoading.OIL_BOMB);
         }
-        else if (m_itemData.Item_type == (int)ItemUseData.ItemType.RPG && PlayerDataManager.GetInstance().m_gameState != GameDefine.E_GameState.E_Ride)
+        else if (m_itemData.Item_type == ItemUseData.ItemType.RPG && PlayerDataManager.GetInstance().m_gameState != GameDefine.E_GameState.E_Ride)
         {
             bombEffect = ResoucesLoading.Instance.Instantiate(ResoucesLoading.RPG_BOMB);
         }
-        else if (m_itemData.Item_type == (int)ItemUseData.ItemType.RPG && PlayerDataManager.GetInstance().m_gameState == GameDefine.E_GameState.E_Ride)
+        else if (m_itemData.Item_type == ItemUseData.ItemType.RPG && PlayerDataManager.GetInstance().m_gameState == GameDefine.E_GameState.E_Ride)
         {
             bombEffect = ResoucesLoading.Instance.Instantiate(ResoucesLoading.RPG_BOMB_BLUE);
         }
-        else if (m_itemData.Item_type == (int)ItemUseData.ItemType.MutilRPG)
+        else if (m_itemData.Item_type == ItemUseData.ItemType.MutilRPG)
         {
             bombEffect = ResoucesLoading.Instance.Instantiate(ResoucesLoading.OIL_BOMB);
         }
-        else if (m_itemData.Item_type == (int)ItemUseData.ItemType.BigBomb
-               || m_itemData.Item_type == (int)ItemUseData.ItemType.EscortRPG
+        else if (m_itemData.Item_type == ItemUseData.ItemType.BigBomb
+               || m_itemData.Item_type == ItemUseData.ItemType.EscortRPG
             )
         {
 
         }
-        else if (m_itemData.Item_type == (int)ItemUseData.ItemType.EnemyClearBomb)
+        else if (m_itemData.Item_type == ItemUseData.ItemType.EnemyClearBomb)
         {
             bombEffect = ResoucesLoading.Instance.Instantiate(ResoucesLoading.AVATAR_BOMBEFFECT);
         }
-        else if (m_itemData.Item_type == (int)ItemUseData.ItemType.SmogBomb)
+        else if (m_itemData.Item_type == ItemUseData.ItemType.SmogBomb)
         {
             bombEffect = ResoucesLoading.Instance.Instantiate(ResoucesLoading.SMOGBOMB);
             delay = 10f;
         }
-        else if (m_itemData.Item_type == (int)ItemUseData.ItemType.LuckFireworks)
+        else if (m_itemData.Item_type == ItemUseData.ItemType.LuckFireworks)
         {
             vp_GlobalEvent.Send(EventName.PLAY_HELICOPTER_FLASH);
         }
-        else if (m_itemData.Item_type == (int)ItemUseData.ItemType.ZombieBomb)
+        else if (m_itemData.Item_type == ItemUseData.ItemType.ZombieBomb)
         {
             bombEffect = GameObject.Instantiate(m_bombEffectSource) as GameObject;
         }
@@ -143,7 +143,7 @@ public class Explosion : MonoBehaviour
             bombEffect.transform.rotation = transform.rotation;
             bombEffect.transform.localRotation = m_rotation;
 
-            if (m_itemData.Item_type == (int)ItemUseData.ItemType.ZombieBomb)
+            if (m_itemData.Item_type == ItemUseData.ItemType.ZombieBomb)
             {
                 TimerUtil.In(delay, RealDisapear, bombEffect);
             }
@@ -238,8 +238,8 @@ public class Explosion : MonoBehaviour
         DamageInfo info = new DamageInfo(_attackSource, m_ExplosionType, transform, m_damageF);
         BattleUtil.AttackMulti(info, m_Radius, layerMask, m_itemData);//造成伤害
 
-        if (bombEffect != null && m_itemData.Item_type != (int)ItemUseData.ItemType.SmogBomb &&
-            m_itemData.Item_type != (int)ItemUseData.ItemType.ZombieBomb)
+        if (bombEffect != null && m_itemData.Item_type != ItemUseData.ItemType.SmogBomb &&
+            m_itemData.Item_type != ItemUseData.ItemType.ZombieBomb)
         {
             AudioMusicManager.Play3DEffectByID("fight_bomb", bombEffect.audio, false);
 

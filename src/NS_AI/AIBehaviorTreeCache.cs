@@ -178,7 +178,7 @@ namespace NS_AI
 
 
 
-            ExternalBehaviorTree tempObj = (ExternalBehaviorTree)Resources.Load<ExternalBehaviorTree>(aiPath);
+            ExternalBehaviorTree tempObj = Resources.Load<ExternalBehaviorTree>(aiPath);
             return tempObj;
         }
 

@@ -327,7 +327,7 @@ public class ChangeWeapon : MonoBehaviour {
 			break;
 
 			case 3:
-			temp = (int)m_BattleWeapons[2].m_pos;
+			temp = m_BattleWeapons[2].m_pos;
 			m_BattleWeapons[2].m_pos = m_BattleWeapons[1].m_pos;
 			m_BattleWeapons[1].m_pos = m_BattleWeapons[0].m_pos;
 			m_BattleWeapons[0].m_pos = temp;

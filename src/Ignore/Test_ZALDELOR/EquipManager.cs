@@ -355,8 +355,8 @@ public class EquipManager : MonoBehaviour
             m_LevelUp.interactable = true;
             m_scheduleImg[0].fillAmount = (float)(int)info.m_level / (float)((int)selectData.m_maxData.m_level+1);
             m_scheduleImg[1].fillAmount = (float)(info.m_hp + nowData.m_hp) / (float)(info.m_hp + selectData.m_maxData.m_hp);
-            m_scheduleImg[2].fillAmount = (float)(info.m_defense + nowData.m_defense) / (float)(info.m_defense + selectData.m_maxData.m_defense);
-            m_scheduleImg[3].fillAmount = (float)(otherOldValue1 + otherOldValue2) / (float)(otherOldValue1 + otherOldValue4);
+            m_scheduleImg[2].fillAmount = (info.m_defense + nowData.m_defense) / (info.m_defense + selectData.m_maxData.m_defense);
+            m_scheduleImg[3].fillAmount = (otherOldValue1 + otherOldValue2) / (otherOldValue1 + otherOldValue4);
             m_nextHpText.text = (info.m_hp + nextData.m_hp).ToString();          
             m_powerNewText.text = (info.m_power + nextData.m_power).ToString();          
             m_levelNewText.text = ((int)info.m_level + 1).ToString();          
@@ -571,7 +571,7 @@ public class EquipManager : MonoBehaviour
                 }
                 for (int i = m_materItems.Count - 1; i < requestCount-1; i++)
                 {
-                    GameObject go = (GameObject)Instantiate(m_materItemPrefab);  
+                    GameObject go = Instantiate(m_materItemPrefab);  
                     EquipMaterItem curFigure = go.GetComponent<EquipMaterItem>();             
                     go.gameObject.SetActive(true);
                     go.transform.parent = m_horizontallGrid.transform;

@@ -132,7 +132,7 @@ public class SucessBoardPvpManager : MonoBehaviour
     {
 	
         int costTime = GameStatistics.GetCostTime();
-         int temp_Min = (int)costTime / 60;
+         int temp_Min = costTime / 60;
          int temp_Sec = costTime - temp_Min * 60;     
 
          m_UseTimeNum.text = string.Format("{0:00}:{1:00}",temp_Min,temp_Sec);

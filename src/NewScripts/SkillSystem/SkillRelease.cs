@@ -153,7 +153,7 @@ public class SkillRelease : MonoBehaviour {
             if (m_SkillCD > 0 && m_skillInfo != null)
             {
                 m_SkillCD -= Time.deltaTime;
-                m_skillInfo.m_skill_CDTime = (float)m_SkillCD;
+                m_skillInfo.m_skill_CDTime = m_SkillCD;
                 m_progress.fillAmount = m_SkillCD / m_skillInfo.m_skill_CD;
             }
         }

@@ -23,12 +23,12 @@ namespace BehaviorDesigner.Runtime.Tasks.Enemy
             float cdTime = m_enemyModel.GetSkillFloatValue(m_skillId, m_param);
             if (!ishasValue)
             {
-                dicSkill.Value.Add(m_skillId, Time.time + (float)cdTime);
+                dicSkill.Value.Add(m_skillId, Time.time + cdTime);
                
             }
             else if(ishasValue && skillTime <= 0f)
             {
-                dicSkill.Value[m_skillId] = Time.time + (float)cdTime;
+                dicSkill.Value[m_skillId] = Time.time + cdTime;
             }
                
             return TaskStatus.Success;

@@ -52,7 +52,7 @@ public class BossCLGSuccessMgr : MonoBehaviour
         int leng = temlist.Length;
         while(j < leng)
         {
-            GameObject temgo = (GameObject)Instantiate(m_itemPrefab);
+            GameObject temgo = Instantiate(m_itemPrefab);
             ItemSlot itemdata = temgo.GetComponent<ItemSlot>();
             m_datalist.Add(itemdata);
             m_uilist.Add(temgo);

@@ -20,7 +20,7 @@ namespace BehaviorDesigner.Runtime.Tasks.Enemy
         {
             SharedInt m_currentCoverIndex = base.Owner.GetVariable("m_currentCoverIndex") as SharedInt;
             int m_coverCount = CoversManager.Instance.GetCoverCount(m_enemyModel.RobotData.m_team);
-            if ((int)m_currentCoverIndex.Value >= m_coverCount)
+            if (m_currentCoverIndex.Value >= m_coverCount)
             {
                 TaskStatus result = TaskStatus.Failure;
                 return result;

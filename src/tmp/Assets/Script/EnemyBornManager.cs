@@ -319,7 +319,7 @@ public class EnemyBornManager : MonoBehaviour
 
         if (GlobalLevelData.Instance.IsStory() && SaveManager.Instance.NoPlayScene((int)GlobalLevelData.Instance.levelNum))
         {
-            if ((int)(GlobalLevelData.Instance.levelNum) == 1 && (int)SaveManager.Instance.loadLevelStatusForLevel(GlobalLevelData.Instance.levelNum) == 1)
+            if ((int)(GlobalLevelData.Instance.levelNum) == 1 && SaveManager.Instance.loadLevelStatusForLevel(GlobalLevelData.Instance.levelNum) == 1)
             {
                 GameObject tmpCameraRoot = CameraManager.GetInstance().PlayCamAnimation("Camera/CameraScene_1_1");
                 TimerUtil.In(10f,RemoveCameraO,tmpCameraRoot);

@@ -72,9 +72,9 @@ public class SwitchManager : MonoBehaviour
         AudioMusicManager.PlayEffectByID("UI_button");
         vp_GlobalEvent<int>.Send("GUIDE_FINISH", 51);
         vp_GlobalEvent<string, string>.Send("GuideSystemEventName", "ClickButton", "aimSwitch");
-        PlayerDataManager.GetInstance().m_SaveIsAssistAaim = (bool)!PlayerDataManager.GetInstance().m_SaveIsAssistAaim;
-        SaveManager.Instance.SaveAssistAim((bool)PlayerDataManager.GetInstance().m_SaveIsAssistAaim);
-        ChangeEffect((bool)!PlayerDataManager.GetInstance().m_SaveIsAssistAaim);
+        PlayerDataManager.GetInstance().m_SaveIsAssistAaim = !PlayerDataManager.GetInstance().m_SaveIsAssistAaim;
+        SaveManager.Instance.SaveAssistAim(PlayerDataManager.GetInstance().m_SaveIsAssistAaim);
+        ChangeEffect(!PlayerDataManager.GetInstance().m_SaveIsAssistAaim);
     }
 
     /// <summary>

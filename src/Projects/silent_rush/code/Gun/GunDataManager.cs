@@ -128,7 +128,7 @@ public class GunDataManager
     public void UseGun(int weaponID)
     {
         GunData data = null;
-        for (int index = 0; index < (int)dataList.Count; index++)
+        for (int index = 0; index < dataList.Count; index++)
         {
             if (dataList[index].WeaponID == weaponID)
             {

@@ -306,7 +306,7 @@ public class TitleMain : MonoBehaviour
 		WeaponDataManager.instance.weaponDataInitLocal();
 		ItemManager.instance.initItems();
 		//读取玩家存储数据
-		if ((int)SaveManager.Instance.LoadFirstGame() == 0)
+		if (SaveManager.Instance.LoadFirstGame() == 0)
 		{
 			GlobalData.IsNewPlayer = true;
 			PlayerDataManager.GetInstance().initDefaultData();
@@ -458,7 +458,7 @@ public class TitleMain : MonoBehaviour
 	private void LuaInit()
 	{
 		//初始化CRC
-		GameObject go = (GameObject)Instantiate(CrcGo);
+		GameObject go = Instantiate(CrcGo);
 		go.name = "CRC";
 	}
 

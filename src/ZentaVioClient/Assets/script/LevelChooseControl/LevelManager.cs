@@ -55,7 +55,7 @@ public class LevelManager : MonoBehaviour
 
     void Awake()
     {
-        m_maxlevelCount = (int)SaveManager.Instance.m_maxLevelCount;
+        m_maxlevelCount = SaveManager.Instance.m_maxLevelCount;
         m_maxSimpleNum = 0;
         m_maxDifficultyNum = m_maxlevelCount / 3;
         m_maxHellNum = m_maxlevelCount / 3 * 2;

@@ -196,7 +196,7 @@ public class DamageHandler : MonoBehaviour
         }
 
 
-        return (float)num;
+        return num;
     }
 
     private float GetEnemyDef(DamageInfo damage)

@@ -64,7 +64,7 @@ public class DebugManager : MonoBehaviour {
             int _residueKillNum = PVP_mode.Instance().getIntById(((int)PvpManager.CurPvpType).ToString(),"PVP_kill")-PvpGameStatistics.GetTeamKillNum(EnemyModel.E_TEAM.Player);
             PvpManager.PvpTeamDic[PvpManager.PVP_Team.PlayerTeam][0].m_kill += _residueKillNum;
             PvpManager.PvpTeamDic[PvpManager.PVP_Team.EnemyTeam][0].m_dead += _residueKillNum;
-            PvpGameStatistics.addTeamKillNumDebug((int)_residueKillNum);
+            PvpGameStatistics.addTeamKillNumDebug(_residueKillNum);
         }
         vp_GlobalEvent<GameDefine.ActionEvent, int>.Send(EventName.ACTIONEVENT, GameDefine.ActionEvent.Event_Victory, 11);
     }
@@ -109,7 +109,7 @@ public class DebugManager : MonoBehaviour {
             int _residueKillNum = PVP_mode.Instance().getIntById(((int)PvpManager.CurPvpType).ToString(), "PVP_kill") - PvpGameStatistics.GetTeamKillNum(EnemyModel.E_TEAM.Enemy);
             PvpManager.PvpTeamDic[PvpManager.PVP_Team.PlayerTeam][0].m_dead += _residueKillNum;
             PvpManager.PvpTeamDic[PvpManager.PVP_Team.EnemyTeam][0].m_kill += _residueKillNum;
-            PvpGameStatistics.addTeamKillNumDebug1((int)_residueKillNum);
+            PvpGameStatistics.addTeamKillNumDebug1(_residueKillNum);
         }
     }
     

@@ -50,7 +50,7 @@ public class TimedWpnItem : MonoBehaviour
         string jjStr = idStr.Substring(_data.m_wpnID.ToString().Length - 1, 1);
         m_power.text = string.Format("战斗力：{0}", WeaponDataManager.instance.GetWeaponData(string.Format("{0}_{1}", tKey, jjStr)).CE.ToString());
         m_time.text = _data.m_owned ? string.Format("有效期：{0}", _data.m_expireTime.ToString("yyyy-MM-dd HH:mm")) : "已过期，请前往商城购买";
-        m_toggle.isOn = m_itemID == (int)SaveManager.Instance.CurTimedWpn();
+        m_toggle.isOn = m_itemID == SaveManager.Instance.CurTimedWpn();
         m_toggle.interactable = _data.m_owned;
         m_buyButton.gameObject.SetActive(!(BuyManager.GetInstance().IsHavedByKindId(_data.m_goodsID)));
         m_shopButton.gameObject.SetActive(!_data.m_owned);

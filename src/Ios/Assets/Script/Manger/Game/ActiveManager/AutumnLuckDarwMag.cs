@@ -129,7 +129,7 @@ public class AutumnLuckDarwMag:PopGiftManager
     public int IsSetPassNewChapter()
     {
         int chapterIndex = SaveManager.Instance.getGeneralMaxPassLevel() / 5;
-        int localIndex = (int)SaveManager.Instance.GetMaxChapter();
+        int localIndex = SaveManager.Instance.GetMaxChapter();
         if (chapterIndex > localIndex)
         {
             int num = chapterIndex - localIndex;

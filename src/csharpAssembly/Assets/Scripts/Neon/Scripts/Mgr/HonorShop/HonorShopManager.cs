@@ -138,7 +138,7 @@ public class HonorShopManager
     }
     public void Reset()
     {
-        for (int i = 0; i < (int)honorshop.Instance().num(); i++)
+        for (int i = 0; i < honorshop.Instance().num(); i++)
         {
             ObscuredString ss = honorshop.Instance().get(i, "goods_ID");
             ObscuredInt buyNumEveryD =goods.Instance().getIntById(ss, "buy_limit");
