@@ -586,8 +586,7 @@ public class GlobalLevelData
         if (IsStory())
         {
             string index = "E_Adventure_enemyPrefeb_" + GetAdvenLevelNum();
-            bool flag = ConfigManager.CsvCache.TryGetValue(index, out reader);
-            if (flag)
+            if (ConfigManager.CsvCache.TryGetValue(index, out reader))
             {
                 return reader;
             }
@@ -647,9 +646,8 @@ public class GlobalLevelData
         else if (IsPvp())
         {
             string index = "E_robotPrefab";
-            bool flag = ConfigManager.CsvCache.TryGetValue(index, out reader);
 
-            if (flag)
+            if (ConfigManager.CsvCache.TryGetValue(index, out reader))
             {
                 return reader;
             }
