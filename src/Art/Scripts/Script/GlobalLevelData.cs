@@ -93,13 +93,13 @@ public class GlobalLevelData
     {
         get
         {
-            int num;
+            int chapter;
             if (levelNum % 5 == 0)
-                num = levelNum / 5;
+                chapter = levelNum / 5;
             else
-                num = levelNum / 5 + 1;
+                chapter = levelNum / 5 + 1;
 
-            return num;
+            return chapter;
         }
     }
 
@@ -330,7 +330,7 @@ public class GlobalLevelData
 
     public string GetLevel(int level)
     {
-        ObscuredInt index = GetLevelPage(level);
+        ObscuredInt page = GetLevelPage(level);
         ObscuredInt levelNum;
         string str;
         if (GetLevelMode(level) == 0)
@@ -349,11 +349,11 @@ public class GlobalLevelData
             levelNum = (level - SaveManager.Instance.m_maxLevelCount/3*2);
         }
 
-        ObscuredInt index2 = (levelNum%5);
-        if (index2 == 0)
-            index2 = 5;
+        ObscuredInt levelInPage = (levelNum%5);
+        if (levelInPage == 0)
+            levelInPage = 5;
 
-        return str + index + "-" + index2;
+        return str + page + "-" + levelInPage;
     }
 
     public int GetLevelMode(int _level)
@@ -387,13 +387,13 @@ public class GlobalLevelData
 
     public int GetLevelPageEx(int levelNum)
     {
-        int num;
+        int page;
         if (levelNum % 5 == 0)
-            num = levelNum / 5;
+            page = levelNum / 5;
         else
-            num = levelNum / 5 + 1;
+            page = levelNum / 5 + 1;
 
-        return num;
+        return page;
     }
 
     public void SetModeType(EN_MODETYPE modeType)
@@ -555,11 +555,11 @@ public class GlobalLevelData
 
     public void PvpAsynEnd()
     {
-        int num = DropItemDataManger.Instance.GetDropRealItemNumByType((int) DropItemType.KillSoldiersTarget);
+        int goldCount = DropItemDataManger.Instance.GetDropRealItemNumByType((int) DropItemType.KillSoldiersTarget);
         GameDefine.ObjectInfo cObject;
         cObject = new GameDefine.ObjectInfo();
         cObject.objectType = GameDefine.EN_ObjectType.ObjectGold;
-        cObject.objectNum = num;
+        cObject.objectNum = goldCount;
         AddObjectManager.Instance.AddObjectByObjectInfo(cObject, (int) EN_AddObjectType.E_KillEnemy);
     }
 
@@ -585,90 +585,90 @@ public class GlobalLevelData
         CSVReader reader;
         if (IsStory())
         {
-            string index = "E_Adventure_enemyPrefeb_" + GetAdvenLevelNum();
-            if (ConfigManager.CsvCache.TryGetValue(index, out reader))
+            string cacheKey = "E_Adventure_enemyPrefeb_" + GetAdvenLevelNum();
+            if (ConfigManager.CsvCache.TryGetValue(cacheKey, out reader))
             {
                 return reader;
             }
 
-            string key1 = "enemy";
-            string title1 = "actor/enemy/";
+            string prefabPrefix = "enemy";
+            string prefabFolder = "actor/enemy/";
 
             reader = new CSVReader("PREFEB_ENEMY_CONFIG");
-            reader.FileName = index;
+            reader.FileName = cacheKey;
 
-            int num = level_all.Instance().num();
-            int num1 = (int) GetAdvenLevelNum();
-            for (int index1 = 0; index1 < num; index1++)
+            int rowCount = level_all.Instance().num();
+            int adventureLevel = (int) GetAdvenLevelNum();
+            for (int row = 0; row < rowCount; row++)
             {
-                int num3 = level_all.Instance().getInt(index1, "fileo");
-                if (num3 == num1)
+                int levelFile = level_all.Instance().getInt(row, "fileo");
+                if (levelFile == adventureLevel)
                 {
-                    string id1 = level_all.Instance().get(index1, "enemy_ID");
-                    int num4 = enemy.Instance().getIntById(id1, "enemy_model");
-                    string key2 = key1 + num4;
+                    string enemyId = level_all.Instance().get(row, "enemy_ID");
+                    int modelId = enemy.Instance().getIntById(enemyId, "enemy_model");
+                    string prefabName = prefabPrefix + modelId;
 
-                    if (!reader.Datadic.ContainsKey(key2))
+                    if (!reader.Datadic.ContainsKey(prefabName))
                     {
-                        Dictionary<string, string> data1 = new Dictionary<string, string>();
-                        data1.Add("name", key2);
-                        data1.Add("path", title1);
-                        data1.Add("count", "1");
-                        reader.Datadic.Add(key2, data1);
-                        reader.DataList.Add(data1);
+                        Dictionary<string, string> entry = new Dictionary<string, string>();
+                        entry.Add("name", prefabName);
+                        entry.Add("path", prefabFolder);
+                        entry.Add("count", "1");
+                        reader.Datadic.Add(prefabName, entry);
+                        reader.DataList.Add(entry);
                     }
 
-                    id1 = level_all.Instance().get(index1, "pm_ID");
-                    if (id1 != "-1" && !string.IsNullOrEmpty(id1))
+                    enemyId = level_all.Instance().get(row, "pm_ID");
+                    if (enemyId != "-1" && !string.IsNullOrEmpty(enemyId))
                     {
-                        num4 = enemy.Instance().getIntById(id1, "enemy_model");
-                        key2 = key1 + num4;
+                        modelId = enemy.Instance().getIntById(enemyId, "enemy_model");
+                        prefabName = prefabPrefix + modelId;
 
-                        if ((num4 != -1) && !reader.Datadic.ContainsKey(key2))
+                        if ((modelId != -1) && !reader.Datadic.ContainsKey(prefabName))
                         {
-                            Dictionary<string, string> data2 = new Dictionary<string, string>();
-                            data2.Add("name", key2);
-                            data2.Add("path", title1);
-                            data2.Add("count", "1");
-                            reader.Datadic.Add(key2, data2);
-                            reader.DataList.Add(data2);
+                            Dictionary<string, string> entry = new Dictionary<string, string>();
+                            entry.Add("name", prefabName);
+                            entry.Add("path", prefabFolder);
+                            entry.Add("count", "1");
+                            reader.Datadic.Add(prefabName, entry);
+                            reader.DataList.Add(entry);
                         }
                     }
                 }
-                else if (num3 > Instance.levelNum)
+                else if (levelFile > Instance.levelNum)
                 {
                     break;
                 }
             }
 
-            ConfigManager.CsvCache.Add(index, reader);
+            ConfigManager.CsvCache.Add(cacheKey, reader);
         }
         else if (IsPvp())
         {
-            string index = "E_robotPrefab";
+            string cacheKey = "E_robotPrefab";
 
-            if (ConfigManager.CsvCache.TryGetValue(index, out reader))
+            if (ConfigManager.CsvCache.TryGetValue(cacheKey, out reader))
             {
                 return reader;
             }
 
-            string key1 = "robot";
-            string title1 = "actor/robot/";
+            string prefabPrefix = "robot";
+            string prefabFolder = "actor/robot/";
             reader = new CSVReader("PREFEB_ENEMY_CONFIG");
-            reader.FileName = index;
+            reader.FileName = cacheKey;
 
             for (int i = 1; i <= 3; i++)
             {
-                string key2 = key1 + i;
-                Dictionary<string, string> data1 = new Dictionary<string, string>();
-                data1.Add("name", key2);
-                data1.Add("path", title1);
-                data1.Add("count", "1");
-                reader.Datadic.Add(key2, data1);
-                reader.DataList.Add(data1);
+                string prefabName = prefabPrefix + i;
+                Dictionary<string, string> entry = new Dictionary<string, string>();
+                entry.Add("name", prefabName);
+                entry.Add("path", prefabFolder);
+                entry.Add("count", "1");
+                reader.Datadic.Add(prefabName, entry);
+                reader.DataList.Add(entry);
             }
 
-            ConfigManager.CsvCache.Add(index, reader);
+            ConfigManager.CsvCache.Add(cacheKey, reader);
         }
         else
         {
