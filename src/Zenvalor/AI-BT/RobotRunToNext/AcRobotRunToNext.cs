@@ -42,14 +42,14 @@ namespace BehaviorDesigner.Runtime.Tasks.Enemy
         private void GetNextTarget()
         {
             
-            Vector3 vector3 = CoversManager.Instance.UseCoverSubPos(m_currentCoverIndex.Value, m_enemyModel.RobotData.m_team, m_enemyModel.ID, m_enemyModel);
+            Vector3 nextPos = CoversManager.Instance.UseCoverSubPos(m_currentCoverIndex.Value, m_enemyModel.RobotData.m_team, m_enemyModel.ID, m_enemyModel);
             var cp = CoversManager.Instance.GetCoverByIndex(m_enemyModel.RobotData.m_team, m_currentCoverIndex.Value);
-            vector3 -= cp.targetTransform.rotation * (Vector3.back * m_back_distance);
-            m_enemyModel.RobotData.m_nextPos = vector3;
+            nextPos -= cp.targetTransform.rotation * (Vector3.back * m_back_distance);
+            m_enemyModel.RobotData.m_nextPos = nextPos;
             m_allNextTarget.Value.Remove(m_nextTarget.Value);
-            m_allNextTarget.Value.Add(vector3);
-            base.Owner.SetVariableValue("m_nextTarget", vector3);
-            m_enemyModel.NextTarget = vector3;
+            m_allNextTarget.Value.Add(nextPos);
+            base.Owner.SetVariableValue("m_nextTarget", nextPos);
+            m_enemyModel.NextTarget = nextPos;
 
         }
         

@@ -55,8 +55,8 @@ namespace BehaviorDesigner.Runtime.Tasks.Enemy
             }
             else
             {
-                Vector3 vector3 = m_nextTarget.Value - m_enemyModel.transform.position;
-                m_enemyModel.transform.rotation = Quaternion.Lerp(m_enemyModel.transform.rotation, Quaternion.LookRotation(vector3), 10f * Time.deltaTime);
+                Vector3 toTarget = m_nextTarget.Value - m_enemyModel.transform.position;
+                m_enemyModel.transform.rotation = Quaternion.Lerp(m_enemyModel.transform.rotation, Quaternion.LookRotation(toTarget), 10f * Time.deltaTime);
 
             }
             return TaskStatus.Failure;

@@ -41,9 +41,9 @@ namespace BehaviorDesigner.Runtime.Tasks.Enemy
             int playerPt = csvData.getIntById(id, "player_pt");
 
             GameController controller = vp_GlobalEventReturn<GameController>.Send(EventName.GET_GAME_CONTROLLER);
-            Vector3 vector3 = controller.m_playerinfoDIC[playerPt].transform.position;
+            Vector3 targetPos = controller.m_playerinfoDIC[playerPt].transform.position;
 
-            base.Owner.SetVariableValue("m_nextTarget", vector3);
+            base.Owner.SetVariableValue("m_nextTarget", targetPos);
 
         }
         #endregion
