@@ -83,42 +83,42 @@ namespace BehaviorDesigner.Runtime.Tasks.Enemy
 					Transform transform = EnemyBornManager.Instance.Blindage.Find(text);
 					for (int j = 0; j < this.m_blindCount; j++)
 					{
-						Vector3 vector;
-						Vector3 vector2;
+						Vector3 offset;
+						Vector3 targetPos;
 						int num = j;
 						switch (num)
 						{
 							case 0:
-								vector = Vector3.zero;
-								vector2 = transform.transform.position + Vector3.back * 0.7f;
+								offset = Vector3.zero;
+								targetPos = transform.transform.position + Vector3.back * 0.7f;
 								break;
 							case 1:
-								vector = Vector3.left * this.m_distance;
-								vector2 = transform.transform.position + transform.transform.rotation * (Vector3.back * this.m_back_distance + vector);
+								offset = Vector3.left * this.m_distance;
+								targetPos = transform.transform.position + transform.transform.rotation * (Vector3.back * this.m_back_distance + offset);
 								break;
 							case 2:
-								vector = Vector3.right * this.m_distance;
-								vector2 = transform.transform.position + transform.transform.rotation * (Vector3.back * this.m_back_distance + vector);
+								offset = Vector3.right * this.m_distance;
+								targetPos = transform.transform.position + transform.transform.rotation * (Vector3.back * this.m_back_distance + offset);
 								break;
 							default:
-								vector = Vector3.zero;
-								vector2 = transform.transform.position;
+								offset = Vector3.zero;
+								targetPos = transform.transform.position;
 								break;
 						}
 						if (transform == null)
 						{
 							LogSystem.Logger.Log("can not find " + text);
 						}
-						this.m_allTarget.Value.Add(vector2);
+						this.m_allTarget.Value.Add(targetPos);
 						Blindage value;
 						value.name = text;
 						value.layer = transform.gameObject.layer;
 						value.point = j;
 						value.blindage = i;
-						this.m_dicVec3.Value.Add(vector2, value);
+						this.m_dicVec3.Value.Add(targetPos, value);
 						if (i == 0)
 						{
-							this.m_firstTargets.Add(vector2);
+							this.m_firstTargets.Add(targetPos);
 						}
 					}
 				}

@@ -34,13 +34,13 @@ namespace BehaviorDesigner.Runtime.Tasks.Enemy
 				{
 					float aiFloatValue = this.m_enemyModel.GetAiFloatValue(this.m_lowtime);
 					float aiFloatValue2 = this.m_enemyModel.GetAiFloatValue(this.m_uppertime);
-					float num = UnityEngine.Random.Range(aiFloatValue, aiFloatValue2);
-					base.Owner.SetVariableValue("m_aiTime", Time.time + num);
+					float aiTime = UnityEngine.Random.Range(aiFloatValue, aiFloatValue2);
+					base.Owner.SetVariableValue("m_aiTime", Time.time + aiTime);
 				}
 				else
 				{
-					float num2 = this.m_aiTime;
-					base.Owner.SetVariableValue("m_aiTime", Time.time + num2);
+					float aiTime = this.m_aiTime;
+					base.Owner.SetVariableValue("m_aiTime", Time.time + aiTime);
 				}
 				result = TaskStatus.Success;
 			}

@@ -32,9 +32,9 @@ namespace BehaviorDesigner.Runtime.Tasks.Enemy
 				sharedFloatDic.Value.Clear();
 				for (int i = 0; i < this.m_skillIds.Value.Count; i++)
 				{
-					string text = this.m_skillIds.Value[i];
-					float skillFloatValue = this.m_enemyModel.GetSkillFloatValue(text, this.m_param);
-					sharedFloatDic.Value.Add(text, Time.time + skillFloatValue);
+					string skillId = this.m_skillIds.Value[i];
+					float skillFloatValue = this.m_enemyModel.GetSkillFloatValue(skillId, this.m_param);
+					sharedFloatDic.Value.Add(skillId, Time.time + skillFloatValue);
 				}
 				if (GlobalLevelData.Instance.IsBossCLG() && !string.IsNullOrEmpty(this.m_param2))
 				{
@@ -43,9 +43,9 @@ namespace BehaviorDesigner.Runtime.Tasks.Enemy
 					sharedFloatDic2.Value.Clear();
 					for (int j = 0; j < this.m_skillIds.Value.Count; j++)
 					{
-						string text2 = this.m_skillIds.Value[j];
-						float skillFloatValue2 = this.m_enemyModel.GetSkillFloatValue(text2, this.m_param2);
-						sharedFloatDic2.Value.Add(text2, skillFloatValue2);
+						string skillId = this.m_skillIds.Value[j];
+						float skillFloatValue2 = this.m_enemyModel.GetSkillFloatValue(skillId, this.m_param2);
+						sharedFloatDic2.Value.Add(skillId, skillFloatValue2);
 					}
 				}
 				return TaskStatus.Success;

@@ -31,7 +31,7 @@ namespace BehaviorDesigner.Runtime.Tasks.Enemy
 		{
 			GameObject obj = ResoucesLoading.Instance.Instantiate(ResoucesLoading.ENEMYGRENADE, this.m_rhand.position, Quaternion.Euler(0f, 0f, 0f));
 			this.m_gren = obj.GetComponent<Grenades>();
-			Robot.IRobotData obj2 = this.m_enemyModel.gameObject.GetComponents<Component>()
+			Robot.IRobotData robotData = this.m_enemyModel.gameObject.GetComponents<Component>()
 				.OfType<Robot.IRobotData>().FirstOrDefault<Robot.IRobotData>();
 			if (GlobalLevelData.Instance.IsPvp() && this.m_enemyModel.RobotData.m_team == EnemyModel.E_TEAM.Enemy)
 			{
