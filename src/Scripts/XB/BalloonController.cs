@@ -161,12 +161,12 @@ public class BalloonController : MonoBehaviour
         for (int i = 0; i < 20; ++i)
         {
 
-            int id1 = UnityEngine.Random.Range(0, m_indexMap.Count);
-            int id2 = UnityEngine.Random.Range(0, m_indexMap.Count);
+            int first = UnityEngine.Random.Range(0, m_indexMap.Count);
+            int second = UnityEngine.Random.Range(0, m_indexMap.Count);
 
-            int num = indexnum[id1];
-            indexnum[id1] = indexnum[id2];
-            indexnum[id2] = num;
+            int num = indexnum[first];
+            indexnum[first] = indexnum[second];
+            indexnum[second] = num;
         }
 
         for (int i = 0; i < _num; ++i)

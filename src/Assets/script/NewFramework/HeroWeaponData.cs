@@ -726,13 +726,13 @@ public class HeroWeaponData
 
     public static Quaternion GetRandomRotation(HeroWeaponData wd, Quaternion _value)
     {
-        float num = (float)wd.accuracy_angle;
-        float num2 = (float)wd.Weapon_accuracy;
-        float num3 = vp_GlobalEventReturn<float>.Send(EventName.GETCROSSHAIRDISTANCE);
+        float accuracyAngle = (float)wd.accuracy_angle;
+        float accuracy = (float)wd.Weapon_accuracy;
+        float crosshairDistance = vp_GlobalEventReturn<float>.Send(EventName.GETCROSSHAIRDISTANCE);
         Quaternion a = _value;
         Vector3 eulerAngles = a.eulerAngles;
-        float x = Random.Range(-num * (1f - num2) * (1f + num3 * (float)wd.para_1), num * (1f - num2) * (1f + num3 * (float)wd.para_1));
-        float y = Random.Range(-num * (1f - num2) * (1f + num3 * (float)wd.para_1), num * (1f - num2) * (1f + num3 * (float)wd.para_1));
+        float x = Random.Range(-accuracyAngle * (1f - accuracy) * (1f + crosshairDistance * (float)wd.para_1), accuracyAngle * (1f - accuracy) * (1f + crosshairDistance * (float)wd.para_1));
+        float y = Random.Range(-accuracyAngle * (1f - accuracy) * (1f + crosshairDistance * (float)wd.para_1), accuracyAngle * (1f - accuracy) * (1f + crosshairDistance * (float)wd.para_1));
         Vector3 eulers = new Vector3(eulerAngles.x + x, eulerAngles.y + y, eulerAngles.z);
         a = Quaternion.Euler(eulers);
         return a;

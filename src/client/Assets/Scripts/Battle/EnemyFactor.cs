@@ -148,15 +148,15 @@ public class EnemyFactor : MonoBehaviour
 		if (GlobalLevelData.Instance.IsBase())
 		{
 			PVP_factor factor = BaseData.Instance.BaseFightData.Factor;
-			float num2 = (float)BaseData.Instance.BaseFightData.DefendExtra;
+			float defendExtra = (float)BaseData.Instance.BaseFightData.DefendExtra;
 			this.m_nItemPowerF = factor.enemy_item_demage;
 			this.m_nWeaponAttackF = factor.enemy_atk_demage;
 			this.m_nSnipeAttackF = factor.enemy_sniper_demage;
-			this.m_nDefendF = factor.enemy_defense * (1f + num2);
-			this.m_normalBloodF = factor.enemy_hp * (1f + num2);
+			this.m_nDefendF = factor.enemy_defense * (1f + defendExtra);
+			this.m_normalBloodF = factor.enemy_hp * (1f + defendExtra);
 			this.m_cannonAttackF = factor.enemy_connon_demage;
-			this.m_cannonBloodF = factor.enemy_connon_hp * (1f + num2);
-			this.m_mainBloodF = factor.enemy_fort_hp * (1f + num2);
+			this.m_cannonBloodF = factor.enemy_connon_hp * (1f + defendExtra);
+			this.m_mainBloodF = factor.enemy_fort_hp * (1f + defendExtra);
 			ObscuredFloat power = BaseData.Instance.BaseFightData.Power;
 			e.ItemData.Item_damage_lower = power * (float)this.NItemPowerF;
 			e.ItemData.Item_damage_upper = power * (float)this.NItemPowerF;

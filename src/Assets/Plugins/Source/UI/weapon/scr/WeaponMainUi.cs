@@ -140,9 +140,9 @@ public class WeaponMainUi : MonoBehaviour
 
         if (WeaponDataManager.instance.m_compareModel == WeaponDataManager.WEAPONCOMPAREMAX)
         {
-            int key2 = wpnID * 1000 +  WeaponDataManager.WEAPONMAXLEVEL;
+            int maxLevelKey = wpnID * 1000 +  WeaponDataManager.WEAPONMAXLEVEL;
 
-            iPower =  wpnConfig.Instance().getIntById(wpnID.ToString(), "wpn_combat") + wpn_up.Instance().getIntById(key2.ToString(), "wpn_combat_add");
+            iPower =  wpnConfig.Instance().getIntById(wpnID.ToString(), "wpn_combat") + wpn_up.Instance().getIntById(maxLevelKey.ToString(), "wpn_combat_add");
 
             m_buttonLevelCompare.sprite = m_sprite[6];
             m_buttonMaxCompare.sprite = m_sprite[7];
