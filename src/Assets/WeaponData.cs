@@ -370,14 +370,14 @@ public partial class WeaponData
         if (wpn_type == 1)
         {
             Quaternion _inital_Rotation = Quaternion.Euler(Vector3.zero);
-            float[] array1 = { 0.3f, 0, -0.3f };
-            float[] array2 = { 0.3f, 0, -0.3f };
-            for (int i = 0; i < array1.Length; i++)
+            float[] pitchOffsets = { 0.3f, 0, -0.3f };
+            float[] yawOffsets = { 0.3f, 0, -0.3f };
+            for (int i = 0; i < pitchOffsets.Length; i++)
             {
-                for (int j = 0; j < array2.Length; j++)
+                for (int j = 0; j < yawOffsets.Length; j++)
                 {
                     Vector3 _value = _inital_Rotation.eulerAngles;
-                    Quaternion _rotate = Quaternion.Euler(_value.x + array1[i], _inital_Rotation.eulerAngles.y + array2[j], _inital_Rotation.eulerAngles.z);
+                    Quaternion _rotate = Quaternion.Euler(_value.x + pitchOffsets[i], _inital_Rotation.eulerAngles.y + yawOffsets[j], _inital_Rotation.eulerAngles.z);
                     var _prt = UnityEngine.Object.Instantiate(Resources.Load("effect/laser1"), slot.position, slot.rotation * _rotate) as GameObject;
                     _prt.transform.parent = slot;
                     _prt.transform.localScale = Vector3.one;

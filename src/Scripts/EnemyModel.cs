@@ -701,11 +701,11 @@ public class EnemyModel : MonoBehaviour, RoleManager.IGetRoleData
             }
             wpn_all_ID = string.Format("611{0}{1}", s, PveManager.Instance.GetModeId());
 
-            var str = enemy.Instance().getById(enemy_ID, "item_ID").Split('|');
-            foreach (string str1 in str)
+            var itemIds = enemy.Instance().getById(enemy_ID, "item_ID").Split('|');
+            foreach (string itemId in itemIds)
             {
                 var t = new ItemUseData();
-                t.LoadDataById(str1);
+                t.LoadDataById(itemId);
                 t.Item_damage_lower = pve_level_mode.Instance().getFloatById(PveManager.Instance.GetModeId(), "items_demage");
                 t.Item_damage_upper = pve_level_mode.Instance().getFloatById(PveManager.Instance.GetModeId(), "items_demage");
                 RobotData.m_items.Add(t);
@@ -730,11 +730,11 @@ public class EnemyModel : MonoBehaviour, RoleManager.IGetRoleData
 
         if (enemy_type == (int)E_ENEMY_TYPE.Actor || (enemy_type == (int)E_ENEMY_TYPE.PVE_ROBOT && GlobalLevelData.Instance.IsBossCLG()))
         {
-            var str = enemy.Instance().getById(enemy_ID, "item_ID").Split('|');
-            foreach (string str1 in str)
+            var itemIds = enemy.Instance().getById(enemy_ID, "item_ID").Split('|');
+            foreach (string itemId in itemIds)
             {
                 var t = new ItemUseData();
-                t.LoadDataById(str1);
+                t.LoadDataById(itemId);
                 t.Item_damage_lower = 10;
                 t.Item_damage_upper = 100;
                 RobotData.m_items.Add(t);
@@ -794,12 +794,12 @@ public class EnemyModel : MonoBehaviour, RoleManager.IGetRoleData
             string s = i.ToString();
             string L = UnityEngine.Random.Range(1, 4).ToString();
             wpn_all_ID = string.Format("71{0}0{1}001", L, s);
-            var str = enemy.Instance().getById(enemy_ID, "item_ID").Split('|');
-            foreach (string str1 in str)
+            var itemIds = enemy.Instance().getById(enemy_ID, "item_ID").Split('|');
+            foreach (string itemId in itemIds)
             {
                 var an = enemy.Instance().getFloatById(enemy_ID, "item_power");
                 var t = new ItemUseData();
-                t.LoadDataById(str1);
+                t.LoadDataById(itemId);
                 RobotData.m_items.Add(t);
             }
 
@@ -931,12 +931,12 @@ public class EnemyModel : MonoBehaviour, RoleManager.IGetRoleData
                 RobotData.m_firstSpawn = true;
             }
 
-            var str = enemy.Instance().getById(enemy_ID, "item_ID").Split('|');
-            foreach (string str1 in str)
+            var itemIds = enemy.Instance().getById(enemy_ID, "item_ID").Split('|');
+            foreach (string itemId in itemIds)
             {
                 var an = enemy.Instance().getFloatById(enemy_ID, "item_power");
                 var t = new ItemUseData();
-                t.LoadDataById(str1);
+                t.LoadDataById(itemId);
                 RobotData.m_items.Add(t);
             }
         }
