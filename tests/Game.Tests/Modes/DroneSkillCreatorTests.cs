@@ -4,7 +4,7 @@ using Xunit;
 
 // The drone's active skill (DroneSkill_Creator.unfold): one missile per active enemy of the battle leaves the player
 // for that enemy, with the damage of the equipped drone's skill (uac_skill_active_step x drone level); the
-// missile's own flight is in Game2d/DroneSkillTests.
+// missile's own flight is in Game/DroneSkillTests.
 public class DroneSkillCreatorTests
 {
     [Fact]
