@@ -26,6 +26,18 @@ static class UiKit
         return root;
     }
 
+    // The weapon exchange screen (WeaponExchangeUI) with the children it looks up: the owned gun (four stars) against
+    // the exchangeable one, the exchange button and the success panel.
+    public static WeaponExchangeUI WeaponExchange(GameObject root)
+    {
+        const string o = "ExchangePanel/OwnedWeapon/", e = "ExchangePanel/ExchangeableWeapon/";
+        Build(root, o + "Name:Text", o + "FirePower:Text", o + "Level:Text", o + "WeaponImage:Image",
+            e + "Name:Text", e + "FirePower:Text", e + "Level:Text", e + "WeaponImage:Image", "ExchangePanel/ExchangeButton:Button",
+            "ExchangePanel/ExchangeButton/ExchangeText:Text", "SuccessPanel/Name:Text", "SuccessPanel/ExchangWeapon:Image",
+            "SuccessPanel/EquipButton:Button", "SuccessPanel/CancelButton:Button", o + "Stars/a", o + "Stars/b", o + "Stars/c", o + "Stars/d");
+        return root.AddComponent<WeaponExchangeUI>();
+    }
+
     // The main menu's first weapon slot (MianWeaponSwitch), with the weapon screen prefab the menu opens from it and the
     // menu's cameras (the gun camera off).
     public static GameObject MenuWeaponSlot()

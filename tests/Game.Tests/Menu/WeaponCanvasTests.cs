@@ -53,13 +53,7 @@ public class WeaponCanvasTests
         FreshGuns();
         new GameObject("gun");
         GameObject root = UiKit.WeaponCanvas(new GameObject("WeaponCanvas"));
-        const string e = "ExchangePanel/";
-        GameObject exchange = UiKit.Build(root.transform.Find("weaponExchangePanel").gameObject, e + "OwnedWeapon/Name:Text",
-            e + "OwnedWeapon/FirePower:Text", e + "OwnedWeapon/Level:Text", e + "OwnedWeapon/WeaponImage:Image", e + "OwnedWeapon/Stars/s0",
-            e + "ExchangeableWeapon/Name:Text", e + "ExchangeableWeapon/FirePower:Text", e + "ExchangeableWeapon/Level:Text",
-            e + "ExchangeableWeapon/WeaponImage:Image", e + "ExchangeButton:Button", e + "ExchangeButton/ExchangeText:Text", "SuccessPanel/Name:Text",
-            "SuccessPanel/ExchangWeapon:Image", "SuccessPanel/EquipButton:Button", "SuccessPanel/CancelButton:Button");
-        exchange.AddComponent<WeaponExchangeUI>();
+        UiKit.WeaponExchange(root.transform.Find("weaponExchangePanel").gameObject);
         MainFunc.m_gunUi = new GameObject("GunCamera");
         root.SetActive(true);
         var ui = root.GetComponent<WeaponCanvasUI>();

@@ -21,11 +21,8 @@ public class WeaponExchangeGiftTests
         FreshGuns();
         GunData owned = GunDataManager.Instance.AddGun(1, 3);
         const string o = "ExchangePanel/OwnedWeapon/", e = "ExchangePanel/ExchangeableWeapon/";
-        GameObject root = UiKit.Build(new GameObject("WeaponExchange"), o + "Name:Text", o + "FirePower:Text", o + "Level:Text", o + "WeaponImage:Image",
-            e + "Name:Text", e + "FirePower:Text", e + "Level:Text", e + "WeaponImage:Image", "ExchangePanel/ExchangeButton:Button",
-            "ExchangePanel/ExchangeButton/ExchangeText:Text", "SuccessPanel/Name:Text", "SuccessPanel/ExchangWeapon:Image",
-            "SuccessPanel/EquipButton:Button", "SuccessPanel/CancelButton:Button", o + "Stars/a", o + "Stars/b", o + "Stars/c", o + "Stars/d");
-        var ui = root.AddComponent<WeaponExchangeUI>();
+        GameObject root = new GameObject("WeaponExchange");
+        var ui = UiKit.WeaponExchange(root);
         ui.RefreshUI(owned);
         Assert.Equal("M4A1", UiKit.Text(ui, o + "Name"));
         Assert.Equal("HK416", UiKit.Text(ui, e + "Name"));
