@@ -14,24 +14,33 @@ public class RobotDamageTests
         return info;
     }
 
-    [Fact]
-    public void HitsTakeTheAttackLessDefenceAndTheLastOneKillsTheRobot()
+    // A pvp robot of the enemy team (health out of 100, defence) with its damage handler and an enemy-layer body, woken
+    // by the engine.
+    static EnemyModel Robot(float hp, float def)
     {
         EngineLoop.Reset();
         GlobalLevelData.Instance.SetModeType(EN_MODETYPE.E_Adventure);
-        PvpGameStatistics.ClearData();
         EnemyModel robot = AiKit.Enemy((int)EnemyModel.E_ENEMY_TYPE.PVE_ROBOT, "robot");
         robot.RobotData.m_team = EnemyModel.E_TEAM.Enemy;
         robot.Loaded = true;
-        robot.Enemy_def = 5f;
         robot.enemy_HP = 100f;
-        robot.Enemy_CurrentHp = 100f;
+        robot.Enemy_CurrentHp = hp;
+        robot.Enemy_def = def;
         robot.gameObject.AddComponent<Robot.PvpEnemy>();
         robot.gameObject.AddComponent<Robot.RobotDamage>();
         GameObject bodyObject = robot.transform.Find("body").gameObject;
         bodyObject.layer = Layers.Enemy;
-        Collider body = bodyObject.AddComponent<BoxCollider>();
+        bodyObject.AddComponent<BoxCollider>();
         EngineLoop.Step();
+        return robot;
+    }
+
+    [Fact]
+    public void HitsTakeTheAttackLessDefenceAndTheLastOneKillsTheRobot()
+    {
+        PvpGameStatistics.ClearData();
+        EnemyModel robot = Robot(100f, 5f);
+        Collider body = robot.transform.Find("body").GetComponent<Collider>();
 
         vp_TargetEvent<DamageInfo>.Send(robot.gameObject, EventName.DAMAGE, Blast(body, 30f));
         Assert.Equal(75f, (float)robot.Enemy_CurrentHp);
@@ -58,23 +67,11 @@ public class RobotDamageTests
     [Fact]
     public void GroundSpikePoisonKillsARobotItTakesToZero()
     {
-        EngineLoop.Reset();
-        GlobalLevelData.Instance.SetModeType(EN_MODETYPE.E_Adventure);
         var saved = new Dictionary<PvpManager.PVP_Team, List<RobotData>>(PvpManager.PvpTeamDic);
         PvpManager.PvpTeamDic.Clear();
         PvpManager.PvpTeamDic[PvpManager.PVP_Team.EnemyTeam] = new List<RobotData> { new RobotData { m_id = 1 } };
-        EnemyModel robot = AiKit.Enemy((int)EnemyModel.E_ENEMY_TYPE.PVE_ROBOT, "robot");
-        robot.RobotData.m_team = EnemyModel.E_TEAM.Enemy;
-        robot.Loaded = true;
+        EnemyModel robot = Robot(0.15f, 0f);
         robot.m_Idrobot = "1";
-        robot.enemy_HP = 100f;
-        robot.Enemy_CurrentHp = 0.15f;
-        robot.gameObject.AddComponent<Robot.PvpEnemy>();
-        robot.gameObject.AddComponent<Robot.RobotDamage>();
-        GameObject bodyObject = robot.transform.Find("body").gameObject;
-        bodyObject.layer = Layers.Enemy;
-        bodyObject.AddComponent<BoxCollider>();
-        EngineLoop.Step();
 
         new GameObject("spike").AddComponent<GroundSpike>();
         EngineLoop.RunFrames(5);
