@@ -6,9 +6,10 @@ using UnityEngine;
 using Xunit;
 
 // Boss skills that leave an object in the scene: the zombie boss's storm (warning after param_2 s, storm after
-// param_3 s more, lasting param_4 s, only with a player-side target), and the cowboy's fire bomb, held in his hand,
-// thrown at the rpg target in the skill's flight time (param_3) and burning the ground where it lands; the challenge
-// boss's crazy turn: dust rises at the third zone, then its storm (skill 4105) starts from it toward the player.
+// param_3 s more, lasting param_4 s, only with a player-side target, none if the target is gone at the warning), and
+// the cowboy's fire bomb, held in his hand, thrown at the rpg target in the skill's flight time (param_3) and burning
+// the ground where it lands; the challenge boss's crazy turn: dust rises at the third zone, then its storm (skill
+// 4105) starts from it toward the player.
 public class BossSkillEffectTaskTests
 {
     static GameObject PoolPrefab(string name, params System.Type[] components)
@@ -57,6 +58,38 @@ public class BossSkillEffectTaskTests
         EngineLoop.RunFrames(20);
         Assert.False(blow.activeSelf);
         Assert.False(storm.activeSelf);
+    }
+
+    // The storm's target gone when its warning comes (the only player-side robot removed): it warns of nothing and
+    // never blows, and nothing fails.
+    [Fact]
+    public void StormWhoseTargetIsGoneAtTheWarningNeverBlows()
+    {
+        EngineLoop.Reset();
+        GlobalLevelData.Instance.SetModeType(EN_MODETYPE.E_Adventure);
+        AiKit.Pools("ef_M_zombie_boss1@storm");
+        PoolPrefab("Storm", typeof(AudioSource), typeof(StormSkill));
+        EnemyModel boss = AiKit.Enemy((int)EnemyModel.E_ENEMY_TYPE.ZOMBIE_BOSS1);
+        AiKit.SetVar(boss, "m_curSkillId", "10301");
+        AiKit.SetVar(boss, "m_AimTargetV", Vector3.zero);
+        EnemyModel player = AiKit.Enemy((int)EnemyModel.E_ENEMY_TYPE.PVE_ROBOT, "ally");
+        player.RobotData.m_team = EnemyModel.E_TEAM.Player;
+        Assert.Equal(TaskStatus.Success, AiKit.Run(boss, new AcPlayStormSkill()));
+        boss.GetComponent<BehaviorTree>().DisableBehavior();
+        Object.DestroyImmediate(player.gameObject);
+        int errors = 0;
+        Application.LogCallback log = (text, stack, type) => errors += type == LogType.Error || type == LogType.Exception ? 1 : 0;
+        Application.logMessageReceived += log;
+        try
+        {
+            EngineLoop.RunFrames(200);
+        }
+        finally
+        {
+            Application.logMessageReceived -= log;
+        }
+        Assert.Equal(0, errors);
+        Assert.Null(GameObject.Find("ef_M_zombie_boss1@storm"));
     }
 
     [Fact]

@@ -92,10 +92,10 @@ public class StormSkill : MonoBehaviour
 
         m_player = GameModeManager.Instance.GetCoverTagert(m_own.RobotData.m_team);
 
-        m_own.BehaviorTree.SetVariableValue("m_AimTargetV", m_player.transform.position);
-        m_own.transform.DOLookAt(m_player.position, 0.5f);//龙卷风怪平滑朝向玩家
         if (m_player != null)
         {
+            m_own.BehaviorTree.SetVariableValue("m_AimTargetV", m_player.transform.position);
+            m_own.transform.DOLookAt(m_player.position, 0.5f);//龙卷风怪平滑朝向玩家
             switch (m_own.enemy_type)
             {
                 default:
