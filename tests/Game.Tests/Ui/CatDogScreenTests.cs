@@ -7,7 +7,7 @@ using static UiKit;
 // The Christmas (cat and dog) board (CatDogUI): it shows the saved score, the day's runs left, "ended" when the
 // activity is not open, and one prize cell per exchange the server sent (read by CatDagMag). A player-data refresh
 // clears its shop list, which is CatDagMag's own list, so the exchanges are gone and no cell is added again (as
-// the game does). Help opens and closes; a time conflict disables "start".
+// the game does). Help opens and closes; a time conflict disables "start"; a failed time ask leaves "start" working.
 public class CatDogScreenTests
 {
     static pvp.NewCollectActiveInfo.ExchangeInfo Exchange(int id, int gold, int cost)
@@ -16,6 +16,56 @@ public class CatDogScreenTests
         info.goods_list.Add(new pvp.GoodsInfo { id = 0, type = (int)GameDefine.EN_ObjectType.ObjectGold, num = gold });
         info.cost_element_list.Add(new pvp.GoodsInfo { id = 8200, type = (int)GameDefine.EN_ObjectType.ObjectItem, num = cost });
         return info;
+    }
+
+    // The board as the menu opens it, with the children it looks up and its prize cell.
+    static CatDogUI Board()
+    {
+        GameObject go = Build(new GameObject("CatDogBoard"), "panel/background/ShutDown:Button", "panel/explain:Button",
+            "panel/start:Button", "explainPanel/bg/back:Button", "panel/TimeInterval/TimeIntervalT:Text",
+            "panel/tidemark/integralT :Text", "panel/start/count:Text", "explainPanel/bg/scrollrect/helpInfo:Text");
+        GameObject cell = Scenes.Child(go, "panel/scroll/Grid/PrizeItem");
+        foreach (string b in new[] { "ChangeBtn", "NotchangeBtn", "HaschangeBtn", "UnlockchangeBtn" })
+        {
+            Build(cell, b + ":Button");
+        }
+        Build(cell, "PrizeObjectImg:Image", "titleImg:Image", "titleImg/NameTxt:Text", "RequireImg/RequireMoonTxt:Text");
+        cell.AddComponent<ChristmasPrizeItem>();
+        cell.SetActive(false);
+        return go.AddComponent<CatDogUI>();
+    }
+
+    // The board asks the time when it opens; when that ask fails (no server), "start" with no run left (a new save
+    // has none before its first day's reset) still asks the time itself and shows the net error board.
+    [Fact]
+    public void StartAsksTheTimeAfterTheBoardsOwnAskFailed()
+    {
+        EngineLoop.Reset();
+        GameServerSetting.Url = GameServer.Start();
+        GameServer.Stop();
+        int failed = 0;
+        Application.LogCallback log = (text, stack, type) =>
+        {
+            if (text.StartsWith("HTTPRequest") && text.Contains("failed"))
+            {
+                failed++;
+            }
+        };
+        Application.logMessageReceived += log;
+        try
+        {
+            CatDogUI board = Board();
+            StepUntil(() => failed == 1);
+            EngineLoop.Step();
+            Press(board, "panel/start");
+            StepUntil(() => GameObject.Find("NetErrorBoard(Clone)") != null);
+            Assert.NotNull(GameObject.Find("NetErrorBoard(Clone)"));
+        }
+        finally
+        {
+            Application.logMessageReceived -= log;
+            GoldenStatic.emptyRequest();
+        }
     }
 
     [Fact]
@@ -31,18 +81,8 @@ public class CatDogScreenTests
         typeof(CatDagMag).GetMethod("SetChristmas", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(CatDagMag.Internals, new object[] { collect });
         try
         {
-            GameObject go = Build(new GameObject("CatDogBoard"), "panel/background/ShutDown:Button", "panel/explain:Button",
-                "panel/start:Button", "explainPanel/bg/back:Button", "panel/TimeInterval/TimeIntervalT:Text",
-                "panel/tidemark/integralT :Text", "panel/start/count:Text", "explainPanel/bg/scrollrect/helpInfo:Text");
-            GameObject cell = Scenes.Child(go, "panel/scroll/Grid/PrizeItem");
-            foreach (string b in new[] { "ChangeBtn", "NotchangeBtn", "HaschangeBtn", "UnlockchangeBtn" })
-            {
-                Build(cell, b + ":Button");
-            }
-            Build(cell, "PrizeObjectImg:Image", "titleImg:Image", "titleImg/NameTxt:Text", "RequireImg/RequireMoonTxt:Text");
-            cell.AddComponent<ChristmasPrizeItem>();
-            cell.SetActive(false);
-            CatDogUI board = go.AddComponent<CatDogUI>();
+            CatDogUI board = Board();
+            GameObject go = board.gameObject;
             Transform grid = go.transform.Find("panel/scroll/Grid");
 
             Assert.Equal("我的积分:70", Text(board, "panel/tidemark/integralT "));

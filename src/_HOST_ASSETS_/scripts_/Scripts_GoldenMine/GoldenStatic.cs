@@ -159,8 +159,8 @@ public class GoldenStatic : MonoBehaviour
                     vp_GlobalEvent.Send(EventName.PLAYERDATACHANGE);
                 }
             }
-            request = null;
         }
+        request = null;
     }
 
     public static void AddFightNum()
