@@ -10,7 +10,8 @@ using static UiKit;
 // killed, one head shot, half the HP left, which the HUD's HP bar gives at the end); the board's exit goes back to the
 // menu, whose map shows level 1 passed with three stars and level 2 open, and "Win 3 battles" counts one win. Chosen
 // on the map and won again with body shots only (a passed level 1 brings a rifleman and a sniper), it lights two
-// stars, not the head shot's, and the map keeps level 1's three.
+// stars, not the head shot's, and the map keeps level 1's three. Level 2, started next from the board, is not taken
+// as finished.
 public class AdventureWinTests
 {
     const string Map1 = "background/scollNode/MapPanel1/level/";
@@ -52,6 +53,27 @@ public class AdventureWinTests
             Assert.True(Shown(board, "starBoard/star_3"));
             map = Exit(board);
             Assert.True(Shown(map, Map1 + "level_1/StarBG/starUnderboard_3/star_3"));
+        }
+        finally
+        {
+            MainFunc.m_adventureMenu = null;
+        }
+    }
+
+    // Level 1 won, the next level started from its board: level 2, not passed yet, is not taken as finished.
+    [Fact]
+    public void TheNextLevelStartedAfterAWinIsNotTakenAsFinished()
+    {
+        AdventureUI map = BattleKit.NewPlayersMap();
+        try
+        {
+            Board();
+            Win(map);
+            GameObject root = new GameObject("BattleStart");
+            Scenes.Child(root, "Energy/Text").AddComponent<Text>();
+            root.AddComponent<StartBattle>().NextLevelBattle();
+            Assert.Equal(2, (int)GlobalLevelData.Instance.levelNum);
+            Assert.False(GlobalLevelData.Instance.m_isfinishLevel);
         }
         finally
         {

@@ -62,10 +62,7 @@ public class StartBattle : MonoBehaviour
     {
         DataReportManager.instance.DotPointRecord(5);
         int[] states = SaveManager.Instance.loadLevelStatus();
-        if (states[GlobalLevelData.Instance.levelNum - 1] == (int)GameDefine.EN_LevelStatus.EN_Passed)
-        {
-            GlobalLevelData.Instance.m_isfinishLevel = true;
-        }
+        GlobalLevelData.Instance.m_isfinishLevel = states[GlobalLevelData.Instance.nextLevelNum - 1] == (int)GameDefine.EN_LevelStatus.EN_Passed;
         GlobalLevelData.Instance.levelNum = GlobalLevelData.Instance.nextLevelNum;
         GlobalLevelData.Instance.SetModeType(EN_MODETYPE.E_Adventure);
         DataReportManager.instance.LevelAction((int)GlobalLevelData.Instance.nextLevelNum, 1);
