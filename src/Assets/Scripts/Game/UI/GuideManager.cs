@@ -352,7 +352,7 @@ public  class GuideManager
     {
         while (true)
         {
-            if (guide.Instance().getIntById(GuideManager.Instance().GetCurrentID().ToString(), "ingore") == 1)
+            if (guide.Instance().getIntById(GuideManager.Instance().GetCurrentID().ToString(), "ingore") == 1 && GuideManager.Instance().GetCurrentID() != m_maxStep)
             {
                 GuideManager.Instance().GuideNext2();
             }
