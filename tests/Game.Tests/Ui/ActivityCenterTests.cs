@@ -9,7 +9,7 @@ using Xunit;
 // activity's name, its mark (new/hot/limit/return) while it runs or "past" once ended, and a red dot while a task
 // of a running activity can be claimed, refreshed when the player data changes. The activity list shows an entry per
 // open activity in priority order, then the waiting ones not open,
-// and selects and describes the first entry.
+// and selects and describes the first entry, showing the panel of its mode.
 public class ActivityCenterTests
 {
     static UDAct Act(int endDays, int mark)
@@ -96,6 +96,27 @@ public class ActivityCenterTests
         Assert.False(On(ui, "Root/NoticeCenter"));
     }
 
+    // The activity list with the children it looks up: a panel per activity mode (closed) and the entry template.
+    static GameObject ActView()
+    {
+        GameObject go = new GameObject("ActView");
+        Scenes.Child(go, "DesNameText").AddComponent<Text>();
+        Type[] panels = { typeof(ActModeTwo), typeof(ActModeThree), typeof(ActModeFour), typeof(ActModeFive), typeof(ActModeSix),
+            typeof(ActModeSeven), typeof(ActModeEight), typeof(ActModeNine), typeof(ActModeTen), typeof(ActModeEleven), typeof(ActModeTwelve) };
+        for (int i = 0; i < panels.Length; i++)
+        {
+            GameObject panel = Scenes.Child(go, "Mode" + (i + 2));
+            panel.SetActive(false);
+            panel.AddComponent(panels[i]);
+        }
+        GameObject item = Scenes.Child(go, "ScrollRect/Grid/ActItem");
+        Scenes.Child(item, "NameText").AddComponent<Text>();
+        foreach (string c2 in new[] { "Select", "New", "Hot", "Limit", "Return", "Past", "Red" }) Scenes.Child(item, c2);
+        item.AddComponent<UIActItem>();
+        item.SetActive(false);
+        return go;
+    }
+
     [Fact]
     public void ActivityListShowsOpenThenWaitingActivitiesAndSelectsTheFirst()
     {
@@ -120,20 +141,7 @@ public class ActivityCenterTests
             mgr.m_waitActList = new System.Collections.Generic.List<UDAct> { a, w, c };
             mgr.m_waitRebateList = new System.Collections.Generic.List<UDAct>();
 
-            GameObject go = new GameObject("ActView");
-            Scenes.Child(go, "DesNameText").AddComponent<Text>();
-            foreach (string m in new[] { "Mode4", "Mode6", "Mode9", "Mode10", "Mode11", "Mode12" }) Scenes.Child(go, m).SetActive(false);
-            go.transform.Find("Mode4").gameObject.AddComponent<ActModeFour>();
-            go.transform.Find("Mode6").gameObject.AddComponent<ActModeSix>();
-            go.transform.Find("Mode9").gameObject.AddComponent<ActModeNine>();
-            go.transform.Find("Mode10").gameObject.AddComponent<ActModeTen>();
-            go.transform.Find("Mode11").gameObject.AddComponent<ActModeEleven>();
-            go.transform.Find("Mode12").gameObject.AddComponent<ActModeTwelve>();
-            GameObject item = Scenes.Child(go, "ScrollRect/Grid/ActItem");
-            Scenes.Child(item, "NameText").AddComponent<Text>();
-            foreach (string c2 in new[] { "Select", "New", "Hot", "Limit", "Return", "Past", "Red" }) Scenes.Child(item, c2);
-            item.AddComponent<UIActItem>();
-            item.SetActive(false);
+            GameObject go = ActView();
             go.AddComponent<UIActView>();
 
             Transform grid = go.transform.Find("ScrollRect/Grid");
@@ -144,6 +152,50 @@ public class ActivityCenterTests
             Assert.False(grid.GetChild(2).Find("Select").gameObject.activeSelf);
             go.SetActive(false);
             Assert.False(grid.GetChild(1).Find("Select").gameObject.activeSelf);
+        }
+        finally
+        {
+            mgr.m_openActList = lists[0];
+            mgr.m_openRebateList = lists[1];
+            mgr.m_waitActList = lists[2];
+            mgr.m_waitRebateList = lists[3];
+        }
+    }
+
+    // The first activity's panel is shown by its mode, with its title; the list opened again with another activity
+    // first shows that one's panel and hides the other.
+    [Fact]
+    public void TheSelectedActivitysModePanelIsShown()
+    {
+        EngineLoop.Reset();
+        UDActMgr mgr = UDActMgr.Instance;
+        var lists = new[] { mgr.m_openActList, mgr.m_openRebateList, mgr.m_waitActList, mgr.m_waitRebateList };
+        try
+        {
+            UDAct daily = Act(2, 0), notice = Act(2, 0);
+            daily.m_mode = 5;
+            daily.m_title = "Daily";
+            daily.m_priority = 1;
+            notice.m_mode = 8;
+            notice.m_title = "Notice";
+            notice.m_priority = 2;
+            mgr.m_openActList = new System.Collections.Generic.List<UDAct> { daily, notice };
+            mgr.m_openRebateList = new System.Collections.Generic.List<UDAct>();
+            mgr.m_waitActList = new System.Collections.Generic.List<UDAct>();
+            mgr.m_waitRebateList = new System.Collections.Generic.List<UDAct>();
+            GameObject go = ActView();
+            UiKit.Build(go.transform.Find("Mode5").gameObject, "TipsText:Text", "TitleText:Text", "TimeText:Text", "ScrollRect/DescribeText:Text");
+            UiKit.Build(go.transform.Find("Mode8").gameObject, "TipsText:Text", "TitleText:Text", "TimeText:Text", "DescribeText:Text");
+            UIActView view = go.AddComponent<UIActView>();
+
+            Assert.True(On(view, "Mode5"));
+            Assert.Equal("Daily", UiKit.Text(view, "Mode5/TitleText"));
+            go.SetActive(false);
+            daily.m_priority = 3;
+            go.SetActive(true);
+            Assert.True(On(view, "Mode8"));
+            Assert.Equal("Notice", UiKit.Text(view, "Mode8/TitleText"));
+            Assert.False(On(view, "Mode5"));
         }
         finally
         {

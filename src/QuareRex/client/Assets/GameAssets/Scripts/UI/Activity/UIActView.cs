@@ -41,8 +41,13 @@ public class UIActView : MonoBehaviour {
         m_grid = m_trans.Find("ScrollRect/Grid");
 
         m_desNameText = m_trans.Find("DesNameText").GetComponent<Text>();
+        m_actModeTwo = m_trans.Find("Mode2").GetComponent<ActModeTwo>();
+        m_actModeThree = m_trans.Find("Mode3").GetComponent<ActModeThree>();
         m_actModeFour = m_trans.Find("Mode4").GetComponent<ActModeFour>();
+        m_actModeFive = m_trans.Find("Mode5").GetComponent<ActModeFive>();
         m_actModeSix = m_trans.Find("Mode6").GetComponent<ActModeSix>();
+        m_actModeSeven = m_trans.Find("Mode7").GetComponent<ActModeSeven>();
+        m_actModeEight = m_trans.Find("Mode8").GetComponent<ActModeEight>();
         m_actModeNine = m_trans.Find("Mode9").GetComponent<ActModeNine>();
         m_actModeTen = m_trans.Find("Mode10").GetComponent<ActModeTen>();
         m_actModeEleven = m_trans.Find("Mode11").GetComponent<ActModeEleven>();
@@ -196,8 +201,13 @@ public class UIActView : MonoBehaviour {
             return;
         }
         m_desNameText.text = act.m_data.m_name;
+        m_actModeTwo.gameObject.SetActive(false);
+        m_actModeThree.gameObject.SetActive(false);
         m_actModeFour.gameObject.SetActive(false);
+        m_actModeFive.gameObject.SetActive(false);
         m_actModeSix.gameObject.SetActive(false);
+        m_actModeSeven.gameObject.SetActive(false);
+        m_actModeEight.gameObject.SetActive(false);
         m_actModeNine.gameObject.SetActive(false);
         m_actModeTen.gameObject.SetActive(false);
         m_actModeEleven.gameObject.SetActive(false);
