@@ -1,16 +1,23 @@
 using UnityEngine;
 using Xunit;
 
-// The cover manager of the battle scene: covers sorted by tag, each giving its sub points to one robot at a time.
+// The cover manager of the battle scene: covers sorted by tag, each giving its sub points to one robot at a time; a
+// random cover is picked among the free ones, or any when all are taken.
 public class CoversManagerTests
 {
+    // The scene's cover manager, on its object with the animator it reads.
+    static CoversManager Manager()
+    {
+        GameObject root = new GameObject("CoversManager");
+        root.AddComponent<Animator>();
+        return root.AddComponent<CoversManager>();
+    }
+
     [Fact]
     public void EachRobotGetsItsOwnSubPointOfACoverUntilItReleasesIt()
     {
         EngineLoop.Reset();
-        GameObject root = new GameObject("CoversManager");
-        root.AddComponent<Animator>();
-        CoversManager covers = root.AddComponent<CoversManager>();
+        CoversManager covers = Manager();
         SceneCover far = new GameObject("cover2").AddComponent<SceneCover>();
         far.m_tag = 2;
         far.transform.position = new Vector3(10f, 0f, 0f);
@@ -34,5 +41,22 @@ public class CoversManagerTests
         covers.ReleaseCoverSubPos(0, EnemyModel.E_TEAM.Enemy, "a");
         Assert.Equal(center, covers.UseCoverSubPos(0, EnemyModel.E_TEAM.Enemy, "c", b));
         Assert.Equal(new[] { "c", "b" }, covers.GetCoverByIndex(EnemyModel.E_TEAM.Enemy, 0).GetOwners().ToArray());
+    }
+
+    // A side whose covers are all taken still gets a cover index (the one the robot then shares); the pick ends.
+    [Fact]
+    public void ARandomCoverIsPickedWhenEveryCoverIsTaken()
+    {
+        EngineLoop.Reset();
+        CoversManager covers = Manager();
+        covers.AddSceneCover(0, new GameObject("refuge").AddComponent<SceneCover>(), EnemyModel.E_TEAM.Enemy);
+        EnemyModel robot = EnemyWeaponTaskTests.Enemy("a");
+        for (int i = 0; covers.GetCoverList(EnemyModel.E_TEAM.Enemy)[0].IsEmpty(); i++)
+        {
+            covers.UseCoverSubPos(0, EnemyModel.E_TEAM.Enemy, "robot" + i, robot);
+        }
+        var pick = System.Threading.Tasks.Task.Run(() => covers.GetRandomCoverIndex(EnemyModel.E_TEAM.Enemy));
+        Assert.True(pick.Wait(2000));
+        Assert.Equal(0, pick.Result);
     }
 }

@@ -345,7 +345,7 @@ public class CoversManager : MonoBehaviour
 		List<CoverPointEntry> coverList = GetCoverList (team);
 		System.Random random = new System.Random ();
 		int index = random.Next (0, coverList.Count);
-		while(!coverList[index].IsEmpty())
+		while(!coverList[index].IsEmpty() && coverList.Exists(cover => cover.IsEmpty()))
 		{
 			index = random.Next (0, coverList.Count);
 		}
