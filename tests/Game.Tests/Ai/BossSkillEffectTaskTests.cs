@@ -25,17 +25,24 @@ public class BossSkillEffectTaskTests
         return prefab;
     }
 
-    [Fact]
-    public void StormWarnsThenBlowsOnTheBossAndEnds()
+    // A zombie boss in an adventure about to cast its storm (skill 10301), the storm and its blow in the pool.
+    static EnemyModel StormBoss()
     {
         EngineLoop.Reset();
         GlobalLevelData.Instance.SetModeType(EN_MODETYPE.E_Adventure);
         AiKit.Pools("ef_M_zombie_boss1@storm");
         PoolPrefab("Storm", typeof(AudioSource), typeof(StormSkill));
         EnemyModel boss = AiKit.Enemy((int)EnemyModel.E_ENEMY_TYPE.ZOMBIE_BOSS1);
-        boss.transform.position = new Vector3(0f, 0f, 10f);
         AiKit.SetVar(boss, "m_curSkillId", "10301");
         AiKit.SetVar(boss, "m_AimTargetV", Vector3.zero);
+        return boss;
+    }
+
+    [Fact]
+    public void StormWarnsThenBlowsOnTheBossAndEnds()
+    {
+        EnemyModel boss = StormBoss();
+        boss.transform.position = new Vector3(0f, 0f, 10f);
         Task task = new AcPlayStormSkill();
         Assert.Equal(TaskStatus.Failure, AiKit.Run(boss, task));
 
@@ -65,13 +72,7 @@ public class BossSkillEffectTaskTests
     [Fact]
     public void StormWhoseTargetIsGoneAtTheWarningNeverBlows()
     {
-        EngineLoop.Reset();
-        GlobalLevelData.Instance.SetModeType(EN_MODETYPE.E_Adventure);
-        AiKit.Pools("ef_M_zombie_boss1@storm");
-        PoolPrefab("Storm", typeof(AudioSource), typeof(StormSkill));
-        EnemyModel boss = AiKit.Enemy((int)EnemyModel.E_ENEMY_TYPE.ZOMBIE_BOSS1);
-        AiKit.SetVar(boss, "m_curSkillId", "10301");
-        AiKit.SetVar(boss, "m_AimTargetV", Vector3.zero);
+        EnemyModel boss = StormBoss();
         EnemyModel player = AiKit.Enemy((int)EnemyModel.E_ENEMY_TYPE.PVE_ROBOT, "ally");
         player.RobotData.m_team = EnemyModel.E_TEAM.Player;
         Assert.Equal(TaskStatus.Success, AiKit.Run(boss, new AcPlayStormSkill()));

@@ -117,30 +117,46 @@ public class ActivityCenterTests
         return go;
     }
 
+    // Runs the test while the manager lists the given open, open rebate and waiting activities (as the server's reply
+    // sets them); the manager's own lists are back afterwards.
+    static void WithActivities(UDAct[] open, UDAct[] rebate, UDAct[] wait, Action run)
+    {
+        UDActMgr mgr = UDActMgr.Instance;
+        var lists = new[] { mgr.m_openActList, mgr.m_openRebateList, mgr.m_waitActList, mgr.m_waitRebateList };
+        mgr.m_openActList = new System.Collections.Generic.List<UDAct>(open);
+        mgr.m_openRebateList = new System.Collections.Generic.List<UDAct>(rebate);
+        mgr.m_waitActList = new System.Collections.Generic.List<UDAct>(wait);
+        mgr.m_waitRebateList = new System.Collections.Generic.List<UDAct>();
+        try
+        {
+            run();
+        }
+        finally
+        {
+            mgr.m_openActList = lists[0];
+            mgr.m_openRebateList = lists[1];
+            mgr.m_waitActList = lists[2];
+            mgr.m_waitRebateList = lists[3];
+        }
+    }
+
     [Fact]
     public void ActivityListShowsOpenThenWaitingActivitiesAndSelectsTheFirst()
     {
         EngineLoop.Reset();
-        UDActMgr mgr = UDActMgr.Instance;
-        var lists = new[] { mgr.m_openActList, mgr.m_openRebateList, mgr.m_waitActList, mgr.m_waitRebateList };
-        try
+        UDAct Named(string name, int priority)
         {
-            UDAct Named(string name, int priority)
-            {
-                UDAct act = Act(2, 0);
-                act.m_name = name;
-                act.m_mode = 1;
-                act.m_priority = priority;
-                act.m_mission.m_tasks = UDActMgr.Instance.GetConfig(act.m_mode);
-                act.m_mission.TasksStates = new ObscuredInt[act.m_mission.m_tasks.Length];
-                return act;
-            }
-            UDAct a = Named("A", 2), b = Named("B", 1), c = Named("C", 3), w = Named("W", 9);
-            mgr.m_openActList = new System.Collections.Generic.List<UDAct> { a, c };
-            mgr.m_openRebateList = new System.Collections.Generic.List<UDAct> { b };
-            mgr.m_waitActList = new System.Collections.Generic.List<UDAct> { a, w, c };
-            mgr.m_waitRebateList = new System.Collections.Generic.List<UDAct>();
-
+            UDAct act = Act(2, 0);
+            act.m_name = name;
+            act.m_mode = 1;
+            act.m_priority = priority;
+            act.m_mission.m_tasks = UDActMgr.Instance.GetConfig(act.m_mode);
+            act.m_mission.TasksStates = new ObscuredInt[act.m_mission.m_tasks.Length];
+            return act;
+        }
+        UDAct a = Named("A", 2), b = Named("B", 1), c = Named("C", 3), w = Named("W", 9);
+        WithActivities(new[] { a, c }, new[] { b }, new[] { a, w, c }, () =>
+        {
             GameObject go = ActView();
             go.AddComponent<UIActView>();
 
@@ -152,14 +168,7 @@ public class ActivityCenterTests
             Assert.False(grid.GetChild(2).Find("Select").gameObject.activeSelf);
             go.SetActive(false);
             Assert.False(grid.GetChild(1).Find("Select").gameObject.activeSelf);
-        }
-        finally
-        {
-            mgr.m_openActList = lists[0];
-            mgr.m_openRebateList = lists[1];
-            mgr.m_waitActList = lists[2];
-            mgr.m_waitRebateList = lists[3];
-        }
+        });
     }
 
     // The first activity's panel is shown by its mode, with its title; the list opened again with another activity
@@ -168,21 +177,15 @@ public class ActivityCenterTests
     public void TheSelectedActivitysModePanelIsShown()
     {
         EngineLoop.Reset();
-        UDActMgr mgr = UDActMgr.Instance;
-        var lists = new[] { mgr.m_openActList, mgr.m_openRebateList, mgr.m_waitActList, mgr.m_waitRebateList };
-        try
+        UDAct daily = Act(2, 0), notice = Act(2, 0);
+        daily.m_mode = 5;
+        daily.m_title = "Daily";
+        daily.m_priority = 1;
+        notice.m_mode = 8;
+        notice.m_title = "Notice";
+        notice.m_priority = 2;
+        WithActivities(new[] { daily, notice }, new UDAct[0], new UDAct[0], () =>
         {
-            UDAct daily = Act(2, 0), notice = Act(2, 0);
-            daily.m_mode = 5;
-            daily.m_title = "Daily";
-            daily.m_priority = 1;
-            notice.m_mode = 8;
-            notice.m_title = "Notice";
-            notice.m_priority = 2;
-            mgr.m_openActList = new System.Collections.Generic.List<UDAct> { daily, notice };
-            mgr.m_openRebateList = new System.Collections.Generic.List<UDAct>();
-            mgr.m_waitActList = new System.Collections.Generic.List<UDAct>();
-            mgr.m_waitRebateList = new System.Collections.Generic.List<UDAct>();
             GameObject go = ActView();
             UiKit.Build(go.transform.Find("Mode5").gameObject, "TipsText:Text", "TitleText:Text", "TimeText:Text", "ScrollRect/DescribeText:Text");
             UiKit.Build(go.transform.Find("Mode8").gameObject, "TipsText:Text", "TitleText:Text", "TimeText:Text", "DescribeText:Text");
@@ -196,13 +199,6 @@ public class ActivityCenterTests
             Assert.True(On(view, "Mode8"));
             Assert.Equal("Notice", UiKit.Text(view, "Mode8/TitleText"));
             Assert.False(On(view, "Mode5"));
-        }
-        finally
-        {
-            mgr.m_openActList = lists[0];
-            mgr.m_openRebateList = lists[1];
-            mgr.m_waitActList = lists[2];
-            mgr.m_waitRebateList = lists[3];
-        }
+        });
     }
 }
