@@ -86,6 +86,8 @@ public class MenuTests
     public void HeroStatsComeFromTheHerosOwnRowWhateverRoleIsSaved()
     {
         EngineLoop.Reset();
+        // outside the battle royale (where every hero's total HP is 100000), whatever mode an earlier run left
+        GlobalLevelData.Instance.SetModeType(EN_MODETYPE.E_Adventure);
         HeroData wolf = new HeroData(301, 1);
         // level 1 adds nothing (hero_up 301001): the hero's row and its equipment make the totals
         Assert.Equal(hero.Instance().getIntById("301", "hero_HP"), (int)wolf.hero_total_HP - (int)(float)wolf.hero_Equip_HP);
